@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[AddComponentMenu("")]
+public static class AllianceContextScript
+{
+	public static string		s_SceneFrom;				//前シーン
+	public static SIM_Alliance	s_SIMAlliance;
+	/// <summary>
+	/// -1 means no alliance id was given.
+	/// </summary>
+	public static int			s_AllianceID = -1;
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+
+namespace PresentNS
+{
+	/// <summary>
+	/// Claims several presents of one type in a single request.
+	/// </summary>
+	public class CNetPresentMultiGetRequest : Shop.INetAccessRequest
+	{
+		// -------------------------------------------------------
+		// Protected member variables
+
+		protected int[] m_present_id;
+		protected int m_type;
+		protected SimPresentMultiGetResponse m_Response = new SimPresentMultiGetResponse();
+
+		// -------------------------------------------------------
+		// Properties
+
+		public SimPresentMultiGetResponse ResponseData { get { return m_Response; } }
+
+		public void Init( int type, int[] id )
+		{
+			m_type = type;
+			m_present_id = id;
+		}
+
+		// -------------------------------------------------------
+		// INetAccessRequest methods
+
+		public override CIResponse GetCIResponse()
+		{
+			return m_Response;
+		}
+
+		public override ServerWebRequest CreateRequest( ServerWebRequest.ResponseDelegate dlgt )
+		{
+			return SimPresentMultiGet.callDelegate( true, dlgt, m_type, m_present_id );
+		}
+
+		public override string LoadResponseFile()
+		{
+			// No bundled response file; an empty string is returned.
+			return string.Empty;
+		}
+
+		public override void Parse( Dictionary<string, object> dict )
+		{
+			m_Response.Parse( dict );
+		}
+	}
+}
