@@ -1,0 +1,77 @@
+// Stand-in for the EZ GUI toolkit: UIManager, the one object that dispatches pointer input to controls; it counts input locks.
+using UnityEngine;
+
+public class UIManager : MonoBehaviour
+{
+	protected static UIManager s_Instance;
+
+	// Number of LockInput calls not yet matched by UnlockInput; input is blocked while it is above zero.
+	protected int m_lockInput;
+	protected IKeyFocusable m_focusObj;
+
+	/// <summary>The scene's UIManager; one is made when there is none.</summary>
+	public static UIManager instance
+	{
+		get
+		{
+			if (s_Instance == null)
+				s_Instance = FindObjectOfType(typeof(UIManager)) as UIManager;
+			if (s_Instance == null)
+				s_Instance = new GameObject("UIManager").AddComponent<UIManager>();
+			return s_Instance;
+		}
+	}
+
+	public static bool Exists()
+	{
+		if (s_Instance == null)
+			s_Instance = FindObjectOfType(typeof(UIManager)) as UIManager;
+		return s_Instance != null;
+	}
+
+	// The text control that takes keyboard input now, or null.
+	public IKeyFocusable FocusObject
+	{
+		get { return m_focusObj; }
+		set { m_focusObj = value; }
+	}
+
+	public bool blockInput
+	{
+		get { return m_lockInput > 0; }
+	}
+
+	public void LockInput()
+	{
+		m_lockInput++;
+	}
+
+	public void UnlockInput()
+	{
+		if (m_lockInput > 0)
+			m_lockInput--;
+	}
+
+	/// <summary>Copies the live pointer on a control into ptr; there are no touches here, so there is none.</summary>
+	public bool GetPointer(IUIObject obj, ref POINTER_INFO ptr)
+	{
+		return false;
+	}
+
+	/// <summary>Moves the live pointers on one control to another; with no touches there is nothing to move.</summary>
+	public void Retarget(IUIObject oldObj, IUIObject newObj)
+	{
+	}
+
+	protected virtual void Awake()
+	{
+		if (s_Instance == null)
+			s_Instance = this;
+	}
+
+	protected virtual void OnDestroy()
+	{
+		if (s_Instance == this)
+			s_Instance = null;
+	}
+}

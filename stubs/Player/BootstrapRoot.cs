@@ -1,0 +1,28 @@
+// The root of the "bootstrap" scene, which is not in the repo: it creates the global objects that the
+// code uses as singletons (kept across scene loads by KeepGlobalObject), then loads AppGlobal.firstScene.
+using UnityEngine;
+
+namespace Player
+{
+	public class BootstrapRoot : MonoBehaviour
+	{
+		private void Awake()
+		{
+			var global = new GameObject("Global");
+			for (int i = 0; i < Scenes.Globals.GetLength(0); i++)
+			{
+				var type = GamePlayer.FindGameType(Scenes.Globals[i, 1]);
+				if (type == null) continue;
+				var child = new GameObject(Scenes.Globals[i, 0]);
+				child.transform.parent = global.transform;
+				child.AddComponent(type);
+			}
+			global.AddComponent<KeepGlobalObject>();
+		}
+
+		private void Start()
+		{
+			Application.LoadLevel(AppGlobal.firstScene);
+		}
+	}
+}

@@ -1,0 +1,167 @@
+// The start: plays the Unity player's part. It builds each scene from the scene list, runs frames and
+// carries out the steps given on the command line (tap, text, frames, dump).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Player
+{
+	public static class GamePlayer
+	{
+		static readonly Assembly s_game = typeof(AppGlobal).Assembly;
+		static readonly List<GameObject> s_sceneRoots = new List<GameObject>();
+
+		/// <summary>Finds a class of the game (or of the player) by name; null when it is not in the build.</summary>
+		public static Type FindGameType(string name)
+		{
+			return s_game.GetType(name, false) ?? typeof(GamePlayer).Assembly.GetType(name, false);
+		}
+
+		/// <summary>Resets the engine and hooks the scene builder; the scene is loaded at the first frame.</summary>
+		public static void Start(string scene)
+		{
+			Engine.Reset();
+			s_sceneRoots.Clear();
+			Engine.SceneBuilder = Build;
+			Engine.SceneLoaded = (name, additive) => Debug.Log("[scene] loaded " + name + (additive ? " (additive)" : ""));
+			Application.LoadLevel(scene);
+		}
+
+		/// <summary>Builds a scene's roots from the scene list; false when the list has no root for it.</summary>
+		public static bool Build(string scene)
+		{
+			if (!Scenes.Roots.TryGetValue(scene, out var roots)) return false;
+			var types = roots.Select(FindGameType).Where(t => t != null).ToList();
+			if (types.Count == 0) return false;
+			Engine.BeginBuild();
+			try
+			{
+				foreach (var type in types)
+				{
+					var go = new GameObject(type.Name);
+					var c = go.AddComponent(type);
+					FillFields(c);
+					s_sceneRoots.Add(go);
+				}
+			}
+			finally { Engine.EndBuild(); }
+			return true;
+		}
+
+		// The fields a scene would have filled get blank placeholders: a child GameObject carrying the field's component.
+		static void FillFields(Component owner)
+		{
+			for (var t = owner.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					var cur = f.GetValue(owner);
+					if (f.IsInitOnly || (cur is UnityEngine.Object uo ? (bool)uo : cur != null)) continue;
+					var ft = f.FieldType;
+					if (ft == typeof(GameObject))
+					{
+						var child = new GameObject(f.Name);
+						child.transform.parent = owner.transform;
+						f.SetValue(owner, child);
+					}
+					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Transform))
+					{
+						var child = new GameObject(f.Name);
+						child.transform.parent = owner.transform;
+						f.SetValue(owner, child.AddComponent(ft));
+					}
+				}
+			}
+		}
+
+		/// <summary>The root objects of the scenes loaded so far that still exist.</summary>
+		public static IEnumerable<GameObject> SceneRoots { get { return s_sceneRoots.Where(g => g); } }
+
+		public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
+
+		/// <summary>Calls a method by name on the scene's roots, as a button would.</summary>
+		public static bool Tap(string method)
+		{
+			bool any = false;
+			foreach (var go in SceneRoots.ToList())
+				foreach (var c in go.GetComponents<MonoBehaviour>())
+					if (c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+					{
+						var r = Engine.CallMethod(c, method);
+						if (r is System.Collections.IEnumerator e) c.StartCoroutine(e);
+						any = true;
+					}
+			if (!any) Debug.Log("tap: no method " + method + " on the scene's roots");
+			return any;
+		}
+
+		static IEnumerable<KeyValuePair<string, PropertyInfo>> TextHolders(Component c)
+		{
+			var p = c.GetType().GetProperty("Text", BindingFlags.Instance | BindingFlags.Public);
+			if (p != null && p.PropertyType == typeof(string)) yield return new KeyValuePair<string, PropertyInfo>(c.name, p);
+		}
+
+		static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+		/// <summary>Types text into the text field (or text) of the object with that name.</summary>
+		public static bool Text(string field, string value)
+		{
+			foreach (var c in AllComponents())
+				foreach (var h in TextHolders(c))
+					if (c.name == field && h.Value.CanWrite) { h.Value.SetValue(c, value); return true; }
+			Debug.Log("text: no field " + field);
+			return false;
+		}
+
+		/// <summary>The texts of every text component in the scene, one "path: text" a line.</summary>
+		public static List<string> Dump()
+		{
+			var lines = new List<string>();
+			foreach (var c in AllComponents())
+				foreach (var h in TextHolders(c))
+					lines.Add(PathOf(c.transform) + ": " + h.Value.GetValue(c));
+			return lines;
+		}
+
+		static IEnumerable<Component> AllComponents()
+		{
+			return Engine.RootObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true));
+		}
+
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, frames N, dump.</summary>
+		public static void Run(IList<string> steps)
+		{
+			for (int i = 0; i < steps.Count; i++)
+			{
+				switch (steps[i])
+				{
+					case "tap": Tap(steps[++i]); Frames(1); break;
+					case "text": Text(steps[i + 1], steps[i + 2]); i += 2; break;
+					case "frames": Frames(int.Parse(steps[++i])); break;
+					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
+					default: Console.WriteLine("unknown step " + steps[i]); break;
+				}
+			}
+		}
+	}
+
+	public static class Program
+	{
+		public const int DefaultFrames = 300;
+
+		public static int Main(string[] args)
+		{
+			var steps = new List<string>(args);
+			string scene = "preboot";
+			int at = steps.IndexOf("--scene");
+			if (at >= 0) { scene = steps[at + 1]; steps.RemoveRange(at, 2); }
+			GamePlayer.Start(scene);
+			GamePlayer.Frames(steps.Count == 0 ? DefaultFrames : 30);
+			GamePlayer.Run(steps);
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,56 @@
+// The scene list: each scene name with the root classes from the repo that the scene holds. There are no
+// scene files; the player builds each scene from this table. A class that is not in the build is skipped.
+using System;
+using System.Collections.Generic;
+
+namespace Player
+{
+	public static class Scenes
+	{
+		/// <summary>The global objects that bootstrap creates (object name, class), children of one KeepGlobalObject root.</summary>
+		public static readonly string[,] Globals =
+		{
+			{ "AppGlobal", "AppGlobal" }, { "ResourceManager", "ResourceManager" }, { "ServerWebAccessMain", "ServerWebAccessMain" },
+			{ "QuitManager", "QuitManager" }, { "SEManager", "SEManager" }, { "MemoryManager", "MemoryManager" },
+			{ "MultiLanguageTableLoader", "MultiLanguageTableLoader" }, { "BGMManager", "BGMManager" }, { "Noah", "LormeniaNoahHandler" },
+		};
+
+		/// <summary>Scene name → the classes of its root objects (one GameObject each).</summary>
+		public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
+		{
+			{ "preboot", new[] { "PreBoot" } },
+			{ "bootstrap", new[] { "Player.BootstrapRoot" } },
+			{ "SceneTransition", new[] { "SceneTransitionScript" } },
+			{ "StartupCheck", new[] { "StartupCheckSequence" } },
+			{ "title", new[] { "TitleControl" } },
+			{ "AccountTop", new[] { "UserInfoApplicationScirpt" } },
+			{ "HomeSelect", new[] { "EnterAreaScript" } },
+			{ "NotificationSetup", new[] { "NotificationSetup" } },
+			{ "City", new[] { "City" } },
+			{ "Shop", new[] { "ShopApplicationScript", "ShopPackAppScript" } },
+			{ "ShopCollection", new[] { "ShopCollectionApplicationScript" } },
+			{ "ArenaTop", new[] { "ArenaTopApplicationScript" } },
+			{ "ArenaPointShop", new[] { "ArenaPointShopApplication" } },
+			{ "DuelList", new[] { "DuelListApplicationScript" } },
+			{ "Ranking", new[] { "RankingViewManager" } },
+			{ "ReportBattle", new[] { "ReportBattleApplicationScript" } },
+			{ "AnimationLog", new[] { "AnimLogApplicationScript" } },
+			{ "AllianceBoot", new[] { "AllianceBootScript" } },
+			{ "AllianceReboot", new[] { "AllianceRebootScript" } },
+			{ "AllianceTOP", new[] { "AllianceTopAppScript" } },
+			{ "AllianceTOPOthers", new[] { "AllianceTopOthersAppScript" } },
+			{ "AllianceManage", new[] { "AllianceManageAppScript" } },
+			{ "AllianceRequest", new[] { "AllianceRequestAppScript" } },
+			{ "AllianceBBS_TOP", new[] { "AllianceBBS_TopAppScript" } },
+			{ "AllianceBBS_Content", new[] { "AllianceBBS_ContentAppScript" } },
+			{ "AllianceBBS_New", new[] { "AllianceBBS_NewAppScript" } },
+			{ "AllianceBBS_Writing", new[] { "AllianceBBS_WritingAppScript" } },
+			{ "AllianceBBS_Select", new[] { "AllianceBBS_SelectAppScript" } },
+			{ "AllianceBBS_Recruiting", new[] { "AllianceBBS_RecruitingAppScript" } },
+			{ "ProfileTop", new[] { "ProfileTopApplicationScript" } },
+			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
+			{ "Mail", new[] { "MailBoxScript" } },
+			{ "UnitEdit", new[] { "UnitEditBootupScript" } },
+		};
+	}
+}

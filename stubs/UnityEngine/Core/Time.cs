@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine: Time, on a clock that the player advances a fixed step per frame.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		/// <summary>The fixed step of the stand-in clock, in seconds.</summary>
+		public const float Step = 1f / 30f;
+		static float s_levelLoadTime;
+
+		public static float time { get; private set; }
+		public static float deltaTime { get { return Step * timeScale; } }
+		public static float unscaledDeltaTime { get { return Step; } }
+		public static float smoothDeltaTime { get { return deltaTime; } }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float timeScale { get; set; } = 1f;
+		public static float realtimeSinceStartup { get; private set; }
+		public static float unscaledTime { get { return realtimeSinceStartup; } }
+		public static float timeSinceLevelLoad { get { return time - s_levelLoadTime; } }
+		public static int frameCount { get; private set; }
+
+		internal static void Advance()
+		{
+			frameCount++;
+			time += deltaTime;
+			realtimeSinceStartup += Step;
+		}
+		internal static void OnLevelLoaded() { s_levelLoadTime = time; }
+		internal static void Reset() { time = 0f; realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; s_levelLoadTime = 0f; }
+	}
+}

@@ -1,0 +1,61 @@
+// Part of the stand-in for the Unity engine: TouchScreenKeyboard and TouchScreenKeyboardType (no on-screen keyboard: Open gives an object that holds the text).
+namespace UnityEngine
+{
+	public enum TouchScreenKeyboardType
+	{
+		Default = 0, ASCIICapable = 1, NumbersAndPunctuation = 2, URL = 3, NumberPad = 4, PhonePad = 5,
+		NamePhonePad = 6, EmailAddress = 7,
+	}
+
+	// The keyboard is never shown (visible is false); an opened one stays active and not done until
+	// something sets active to false or sets its text and Done.
+	public sealed class TouchScreenKeyboard
+	{
+		TouchScreenKeyboard(string text, TouchScreenKeyboardType type)
+		{
+			this.text = text ?? string.Empty;
+			this.type = type;
+			active = true;
+		}
+
+		public string text { get; set; }
+		public bool active { get; set; }
+		public bool done { get; private set; }
+		public bool wasCanceled { get; private set; }
+		public TouchScreenKeyboardType type { get; private set; }
+		public bool wasDone { get { return done; } }
+
+		public static bool visible { get { return false; } }
+		public static bool hideInput { get; set; }
+		public static Rect area { get { return new Rect(0f, 0f, 0f, 0f); } }
+		public static bool isSupported { get { return true; } }
+		// The last keyboard opened. Not part of Unity's API; lets a driver type into it.
+		public static TouchScreenKeyboard last { get; private set; }
+
+		public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default, true, false, false, false, string.Empty); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return Open(text, keyboardType, true, false, false, false, string.Empty); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection) { return Open(text, keyboardType, autocorrection, false, false, false, string.Empty); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline) { return Open(text, keyboardType, autocorrection, multiline, false, false, string.Empty); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure) { return Open(text, keyboardType, autocorrection, multiline, secure, false, string.Empty); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert) { return Open(text, keyboardType, autocorrection, multiline, secure, alert, string.Empty); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
+		{
+			return last = new TouchScreenKeyboard(text, keyboardType);
+		}
+
+		// Finishes input as the user pressing Done would. Not part of Unity's API.
+		public void Submit(string newText)
+		{
+			text = newText ?? string.Empty;
+			done = true;
+			active = false;
+		}
+		// Dismisses the keyboard as the user cancelling would. Not part of Unity's API.
+		public void Cancel()
+		{
+			wasCanceled = true;
+			done = true;
+			active = false;
+		}
+	}
+}

@@ -1,0 +1,44 @@
+// Part of the stand-in for the Unity engine: RuntimePlatform, SystemLanguage, NetworkReachability, Handheld and Profiler.
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5,
+		WindowsEditor = 7, IPhonePlayer = 8, XBOX360 = 10, PS3 = 9, Android = 11, LinuxPlayer = 13, LinuxEditor = 16,
+		WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20,
+	}
+
+	public enum SystemLanguage
+	{
+		Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8,
+		Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17,
+		Hugarian = 18, Hungarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24,
+		Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31,
+		Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39,
+		ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42,
+	}
+
+	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+
+	public static class Handheld
+	{
+		public static bool use32BitDisplayBuffer { get; set; } = true;
+		public static void Vibrate() { }
+		public static void PlayFullScreenMovie(string path) { }
+		public static void StartActivityIndicator() { }
+		public static void StopActivityIndicator() { }
+		public static int GetActivityIndicatorStyle() { return -1; }
+		public static void SetActivityIndicatorStyle(int style) { }
+	}
+
+	public static class Profiler
+	{
+		public static bool enabled { get; set; }
+		public static void BeginSample(string name) { }
+		public static void BeginSample(string name, Object targetObject) { }
+		public static void EndSample() { }
+		public static uint GetMonoUsedSize() { return (uint)System.GC.GetTotalMemory(false); }
+		public static uint GetMonoHeapSize() { return (uint)System.GC.GetTotalMemory(false); }
+		public static uint usedHeapSize { get { return (uint)System.GC.GetTotalMemory(false); } }
+	}
+}

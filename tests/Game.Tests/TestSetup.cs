@@ -1,0 +1,21 @@
+using System;
+using System.IO;
+using Xunit;
+
+// The engine stand-in keeps one scene in static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	static class TestSetup
+	{
+		/// <summary>Starts the player at a scene with its own fresh data folder (PlayerPrefs).</summary>
+		public static void Start(string scene)
+		{
+			var dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			UnityEngine.Application.persistentDataPath = dir;
+			UnityEngine.PlayerPrefs.Reload();
+			Player.GamePlayer.Start(scene);
+		}
+	}
+}
