@@ -12,7 +12,11 @@ public class AllianceWindowBaseScript : MonoBehaviour
 		NONE,
 		OK,
 		CANCEL,
-		CLOSE
+		CLOSE,
+		// Names callers give the state before any choice (the window is still open).
+		INIT = NONE,
+		OPEN = NONE,
+		MAX = NONE
 	};
 	protected float m_Timer;		// Wait 0.25 seconds
 	protected STATUS

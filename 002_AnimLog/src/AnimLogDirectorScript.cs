@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using AnimLog;
 using AnimLog.Script;
-using Report;
+using static Report;
 
 [AddComponentMenu("")]
 public class AnimLogDirectorScript : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Report;
+using static Report;
 
 using BattleScript = AnimLog.Script;
 

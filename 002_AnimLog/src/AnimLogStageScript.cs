@@ -1,5 +1,5 @@
 using UnityEngine;
-using Report;
+using static Report;
 
 /// <summary>
 /// Stage root that splits every call between the left team (attack side) and the right team (every

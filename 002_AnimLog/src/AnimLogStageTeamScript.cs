@@ -1,5 +1,5 @@
 using UnityEngine;
-using Report;
+using static Report;
 using System.Collections.Generic;
 
 /// <summary>

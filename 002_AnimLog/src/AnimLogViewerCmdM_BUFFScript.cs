@@ -1,4 +1,4 @@
-using Report;
+using static Report;
 using UnityEngine;
 
 [AddComponentMenu("")]

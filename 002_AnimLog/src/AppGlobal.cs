@@ -1040,7 +1040,9 @@ public class AppGlobal : MonoBehaviour
 		WorldBBS,					// 天下掲示板
 		ShareManage,				// 共有管理画面
 		WarLog,						// 戦の記録
-		MAX
+		MAX,
+		DEFAULT = AllianceBBS,		// 同盟掲示板 (the board used when none is given)
+		Undefined = AllianceBBS,	// no board chosen: opens on the alliance board
 	}
 
 	protected int m_ShopActDungeon = -1;
@@ -1277,6 +1279,23 @@ public class AppGlobal : MonoBehaviour
 		set{ m_instance.m_ArenaFreeOpen = value;}
 	}
 	#endregion 闘技場
+	
+	#region チュートリアル
+	// The town's tutorial_mode (GameDef.TUTORIAL_MODE_*); MODE_UPGRADE, the king's castle upgrade,
+	// follows the last of them.
+	public enum TUTORIAL_MODE
+	{
+		MODE_NONE = GameDef.TUTORIAL_MODE_NONE,
+		MODE_BUILD = GameDef.TUTORIAL_MODE_BUILD,
+		MODE_UPGRADE = GameDef.TUTORIAL_MODE_PROGRESS + 1,
+	}
+	
+	// tutorial_val values that are not a plain facility to build: the king's castle.
+	public enum TUTORIAL_SPECIAL_VALUE
+	{
+		VALUE_KING_BUILD = (int)CityTileDataBase.TYPE.CASTLE_KING,
+	}
+	#endregion チュートリアル
 	
 	#region 雇用モード
 	public enum EMPLOY_MODE

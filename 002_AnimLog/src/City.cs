@@ -34,6 +34,8 @@ public class City : MonoBehaviour
 		EM_EXTERNAL_TRANSFER,
 		EM_ERROR,
 		EM_MAX,
+		// After a failed immediate build or build cancel from the timer panel: back to normal.
+		TILE_BUILD_IMMEDIATE_SHIMIN = EM_NORMAL,
 	};
  	private EXEC_MODE m_Mode;
 	private EXEC_MODE m_BeforeErrorMode;

@@ -480,6 +480,25 @@ public class NinePartsWindow : MonoBehaviour {
 
 		return _window;
 	}
+	// Window frames by use, numbered as the "Window/Window0N" prefabs.
+	public enum WindowStyle {
+		MailList = 2,
+	}
+	// Window frames by kind, numbered as the "Window/Window0N" prefabs; WINDOW_NONE is the plain frame.
+	public enum WindowType {
+		WINDOW_NONE = 1,
+	}
+	public static NinePartsWindow LoadPrefabWindow(WindowStyle _style)
+	{
+		return LoadPrefabWindow((int)_style);
+	}
+	/// <summary>
+	/// Loads the frame under the collider, sized to it; a frame already there is reused.
+	/// </summary>
+	public static NinePartsWindow LoadPrefabWindow(WindowType _type, BoxCollider2D _size_reference)
+	{
+		return LoadPrefabWindow((int)_type, _size_reference, 0.0f, false);
+	}
 	public static void UnloadPrefabWindow(NinePartsWindow _window)
 	{
 		if(_window != null)

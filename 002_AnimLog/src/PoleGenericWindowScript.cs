@@ -25,7 +25,26 @@ public class PoleGenericWindowScript : MonoBehaviour
 		CANCEL,
 		// CLOSE
 		CLOSE,
+		// Names other windows' callers give the state before any result (no button tapped yet).
+		BUSY = NONE,
+		PENDING = NONE,
+		PLING = NONE,
+		WAITING = NONE,
+		SCREEN_DETAIL = NONE,
+		MAX = NONE,
 	};
+	
+	// The window's step, read from Status: OPEN while no result has come yet.
+	public static class STEP
+	{
+		public const STATUS OPEN = STATUS.NONE;
+	}
+	
+	// The window's state, read from Status: SHOWING while no result has come yet.
+	public static class GenericWindowStatus
+	{
+		public const STATUS SHOWING = STATUS.NONE;
+	}
 	
 	protected STATUS m_Status;
 	

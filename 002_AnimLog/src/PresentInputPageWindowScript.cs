@@ -9,7 +9,8 @@ public class PresentInputPageWindowScript : MonoBehaviour
 		NONE,
 		OK,
 		CANCEL,
-		CLOSE
+		CLOSE,
+		SCREEN_DETAIL = NONE	// still showing, no button tapped yet
 	}
 
 	// -------------------------------------------------------

@@ -32,6 +32,12 @@ public class RankingNetAccessScript {
 	protected static NATION_MODE m_Nation;
 	public static NATION_MODE Nation { get { return m_Nation; } set{ m_Nation = value; } }
 
+	/* viewtypeの値: 今回の結果 / 前回の結果 */
+	public enum VIEW_TYPE {
+		viewcurrent = 0,
+		viewlast,
+	};
+
 	// リストのタイプ(0==エリート1, 1==エリート2…) ※このタイプはエリートのみ
 	protected static int m_viewtype = 0;
 	public static int viewtype{ get { return m_viewtype; } set{ m_viewtype = value; } }

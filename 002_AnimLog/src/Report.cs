@@ -405,7 +405,9 @@ public static class Report {
 	public enum BTL_SIDE_KIND {
 		ATTACK,
 		DEFENSE,
-		KIND_MAX
+		KIND_MAX,
+		ATK = ATTACK,
+		BTL_SIDE_ATTACK_ID = ATTACK,
 	}
 	
 	public enum BTL_END_RESULT {

@@ -32,6 +32,12 @@ public class SelectionPackWindowScript : MonoBehaviour
 		RETRY,
 	};
 	
+	// The window's step, read from Status: INIT until the player has chosen.
+	public static class STEP
+	{
+		public const STATUS INIT = STATUS.NONE;
+	}
+	
 	protected STATUS m_Status;
 	
 	public STATUS Status

@@ -71,6 +71,11 @@ public class CommanderDataBase {
 		public int card_direction = 0;
 		public int t_id = 0;
 	};
+	// card_direction: the way the commander's card art faces.
+	public enum DIRECTION {
+		LEFT,
+		RIGHT,
+	};
 	//テーブル参照用テーブル作成用
 	public CommanderDataBase.Commander[] commanders = null;
 }

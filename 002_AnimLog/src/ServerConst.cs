@@ -257,6 +257,10 @@ public class ServerConst
 		SimArenaReportBattleDetailDirect,
 		SimPlaybit,
 		UserCpInfo,
+		// Result codes read through this type by the auction screen: success is the complete code
+		// and a failed connection or reply is the unknown (connection) error.
+		SUCCESS = COMPLETE_CODE,
+		FATAL_ERROR = UNKNOWN_CODE,
 	}
 
 	/// <summary>

@@ -30,6 +30,7 @@ public class ShopPackCardWindowScript : MonoBehaviour
 		NORMAL,
 		DISABLE,
 		HIDE,
+		ENABLE = NORMAL,	// shown and usable
 	}
 	
 	public enum STATUS

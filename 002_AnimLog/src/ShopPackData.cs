@@ -12,6 +12,16 @@ public class ShopPackData {
 		ICON_CP,
 	};
 
+	// The type of a purchase option (GetType), GameDef.GACHA_TYPE_*.
+	public enum PACK_BUTTON_TYPE {
+		TICKET			= GameDef.GACHA_TYPE_TICKET,
+		CRYSTAL			= GameDef.GACHA_TYPE_CRYSTAL,
+		CP				= GameDef.GACHA_TYPE_CP,
+		SPECIAL_TICKET	= GameDef.GACHA_TYPE_EX,
+		SPECIAL_DIG		= GameDef.GACHA_TYPE_SECRET,
+		CP_TICKET		= GameDef.GACHA_TYPE_CP_AND_TICKET,
+	};
+
 
 	public Shop.ResourceHolder	m_Resource;
 	protected SIM_ShopPack		m_Pack;

@@ -843,6 +843,7 @@ public class SIM_ArenaDuelMonster
 		DOWN  = 0,	// ダウン
 		EQUAL,		// 前回のまま
 		UP,			// アップ
+		NONE = EQUAL,	// 変化なし
 	}
 
 	public int user_id;					// ユーザーID

@@ -15,6 +15,12 @@ public class PackedSprite : SpriteRoot
 		m_paused = false;
 	}
 
+	// An animation by its index in the sprite's list.
+	public void PlayAnim(int index, int frame)
+	{
+		PlayAnim(index.ToString(), frame);
+	}
+
 	public void PauseAnim()
 	{
 		m_paused = true;

@@ -52,6 +52,11 @@ public class SpriteText : MonoBehaviour
 		color = c;
 	}
 
+	public void SetCharacterSize(float size)
+	{
+		characterSize = size;
+	}
+
 	public void SetFont(TextAsset fontDef, Material fontMaterial)
 	{
 		m_font = fontDef;

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using Report;
+using static Report;
 
 using BattleScript = AnimLog.Script;
 

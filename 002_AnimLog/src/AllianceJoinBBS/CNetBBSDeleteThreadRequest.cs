@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AllianceJoinBBS
+{
+	/// <summary>
+	/// Deletes a whole thread of the join board.
+	/// </summary>
+	public class CNetBBSDeleteThreadRequest : Shop.INetAccessRequest
+	{
+		protected SimAllianceJoinBbsDeleteThreadResponse m_Response = new SimAllianceJoinBbsDeleteThreadResponse();
+		protected int m_thread_id;
+
+		public void Init(int thread_id)
+		{
+			m_thread_id = thread_id;
+		}
+
+		public override CIResponse GetCIResponse()
+		{
+			return m_Response;
+		}
+
+		public override ServerWebRequest CreateRequest(ServerWebRequest.ResponseDelegate dlgt)
+		{
+			return SimAllianceJoinBbsDeleteThread.callDelegate(true, dlgt, m_thread_id);
+		}
+
+		public override void Parse(Dictionary<string, object> dict)
+		{
+			m_Response.Parse(dict);
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AllianceNS
+{
+	/// <summary>
+	/// Accepts the join request with the given request id. The reply carries no payload.
+	/// </summary>
+	public class CNetJoinReqAccept : Shop.INetAccessRequest
+	{
+		protected CIResponse m_Response = new CIResponse();
+		protected int m_id;
+
+		public void Init(int id)
+		{
+			m_id = id;
+		}
+
+		public override CIResponse GetCIResponse()
+		{
+			return m_Response;
+		}
+
+		public override ServerWebRequest CreateRequest(ServerWebRequest.ResponseDelegate dlgt)
+		{
+			return callDelegate(true, dlgt, m_id);
+		}
+
+		/// <summary>
+		/// Accepts the join request id.
+		/// </summary>
+		public static ServerWebRequest callDelegate(bool isTerminator, ServerWebRequest.ResponseDelegate dlgt, int id)
+		{
+			string url = ServerComWork.stBaseURL + "AllianceJoinReqAccept.do";
+			WWWForm form = new WWWForm();
+			form.AddField("id", id);
+			return new ServerWebRequest(url, form, ServerComWork.hsHeader, dlgt, ServerConst.RESPONSE_TYPE.SimAllianceJoinReqAccept, isTerminator);
+		}
+
+		public override void Parse(Dictionary<string, object> dict)
+		{
+			// The reply carries no payload; success is judged from res_code alone.
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AllianceWorldBBS
+{
+	/// <summary>
+	/// Deletes one message of the world board, named by its message id.
+	/// </summary>
+	public class CNetBBSDeleteMessageRequest : Shop.INetAccessRequest
+	{
+		protected SimAllianceWorldBbsDeleteMessageResponse m_Response = new SimAllianceWorldBbsDeleteMessageResponse();
+		protected int m_msg_id;
+
+		public void Init(int msg_id)
+		{
+			m_msg_id = msg_id;
+		}
+
+		public override CIResponse GetCIResponse()
+		{
+			return m_Response;
+		}
+
+		public override ServerWebRequest CreateRequest(ServerWebRequest.ResponseDelegate dlgt)
+		{
+			return SimAllianceWorldBbsDeleteMessage.callDelegate(true, dlgt, m_msg_id);
+		}
+
+		public override void Parse(Dictionary<string, object> dict)
+		{
+			m_Response.Parse(dict);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SimReportAllianceReportLook
+{
+	/// <summary>
+	/// Marks one alliance report as read; the list type and page say where it was opened from.
+	/// </summary>
+	public static ServerWebRequest callDelegate(bool isTerminator, ServerWebRequest.ResponseDelegate dlgt, int report_id, int type, int page)
+	{
+		string req_url = ServerComWork.stBaseURL + "AllianceReportLook.do";
+		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
+		form.AddField("report_id", report_id);
+		form.AddField("type", type);
+		form.AddField("page", page);
+
+		return new ServerWebRequest(req_url, form, ServerComWork.hsHeader, dlgt, ServerConst.RESPONSE_TYPE.SimReportAllianceReportLook, isTerminator);
+	}
+}

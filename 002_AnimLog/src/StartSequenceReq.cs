@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class StartSequenceReq {
+	/// <summary>
+	/// AUTH: signs the saved account in to the chosen world. It always goes to the auth host of the
+	/// selected server entry; the reply names the game server (sim_fqdn) that every later request
+	/// uses. The invite code is sent as given (empty when there is none).
+	/// </summary>
+	public static ServerWebRequest callDelegate_AUTH(bool isTerminator, int world_id, string kcid, string password,
+	                                                 MLTable.Language language, string version, string invite_cid, string invite_serial,
+	                                                 ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {
+		ServerPreferences.Settings settings = ServerComWork.Preferences.GetSettings(ServerComWork.ServerType);
+		string url = settings.m_authPrefix + settings.m_auth + "/" + "Auth.do";
+		WWWForm wwwform = new WWWForm();
+		wwwform.AddField("world_id",      world_id);
+		wwwform.AddField("kc_id",         (kcid != null) ? kcid : string.Empty);
+		wwwform.AddField("password",      (password != null) ? password : string.Empty);
+		wwwform.AddField("language",      (int)language);
+		wwwform.AddField("version",       (version != null) ? version : string.Empty);
+		wwwform.AddField("invite_cid",    (invite_cid != null) ? invite_cid : string.Empty);
+		wwwform.AddField("invite_serial", (invite_serial != null) ? invite_serial : string.Empty);
+
+		ServerWebRequest req = new ServerWebRequest(url, wwwform, ServerComWork.hsHeader,
+		                                            dlgt, ServerConst.RESPONSE_TYPE.Auth, isTerminator, errDlgt);
+		return req;
+	}
+
+	/// <summary>
+	/// A non-zero res_code keeps the code and error message and stops there. user_id and the
+	/// server names are required; is_new_user and exist_user_name read as 0 when absent. A reply
+	/// that cannot be read becomes the unknown error code.
+	/// </summary>
+	public static void Parse_AUTH(string jstr, StSeqResponse_AUTH resp) {
+		try{
+			ServerSimpleJSON jsonobj = new ServerSimpleJSON(jstr, true);
+			var dic = jsonobj.parse();
+			if(ServerUtility.CheckResultCode(dic, resp) != 0) {
+				return;
+			}
+			StSeqResponse_AUTH.Data data = resp.m_data;
+			data.user_id         = System.Convert.ToInt32(dic["user_id"]);
+			data.sim_fqdn        = System.Convert.ToString(dic["sim_fqdn"]);
+			data.act_fqdn        = System.Convert.ToString(dic["act_fqdn"]);
+			data.act_port        = System.Convert.ToString(dic["act_port"]);
+			data.is_new_user     = ServerUtility.ToInt32(dic, "is_new_user", 0);
+			data.exist_user_name = ServerUtility.ToInt32(dic, "exist_user_name", 0);
+		} catch(System.Exception e) {
+			resp.res_code = ServerConst.GetUnknownErrorCode();
+			resp.error = (e != null) ? e.Message : string.Empty;
+		}
+	}
+
+	/// <summary>
+	/// The scene a logged-in player resumes at, from LOGIN's start_seq (GameDef.STARTSEQ_*): the
+	/// opening steps each have their scene; the tutorial and free play go through
+	/// NotificationSetup to the city, and so does any other value.
+	/// </summary>
+	public static string GetLoginNextScene(int start_seq) {
+		switch(start_seq) {
+		case GameDef.STARTSEQ_OPENING_ACTION_BEFORE:	return "OpeningStart";	// オープニング(アクション前)
+		case GameDef.STARTSEQ_OPENING_ACTION_AFTER:		return "OpeningEnd";	// オープニング(アクション後)
+		case GameDef.STARTSEQ_AREA_SELECT:				return "HomeSelect";	// エリア選択
+		case GameDef.STARTSEQ_JOB_SELECT:				return "JobSelect";		// 職業選択
+		case GameDef.STARTSEQ_OPENING_GACHA:			return "OpeningPack";	// 初回パック
+		case GameDef.STARTSEQ_OPENING_GACHA_AFTER:		return "OpeningPack";	// 初回パックを引いた後(AppGlobal.start_seq_opening_gacha_after)
+		case GameDef.STARTSEQ_TUTORIAL:					return "NotificationSetup";	// チュートリアルは街で
+		case GameDef.STARTSEQ_FREE_PLAY:				return "NotificationSetup";
+		default:										return "NotificationSetup";
+		}
+	}
+}
