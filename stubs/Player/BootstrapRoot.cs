@@ -1,11 +1,15 @@
 // The root of the "bootstrap" scene, which is not in the repo: it creates the global objects that the
-// code uses as singletons (kept across scene loads by KeepGlobalObject), then loads AppGlobal.firstScene.
+// code uses as singletons (kept across scene loads by KeepGlobalObject), then loads AppGlobal.firstScene
+// (or the scene the player was asked to open).
 using UnityEngine;
 
 namespace Player
 {
 	public class BootstrapRoot : MonoBehaviour
 	{
+		/// <summary>The scene to load instead of AppGlobal.firstScene (the player's --scene).</summary>
+		public static string NextScene;
+
 		private void Awake()
 		{
 			var global = new GameObject("Global");
@@ -22,7 +26,7 @@ namespace Player
 
 		private void Start()
 		{
-			Application.LoadLevel(AppGlobal.firstScene);
+			Application.LoadLevel(string.IsNullOrEmpty(NextScene) ? AppGlobal.firstScene : NextScene);
 		}
 	}
 }

@@ -19,14 +19,28 @@ namespace Player
 			return s_game.GetType(name, false) ?? typeof(GamePlayer).Assembly.GetType(name, false);
 		}
 
-		/// <summary>Resets the engine and hooks the scene builder; the scene is loaded at the first frame.</summary>
+		/// <summary>
+		/// Resets the engine and hooks the scene builder; the scene is loaded at the first frame. A scene
+		/// other than preboot and bootstrap is opened through bootstrap, so that the global objects are there.
+		/// </summary>
 		public static void Start(string scene)
 		{
 			Engine.Reset();
 			s_sceneRoots.Clear();
 			Engine.SceneBuilder = Build;
 			Engine.SceneLoaded = (name, additive) => Debug.Log("[scene] loaded " + name + (additive ? " (additive)" : ""));
-			Application.LoadLevel(scene);
+			bool direct = scene == "preboot" || scene == "bootstrap";
+			BootstrapRoot.NextScene = direct ? null : scene;
+			Application.LoadLevel(direct ? scene : "bootstrap");
+		}
+
+		/// <summary>
+		/// Points the client at a server (host:port, e.g. the server stand-in on 127.0.0.1) through its
+		/// setting: the ServerPreferences entry that ServerComWork uses.
+		/// </summary>
+		public static void UseServer(string hostPort)
+		{
+			ServerComWork.Preferences.OverwriteSetting(ServerComWork.ServerType, "http://", "http://", hostPort);
 		}
 
 		/// <summary>Builds a scene's roots from the scene list; false when the list has no root for it.</summary>
@@ -158,7 +172,11 @@ namespace Player
 			string scene = "preboot";
 			int at = steps.IndexOf("--scene");
 			if (at >= 0) { scene = steps[at + 1]; steps.RemoveRange(at, 2); }
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+			at = steps.IndexOf("--server");
+			if (at >= 0) { server = steps[at + 1]; steps.RemoveRange(at, 2); }
 			GamePlayer.Start(scene);
+			if (!string.IsNullOrEmpty(server)) GamePlayer.UseServer(server);
 			GamePlayer.Frames(steps.Count == 0 ? DefaultFrames : 30);
 			GamePlayer.Run(steps);
 			return 0;

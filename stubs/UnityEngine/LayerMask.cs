@@ -51,10 +51,5 @@ namespace UnityEngine
 			}
 			return mask;
 		}
-		// Names a user layer (8..31), as the project's tag manager would. Not part of Unity's API.
-		public static void SetLayerName(int layer, string name)
-		{
-			if (layer >= 8 && layer < 32) s_names[layer] = name;
-		}
 	}
 }

@@ -326,6 +326,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame: scene loads, Start, Update, coroutines, invokes, LateUpdate, end of frame, destroys.</summary>
 		public static void Frame()
 		{
+			WWW.WaitForInFlight(TimeSpan.FromSeconds(10));
 			Time.Advance();
 			while (s_loads.Count > 0)
 			{

@@ -31,6 +31,7 @@ namespace UnityEngine
 		public static readonly CookieContainer Cookies = new CookieContainer();
 		static readonly HttpClient s_client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, UseCookies = true }) { Timeout = TimeSpan.FromSeconds(60) };
 
+		static int s_inFlight;
 		readonly Task m_task;
 		byte[] m_bytes = new byte[0];
 		string m_error;
@@ -46,7 +47,18 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
-			m_task = Send(url, postData, headers);
+			System.Threading.Interlocked.Increment(ref s_inFlight);
+			m_task = Send(url, postData, headers).ContinueWith(t => System.Threading.Interlocked.Decrement(ref s_inFlight));
+		}
+
+		/// <summary>
+		/// Waits (up to the time given) for the answers of the requests in flight, so that the player's
+		/// frames, which run faster than real time, see each answer within a frame of it being sent.
+		/// </summary>
+		public static void WaitForInFlight(TimeSpan most)
+		{
+			var end = DateTime.UtcNow + most;
+			while (System.Threading.Volatile.Read(ref s_inFlight) > 0 && DateTime.UtcNow < end) System.Threading.Thread.Sleep(1);
 		}
 
 		async Task Send(string url, byte[] postData, Dictionary<string, string> headers)

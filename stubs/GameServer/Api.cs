@@ -1,0 +1,79 @@
+// Stand-in for the game's server: the answers to each X.do, computed from the request's form and the state.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public static class Api
+	{
+		/// <summary>Maintenance: the startup check answers it, other requests pass it through.</summary>
+		public const int Maintenance = -4;
+		/// <summary>The kc_id and password fit no account.</summary>
+		public const int ErrNoAccount = 1001;
+		/// <summary>The request needs a logged-in session (AUTH first).</summary>
+		public const int ErrNotLoggedIn = 1002;
+
+		public static readonly Dictionary<string, Func<Call, Dictionary<string, object>>> Routes =
+			new Dictionary<string, Func<Call, Dictionary<string, object>>>
+			{
+				{ "StartupCheck.do", StartupCheck },
+				{ "Auth.do", Auth },
+				{ "Login.do", Login },
+				{ "PushNotificationUpdate.do", PushNotificationUpdate },
+				{ "Playbit.do", c => Ok() },
+			};
+
+		public static Dictionary<string, object> Ok() { return new Dictionary<string, object> { { "res_code", 0 } }; }
+
+		public static Dictionary<string, object> Error(int code, string message)
+		{
+			return new Dictionary<string, object> { { "res_code", code }, { "error_msg", message } };
+		}
+
+		static Dictionary<string, object> With(this Dictionary<string, object> d, string key, object value) { d[key] = value; return d; }
+
+		// The bundle addresses point at this server; in maintenance the answer is -4 with the notice pages.
+		static Dictionary<string, object> StartupCheck(Call c)
+		{
+			var seed = c.State.Seed["startup"]?.AsObject() ?? new JsonObject();
+			string contents = "http://" + c.State.Host + "/contents/";
+			if ((bool?)seed["maintenance"] == true)
+				return Error(Maintenance, "maintenance").With("maintenance_url", Enumerable.Repeat(contents + "maintenance.html", 9).ToArray());
+			return Ok().With("is_starting", 1).With("url", contents).With("url_full", contents)
+				.With("redirect_url", string.Empty).With("service_end_flg", (int?)seed["service_end_flg"] ?? 0)
+				.With("cp_end_flg", (int?)seed["cp_end_flg"] ?? 0);
+		}
+
+		// AUTH: the account of kc_id and password; the game server is this same server.
+		static Dictionary<string, object> Auth(Call c)
+		{
+			var a = c.State.Accounts.FirstOrDefault(x => x.Kcid == c.Str("kc_id") && x.Password == c.Str("password"));
+			if (a == null) return Error(ErrNoAccount, "no such account");
+			a.WorldId = c.Int("world_id");
+			c.Session.Account = a;
+			return Ok().With("user_id", a.UserId).With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1")
+				.With("act_port", "0").With("is_new_user", a.StartSeq == 0 ? 1 : 0)
+				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0);
+		}
+
+		// LOGIN: the step of the start sequence the account is at, and the server clocks.
+		static Dictionary<string, object> Login(Call c)
+		{
+			var a = c.Account;
+			a.LoginCount++;
+			return Ok().With("dp_base", 0).With("dp_friend", 0).With("dp_friend_cp", 0).With("dp_ghost", 0)
+				.With("start_seq", a.StartSeq).With("game_tm_sec", c.State.Now).With("real_tm_msec", c.State.Now * 1000)
+				.With("daily_login_num", a.LoginCount);
+		}
+
+		static Dictionary<string, object> PushNotificationUpdate(Call c)
+		{
+			var a = c.State.Accounts.FirstOrDefault(x => x.Kcid == c.Str("kc_id"));
+			if (a == null) return Error(ErrNoAccount, "no such account");
+			a.PushSettings = c.Int("push_settings");
+			return Ok();
+		}
+	}
+}
