@@ -900,14 +900,14 @@ public class DuelListApplicationScript : MonoBehaviour
 				switch( m_Mode )
 				{
 				case AppGlobal.ArenaTransition.Event:
-					ReportContextScript.Type		= (uint)ReportContextScript.TYPE.ARENA_EVENT_BATTLE;
+					ReportContextScript.Type		= (int)ReportContextScript.TYPE.ARENA_EVENT_BATTLE;
 					break;
 				case AppGlobal.ArenaTransition.Free:
-					ReportContextScript.Type		= (uint)ReportContextScript.TYPE.ARENA_FREE_BATTLE;
+					ReportContextScript.Type		= (int)ReportContextScript.TYPE.ARENA_FREE_BATTLE;
 					break;
 				case AppGlobal.ArenaTransition.Rank:
 				default:
-					ReportContextScript.Type		= (uint)ReportContextScript.TYPE.ARENA_RANK_BATTLE;
+					ReportContextScript.Type		= (int)ReportContextScript.TYPE.ARENA_RANK_BATTLE;
 					break;
 				}
 				NextScene( "AnimationLog" );

@@ -2,15 +2,56 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Reads one report object of a report reply (for example the "report" of an arena battle) into
-/// a SIM_ReportList.SIM_Report.
+/// Reads a report list reply (one page of reports with its page count and unread counts) into
+/// data, and one report object of a report reply (for example the "report" of an arena battle)
+/// into a SIM_ReportList.SIM_Report.
 /// </summary>
 public class SimReportListResponse : CIResponse
 {
+	public SIM_ReportList data;
+
 	public SimReportListResponse()
 	{
+		data = new SIM_ReportList();
+		data.reports = new SIM_ReportList.SIM_Report[0];
 		res_code = 0;
 		error = string.Empty;
+	}
+
+	/// <summary>
+	/// Reads the list reply: the list type, the page and the last page, the two unread counts and
+	/// the "reports" array, each read by the static Parse below. On an error code data is left as
+	/// it was; a missing array gives an empty list.
+	/// </summary>
+	public void Parse(Dictionary<string, object> dict)
+	{
+		if (ServerUtility.CheckResultCode(dict, this) != ServerConst.COMPLETE_CODE)
+		{
+			return;
+		}
+
+		SIM_ReportList list = new SIM_ReportList();
+		list.type				= ServerUtility.ToInt32(dict, "type", 0);
+		list.page				= ServerUtility.ToInt32(dict, "page", 0);
+		list.page_max			= ServerUtility.ToInt32(dict, "page_max", 0);
+		list.no_read_num_all	= ServerUtility.ToInt32(dict, "no_read_num_all", 0);
+		list.no_read_num_other	= ServerUtility.ToInt32(dict, "no_read_num_other", 0);
+
+		List<SIM_ReportList.SIM_Report> reports = new List<SIM_ReportList.SIM_Report>();
+		object obj;
+		if (dict.TryGetValue("reports", out obj) && obj is List<object>)
+		{
+			foreach (object item in (List<object>)obj)
+			{
+				Dictionary<string, object> src = item as Dictionary<string, object>;
+				if (src == null) continue;
+				SIM_ReportList.SIM_Report report;
+				Parse(src, out report);
+				reports.Add(report);
+			}
+		}
+		list.reports = reports.ToArray();
+		data = list;
 	}
 
 	/*==========================================================================================

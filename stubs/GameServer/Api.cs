@@ -25,6 +25,23 @@ namespace GameServer
 				{ "Playbit.do", c => Ok() },
 			};
 
+		/// <summary>Where the asset list and bundles are served (GET), as StartupCheck.do's url says.</summary>
+		public const string ContentsDir = "contents/";
+
+		// The asset list: the seed's bundles in the form ResourceManager reads; a bundle is a blank file.
+		public static byte[] Contents(string name, State state)
+		{
+			var bundles = (state.Seed["bundles"]?.AsArray() ?? new JsonArray()).Select(b => (string)b["name"]).ToList();
+			if (name == "version_assets.xml" || name == "version_ext_assets.xml")
+			{
+				var xml = "<bundles>" + string.Concat(name == "version_assets.xml" ? bundles.Select(b =>
+					"<bundle ignore=\"0\" noasset=\"0\" ver=\"1\">" + System.Security.SecurityElement.Escape(b) + "</bundle>") : new string[0]) + "</bundles>";
+				return System.Text.Encoding.UTF8.GetBytes(xml);
+			}
+			foreach (var b in bundles) if (name == b + "_assets.unity3d") return new byte[0];
+			return null;
+		}
+
 		public static Dictionary<string, object> Ok() { return new Dictionary<string, object> { { "res_code", 0 } }; }
 
 		public static Dictionary<string, object> Error(int code, string message)

@@ -72,6 +72,18 @@ namespace GameServer
 			using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
 			var form = ParseForm(body);
 			string api = ctx.Request.Url.AbsolutePath.TrimStart('/');
+			if (api.StartsWith(Api.ContentsDir))
+			{
+				var file = Api.Contents(api.Substring(Api.ContentsDir.Length), State);
+				lock (Log) Log.Add(api + " " + (file != null ? 200 : 404));
+				Output.WriteLine("[server] " + api + " " + (file != null ? 200 : 404));
+				ctx.Response.StatusCode = file != null ? 200 : 404;
+				file = file ?? new byte[0];
+				ctx.Response.ContentLength64 = file.Length;
+				ctx.Response.OutputStream.Write(file, 0, file.Length);
+				ctx.Response.Close();
+				return;
+			}
 
 			Dictionary<string, object> reply;
 			lock (State)

@@ -47,16 +47,16 @@ namespace Player
 		public static bool Build(string scene)
 		{
 			if (!Scenes.Roots.TryGetValue(scene, out var roots)) return false;
-			var types = roots.Select(FindGameType).Where(t => t != null).ToList();
-			if (types.Count == 0) return false;
+			var objects = roots.Select(r => r.Split('+').Select(FindGameType).Where(t => t != null).ToList()).Where(l => l.Count > 0).ToList();
+			if (objects.Count == 0) return false;
 			Engine.BeginBuild();
 			try
 			{
-				foreach (var type in types)
+				foreach (var types in objects)
 				{
-					var go = new GameObject(type.Name);
-					var c = go.AddComponent(type);
-					FillFields(c);
+					var go = new GameObject(types[0].Name);
+					var parts = types.Select(t => go.AddComponent(t)).ToList();
+					foreach (var c in parts) FillFields(c);
 					s_sceneRoots.Add(go);
 				}
 			}
@@ -79,6 +79,8 @@ namespace Player
 					{
 						var child = new GameObject(f.Name);
 						child.transform.parent = owner.transform;
+						if (Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out var part) && FindGameType(part) != null)
+							child.AddComponent(FindGameType(part));
 						f.SetValue(owner, child);
 					}
 					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Transform))
@@ -165,6 +167,8 @@ namespace Player
 	public static class Program
 	{
 		public const int DefaultFrames = 300;
+		/// <summary>Where the client looks for the server unless told otherwise: the server stand-in's usual port here.</summary>
+		public const string DefaultServer = "127.0.0.1:18555";
 
 		public static int Main(string[] args)
 		{
@@ -172,11 +176,11 @@ namespace Player
 			string scene = "preboot";
 			int at = steps.IndexOf("--scene");
 			if (at >= 0) { scene = steps[at + 1]; steps.RemoveRange(at, 2); }
-			string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+			string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? DefaultServer;
 			at = steps.IndexOf("--server");
 			if (at >= 0) { server = steps[at + 1]; steps.RemoveRange(at, 2); }
 			GamePlayer.Start(scene);
-			if (!string.IsNullOrEmpty(server)) GamePlayer.UseServer(server);
+			GamePlayer.UseServer(server);
 			GamePlayer.Frames(steps.Count == 0 ? DefaultFrames : 30);
 			GamePlayer.Run(steps);
 			return 0;

@@ -15,18 +15,32 @@ namespace Player
 			{ "MultiLanguageTableLoader", "MultiLanguageTableLoader" }, { "BGMManager", "BGMManager" }, { "Noah", "LormeniaNoahHandler" },
 		};
 
-		/// <summary>Scene name → the classes of its root objects (one GameObject each).</summary>
+		/// <summary>
+		/// "Class.field" → the component that a GameObject field's object carries in the scene, where the code
+		/// reads that component from it.
+		/// </summary>
+		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
+		{
+			{ "TitleControl.m_world_text", "SystemText_ActiveScript" },
+		};
+
+		/// <summary>
+		/// Scene name → its root objects, one GameObject each: "A+B" puts the components A and B on one object
+		/// (the first names it), as scripts that GetComponent their neighbours need.
+		/// </summary>
 		public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
 		{
 			{ "preboot", new[] { "PreBoot" } },
 			{ "bootstrap", new[] { "Player.BootstrapRoot" } },
+			{ "IAPSetup", new[] { "Player.IAPSetupRoot" } },
+			{ "LoadAsset", new[] { "Player.LoadAssetRoot" } },
 			{ "SceneTransition", new[] { "SceneTransitionScript" } },
 			{ "StartupCheck", new[] { "StartupCheckSequence" } },
 			{ "title", new[] { "TitleControl" } },
 			{ "AccountTop", new[] { "UserInfoApplicationScirpt" } },
 			{ "HomeSelect", new[] { "EnterAreaScript" } },
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
-			{ "City", new[] { "City" } },
+			{ "City", new[] { "City+CityArea+CityFacility+CityMoveChip" } },
 			{ "Shop", new[] { "ShopApplicationScript", "ShopPackAppScript" } },
 			{ "ShopCollection", new[] { "ShopCollectionApplicationScript" } },
 			{ "ArenaTop", new[] { "ArenaTopApplicationScript" } },

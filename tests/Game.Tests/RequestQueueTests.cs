@@ -16,8 +16,9 @@ namespace Game.Tests
 		{
 			m_server = new Server(Server.FreePort(), Path.Combine(AppContext.BaseDirectory, "seed.json")) { Output = System.IO.TextWriter.Null };
 			m_server.Start();
-			TestSetup.Start("bootstrap");
-			Engine.RunUntil(() => Engine.LoadedScenes.Count >= 2, 30);
+			// The global objects, then a scene with no root, so that nothing else sends requests.
+			TestSetup.Start("Empty");
+			Engine.RunUntil(() => Application.loadedLevelName == "Empty", 30);
 			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
 		}
 

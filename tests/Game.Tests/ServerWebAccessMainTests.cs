@@ -36,7 +36,8 @@ namespace Game.Tests
 		[Fact]
 		public void ServerClockAdvancesWithTheFramesAndRemainingTimeStopsAtZero()
 		{
-			TestSetup.Start("preboot");
+			TestSetup.Start("Empty");
+			Engine.RunUntil(() => Application.loadedLevelName == "Empty", 30);
 			ServerWebAccessMain.ServerTime = 1000;
 			Engine.RunUntil(() => false, 61);
 			Assert.Equal(1002, ServerWebAccessMain.CurrentTime);

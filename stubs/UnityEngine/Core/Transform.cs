@@ -16,6 +16,7 @@ namespace UnityEngine
 		public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
+		public int GetChildCount() { return m_children.Count; }
 		internal IEnumerable<Transform> Children() { return m_children; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(m_children).GetEnumerator(); }
 

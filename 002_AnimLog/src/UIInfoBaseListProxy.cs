@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The base-list tab of the right-hand menu as the menu sees it (UIMenuR.m_BaseListScript); the
+/// list itself is BaseListScript, which derives from it.
+/// </summary>
+public class UIInfoBaseListProxy : MonoBehaviour
+{
+}

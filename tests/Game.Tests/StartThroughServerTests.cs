@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class StartThroughServerTests : IDisposable
+	{
+		readonly Server m_server;
+
+		public StartThroughServerTests()
+		{
+			m_server = new Server(Server.FreePort(), Path.Combine(AppContext.BaseDirectory, "seed.json")) { Output = System.IO.TextWriter.Null };
+			m_server.Start();
+		}
+
+		public void Dispose() { m_server.Dispose(); }
+
+		[Fact]
+		public void AReturningPlayerGoesFromTheTitleThroughAuthAndLoginToTheCity()
+		{
+			TestSetup.Start("preboot");
+			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
+			// The account the seed holds, as a first run would have saved it.
+			PlayerPrefs.SetString(UserPreferences.KEY_KCID, "demo0001");
+			PlayerPrefs.SetString(UserPreferences.KEY_PASSWORD, "demo-pass");
+			PlayerPrefs.SetInt(UserPreferences.KEY_WORLD_ID, 1);
+
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
+			Assert.Equal(new[] { "preboot", "bootstrap", "IAPSetup", "StartupCheck", "LoadAsset", "title" }, Engine.LoadedScenes);
+			Player.GamePlayer.Tap("StartButton_cb");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 300));
+			Assert.Contains("NotificationSetup", Engine.LoadedScenes);
+			Assert.Equal(new[] { "StartupCheck.do 0", "Auth.do 0", "Login.do 0", "PushNotificationUpdate.do 0" },
+				m_server.Log.Where(l => l.EndsWith(".do 0")).Take(4));
+			Assert.Equal(1, ServerComWork.userID);
+		}
+	}
+}
