@@ -15,6 +15,8 @@ namespace Game.Tests
 			var dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			UnityEngine.Application.persistentDataPath = dir;
 			UnityEngine.PlayerPrefs.Reload();
+			// A new run starts before AUTH: requests go to the auth host, not to a game server from an earlier test.
+			ServerComWork.SetAuthInfo(-1, null, null, null, null);
 			Player.GamePlayer.Start(scene);
 		}
 	}
