@@ -6,7 +6,15 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	public static class Api
+	/// <summary>Marks a method of Api as the answer to one X.do.</summary>
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	public sealed class RouteAttribute : Attribute
+	{
+		public readonly string Path;
+		public RouteAttribute(string path) { Path = path; }
+	}
+
+	public static partial class Api
 	{
 		/// <summary>Maintenance: the startup check answers it, other requests pass it through.</summary>
 		public const int Maintenance = -4;
@@ -15,15 +23,17 @@ namespace GameServer
 		/// <summary>The request needs a logged-in session (AUTH first).</summary>
 		public const int ErrNotLoggedIn = 1002;
 
-		public static readonly Dictionary<string, Func<Call, Dictionary<string, object>>> Routes =
-			new Dictionary<string, Func<Call, Dictionary<string, object>>>
-			{
-				{ "StartupCheck.do", StartupCheck },
-				{ "Auth.do", Auth },
-				{ "Login.do", Login },
-				{ "PushNotificationUpdate.do", PushNotificationUpdate },
-				{ "Playbit.do", c => Ok() },
-			};
+		/// <summary>Every X.do this server answers: the methods of Api marked with [Route].</summary>
+		public static readonly Dictionary<string, Func<Call, Dictionary<string, object>>> Routes = FindRoutes();
+
+		static Dictionary<string, Func<Call, Dictionary<string, object>>> FindRoutes()
+		{
+			var routes = new Dictionary<string, Func<Call, Dictionary<string, object>>>();
+			foreach (var m in typeof(Api).GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				foreach (RouteAttribute r in m.GetCustomAttributes(typeof(RouteAttribute), false))
+					routes.Add(r.Path, (Func<Call, Dictionary<string, object>>)Delegate.CreateDelegate(typeof(Func<Call, Dictionary<string, object>>), m));
+			return routes;
+		}
 
 		/// <summary>Where the asset list and bundles are served (GET), as StartupCheck.do's url says.</summary>
 		public const string ContentsDir = "contents/";
@@ -49,9 +59,10 @@ namespace GameServer
 			return new Dictionary<string, object> { { "res_code", code }, { "error_msg", message } };
 		}
 
-		static Dictionary<string, object> With(this Dictionary<string, object> d, string key, object value) { d[key] = value; return d; }
+		public static Dictionary<string, object> With(this Dictionary<string, object> d, string key, object value) { d[key] = value; return d; }
 
 		// The bundle addresses point at this server; in maintenance the answer is -4 with the notice pages.
+		[Route("StartupCheck.do")]
 		static Dictionary<string, object> StartupCheck(Call c)
 		{
 			var seed = c.State.Seed["startup"]?.AsObject() ?? new JsonObject();
@@ -64,6 +75,7 @@ namespace GameServer
 		}
 
 		// AUTH: the account of kc_id and password; the game server is this same server.
+		[Route("Auth.do")]
 		static Dictionary<string, object> Auth(Call c)
 		{
 			var a = c.State.Accounts.FirstOrDefault(x => x.Kcid == c.Str("kc_id") && x.Password == c.Str("password"));
@@ -76,6 +88,7 @@ namespace GameServer
 		}
 
 		// LOGIN: the step of the start sequence the account is at, and the server clocks.
+		[Route("Login.do")]
 		static Dictionary<string, object> Login(Call c)
 		{
 			var a = c.Account;
@@ -85,6 +98,10 @@ namespace GameServer
 				.With("daily_login_num", a.LoginCount);
 		}
 
+		[Route("Playbit.do")]
+		static Dictionary<string, object> Playbit(Call c) { return Ok(); }
+
+		[Route("PushNotificationUpdate.do")]
 		static Dictionary<string, object> PushNotificationUpdate(Call c)
 		{
 			var a = c.State.Accounts.FirstOrDefault(x => x.Kcid == c.Str("kc_id"));

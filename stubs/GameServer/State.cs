@@ -18,6 +18,14 @@ namespace GameServer
 		public int StartSeq;
 		public int LoginCount;
 		public int PushSettings = -1;
+		/// <summary>Each area's data of this account (town, units, mail ...), made on first use.</summary>
+		public readonly Dictionary<string, object> Parts = new Dictionary<string, object>();
+
+		public T Part<T>(string name, Func<T> make)
+		{
+			if (!Parts.TryGetValue(name, out var p)) Parts[name] = p = make();
+			return (T)p;
+		}
 	}
 
 	public sealed class Session
@@ -58,6 +66,15 @@ namespace GameServer
 			s = new Session { Id = Guid.NewGuid().ToString("N"), IsNew = true };
 			m_sessions[s.Id] = s;
 			return s;
+		}
+
+		readonly Dictionary<string, object> m_parts = new Dictionary<string, object>();
+
+		/// <summary>The shared data of an area (world map, alliances, boards ...), made on first use from the seed's section of that name.</summary>
+		public T Part<T>(string name, Func<JsonNode, T> make)
+		{
+			if (!m_parts.TryGetValue(name, out var p)) m_parts[name] = p = make(Seed[name]);
+			return (T)p;
 		}
 
 		public string NewSecret(int length)
