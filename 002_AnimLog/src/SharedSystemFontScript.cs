@@ -56,6 +56,15 @@ public class SharedSystemFontScript : MonoBehaviour
 		m_SystemFont.DestroyTexture();
 	}
 
+	/// <summary>
+	/// Puts the text texture on meshRenderer and sets the sprite shader, as ChangeMaterial(
+	/// meshRenderer, true) does.
+	/// </summary>
+	public void ChangeMaterial( MeshRenderer meshRenderer )
+	{
+		ChangeMaterial( meshRenderer, true );
+	}
+
 	public void ChangeMaterial( MeshRenderer meshRenderer, bool shaderChange )
 	{
 		var tex = m_SystemFont.TextArea.texture;

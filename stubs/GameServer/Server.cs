@@ -120,7 +120,8 @@ namespace GameServer
 				int eq = pair.IndexOf('=');
 				string k = Uri.UnescapeDataString((eq < 0 ? pair : pair.Substring(0, eq)).Replace('+', ' '));
 				string v = eq < 0 ? string.Empty : Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
-				form[k] = v;
+				// A field sent more than once (a list) keeps its values joined with commas.
+				form[k] = form.TryGetValue(k, out var old) ? old + "," + v : v;
 			}
 			return form;
 		}

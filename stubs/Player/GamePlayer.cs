@@ -98,7 +98,7 @@ namespace Player
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
-		/// <summary>Calls a method by name on the scene's roots, as a button would.</summary>
+		/// <summary>Calls a method by name on the scene's roots, as a button would; else taps the button of that name.</summary>
 		public static bool Tap(string method)
 		{
 			bool any = false;
@@ -110,8 +110,19 @@ namespace Player
 						if (r is System.Collections.IEnumerator e) c.StartCoroutine(e);
 						any = true;
 					}
-			if (!any) Debug.Log("tap: no method " + method + " on the scene's roots");
+			if (!any) any = Press(method);
+			if (!any) Debug.Log("tap: no method " + method + " on the scene's roots, and no button of that name");
 			return any;
+		}
+
+		/// <summary>Taps the shown control (a UI-toolkit button, toggle ...) whose object has that name.</summary>
+		static bool Press(string name)
+		{
+			var control = AllComponents().OfType<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy);
+			if (control == null) return false;
+			var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP };
+			control.OnInput(ref ptr);
+			return true;
 		}
 
 		static IEnumerable<KeyValuePair<string, PropertyInfo>> TextHolders(Component c)
@@ -132,11 +143,11 @@ namespace Player
 			return false;
 		}
 
-		/// <summary>The texts of every text component in the scene, one "path: text" a line.</summary>
+		/// <summary>The texts of every shown text component in the scene, one "path: text" a line.</summary>
 		public static List<string> Dump()
 		{
 			var lines = new List<string>();
-			foreach (var c in AllComponents())
+			foreach (var c in AllComponents().Where(c => c.gameObject.activeInHierarchy))
 				foreach (var h in TextHolders(c))
 					lines.Add(PathOf(c.transform) + ": " + h.Value.GetValue(c));
 			return lines;

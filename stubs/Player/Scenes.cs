@@ -41,6 +41,7 @@ namespace Player
 			{ "HomeSelect", new[] { "EnterAreaScript" } },
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
 			{ "City", new[] { "City+CityArea+CityFacility+CityMoveChip" } },
+			{ "UICommon", new[] { "SimUI", "UICommon" } },
 			{ "Shop", new[] { "ShopApplicationScript", "ShopPackAppScript" } },
 			{ "ShopCollection", new[] { "ShopCollectionApplicationScript" } },
 			{ "ArenaTop", new[] { "ArenaTopApplicationScript" } },

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+namespace MailParser {
+	/// <summary>
+	/// One row of a mail box list (MailInBox.do, MailSentBox.do ...): the mail's id, sender,
+	/// first recipient and whether it has been read.
+	/// </summary>
+	public class Mail {
+		public int		mail_id;				// メールID
+		public string	from = string.Empty;	// 差出人
+		public string	to = string.Empty;		// 宛先
+		public int		open_flg;				// 既読 (0:未読)
+
+		/// <summary>
+		/// Reads one row; a missing number reads as 0 and a missing name as an empty string.
+		/// </summary>
+		public Mail(Dictionary<string, object> dict) {
+			mail_id		= ServerUtility.ToInt32(dict, "mail_id", 0);
+			from		= ServerUtility.ToString(dict, "from", string.Empty);
+			to			= ServerUtility.ToString(dict, "to", string.Empty);
+			open_flg	= ServerUtility.ToInt32(dict, "open_flg", 0);
+		}
+	}
+}
