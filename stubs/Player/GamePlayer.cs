@@ -65,7 +65,7 @@ namespace Player
 		}
 
 		// The fields a scene would have filled get blank placeholders: a child GameObject carrying the field's component.
-		static void FillFields(Component owner)
+		static void FillFields(Component owner, int depth = 0)
 		{
 			for (var t = owner.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
@@ -73,24 +73,41 @@ namespace Player
 				{
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					var cur = f.GetValue(owner);
-					if (f.IsInitOnly || (cur is UnityEngine.Object uo ? (bool)uo : cur != null)) continue;
+					Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out var part);
 					var ft = f.FieldType;
+					if (f.IsInitOnly) continue;
+					if (ft == typeof(GameObject[]) && part != null)
+					{
+						// One object a named component, in the order the scene list gives.
+						f.SetValue(owner, part.Split(',').Select(p => Placeholder(owner, p, FindGameType(p), depth).gameObject).ToArray());
+						continue;
+					}
+					if (cur is UnityEngine.Object uo ? (bool)uo : cur != null) continue;
 					if (ft == typeof(GameObject))
 					{
 						var child = new GameObject(f.Name);
 						child.transform.parent = owner.transform;
-						if (Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out var part) && FindGameType(part) != null)
-							child.AddComponent(FindGameType(part));
+						if (part != null && FindGameType(part) != null) FillFields(child.AddComponent(FindGameType(part)), depth + 1);
 						f.SetValue(owner, child);
 					}
-					else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && ft != typeof(Transform))
+					else if (typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform))
 					{
-						var child = new GameObject(f.Name);
-						child.transform.parent = owner.transform;
-						f.SetValue(owner, child.AddComponent(ft));
+						var type = part != null && FindGameType(part) != null ? FindGameType(part) : ft;
+						if (!type.IsAbstract) f.SetValue(owner, Placeholder(owner, f.Name, type, depth));
 					}
 				}
 			}
+		}
+
+		// A child object carrying a component of that type, its own fields filled a level or two deep.
+		static Component Placeholder(Component owner, string name, Type type, int depth)
+		{
+			var child = new GameObject(name);
+			child.transform.parent = owner.transform;
+			if (type == null) return child.transform;
+			var c = child.AddComponent(type);
+			if (depth < 2) FillFields(c, depth + 1);
+			return c;
 		}
 
 		/// <summary>The root objects of the scenes loaded so far that still exist.</summary>

@@ -16,12 +16,15 @@ namespace Player
 		};
 
 		/// <summary>
-		/// "Class.field" → the component that a GameObject field's object carries in the scene, where the code
-		/// reads that component from it.
+		/// "Class.field" → the component that the field's object carries in the scene, where the code reads that
+		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
 			{ "TitleControl.m_world_text", "SystemText_ActiveScript" },
+			// The footer and side menus, in the order of SimUI.MENU_DIRECTION.
+			{ "SimUI.m_Menu", "UICommon,UIMenuL,UIMenuR" },
+			{ "UIMenuR.m_BaseListScript", "BaseListScript" },
 		};
 
 		/// <summary>
@@ -41,7 +44,7 @@ namespace Player
 			{ "HomeSelect", new[] { "EnterAreaScript" } },
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
 			{ "City", new[] { "City+CityArea+CityFacility+CityMoveChip" } },
-			{ "UICommon", new[] { "SimUI", "UICommon" } },
+			{ "UICommon", new[] { "SimUI" } },
 			{ "Shop", new[] { "ShopApplicationScript", "ShopPackAppScript" } },
 			{ "ShopCollection", new[] { "ShopCollectionApplicationScript" } },
 			{ "ArenaTop", new[] { "ArenaTopApplicationScript" } },
