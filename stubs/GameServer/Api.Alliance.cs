@@ -117,7 +117,6 @@ namespace GameServer
 		{
 			public int PageSize = 10;
 			public long LeaderChangeSec;
-			public JsonObject Resource = new JsonObject();
 			public readonly List<JsonObject> Levels = new List<JsonObject>();
 			public readonly List<JsonObject> Regions = new List<JsonObject>();
 			public readonly List<Alli> Alliances = new List<Alli>();
@@ -213,7 +212,6 @@ namespace GameServer
 				var s = seed as JsonObject ?? new JsonObject();
 				w.PageSize = Math.Max(1, (int?)s["page_size"] ?? 10);
 				w.LeaderChangeSec = (long?)s["leader_change_sec"] ?? 0;
-				w.Resource = (s["resource"] as JsonObject)?.DeepClone() as JsonObject ?? new JsonObject();
 				foreach (var l in Arr(s, "levels")) w.Levels.Add((JsonObject)l.DeepClone());
 				if (w.Levels.Count == 0) w.Levels.Add(new JsonObject { ["level"] = 1, ["donation_next"] = 1000, ["member_max"] = 10 });
 				foreach (var r in Arr(s, "regions")) w.Regions.Add((JsonObject)r.DeepClone());
@@ -253,9 +251,6 @@ namespace GameServer
 			static IEnumerable<JsonNode> Arr(JsonObject s, string key) { return (s[key] as JsonArray ?? new JsonArray()).Where(n => n != null); }
 		}
 
-		/// <summary>The player's resources as this area sees them (the donation spends them).</summary>
-		sealed class AlWallet { public double Wood, Stone, Iron; public int Max, Crystal; }
-
 		// ============================================================ helpers
 
 		static AlWorld AlW(Call c)
@@ -294,23 +289,15 @@ namespace GameServer
 			return al;
 		}
 
-		static AlWallet AlWalletOf(Call c)
+		// The player's resources are the town's (Api.Town.cs): shown from there, and a donation spends them there.
+		static Dictionary<string, object> AlTownResource(Call c)
 		{
-			var r = AlW(c).Resource;
-			return c.Account.Part("alliance.resource", () => new AlWallet
-			{
-				Wood = (double?)r["wood"] ?? 0, Stone = (double?)r["stone"] ?? 0, Iron = (double?)r["iron"] ?? 0,
-				Max = (int?)r["max"] ?? 0, Crystal = (int?)r["crystal"] ?? 0,
-			});
+			var m = Master(c);
+			var t = Town(c);
+			Advance(c, m, t);
+			return Resource(c, m, t);
 		}
 
-		static Dictionary<string, object> AlResource(AlWallet m)
-		{
-			Func<double, Dictionary<string, object>> sh = v => new Dictionary<string, object> { { "now", v }, { "inc", 0 }, { "inc_bonus", 0 } };
-			// No paid currency here: cp is always 0.
-			return new Dictionary<string, object> { { "wood", sh(m.Wood) }, { "stone", sh(m.Stone) }, { "iron", sh(m.Iron) },
-				{ "shigen_max", m.Max }, { "crystal", m.Crystal }, { "cp", 0 }, { "cp_buy", 0 }, { "cp_free", 0 }, { "dp", 0 }, { "client_wait", 0 } };
-		}
 
 		static bool AlIsStaff(Alli a, AlUser u) { return a.LeaderId == u.Id || (a.SubleaderId != 0 && a.SubleaderId == u.Id); }
 
@@ -378,7 +365,7 @@ namespace GameServer
 			string[] bbsBtn = { string.Empty, "Request board", "Cancel request", string.Empty };
 			string[] bbsDlg = { string.Empty, "Ask to share the board of " + a.Name + "?", "Withdraw the board request?", string.Empty };
 
-			return Ok().With("resource", AlResource(AlWalletOf(c)))
+			return Ok().With("resource", AlTownResource(c))
 				.With("name", a.Name).With("alliance_id", a.Id).With("leader_user_id", a.LeaderId).With("leader_name", w.UserName(a.LeaderId))
 				.With("level", a.Level).With("member_num", w.Members(a).Count()).With("member_max", w.MemberMax(a))
 				.With("exp_bonus_m100", (int?)lv["exp_bonus_m100"] ?? 100).With("material_bonus_m100", (int?)lv["material_bonus_m100"] ?? 100)
@@ -439,7 +426,8 @@ namespace GameServer
 			var w = AlW(c);
 			var me = AlMe(c);
 			var a = AlMine(c);
-			var m = AlWalletOf(c);
+			var m = Town(c);
+			Advance(c, Master(c), m);
 			long wood = c.Long("wood"), stone = c.Long("stone"), iron = c.Long("iron");
 			AlRequire(wood >= 0 && stone >= 0 && iron >= 0 && wood + stone + iron > 0, ErrAllianceBadValue, "Choose an amount to donate.");
 			AlRequire(wood <= m.Wood && stone <= m.Stone && iron <= m.Iron, ErrAllianceShortResources, "Not enough resources.");
@@ -454,7 +442,7 @@ namespace GameServer
 				if (row == null || !hasNext || a.DonationNow < ((long?)row["donation_next"] ?? long.MaxValue)) break;
 				a.Level++;
 			}
-			return Ok().With("resource", AlResource(m));
+			return Ok().With("resource", AlTownResource(c));
 		}
 
 		// ============================================================ members and posts
