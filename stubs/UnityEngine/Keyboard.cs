@@ -29,8 +29,6 @@ namespace UnityEngine
 		public static bool hideInput { get; set; }
 		public static Rect area { get { return new Rect(0f, 0f, 0f, 0f); } }
 		public static bool isSupported { get { return true; } }
-		// The last keyboard opened. Not part of Unity's API; lets a driver type into it.
-		public static TouchScreenKeyboard last { get; private set; }
 
 		public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default, true, false, false, false, string.Empty); }
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return Open(text, keyboardType, true, false, false, false, string.Empty); }
@@ -40,22 +38,7 @@ namespace UnityEngine
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert) { return Open(text, keyboardType, autocorrection, multiline, secure, alert, string.Empty); }
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
-			return last = new TouchScreenKeyboard(text, keyboardType);
-		}
-
-		// Finishes input as the user pressing Done would. Not part of Unity's API.
-		public void Submit(string newText)
-		{
-			text = newText ?? string.Empty;
-			done = true;
-			active = false;
-		}
-		// Dismisses the keyboard as the user cancelling would. Not part of Unity's API.
-		public void Cancel()
-		{
-			wasCanceled = true;
-			done = true;
-			active = false;
+			return new TouchScreenKeyboard(text, keyboardType);
 		}
 	}
 }
