@@ -85,6 +85,8 @@ namespace GameServer
 			public long NextId = 1;
 			public List<Dictionary<string, object>> Bookmarks = new List<Dictionary<string, object>>();
 			public List<Dictionary<string, object>> Feeds = new List<Dictionary<string, object>>();
+			// Notices waiting for the player: the next town reply shows them once.
+			public List<Dictionary<string, object>> Popups = new List<Dictionary<string, object>>();
 			public Dictionary<long, int> RuinStatus = new Dictionary<long, int>();
 			public HashSet<long> RuinsTaken = new HashSet<long>();
 			public Dictionary<int, FieldWork> Fields = new Dictionary<int, FieldWork>();
@@ -167,6 +169,8 @@ namespace GameServer
 				}
 				foreach (var f in m.Seed["feed"]?.AsArray() ?? new JsonArray())
 					s.Feeds.Add(new Dictionary<string, object> { { "time", c.State.Now - J(f, "ago") }, { "uniq_id", s.NextId++ }, { "detail", JS(f, "detail") } });
+				foreach (var p in m.Seed["popups"]?.AsArray() ?? new JsonArray())
+					s.Popups.Add(new Dictionary<string, object> { { "msg1", JS(p, "msg1") }, { "msg2", JS(p, "msg2") }, { "msg3", JS(p, "msg3") } });
 				foreach (var r in m.Ruins) s.RuinStatus[(long)r["ruins_id"]] = J(r, "status", 1);
 				return s;
 			});
@@ -322,12 +326,13 @@ namespace GameServer
 				.With("task_destroy", t.Destroys.Select(d => (object)new Dictionary<string, object> { { "tx", d.X }, { "ty", d.Y } }).ToList())
 				.With("task_create", new object[0]).With("task_sortie", new object[0]).With("task_return", new object[0]).With("other_town_task", new object[0])
 				.With("feed", t.Feeds.ToList());
+			if (t.Popups.Count > 0) { reply.With("popup_message_list", t.Popups.ToList()); t.Popups.Clear(); }
 			if (opening)
 			{
-				// The first town of the tutorial also brings the tile master data and the area list.
+				// The first town of the tutorial also brings the tile types and the area list (else AUTH brings them).
 				reply.With("tutorial_mode", 1).With("tutorial_val", castle?.Id ?? CastleTile);
+				reply.With("tile_type", TileTypes(m)).With("city_area", CityAreas());
 			}
-			reply.With("tile_type", TileTypes(m)).With("tile_level", TileLevels(m)).With("city_area", CityAreas());
 			return reply;
 		}
 

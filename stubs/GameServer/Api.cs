@@ -75,6 +75,7 @@ namespace GameServer
 		}
 
 		// AUTH: the account of kc_id and password; the game server is this same server.
+		// AUTH: the account's ids and servers, with the town's master data (tile types and levels, the areas).
 		[Route("Auth.do")]
 		static Dictionary<string, object> Auth(Call c)
 		{
@@ -84,7 +85,8 @@ namespace GameServer
 			c.Session.Account = a;
 			return Ok().With("user_id", a.UserId).With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1")
 				.With("act_port", "0").With("is_new_user", a.StartSeq == 0 ? 1 : 0)
-				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0);
+				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0)
+				.With("tile_type", TileTypes(Master(c))).With("tile_level", TileLevels(Master(c))).With("city_area", CityAreas());
 		}
 
 		// LOGIN: the step of the start sequence the account is at, and the server clocks.

@@ -13,10 +13,10 @@ namespace Player
 		static readonly Assembly s_game = typeof(AppGlobal).Assembly;
 		static readonly List<GameObject> s_sceneRoots = new List<GameObject>();
 
-		/// <summary>Finds a class of the game (or of the player) by name; null when it is not in the build.</summary>
+		/// <summary>Finds a class of the game (or of the player, or the engine's) by name; null when it is not in the build.</summary>
 		public static Type FindGameType(string name)
 		{
-			return s_game.GetType(name, false) ?? typeof(GamePlayer).Assembly.GetType(name, false);
+			return s_game.GetType(name, false) ?? typeof(GamePlayer).Assembly.GetType(name, false) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name, false);
 		}
 
 		/// <summary>
@@ -28,6 +28,7 @@ namespace Player
 			Engine.Reset();
 			s_sceneRoots.Clear();
 			Engine.SceneBuilder = Build;
+			Engine.AssetBuilder = BuildPrefab;
 			Engine.SceneLoaded = (name, additive) => Debug.Log("[scene] loaded " + name + (additive ? " (additive)" : ""));
 			bool direct = scene == "preboot" || scene == "bootstrap";
 			BootstrapRoot.NextScene = direct ? null : scene;
@@ -55,7 +56,7 @@ namespace Player
 				foreach (var types in objects)
 				{
 					var go = new GameObject(types[0].Name);
-					var parts = types.Select(t => go.AddComponent(t)).ToList();
+					var parts = types.Select(t => Add(go, t)).ToList();
 					foreach (var c in parts) FillFields(c);
 					s_sceneRoots.Add(go);
 				}
@@ -63,6 +64,39 @@ namespace Player
 			finally { Engine.EndBuild(); }
 			return true;
 		}
+
+		/// <summary>Builds a prefab from the prefab list: its object's components, then one child a further entry; null when the list has no such prefab.</summary>
+		public static GameObject BuildPrefab(string path)
+		{
+			if (!Scenes.Prefabs.TryGetValue(path, out var parts)) return null;
+			Engine.BeginBuild();
+			try
+			{
+				var go = Engine.CreateAsset(System.IO.Path.GetFileName(path));
+				var added = new List<Component>();
+				for (int i = 0; i < parts.Length; i++)
+				{
+					var holder = i == 0 ? go : new GameObject(ObjectName(parts[i]));
+					if (i > 0) holder.transform.parent = go.transform;
+					foreach (var t in ComponentNames(parts[i]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+				}
+				foreach (var c in added) FillFields(c);
+				return go;
+			}
+			finally { Engine.EndBuild(); }
+		}
+
+		// Adds a component after the ones that its object always carries with it (Scenes.Companions).
+		static Component Add(GameObject go, Type type)
+		{
+			if (Scenes.Companions.TryGetValue(type.Name, out var with))
+				foreach (var t in with.Split('+').Select(FindGameType).Where(t => t != null && go.GetComponent(t) == null)) go.AddComponent(t);
+			return go.AddComponent(type);
+		}
+
+		// A part "Name:A+B" is an object named Name carrying the components A and B; without a name, the first component names it.
+		static string ObjectName(string part) { int at = part.IndexOf(':'); return at >= 0 ? part.Substring(0, at) : part.Split('+')[0]; }
+		static string[] ComponentNames(string part) { return part.Substring(part.IndexOf(':') + 1).Split('+'); }
 
 		// The fields a scene would have filled get blank placeholders: a child GameObject carrying the field's component.
 		static void FillFields(Component owner, int depth = 0)
@@ -79,35 +113,43 @@ namespace Player
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
-						f.SetValue(owner, part.Split(',').Select(p => Placeholder(owner, p, FindGameType(p), depth).gameObject).ToArray());
+						f.SetValue(owner, part.Split(',').Select(p => Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
 						continue;
 					}
 					if (cur is UnityEngine.Object uo ? (bool)uo : cur != null) continue;
 					if (ft == typeof(GameObject))
 					{
-						var child = new GameObject(f.Name);
-						child.transform.parent = owner.transform;
-						if (part != null && FindGameType(part) != null) FillFields(child.AddComponent(FindGameType(part)), depth + 1);
+						// A field named for a prefab holds an asset that the code instantiates, not a part of the scene.
+						if (part != null && part.StartsWith("@")) { f.SetValue(owner, BuildPrefab(part.Substring(1))); continue; }
+						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);
+						if (!prefab) child.transform.parent = owner.transform;
+						foreach (var pt in part == null ? new Type[0] : ComponentNames(part).Select(FindGameType).Where(x => x != null)) FillFields(Add(child, pt), depth + 1);
 						f.SetValue(owner, child);
 					}
 					else if (typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform))
 					{
-						var type = part != null && FindGameType(part) != null ? FindGameType(part) : ft;
-						if (!type.IsAbstract) f.SetValue(owner, Placeholder(owner, f.Name, type, depth));
+						var names = part != null ? ComponentNames(part) : new string[0];
+						var type = names.Length > 0 && FindGameType(names[0]) != null ? FindGameType(names[0]) : ft;
+						if (!type.IsAbstract) f.SetValue(owner, Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth));
 					}
 				}
 			}
 		}
 
-		// A child object carrying a component of that type, its own fields filled a level or two deep.
-		static Component Placeholder(Component owner, string name, Type type, int depth)
+		static Component Placeholder(Component owner, string name, string[] types, int depth)
+		{
+			return Placeholder(owner, name, types.Select(FindGameType).ToArray(), depth);
+		}
+
+		// A child object carrying components of those types (the first is answered), their own fields filled a level or two deep.
+		static Component Placeholder(Component owner, string name, Type[] types, int depth)
 		{
 			var child = new GameObject(name);
 			child.transform.parent = owner.transform;
-			if (type == null) return child.transform;
-			var c = child.AddComponent(type);
-			if (depth < 2) FillFields(c, depth + 1);
-			return c;
+			var parts = types.Where(t => t != null).Select(t => Add(child, t)).ToList();
+			if (depth < 2) foreach (var c in parts) FillFields(c, depth + 1);
+			return types.Length > 0 && types[0] != null ? parts[0] : child.transform;
 		}
 
 		/// <summary>The root objects of the scenes loaded so far that still exist.</summary>
@@ -132,10 +174,12 @@ namespace Player
 			return any;
 		}
 
-		/// <summary>Taps the shown control (a UI-toolkit button, toggle ...) whose object has that name.</summary>
+		/// <summary>Taps the shown control (a UI-toolkit button, toggle ...) whose object has that name, the topmost if several.</summary>
 		static bool Press(string name)
 		{
-			var control = AllComponents().OfType<AutoSpriteControlBase>().FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy);
+			// The last made is the one on top (a dialog opens over its scene).
+			var control = AllComponents().OfType<AutoSpriteControlBase>().Where(c => c.name == name && c.gameObject.activeInHierarchy)
+				.OrderBy(c => c.gameObject.GetInstanceID()).LastOrDefault();
 			if (control == null) return false;
 			var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP };
 			control.OnInput(ref ptr);

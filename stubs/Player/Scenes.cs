@@ -18,13 +18,46 @@ namespace Player
 		/// <summary>
 		/// "Class.field" → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
+		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B.
+		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates;
+		/// "@NAME" gives it the prefab NAME of the prefab list.
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
 			{ "TitleControl.m_world_text", "SystemText_ActiveScript" },
 			// The footer and side menus, in the order of SimUI.MENU_DIRECTION.
-			{ "SimUI.m_Menu", "UICommon,UIMenuL,UIMenuR" },
+			{ "SimUI.m_Menu", "MenuD:UICommon,MenuL:UIMenuL,MenuR:UIMenuR" },
 			{ "UIMenuR.m_BaseListScript", "BaseListScript" },
+			{ "PoleGenericWindowScript.prefabGenericWindow", "GenericWindow" },
+			{ "GenericWindow.m_OkButton", "OkButton:UIButton" },
+			{ "GenericWindow.m_CancelButton", "CancelButton:UIButton" },
+			{ "GenericWindow.m_CloseButtonObject", "CloseButton:UIButton" },
+			// The side menu's small windows: list rows made from prefabs.
+			{ "UIInfoRoot.m_ScrollListLineSpacePrefab", "@ListRow" },
+			{ "UIInfoRoot.m_TitleNamePrefab", "@ListRow" },
+			{ "UIInfoTimeFacility.m_CompBuildButton", "UIButton" },
+			{ "UIInfoTimeFacility.m_TimeTab", "UIPanelTab" },
+			{ "UIInfoTimeFacility.m_SplitLine", "@ListRow" },
+			{ "UIInfoTimeFacility.m_BuildPrefab", "@TimeBuildItem" },
+			{ "UIInfoTimeMonster.m_TimeTab", "UIPanelTab" },
+		};
+
+		/// <summary>Component → the components that its object always carries too, where the code reads them from it.</summary>
+		public static readonly Dictionary<string, string> Companions = new Dictionary<string, string>
+		{
+			{ "SystemFontRenderManager", "MeshRenderer" },
+			{ "SimpleSpriteSystemFontUV", "MeshRenderer" },
+		};
+
+		/// <summary>
+		/// Resources path → the prefab that the code loads from it: the components of its object ("A+B"), then one
+		/// child object a further entry ("Name:A+B" names the object). A path not listed loads a blank object.
+		/// </summary>
+		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
+		{
+			{ "SIM/InfoWindow/Prefabs/InfoWindow", new[] { "PoleGenericWindowScript", "InfoWindowScript" } },
+			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
+			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 		};
 
 		/// <summary>

@@ -22,6 +22,32 @@ namespace Game.Tests
 		[Fact]
 		public void AReturningPlayerGoesFromTheTitleThroughAuthAndLoginToTheCity()
 		{
+			GoToCity();
+			Assert.Contains("NotificationSetup", Engine.LoadedScenes);
+			Assert.Equal(new[] { "StartupCheck.do 0", "Auth.do 0", "Login.do 0", "PushNotificationUpdate.do 0" },
+				m_server.Log.Where(l => l.EndsWith(".do 0")).Take(4));
+			Assert.Equal(1, ServerComWork.userID);
+		}
+
+		[Fact]
+		public void TheCityShowsTheServersNoticeInAWindowThatOkCloses()
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
+			var window = UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>();
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("InfoWindowScript: Welcome to your town.\nTap a facility to build it up."));
+			Assert.Contains("Town.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+
+			Assert.True(Player.GamePlayer.Tap("OkButton"));
+			Engine.Frame();
+			Assert.Equal(PoleGenericWindowScript.STATUS.OK, window.Status);
+			Assert.False(window);
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("InfoWindowScript"));
+		}
+
+		void GoToCity()
+		{
 			TestSetup.Start("preboot");
 			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
 			// The account the seed holds, as a first run would have saved it.
@@ -33,10 +59,6 @@ namespace Game.Tests
 			Assert.Equal(new[] { "preboot", "bootstrap", "IAPSetup", "StartupCheck", "LoadAsset", "title" }, Engine.LoadedScenes);
 			Player.GamePlayer.Tap("StartButton_cb");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 300));
-			Assert.Contains("NotificationSetup", Engine.LoadedScenes);
-			Assert.Equal(new[] { "StartupCheck.do 0", "Auth.do 0", "Login.do 0", "PushNotificationUpdate.do 0" },
-				m_server.Log.Where(l => l.EndsWith(".do 0")).Take(4));
-			Assert.Equal(1, ServerComWork.userID);
 		}
 	}
 }

@@ -35,5 +35,22 @@ namespace Game.Tests
 			pole.TapCancel();
 			Assert.Equal(PoleGenericWindowScript.STATUS.OK, pole.Status);
 		}
+
+		[Fact]
+		public void ASmallWindowsTitleRowIsFollowedByAnEightUnitGap()
+		{
+			TestSetup.Start("bootstrap");
+			var go = new GameObject("TimeInfo");
+			go.SetActive(false);
+			var info = go.AddComponent<UIInfoRoot>();
+			var list = info.m_ScrollList = new GameObject("List").AddComponent<UIScrollList>();
+			info.m_TitleNamePrefab = info.m_ScrollListLineSpacePrefab = Player.GamePlayer.BuildPrefab("ListRow");
+			go.SetActive(true);
+
+			info.AddTitle("Builds");
+			Assert.Equal(2, list.Count);
+			Assert.Equal("Builds", ((UIListItemContainer)list.GetItem(0)).Text);
+			Assert.Equal(8f, ((UIListItemContainer)list.GetItem(1)).spriteText.characterSize);
+		}
 	}
 }

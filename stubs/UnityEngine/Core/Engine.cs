@@ -21,6 +21,8 @@ namespace UnityEngine
 
 		/// <summary>Builds a scene's objects by name; answers false for a scene it doesn't know. Set by the player.</summary>
 		public static Func<string, bool> SceneBuilder;
+		/// <summary>Builds the prefab at a Resources path, or answers null for one it doesn't know. Set by the player.</summary>
+		public static Func<string, GameObject> AssetBuilder;
 		/// <summary>Called after each scene load with its name and whether it was additive.</summary>
 		public static Action<string, bool> SceneLoaded;
 		/// <summary>Exceptions thrown by the game's messages and coroutines (logged, and the frame goes on).</summary>

@@ -40,7 +40,9 @@ namespace UnityEngine
 				return p == null || p.gameObject.activeInHierarchy;
 			}
 		}
-		internal bool IsLive { get { return !m_destroyed && !m_isAsset && activeInHierarchy; } }
+		internal bool IsLive { get { return !m_destroyed && !InAsset && activeInHierarchy; } }
+		// An object under a prefab is part of that asset, not of the scene.
+		internal bool InAsset { get { return m_isAsset || (m_transform.parent != null && m_transform.parent.gameObject.InAsset); } }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -115,7 +117,7 @@ namespace UnityEngine
 
 		IEnumerable<Component> Collect(Type type, bool includeInactive)
 		{
-			if (!includeInactive && !activeInHierarchy && !m_isAsset) yield break;
+			if (!includeInactive && !activeInHierarchy && !InAsset) yield break;
 			if (!includeInactive && !m_activeSelf) yield break;
 			foreach (var c in m_components) if (!c.m_destroyed && type.IsInstanceOfType(c)) yield return c;
 			foreach (Transform child in m_transform)
@@ -152,7 +154,7 @@ namespace UnityEngine
 			var parts = name.Trim('/').Split('/');
 			foreach (var go in Engine.LiveObjects())
 			{
-				if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
+				if (!go.activeInHierarchy || go.InAsset || go.name != parts[parts.Length - 1]) continue;
 				var t = go.transform;
 				bool ok = true;
 				for (int i = parts.Length - 2; i >= 0 && ok; i--)

@@ -41,14 +41,14 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-		// A file becomes a TextAsset; anything else that isn't there is a blank placeholder of the asked type.
+		// A file becomes a TextAsset; a prefab comes from the player's list; anything else that isn't there is a blank placeholder of the asked type.
 		public static Object Load(string path, Type type)
 		{
 			var file = FindFile(path);
 			if (file != null && (type == typeof(Object) || type == typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (type == typeof(TextAsset)) return null;
-			if (type == typeof(Object) || type == typeof(GameObject)) return Engine.CreateAsset(Path.GetFileName(path));
+			if (type == typeof(Object) || type == typeof(GameObject)) return Engine.AssetBuilder?.Invoke(path) ?? Engine.CreateAsset(Path.GetFileName(path));
 			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type)) return null;
 			var o = (Object)Activator.CreateInstance(type, true);
 			o.name = Path.GetFileName(path);
