@@ -74,4 +74,118 @@ public class StartSequenceReq {
 		default:										return "NotificationSetup";
 		}
 	}
+
+	// Requests before AUTH go to the auth host of the selected server entry, as AUTH does.
+	static string AuthURL(string api) {
+		ServerPreferences.Settings settings = ServerComWork.Preferences.GetSettings(ServerComWork.ServerType);
+		return settings.m_authPrefix + settings.m_auth + "/" + api;
+	}
+
+	/// <summary>
+	/// RegistAccount: makes a new account of the typed KCID and password for this device.
+	/// </summary>
+	public static ServerWebRequest callDelegate_RegistAccount(bool isTerminator, string kcid, string password, string uuid,
+	                                                          ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {
+		WWWForm wwwform = new WWWForm();
+		wwwform.AddField("kc_id",    (kcid != null) ? kcid : string.Empty);
+		wwwform.AddField("password", (password != null) ? password : string.Empty);
+		wwwform.AddField("uuid",     (uuid != null) ? uuid : string.Empty);
+		return new ServerWebRequest(AuthURL("RegistAccount.do"), wwwform, ServerComWork.hsHeader,
+		                            dlgt, ServerConst.RESPONSE_TYPE.RegistAccount, isTerminator, errDlgt);
+	}
+
+	public static void Parse_RegistAccount(string jstr, CIResponse resp, SEQ_RegistAccount data) {
+		try{
+			var dic = new ServerSimpleJSON(jstr, true).parse();
+			if(ServerUtility.CheckResultCode(dic, resp) != 0) {
+				return;
+			}
+			data.sim_fqdn     = System.Convert.ToString(dic["sim_fqdn"]);
+			data.act_fqdn     = System.Convert.ToString(dic["act_fqdn"]);
+			data.act_port     = System.Convert.ToString(dic["act_port"]);
+			data.user_id      = ServerUtility.ToInt32(dic, "user_id", -1);
+			data.serial_id    = System.Convert.ToString(dic["serial_id"]);
+			data.mail_address = System.Convert.ToString(dic["mail_address"]);
+		} catch(System.Exception e) {
+			resp.res_code = ServerConst.GetUnknownErrorCode();
+			resp.error = (e != null) ? e.Message : string.Empty;
+		}
+	}
+
+	/// <summary>
+	/// WorldList: the worlds an account can play in.
+	/// </summary>
+	public static ServerWebRequest callDelegate_WorldList(bool isTerminator, ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {
+		return new ServerWebRequest(AuthURL("WorldList.do"), new WWWForm(), ServerComWork.hsHeader,
+		                            dlgt, ServerConst.RESPONSE_TYPE.WorldList, isTerminator, errDlgt);
+	}
+
+	public static List<SEQ_World> Parse_WorldList(string jstr, CIResponse resp) {
+		var worlds = new List<SEQ_World>();
+		try{
+			var dic = new ServerSimpleJSON(jstr, true).parse();
+			if(ServerUtility.CheckResultCode(dic, resp) != 0) {
+				return worlds;
+			}
+			foreach(var o in (List<object>)dic["world_list"]) {
+				var w = (Dictionary<string, object>)o;
+				worlds.Add(new SEQ_World { world_id = System.Convert.ToInt32(w["world_id"]), name = System.Convert.ToString(w["name"]) });
+			}
+		} catch(System.Exception e) {
+			resp.res_code = ServerConst.GetUnknownErrorCode();
+			resp.error = (e != null) ? e.Message : string.Empty;
+		}
+		return worlds;
+	}
+
+	/// <summary>
+	/// WorldSelect: the account's choice of world; the reply names the world chosen.
+	/// </summary>
+	public static ServerWebRequest callDelegate_WorldSelect(bool isTerminator, string kcid, string password, int world_id,
+	                                                        ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {
+		WWWForm wwwform = new WWWForm();
+		wwwform.AddField("kc_id",    (kcid != null) ? kcid : string.Empty);
+		wwwform.AddField("password", (password != null) ? password : string.Empty);
+		wwwform.AddField("world_id", world_id);
+		return new ServerWebRequest(AuthURL("WorldSelect.do"), wwwform, ServerComWork.hsHeader,
+		                            dlgt, ServerConst.RESPONSE_TYPE.WorldSelect, isTerminator, errDlgt);
+	}
+
+	public static void Parse_WorldSelect(string jstr, CIResponse resp, SEQ_World data) {
+		try{
+			var dic = new ServerSimpleJSON(jstr, true).parse();
+			if(ServerUtility.CheckResultCode(dic, resp) != 0) {
+				return;
+			}
+			data.world_id = System.Convert.ToInt32(dic["world_id"]);
+			data.name     = System.Convert.ToString(dic["name"]);
+		} catch(System.Exception e) {
+			resp.res_code = ServerConst.GetUnknownErrorCode();
+			resp.error = (e != null) ? e.Message : string.Empty;
+		}
+	}
+
+	/// <summary>
+	/// RegistUser: the name of the player signed in by AUTH.
+	/// </summary>
+	public static ServerWebRequest callDelegate_RegistUser(bool isTerminator, string name,
+	                                                       ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {
+		WWWForm wwwform = new WWWForm();
+		wwwform.AddField("name", (name != null) ? name : string.Empty);
+		return new ServerWebRequest(ServerComWork.stBaseURL + "RegistUser.do", wwwform, ServerComWork.hsHeader,
+		                            dlgt, ServerConst.RESPONSE_TYPE.RegistUser, isTerminator, errDlgt);
+	}
+
+	public static void Parse_RegistUser(string jstr, CIResponse resp, SEQ_RegistUser data) {
+		try{
+			var dic = new ServerSimpleJSON(jstr, true).parse();
+			if(ServerUtility.CheckResultCode(dic, resp) != 0) {
+				return;
+			}
+			data.user_id = System.Convert.ToInt32(dic["user_id"]);
+		} catch(System.Exception e) {
+			resp.res_code = ServerConst.GetUnknownErrorCode();
+			resp.error = (e != null) ? e.Message : string.Empty;
+		}
+	}
 }

@@ -25,6 +25,8 @@ public class UserPreferences
 	// アカウント
 	public string GetKCID()		{ return PlayerPrefs.GetString(KEY_KCID, string.Empty); }
 	public string GetPassword()	{ return PlayerPrefs.GetString(KEY_PASSWORD, string.Empty); }
+	public void SetKCID(string kcid)			{ PlayerPrefs.SetString(KEY_KCID, kcid); }
+	public void SetPassword(string password)	{ PlayerPrefs.SetString(KEY_PASSWORD, password); }
 
 	// 端末識別子(未作成なら空文字)
 	public string GetUUID()				{ return PlayerPrefs.GetString(KEY_UUID, string.Empty); }
@@ -33,6 +35,7 @@ public class UserPreferences
 	// ワールド(0は未選択)
 	public int GetWorldID()			{ return PlayerPrefs.GetInt(KEY_WORLD_ID, 0); }
 	public string GetWorldName()	{ return PlayerPrefs.GetString(KEY_WORLD_NAME, string.Empty); }
+	public void SetWorld(int id, string name)	{ PlayerPrefs.SetInt(KEY_WORLD_ID, id); PlayerPrefs.SetString(KEY_WORLD_NAME, name); }
 
 	// 言語(None は未保存)
 	public MLTable.Language GetLanguage()

@@ -66,8 +66,9 @@ public class UIButton : AutoSpriteControlBase
 	}
 
 	/// <summary>
-	/// The state follows the press, and on the whenToInvoke event the click sound plays and
-	/// scriptWithMethodToInvoke is sent methodToInvoke (see AutoSpriteControlBase.OnInput).
+	/// The state follows the press, and on the whenToInvoke event the click sound plays, the
+	/// value-changed delegate is told and scriptWithMethodToInvoke is sent methodToInvoke (see
+	/// AutoSpriteControlBase.OnInput).
 	/// </summary>
 	protected override void OnInputEvent(ref POINTER_INFO ptr)
 	{
@@ -90,6 +91,7 @@ public class UIButton : AutoSpriteControlBase
 			return;
 		if (soundOnClick != null)
 			soundOnClick.Play();
+		ValueChanged();
 		InvokeMethod();
 	}
 }

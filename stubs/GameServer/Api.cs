@@ -22,6 +22,12 @@ namespace GameServer
 		public const int ErrNoAccount = 1001;
 		/// <summary>The request needs a logged-in session (AUTH first).</summary>
 		public const int ErrNotLoggedIn = 1002;
+		/// <summary>A new account's KCID is empty or taken, or its password empty.</summary>
+		public const int ErrAccountRefused = 10401;
+		/// <summary>No world of that id.</summary>
+		public const int ErrNoWorld = 10402;
+		/// <summary>The player's name is empty or another player's.</summary>
+		public const int ErrNameRefused = 10403;
 
 		/// <summary>Every X.do this server answers: the methods of Api marked with [Route].</summary>
 		public static readonly Dictionary<string, Func<Call, Dictionary<string, object>>> Routes = FindRoutes();
@@ -75,16 +81,48 @@ namespace GameServer
 		}
 
 		// AUTH: the account of kc_id and password; the game server is this same server.
+		// A new account of the typed KCID and password; its player is made at its first AUTH.
+		[Route("RegistAccount.do")]
+		static Dictionary<string, object> RegistAccount(Call c)
+		{
+			string kcid = c.Str("kc_id"), password = c.Str("password");
+			if (kcid.Length == 0 || password.Length == 0 || c.State.Accounts.Any(x => x.Kcid == kcid))
+				return Error(ErrAccountRefused, "that ID can't be used");
+			c.State.Accounts.Add(new Account { Kcid = kcid, Password = password, Uuid = c.Str("uuid") });
+			return Ok().With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1").With("act_port", "0").With("user_id", -1)
+				.With("serial_id", c.State.Accounts.Count.ToString("D8")).With("mail_address", string.Empty);
+		}
+
+		static JsonArray Worlds(Call c) { return c.State.Seed["worlds"]?.AsArray() ?? new JsonArray(); }
+
+		[Route("WorldList.do")]
+		static Dictionary<string, object> WorldList(Call c)
+		{
+			return Ok().With("world_list", Worlds(c).Select(w => (object)new Dictionary<string, object> { { "world_id", (int)w["world_id"] }, { "name", (string)w["name"] } }).ToList());
+		}
+
+		[Route("WorldSelect.do")]
+		static Dictionary<string, object> WorldSelect(Call c)
+		{
+			if (!c.State.Accounts.Any(x => x.Kcid == c.Str("kc_id") && x.Password == c.Str("password"))) return Error(ErrNoAccount, "no such account");
+			var w = Worlds(c).FirstOrDefault(x => (int)x["world_id"] == c.Int("world_id"));
+			if (w == null) return Error(ErrNoWorld, "no such world");
+			return Ok().With("world_id", (int)w["world_id"]).With("name", (string)w["name"]);
+		}
+
 		// AUTH: the account's ids and servers, with the town's master data (tile types and levels, the areas).
+		// An account's first AUTH makes its player, who starts at the opening.
 		[Route("Auth.do")]
 		static Dictionary<string, object> Auth(Call c)
 		{
 			var a = c.State.Accounts.FirstOrDefault(x => x.Kcid == c.Str("kc_id") && x.Password == c.Str("password"));
 			if (a == null) return Error(ErrNoAccount, "no such account");
+			bool isNew = a.UserId == 0;
+			if (isNew) { a.UserId = c.State.Accounts.Max(x => x.UserId) + 1; a.StartSeq = OpeningActionBefore; }
 			a.WorldId = c.Int("world_id");
 			c.Session.Account = a;
 			return Ok().With("user_id", a.UserId).With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1")
-				.With("act_port", "0").With("is_new_user", a.StartSeq == 0 ? 1 : 0)
+				.With("act_port", "0").With("is_new_user", isNew ? 1 : 0)
 				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0)
 				.With("tile_type", TileTypes(Master(c))).With("tile_level", TileLevels(Master(c))).With("city_area", CityAreas());
 		}
@@ -98,6 +136,19 @@ namespace GameServer
 			return Ok().With("dp_base", 0).With("dp_friend", 0).With("dp_friend_cp", 0).With("dp_ghost", 0)
 				.With("start_seq", a.StartSeq).With("game_tm_sec", c.State.Now).With("real_tm_msec", c.State.Now * 1000)
 				.With("daily_login_num", a.LoginCount);
+		}
+
+		/// <summary>The start step of a new player: the opening, before its action part.</summary>
+		const int OpeningActionBefore = 1;
+
+		[Route("RegistUser.do")]
+		static Dictionary<string, object> RegistUser(Call c)
+		{
+			var a = c.Account;
+			string name = c.Str("name").Trim();
+			if (name.Length == 0 || c.State.Accounts.Any(x => x != a && x.Name == name)) return Error(ErrNameRefused, "that name can't be used");
+			a.Name = name;
+			return Ok().With("user_id", a.UserId);
 		}
 
 		[Route("Playbit.do")]

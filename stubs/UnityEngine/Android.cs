@@ -1,5 +1,6 @@
 // Part of the stand-in for the Unity engine: AndroidJavaObject and AndroidJavaClass (no Java VM: calls do nothing
-// and answer plainly: an empty string, a stand-in object for an object, default values otherwise).
+// and answer plainly: an empty string, a stand-in object for an object, default values otherwise; the device's
+// getUUID answers a new random UUID, which the game keeps).
 using System;
 
 namespace UnityEngine
@@ -26,7 +27,7 @@ namespace UnityEngine
 
 		static T Plain<T>(string name)
 		{
-			if (typeof(T) == typeof(string)) return (T)(object)string.Empty;
+			if (typeof(T) == typeof(string)) return (T)(object)(name == "getUUID" ? Guid.NewGuid().ToString() : string.Empty);
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
 			return default(T);
 		}

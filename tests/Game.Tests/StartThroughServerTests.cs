@@ -46,6 +46,40 @@ namespace Game.Tests
 			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("InfoWindowScript"));
 		}
 
+		[Fact]
+		public void AFirstRunMakesTheAccountThatTheSecondRunSignsInWith()
+		{
+			TestSetup.Start("preboot");
+			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
+			Player.GamePlayer.Tap("NewButton_cb");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "KCIDEntry", 100));
+			Player.GamePlayer.Text("KCID", "newcomer");
+			Player.GamePlayer.Text("Password", "secret");
+			Player.GamePlayer.Tap("Regist");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("World2") != null, 100));
+			Player.GamePlayer.Tap("World2");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 100));
+			Assert.Equal("newcomer", PlayerPrefs.GetString(UserPreferences.KEY_KCID));
+			Assert.Equal(2, PlayerPrefs.GetInt(UserPreferences.KEY_WORLD_ID));
+			Player.GamePlayer.Tap("StartButton_cb");
+			// A new player starts at the opening.
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "OpeningStart", 100));
+
+			TestSetup.Restart("preboot");
+			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
+			Player.GamePlayer.Tap("StartButton_cb");
+			// Known now, but without a name yet.
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "UserNameEntry", 100));
+			Assert.Equal(2, ServerComWork.userID);
+			Player.GamePlayer.Text("Name", "Newcomer");
+			Player.GamePlayer.Tap("Regist");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "OpeningStart", 100));
+			Assert.Equal(new[] { "RegistAccount.do 0", "WorldList.do 0", "WorldSelect.do 0", "Auth.do 0", "Auth.do 0", "RegistUser.do 0", "Login.do 0" },
+				m_server.Log.Where(l => l.Contains(".do") && !l.StartsWith("StartupCheck")));
+		}
+
 		void GoToCity()
 		{
 			TestSetup.Start("preboot");

@@ -14,6 +14,12 @@ namespace Game.Tests
 		{
 			var dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			UnityEngine.Application.persistentDataPath = dir;
+			Restart(scene);
+		}
+
+		/// <summary>Starts the player again at a scene, with the data (PlayerPrefs) that the last run left.</summary>
+		public static void Restart(string scene)
+		{
 			UnityEngine.PlayerPrefs.Reload();
 			// A new run starts before AUTH: requests go to the auth host, not to a game server from an earlier test.
 			ServerComWork.SetAuthInfo(-1, null, null, null, null);
