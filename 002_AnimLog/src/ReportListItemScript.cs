@@ -543,6 +543,109 @@ public partial class ReportListItemScript : MonoBehaviour
 
 
 
+	//
+	// 白兵戦・英雄戦
+	//
+	private void SetBattleDuel							( SIM_ReportList.SIM_Report report ) {
+		m_SearchBtn.gameObject.SetActive( false );
+		m_LocationBtn.gameObject.SetActive( false );
+		m_LocationText.Text = report.battle.defense.field_name;
+
+		// 攻め側は赤旗攻め込みアイコン
+		// The report type tells the side (Report.GetPlayerSide): an attack keeps the red flag, a
+		// defence the green one.
+		if( Report.GetPlayerSide( report.type ) == Report.BTL_SIDE_KIND.ATTACK ) {
+			m_LocationGreen.gameObject.SetActive( false );
+		} else {
+			m_LocationRed.gameObject.SetActive( false );
+		}
+
+		SetBattlePlayerInfo( ref report.battle.attack, ref report.battle.defense );
+
+		const int	icon_win	= (int)ICON_TYPE.ICON_ARENA_WIN;
+		const int	icon_lose	= (int)ICON_TYPE.ICON_ARENA_LOSE;
+		const int	icon_draw	= (int)ICON_TYPE.ICON_ARENA_DRAW;
+		int			icon_type	= report.battle.battle_draw != 0 ? icon_draw
+								: report.battle.battle_result != 0 ? icon_win : icon_lose;
+		InitIcon( icon_type );
+
+		if ( m_SummaryText ) {
+			ushort			text_win		= 2029;
+			ushort			text_lose		= 2027;
+			ushort			text_draw		= 2031;
+			ushort			text;
+
+			switch( report.type )
+			{
+				// 攻城戦
+				case 6:
+				default:
+					switch( icon_type )
+					{
+						default:
+						case icon_draw:				text = text_draw;		break;
+						case icon_win:				text = text_win;		break;
+						case icon_lose:				text = text_lose;		break;
+					}
+					break;
+
+				// 救援
+				case 7:
+				case 11:
+					text_win			= 2030;
+					text_lose			= 2028;
+					switch( icon_type )
+					{
+						default:
+						case icon_draw:				text = text_draw;		break;
+						case icon_win:				text = text_win;		break;
+						case icon_lose:				text = text_lose;		break;
+					}
+					break;
+			}
+
+			m_SummaryText.Text = MLTable.GetString( text );
+		}
+	}
+
+	//
+	// debris raid (types 14 to 18), 英雄偵察戦 (26)
+	//
+	private void SetBattleDebrisRaid					( SIM_ReportList.SIM_Report report ) {
+		m_SearchBtn.gameObject.SetActive( false );
+		m_LocationBtn.gameObject.SetActive( false );
+		m_LocationText.Text = report.battle.defense.field_name;
+
+		// 攻め側は赤旗攻め込みアイコン
+		if( Report.GetPlayerSide( report.type ) == Report.BTL_SIDE_KIND.ATTACK ) {
+			m_LocationGreen.gameObject.SetActive( false );
+		} else {
+			m_LocationRed.gameObject.SetActive( false );
+		}
+
+		// The defence is the raided monster; its name comes in defense.user_name.
+		SetBattlePlayerInfo( ref report.battle.attack, ref report.battle.defense );
+
+		const int	icon_win	= (int)ICON_TYPE.ICON_ARENA_WIN;
+		const int	icon_lose	= (int)ICON_TYPE.ICON_ARENA_LOSE;
+		const int	icon_draw	= (int)ICON_TYPE.ICON_ARENA_DRAW;
+		int			icon_type	= report.battle.battle_draw != 0 ? icon_draw
+								: report.battle.battle_result != 0 ? icon_win : icon_lose;
+		InitIcon( icon_type );
+
+		if ( m_SummaryText ) {
+			ushort			text;
+			switch( icon_type )
+			{
+				default:
+				case icon_draw:				text = 2031;		break;
+				case icon_win:				text = 2029;		break;
+				case icon_lose:				text = 2027;		break;
+			}
+			m_SummaryText.Text = MLTable.GetString( text );
+		}
+	}
+
 	/// <summary>
 	/// 50% 暗色化
 	/// </summary>
