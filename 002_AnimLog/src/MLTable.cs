@@ -8,6 +8,30 @@ using UnityEngine;
 
 public static class MLTable
 {
+	/// <summary>
+	/// Row numbers of labels that the card and executive lists read by name. Their rows come after
+	/// the ones in MLSymbol; a table without them gives an empty string (see GetString).
+	/// </summary>
+	public enum ID : ushort
+	{
+		COMMON_RARITY_A = 851,
+		COMMON_RARITY_B,
+		COMMON_RARITY_C,
+		COMMON_RARITY_D,
+		COMMON_SLOT_LABEL,
+		COMMANDER_LEVEL_LABEL,
+		COMMANDER_NEED_LEVEL_LABEL,
+		COMMANDER_COMMAND_ENABLE_LABEL,
+		COMMANDER_AWAKE_ENABLE_LABEL,
+		COMMANDER_AWAKE_NEED_POINT_LABEL,
+		EXECUTIVE_NONE_SLOT,
+		EXECUTIVE_STATE_CONTRACT,
+		EXECUTIVE_STATE_STANDBY,
+		EXECUTIVE_UNTIL_EMPLOY,
+		EXECUTIVE_RECRUIT_POSSIBLE,
+		EXECUTIVE_RECRUIT_SHORTAGE_RARE_COIN,
+	}
+
 	public enum Language
 	{
 		None = -1,
