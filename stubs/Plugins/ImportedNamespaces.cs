@@ -15,3 +15,6 @@ namespace Utility { internal static class Imported { } }
 namespace AnimLog.Order { internal static class Imported { } }
 namespace AnimLog.Utility { internal static class Imported { } }
 namespace AnimLog.Script.Argument { internal static class Imported { } }
+namespace Mission { internal static class Imported { } }
+namespace _COMMON_CONSTANT { internal static class Imported { } }
+namespace MasterLiterature { internal static class Imported { } }
