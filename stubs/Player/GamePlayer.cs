@@ -124,10 +124,12 @@ namespace Player
 						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);
 						if (!prefab) child.transform.parent = owner.transform;
-						foreach (var pt in part == null ? new Type[0] : ComponentNames(part).Select(FindGameType).Where(x => x != null)) FillFields(Add(child, pt), depth + 1);
+						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
+						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
 						f.SetValue(owner, child);
 					}
-					else if (typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform))
+					else if (ft == typeof(Transform)) f.SetValue(owner, Placeholder(owner, f.Name, new Type[0], depth));
+					else if (typeof(Component).IsAssignableFrom(ft))
 					{
 						var names = part != null ? ComponentNames(part) : new string[0];
 						var type = names.Length > 0 && FindGameType(names[0]) != null ? FindGameType(names[0]) : ft;
@@ -135,6 +137,14 @@ namespace Player
 					}
 				}
 			}
+		}
+
+		// The class a prefab field is named for: m_ArrowSliderPrefab holds an ArrowSliderScript (or an ArrowSlider).
+		static Type[] PrefabClass(string field)
+		{
+			var name = field.Replace("m_", "").Replace("Prefab", "").Replace("prefab", "");
+			var t = FindGameType(name + "Script") ?? FindGameType(name);
+			return t != null && typeof(Component).IsAssignableFrom(t) ? new[] { t } : new Type[0];
 		}
 
 		static Component Placeholder(Component owner, string name, string[] types, int depth)
@@ -157,7 +167,10 @@ namespace Player
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
-		/// <summary>Calls a method by name on the scene's roots, as a button would; else taps the button of that name.</summary>
+		/// <summary>
+		/// Calls a method by name on the scene's roots, as a button would; else taps the button of that name; else
+		/// calls it on the first shown component in the scene that has it.
+		/// </summary>
 		public static bool Tap(string method)
 		{
 			bool any = false;
@@ -170,7 +183,15 @@ namespace Player
 						any = true;
 					}
 			if (!any) any = Press(method);
-			if (!any) Debug.Log("tap: no method " + method + " on the scene's roots, and no button of that name");
+			if (!any)
+			{
+				// A menu's own handler (e.g. the footer menu's PushMailButton), as its button would call it.
+				var c = AllComponents().OfType<MonoBehaviour>().FirstOrDefault(m => m.isActiveAndEnabled
+					&& m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null);
+				if (c != null && Engine.CallMethod(c, method) is System.Collections.IEnumerator e) c.StartCoroutine(e);
+				any = c != null;
+			}
+			if (!any) Debug.Log("tap: no method " + method + " in the scene, and no button of that name");
 			return any;
 		}
 

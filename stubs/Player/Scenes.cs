@@ -19,8 +19,9 @@ namespace Player
 		/// "Class.field" → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B.
-		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates;
-		/// "@NAME" gives it the prefab NAME of the prefab list.
+		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
+		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
+		/// prefab NAME of the prefab list.
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
@@ -56,6 +57,7 @@ namespace Player
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
 			{ "SIM/InfoWindow/Prefabs/InfoWindow", new[] { "PoleGenericWindowScript", "InfoWindowScript" } },
+			{ "Window/Window05", new[] { "NinePartsWindow" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 		};
