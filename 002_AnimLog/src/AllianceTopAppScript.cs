@@ -258,7 +258,7 @@ public class AllianceTopAppScript : AllianceTopAppBaseScript
 		
 		genericWindow.m_Text = MLTable.GetString (563);
 		
-		while (window.Status == AllianceWindowBaseScript.STATUS.MAX)
+		while (window.Status == PoleGenericWindowScript.STATUS.MAX)
 		{
 			yield return null;
 		}

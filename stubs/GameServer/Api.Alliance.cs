@@ -119,6 +119,8 @@ namespace GameServer
 			public long LeaderChangeSec;
 			public readonly List<JsonObject> Levels = new List<JsonObject>();
 			public readonly List<JsonObject> Regions = new List<JsonObject>();
+			/// <summary>The nations, each in one region ("region").</summary>
+			public readonly List<JsonObject> Nations = new List<JsonObject>();
 			public readonly List<Alli> Alliances = new List<Alli>();
 			public readonly Dictionary<int, AlUser> Users = new Dictionary<int, AlUser>();
 			/// <summary>Threads of all three boards; an alliance-board thread belongs to OwnerAlliance.</summary>
@@ -215,6 +217,7 @@ namespace GameServer
 				foreach (var l in Arr(s, "levels")) w.Levels.Add((JsonObject)l.DeepClone());
 				if (w.Levels.Count == 0) w.Levels.Add(new JsonObject { ["level"] = 1, ["donation_next"] = 1000, ["member_max"] = 10 });
 				foreach (var r in Arr(s, "regions")) w.Regions.Add((JsonObject)r.DeepClone());
+				foreach (var n in Arr(s, "nations")) w.Nations.Add((JsonObject)n.DeepClone());
 				foreach (var u in Arr(s, "users"))
 				{
 					var user = new AlUser { Id = (int)u["user_id"], Name = (string)u["name"] ?? string.Empty, AllianceId = (int?)u["alliance_id"] ?? 0,
@@ -614,6 +617,21 @@ namespace GameServer
 			return Ok();
 		}
 
+		// The player asks to join alliance_id (one pending join request at a time).
+		[Route("AllianceJoinReq.do")]
+		static Dictionary<string, object> AllianceJoinReq(Call c)
+		{
+			var w = AlW(c);
+			var me = AlMe(c);
+			var mine = AlMine(c);
+			var t = AlFind(w, c.Int("alliance_id"));
+			AlRequire(t != mine, ErrAllianceBadValue, "You are already in that alliance.");
+			AlRequire(!w.Alliances.Any(a => a.JoinReqs.Any(r => r.Id == me.Id)), ErrAllianceAlreadyRequested, "You already have a pending join request.");
+			AlRequire(t.Recruit == 1, ErrAllianceNotPermitted, "That alliance is not recruiting.");
+			t.JoinReqs.Add(new AlRequest { Id = me.Id, Comment = c.Str("comment"), Tm = c.State.Now });
+			return Ok();
+		}
+
 		// Withdraws the player's own pending join request, wherever it is.
 		[Route("AllianceJoinReqCancel.do")]
 		static Dictionary<string, object> AllianceJoinReqCancel(Call c)
@@ -781,6 +799,34 @@ namespace GameServer
 			return Ok();
 		}
 
+		/// <summary>One page of the dungeons (towers) a holds, with the counts per level (group_num a's, my_num the viewer's alliance's).</summary>
+		static Dictionary<string, object> AlDungeonPage(AlWorld w, Alli a, Alli mine, bool releaseEnable, int page)
+		{
+			int pageMax = AlPageMax(a.Dungeons.Count, w.PageSize);
+			page = AlPage(page, pageMax);
+			var rows = a.Dungeons.Skip((page - 1) * w.PageSize).Take(w.PageSize).Select(d =>
+			{
+				int lx = (int?)d["lx"] ?? 0, ly = (int?)d["ly"] ?? 0;
+				return (object)new Dictionary<string, object> { { "field_id", AlFieldId(lx, ly) }, { "dungeon_id", (int?)d["dungeon_id"] ?? 0 },
+					{ "name", (string)d["name"] ?? string.Empty }, { "level", (int?)d["level"] ?? 1 }, { "lx", lx }, { "ly", ly } };
+			}).ToList();
+			var levels = a.Dungeons.GroupBy(d => (int?)d["level"] ?? 1).OrderBy(g => g.Key)
+				.Select(g => (object)new Dictionary<string, object> { { "level", g.Key }, { "group_num", g.Count() },
+					{ "my_num", mine.Dungeons.Count(d => ((int?)d["level"] ?? 1) == g.Key) } }).ToList();
+			return Ok().With("release_enable", releaseEnable ? 1 : 0).With("page", page).With("page_max", pageMax)
+				.With("dungeons", rows).With("levels", levels).With("dungeon_total", a.Dungeons.Count).With("my_dungeon_total", mine.Dungeons.Count);
+		}
+
+		// The dungeons (towers) of alliance_id (the viewer's own when absent), a page at a time; only the own alliance's leader may release.
+		[Route("AllianceManageDungeon.do")]
+		static Dictionary<string, object> AllianceManageDungeon(Call c)
+		{
+			var w = AlW(c);
+			var mine = AlMine(c);
+			var a = c.Form.ContainsKey("alliance_id") && c.Int("alliance_id") > 0 ? AlFind(w, c.Int("alliance_id")) : mine;
+			return AlDungeonPage(w, a, mine, a == mine && mine.LeaderId == AlMe(c).Id, c.Int("page"));
+		}
+
 		// Gives up one of the alliance's dungeons; answers with the dungeon page as it is afterwards.
 		[Route("AllianceManageDungeonRelease.do")]
 		static Dictionary<string, object> AllianceManageDungeonRelease(Call c)
@@ -791,16 +837,7 @@ namespace GameServer
 			AlRequire(leader, ErrAllianceNotPermitted, "Only the leader can release dungeons.");
 			int id = c.Int("dungeon_id");
 			AlRequire(mine.Dungeons.RemoveAll(d => ((int?)d["dungeon_id"] ?? 0) == id) > 0, ErrAllianceNoRequest, "The alliance holds no such dungeon.");
-			var rows = mine.Dungeons.Take(w.PageSize).Select(d =>
-			{
-				int lx = (int?)d["lx"] ?? 0, ly = (int?)d["ly"] ?? 0;
-				return (object)new Dictionary<string, object> { { "field_id", AlFieldId(lx, ly) }, { "dungeon_id", (int?)d["dungeon_id"] ?? 0 },
-					{ "name", (string)d["name"] ?? string.Empty }, { "level", (int?)d["level"] ?? 1 }, { "lx", lx }, { "ly", ly } };
-			}).ToList();
-			var levels = mine.Dungeons.GroupBy(d => (int?)d["level"] ?? 1).OrderBy(g => g.Key)
-				.Select(g => (object)new Dictionary<string, object> { { "level", g.Key }, { "group_num", g.Count() }, { "my_num", g.Count() } }).ToList();
-			return Ok().With("release_enable", leader ? 1 : 0).With("page", 1).With("page_max", AlPageMax(mine.Dungeons.Count, w.PageSize))
-				.With("dungeons", rows).With("levels", levels).With("dungeon_total", mine.Dungeons.Count).With("my_dungeon_total", mine.Dungeons.Count);
+			return AlDungeonPage(w, mine, mine, leader, 1);
 		}
 
 		[Route("AllianceNationRegionList.do")]
@@ -810,6 +847,30 @@ namespace GameServer
 			AlMe(c);
 			return Ok().With("region_list", w.Regions.Select(r => (object)new Dictionary<string, object>
 				{ { "id", (int?)r["id"] ?? 0 }, { "name", (string)r["name"] ?? string.Empty } }).ToList());
+		}
+
+		// The nations of region_id, as the seed's "nations" give them.
+		[Route("AllianceNationList.do")]
+		static Dictionary<string, object> AllianceNationList(Call c)
+		{
+			var w = AlW(c);
+			AlMe(c);
+			int region = c.Int("region_id");
+			return Ok().With("nation_list", w.Nations.Where(n => ((int?)n["region"] ?? 0) == region).Select(n => (object)new Dictionary<string, object>
+				{ { "id", (int?)n["id"] ?? 0 }, { "name", (string)n["name"] ?? string.Empty } }).ToList());
+		}
+
+		// Sets the nation of the viewer's alliance (its leader only).
+		[Route("AllianceNationRegist.do")]
+		static Dictionary<string, object> AllianceNationRegist(Call c)
+		{
+			var w = AlW(c);
+			var a = AlMine(c);
+			AlRequire(a.LeaderId == AlMe(c).Id, ErrAllianceNotPermitted, "Only the leader can choose the nation.");
+			int id = c.Int("nation_id");
+			AlRequire(w.Nations.Any(n => ((int?)n["id"] ?? 0) == id), ErrAllianceBadValue, "There is no such nation.");
+			a.Nation = id;
+			return Ok();
 		}
 
 		// The viewer's alliance's war log, newest first.

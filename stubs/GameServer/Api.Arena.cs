@@ -2,7 +2,8 @@
 // their battles), the battle reports (lists, read marks, battle detail with its AnimLog script) and the
 // rankings. Every answer is computed from the form and the state: the arena players are the accounts
 // (each with its own arena data) and the seeded rivals; a battle is fought turn by turn between the two
-// teams, changes the players' points and adds a report that the report lists and ReportBattleDetail then show.
+// teams, changes the players' points and adds a report that the report lists and ReportBattleDetail then show;
+// the point shops exchange those points for goods, which go to the present box.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,6 +32,10 @@ namespace GameServer
 		public const int ErrArenaNoPrize = 10107;
 		/// <summary>The report is unknown or not the player's.</summary>
 		public const int ErrReportNotFound = 10108;
+		/// <summary>No goods of that id in the shop, or none left of them for the player.</summary>
+		public const int ErrArenaShopNoGoods = 10109;
+		/// <summary>The player's points (keys, medals) do not cover the goods.</summary>
+		public const int ErrArenaShopShort = 10110;
 
 		// Report types (SIM_Report.type) of the battles fought here, as the client names them.
 		const int ArenaTypeRank = 29, ArenaTypeEvent = 31, ArenaTypeFree = 33, ArenaTypeRaid = 19, ArenaTypeDebris = 14;
@@ -72,6 +77,10 @@ namespace GameServer
 			/// <summary>The last result against each opponent (user id or trial id): 1 win, 2 loss, 3 draw.</summary>
 			public readonly Dictionary<long, int> LastResult = new Dictionary<long, int>();
 			public long LastBattle;
+			/// <summary>Medals held (the profile's "coin"), and the points each shop has taken and the goods bought there ("shop:goods_id").</summary>
+			public int Coin;
+			public readonly Dictionary<string, int> Spent = new Dictionary<string, int>();
+			public readonly Dictionary<string, int> Bought = new Dictionary<string, int>();
 
 			public ArenaTeam Team(int regulation)
 			{
@@ -212,6 +221,7 @@ namespace GameServer
 				{
 					UserId = a.UserId, Nation = ArenaInt(prof, "nation", 0), AllianceId = ArenaInt(prof, "alliance_id", 0),
 					AllianceName = ArenaStr(prof, "alliance_name", string.Empty), Code = "P" + (a.UserId * 7919 % 100000).ToString("D5"),
+					Coin = ArenaInt(prof, "coin", 0),
 				};
 				int k = 0;
 				foreach (var t in ArenaArr(w.Seed, "teams")) np.Teams.Add(ArenaTeamFrom(t, a.UserId * 1000L + k++ * 100));
@@ -941,5 +951,108 @@ namespace GameServer
 
 		[Route("RankArenaTotalRanking.do")]
 		static D RankArenaTotalRanking(Call c) { return ArenaRanking(c, 15, 15, 16); }
+
+		//============================================================ point shops
+
+		/// <summary>
+		/// The points a shop takes: "point" the arena (duel) points, "debris" the debris keys, "coin" the medals,
+		/// "rank" the rank match score; what the shops have taken is set off, so the rankings keep the points won.
+		/// </summary>
+		static int ArenaShopBalance(ArenaPlayer p, string shop)
+		{
+			int earned = shop == "debris" ? p.DebrisPoint : shop == "coin" ? p.Coin : shop == "rank" ? p.RankScore : p.DuelPoint;
+			return Math.Max(0, earned - (p.Spent.TryGetValue(shop, out var s) ? s : 0));
+		}
+
+		static int ArenaShopBought(ArenaPlayer p, string shop, int goodsId) { return p.Bought.TryGetValue(shop + ":" + goodsId, out var n) ? n : 0; }
+
+		/// <summary>
+		/// One goods entry as APS_ListItemN / APS_ListItemD read it: the seed's goods (arena.shops.SHOP) with the
+		/// stock left for the player; a unit brings its card, a debris goods its key and whether this exchange unlocks it.
+		/// </summary>
+		static D ArenaShopGoodsJson(Call c, ArenaPlayer me, string shop, JsonNode g)
+		{
+			int id = ArenaInt(g, "goods_id", 0), limit = ArenaInt(g, "limit", 1);
+			var j = new D
+			{
+				{ "goods_type", ArenaInt(g, "goods_type", 2) }, { "goods_id", id }, { "goods_title", ArenaStr(g, "title", string.Empty) },
+				{ "goods_content", ArenaStr(g, "content", string.Empty) }, { "price", ArenaInt(g, "price", 0) },
+				{ "inventory", Math.Max(0, limit - ArenaShopBought(me, shop, id)) }, { "total", limit },
+			};
+			if (ArenaInt(g, "goods_type", 2) == 1)
+			{
+				var mon = ShopMonsterJson(ShopW(c), ArenaInt(g?["present"], "m_id", 0));
+				mon["skills"] = (g?["skills"] ?? new JsonArray()).DeepClone();
+				j["monster"] = mon;
+			}
+			if (shop == "debris")
+			{
+				var all = ArenaArr(ArenaWorldOf(c.State).Seed?["shops"], shop).Where(x => ArenaInt(x, "unlock", 0) != 0).ToList();
+				j["key_name"] = ArenaStr(ArenaWorldOf(c.State).Seed?["shops"], "key_name", "Key");
+				j["key_num"] = ArenaInt(g, "price", 0);
+				j["unlock"] = ArenaInt(g, "unlock", 0) != 0 && ArenaShopBought(me, shop, id) == 0 ? 1 : 0;
+				j["total_open"] = all.Count(x => ArenaShopBought(me, shop, ArenaInt(x, "goods_id", 0)) > 0) + 1;
+			}
+			return j;
+		}
+
+		/// <summary>
+		/// The shop's list and the player's balance under the key the client reads (point, rest_num, coin_num); with
+		/// goods_id, first the exchange: the stock and the balance are checked, the price is taken and the goods go to
+		/// the present box (the seed's "present": a monster, a ticket or DP), and "buy" names them.
+		/// </summary>
+		static D ArenaShop(Call c, string shop, string balanceKey, bool buy)
+		{
+			var me = ArenaPlayerOf(c.State, c.Account);
+			var goods = ArenaArr(ArenaWorldOf(c.State).Seed?["shops"], shop).ToList();
+			D bought = null;
+			if (buy)
+			{
+				int id = c.Int("goods_id");
+				var g = goods.FirstOrDefault(x => ArenaInt(x, "goods_id", 0) == id);
+				if (g == null || ArenaShopBought(me, shop, id) >= ArenaInt(g, "limit", 1)) return Error(ErrArenaShopNoGoods, "no such goods left");
+				int price = ArenaInt(g, "price", 0);
+				if (ArenaShopBalance(me, shop) < price) return Error(ErrArenaShopShort, "not enough points");
+				bought = new D { { "goods_title", ArenaStr(g, "title", string.Empty) }, { "goods_type", ArenaInt(g, "goods_type", 2) },
+					{ "unlock", ArenaInt(g, "unlock", 0) != 0 && ArenaShopBought(me, shop, id) == 0 ? 1 : 0 } };
+				me.Spent[shop] = (me.Spent.TryGetValue(shop, out var s) ? s : 0) + price;
+				me.Bought[shop + ":" + id] = ArenaShopBought(me, shop, id) + 1;
+				var pr = g["present"];
+				var a = ShopA(c);
+				a.Presents.Add(new ShopPresent
+				{
+					Id = a.NextPresentId++, Kind = ArenaStr(pr, "kind", "dp"), Title = ArenaStr(g, "title", string.Empty),
+					Desc = ArenaStr(g, "content", string.Empty), MId = ArenaInt(pr, "m_id", 0), Num = ArenaInt(pr, "num", 1), TicketType = ArenaInt(pr, "ticket_type", 1),
+				});
+			}
+			var reply = Ok().With(balanceKey, ArenaShopBalance(me, shop)).With("goods_list", goods.Select(g => (object)ArenaShopGoodsJson(c, me, shop, g)).ToList());
+			if (bought != null) reply["buy"] = bought;
+			return reply;
+		}
+
+		// type 0: the arena point shop, 1: the debris shop (keys); the reply says which it is.
+		static D ArenaPointShopOf(Call c, bool buy)
+		{
+			int type = c.Int("type") == 1 ? 1 : 0;
+			return ArenaShop(c, type == 1 ? "debris" : "point", type == 1 ? "rest_num" : "point", buy).With("type", type);
+		}
+
+		[Route("ArenaPointShop.do")]
+		static D ArenaPointShop(Call c) { return ArenaPointShopOf(c, false); }
+
+		[Route("ArenaPointShopBuy.do")]
+		static D ArenaPointShopBuy(Call c) { return ArenaPointShopOf(c, true); }
+
+		[Route("CoinShop.do")]
+		static D CoinShop(Call c) { return ArenaShop(c, "coin", "coin_num", false); }
+
+		[Route("CoinShopBuy.do")]
+		static D CoinShopBuy(Call c) { return ArenaShop(c, "coin", "coin_num", true); }
+
+		[Route("RankArenaShop.do")]
+		static D RankArenaShop(Call c) { return ArenaShop(c, "rank", "point", false); }
+
+		[Route("RankArenaShopBuy.do")]
+		static D RankArenaShopBuy(Call c) { return ArenaShop(c, "rank", "point", true); }
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the town area (the player's own town and its facilities, trade, ruins,
-// the field map around it, fortresses and land clearing on fields, feeds, the monster views for marching).
+// the field map around it, fortresses and land clearing on fields, the castle's area, feeds, the monster
+// views for marching).
 // Each answer is computed from the posted form and the account's town (made from the seed's "town" section).
 using System;
 using System.Collections.Generic;
@@ -35,6 +36,8 @@ namespace GameServer
 		public const int ErrTownNoRuin = 10311;
 		/// <summary>That operation is not allowed on this facility / field.</summary>
 		public const int ErrTownCannot = 10312;
+		/// <summary>The player's castle does not stand in the area entered.</summary>
+		public const int ErrTownOtherArea = 10313;
 
 		const int TownAreaCount = 35;
 		const int CastleTile = 5000;
@@ -824,6 +827,50 @@ namespace GameServer
 			if (w.LandTm == 0) return Error(ErrTownNoTask, "no clearing is running");
 			w.LandTm = 0;
 			return Ok();
+		}
+
+		//================================================ the castle's area (area select)
+
+		/// <summary>The start steps around the area select.</summary>
+		const int StartSeqAreaSelect = 3, StartSeqJobSelect = 4;
+
+		sealed class HomeArea { public int Area; }
+
+		static JsonArray Areas(Call c) { return c.State.Seed["alliance"]?["regions"]?.AsArray() ?? new JsonArray(); }
+
+		// The areas a castle can stand in are the regions of the seed's alliance section.
+		static bool IsArea(Call c, int area) { return Areas(c).Any(r => J(r, "id") == area); }
+
+		// The area of the account's castle: the first one until the player chooses.
+		static HomeArea Home(Call c)
+		{
+			return c.Account.Part("home_area", () => new HomeArea { Area = Areas(c).Select(r => J(r, "id")).FirstOrDefault() });
+		}
+
+		// The first area of a new player (start step: area select); the next step is the job select.
+		[Route("CastleBuildAreaSelect.do")]
+		static Dictionary<string, object> CastleBuildAreaSelect(Call c)
+		{
+			var a = c.Account;
+			if (a.StartSeq != StartSeqAreaSelect) return Error(ErrTownCannot, "not at the area select");
+			int area = c.Int("area");
+			if (!IsArea(c, area)) return Error(ErrTownBadArg, "no such area");
+			Home(c).Area = area;
+			a.StartSeq = StartSeqJobSelect;
+			return Ok();
+		}
+
+		// Leaving the alliance's area for another: 0 when the castle already stands in the area entered;
+		// otherwise the player is now in that area, with no castle there yet.
+		[Route("AllianceBreakaway.do")]
+		static Dictionary<string, object> AllianceBreakaway(Call c)
+		{
+			int area = c.Int("area");
+			if (!IsArea(c, area)) return Error(ErrTownBadArg, "no such area");
+			var h = Home(c);
+			if (h.Area == area) return Ok();
+			h.Area = area;
+			return Error(ErrTownOtherArea, "your castle does not stand in that area yet");
 		}
 
 		//================================================ feeds

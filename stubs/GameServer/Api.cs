@@ -80,6 +80,14 @@ namespace GameServer
 				.With("cp_end_flg", (int?)seed["cp_end_flg"] ?? 0);
 		}
 
+		// The account screen (before login): the account's paid-currency balance, always 0 here, and the refund page.
+		[Route("UserCpInfo.do")]
+		static Dictionary<string, object> UserCpInfo(Call c)
+		{
+			if (!c.State.Accounts.Any(x => x.Kcid == c.Str("kc_id") && x.Password == c.Str("password"))) return Error(ErrNoAccount, "no such account");
+			return Ok().With("cp", 0).With("url", "http://" + c.State.Host + "/" + ContentsDir + "refund.html");
+		}
+
 		// AUTH: the account of kc_id and password; the game server is this same server.
 		// A new account of the typed KCID and password; its player is made at its first AUTH.
 		[Route("RegistAccount.do")]

@@ -41,6 +41,8 @@ namespace Player
 			{ "UIInfoTimeFacility.m_SplitLine", "@ListRow" },
 			{ "UIInfoTimeFacility.m_BuildPrefab", "@TimeBuildItem" },
 			{ "UIInfoTimeMonster.m_TimeTab", "UIPanelTab" },
+			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
+			{ "EnterAreaScript.ApplicationObj", "HomeSelect:HomeSelectApplicationScript+AreaNumManager" },
 		};
 
 		/// <summary>Component → the components that its object always carries too, where the code reads them from it.</summary>

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The sell panel of a lineup row for a listed monster with no bids yet: the lot and the action of its button.
+/// </summary>
+public class AuctionBidInfoSellAfterScript : MonoBehaviour
+{
+	protected SIM_Monster			m_Monster = null;
+	protected SIM_AuctionInfoMerge	m_AuctionInfo = null;
+	protected System.Action			m_ButtonTapped = null;
+
+	public void Init(SIM_Monster monster, SIM_AuctionInfoMerge auction_merge, System.Action buttonTapped)
+	{
+		m_Monster      = monster;
+		m_AuctionInfo  = auction_merge;
+		m_ButtonTapped = buttonTapped;
+	}
+
+	// ボタンCallback.
+	void Tap()
+	{
+		if (m_ButtonTapped != null) {
+			m_ButtonTapped();
+		}
+	}
+}
