@@ -448,10 +448,10 @@ public class AnimLogDirectorScript : MonoBehaviour
         // Only the recover and stun sound IDs have a sound. Any other ID plays nothing.
         switch (se.m_ID)
         {
-            case SE.ID.RECOVER:
+            case AnimLog.Script.SE.ID.RECOVER:
                 src = m_Components.m_Properties.m_Sounds.m_SE_Recover;
                 break;
-            case SE.ID.STUN:
+            case AnimLog.Script.SE.ID.STUN:
                 src = m_Components.m_Properties.m_Sounds.m_SE_Stun;
                 break;
         }

@@ -91,7 +91,10 @@ namespace Player
 		{
 			if (Scenes.Companions.TryGetValue(type.Name, out var with))
 				foreach (var t in with.Split('+').Select(FindGameType).Where(t => t != null && go.GetComponent(t) == null)) go.AddComponent(t);
-			return go.AddComponent(type);
+			var c = go.AddComponent(type);
+			// A sprite's art is not here: it stands as a blank 16 x 16 placeholder.
+			if (c is SpriteRoot sprite && sprite.width == 0 && sprite.height == 0) { sprite.width = 16; sprite.height = 16; }
+			return c;
 		}
 
 		// A part "Name:A+B" is an object named Name carrying the components A and B; without a name, the first component names it.

@@ -29,6 +29,9 @@ namespace Player
 			// The footer and side menus, in the order of SimUI.MENU_DIRECTION.
 			{ "SimUI.m_Menu", "MenuD:UICommon,MenuL:UIMenuL,MenuR:UIMenuR" },
 			{ "UIMenuR.m_BaseListScript", "BaseListScript" },
+			// A window's frame: nine sprites (corners, edges, centre) and the plate behind it.
+			{ "NinePartsWindow.m_WindowParts", "UL:PackedSprite,UC:PackedSprite,UR:PackedSprite,CL:PackedSprite,CC:PackedSprite,CR:PackedSprite,DL:PackedSprite,DC:PackedSprite,DR:PackedSprite" },
+			{ "NinePartsWindow.m_BgPlate", "BgPlate:UIButton" },
 			{ "PoleGenericWindowScript.prefabGenericWindow", "GenericWindow" },
 			{ "GenericWindow.m_OkButton", "OkButton:UIButton" },
 			{ "GenericWindow.m_CancelButton", "CancelButton:UIButton" },
