@@ -63,6 +63,7 @@ namespace Player
 		{
 			{ "SIM/InfoWindow/Prefabs/InfoWindow", new[] { "PoleGenericWindowScript", "InfoWindowScript" } },
 			{ "Window/Window05", new[] { "NinePartsWindow" } },
+			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 		};

@@ -80,6 +80,23 @@ namespace Game.Tests
 				m_server.Log.Where(l => l.Contains(".do") && !l.StartsWith("StartupCheck")));
 		}
 
+		[Fact]
+		public void TheFootersMailButtonOpensTheInboxWithTheServersMail()
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Tap("PushMailButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Mail", 100));
+			Player.GamePlayer.Tap("TapMail");
+			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("MailInBox.do 0"), 100));
+			Engine.RunUntil(() => false, 5);
+			var shown = Player.GamePlayer.Dump();
+			Assert.Contains("MailBoxScript/m_PageNumText: 1/1", shown);
+			Assert.Contains(shown, l => l.EndsWith(": Admin\nWelcome"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		void GoToCity()
 		{
 			TestSetup.Start("preboot");
