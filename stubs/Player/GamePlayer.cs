@@ -12,6 +12,8 @@ namespace Player
 	{
 		static readonly Assembly s_game = typeof(AppGlobal).Assembly;
 		static readonly List<GameObject> s_sceneRoots = new List<GameObject>();
+		// The root components of the scene being built: a field of their type refers to them, as in the scene.
+		static readonly List<Component> s_rootParts = new List<Component>();
 
 		/// <summary>Finds a class of the game (or of the player, or the engine's) by name; null when it is not in the build.</summary>
 		public static Type FindGameType(string name)
@@ -53,15 +55,16 @@ namespace Player
 			Engine.BeginBuild();
 			try
 			{
+				s_rootParts.Clear();
 				foreach (var types in objects)
 				{
 					var go = new GameObject(types[0].Name);
-					var parts = types.Select(t => Add(go, t)).ToList();
-					foreach (var c in parts) FillFields(c);
+					s_rootParts.AddRange(types.Select(t => Add(go, t)));
 					s_sceneRoots.Add(go);
 				}
+				foreach (var c in s_rootParts.ToList()) FillFields(c);
 			}
-			finally { Engine.EndBuild(); }
+			finally { Engine.EndBuild(); s_rootParts.Clear(); }
 			return true;
 		}
 
@@ -120,6 +123,10 @@ namespace Player
 						continue;
 					}
 					if (cur is UnityEngine.Object uo ? (bool)uo : cur != null) continue;
+					// The scene's serialized strings, arrays and lists are never null: empty ones.
+					if (ft == typeof(string)) { f.SetValue(owner, string.Empty); continue; }
+					if (ft.IsArray) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(owner, Activator.CreateInstance(ft)); continue; }
 					if (ft == typeof(GameObject))
 					{
 						// A field named for a prefab holds an asset that the code instantiates, not a part of the scene.
@@ -132,6 +139,7 @@ namespace Player
 						f.SetValue(owner, child);
 					}
 					else if (ft == typeof(Transform)) f.SetValue(owner, Placeholder(owner, f.Name, new Type[0], depth));
+					else if (part == null && s_rootParts.FirstOrDefault(ft.IsInstanceOfType) is Component root) f.SetValue(owner, root);
 					else if (typeof(Component).IsAssignableFrom(ft))
 					{
 						var names = part != null ? ComponentNames(part) : new string[0];

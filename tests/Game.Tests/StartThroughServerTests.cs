@@ -97,6 +97,25 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void TheOtherMenusShopButtonOpensTheShopWithThePlayersMonstersAndItsNotice()
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Tap("PushOtherButton");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("Shop");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Shop", 100));
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 200));
+			var shown = Player.GamePlayer.Dump();
+			Assert.Contains("ShopPackAppScript/OwnMonster: 2", shown);
+			Assert.Contains("ShopPackAppScript/MaxMonster: 50", shown);
+			Assert.Contains(shown, l => l.Contains("InfoWindowScript: Welcome to the shop"));
+			Assert.Contains("Gacha.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		void GoToCity()
 		{
 			TestSetup.Start("preboot");
