@@ -44,6 +44,9 @@ namespace Player
 			{ "UIInfoTimeFacility.m_SplitLine", "@ListRow" },
 			{ "UIInfoTimeFacility.m_BuildPrefab", "@TimeBuildItem" },
 			{ "UIInfoTimeMonster.m_TimeTab", "UIPanelTab" },
+			{ "SharedSystemFontScript.m_SystemFontPrefab", "SimpleSpriteSystemFont" },
+			// The alliance top's panel of related alliances: a list under its base object.
+			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
 			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
 			{ "EnterAreaScript.ApplicationObj", "HomeSelect:HomeSelectApplicationScript+AreaNumManager" },
 		};
@@ -53,6 +56,7 @@ namespace Player
 		{
 			{ "SystemFontRenderManager", "MeshRenderer" },
 			{ "SimpleSpriteSystemFontUV", "MeshRenderer" },
+			{ "SimpleSpriteSystemFont", "MeshRenderer+SimpleSprite" },
 		};
 
 		/// <summary>
@@ -62,6 +66,10 @@ namespace Player
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
 			{ "SIM/InfoWindow/Prefabs/InfoWindow", new[] { "PoleGenericWindowScript", "InfoWindowScript" } },
+			{ "Window/Window01", new[] { "NinePartsWindow" } },
+			{ "Window/Window02", new[] { "NinePartsWindow" } },
+			{ "Window/Window03", new[] { "NinePartsWindow" } },
+			{ "Window/Window04", new[] { "NinePartsWindow" } },
 			{ "Window/Window05", new[] { "NinePartsWindow" } },
 			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },

@@ -83,11 +83,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheFootersMailButtonOpensTheInboxWithTheServersMail()
 		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
-			Player.GamePlayer.Tap("OkButton");
-			Player.GamePlayer.Tap("PushMailButton");
-			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Mail", 100));
+			OpenFromCity("PushMailButton", "Mail");
 			Player.GamePlayer.Tap("TapMail");
 			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("MailInBox.do 0"), 100));
 			Engine.RunUntil(() => false, 5);
@@ -100,10 +96,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheOtherMenusShopButtonOpensTheShopWithThePlayersMonstersAndItsNotice()
 		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
-			Player.GamePlayer.Tap("OkButton");
-			Player.GamePlayer.Tap("PushOtherButton");
+			OpenFromCity("PushOtherButton", "City");
 			Player.GamePlayer.Frames(5);
 			Player.GamePlayer.Tap("Shop");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Shop", 100));
@@ -114,6 +107,37 @@ namespace Game.Tests
 			Assert.Contains(shown, l => l.Contains("InfoWindowScript: Welcome to the shop"));
 			Assert.Contains("Gacha.do 0", m_server.Log);
 			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheFootersProfileButtonShowsThePlayersProfile()
+		{
+			OpenFromCity("PushProfileButton", "ProfileTop");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ProfileTopApplicationScript/m_ItemScript/m_UserName: Demo"), 200));
+			Assert.Contains("UserProfile.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheFootersAllianceButtonGoesThroughTheBootToThePlayersAlliance()
+		{
+			OpenFromCity("PushAllianceButton", "AllianceTOP");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("AllianceTopAppScript/m_TextAllianceName: Dawn Order"), 200));
+			var shown = Player.GamePlayer.Dump();
+			Assert.Contains("AllianceTopAppScript/m_TextMember: 2/10", shown);
+			Assert.Contains("AllianceTopAppScript/m_TextLeaderName: Demo", shown);
+			Assert.Contains("AllianceBoot", Engine.LoadedScenes);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		// From the city, once its notice is closed, a menu's button opens that scene.
+		void OpenFromCity(string button, string scene)
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Tap(button);
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == scene, 100));
 		}
 
 		void GoToCity()
