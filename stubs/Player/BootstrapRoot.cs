@@ -19,7 +19,7 @@ namespace Player
 				if (type == null) continue;
 				var child = new GameObject(Scenes.Globals[i, 0]);
 				child.transform.parent = global.transform;
-				child.AddComponent(type);
+				GamePlayer.FillFields(child.AddComponent(type));
 			}
 			global.AddComponent<KeepGlobalObject>();
 		}

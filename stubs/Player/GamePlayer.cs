@@ -12,6 +12,8 @@ namespace Player
 	{
 		static readonly Assembly s_game = typeof(AppGlobal).Assembly;
 		static readonly List<GameObject> s_sceneRoots = new List<GameObject>();
+		// How deep placeholders get placeholders of their own (a scene's objects nest a few levels).
+		const int MaxDepth = 6;
 		// The root components of the scene being built: a field of their type refers to them, as in the scene.
 		static readonly List<Component> s_rootParts = new List<Component>();
 
@@ -97,6 +99,9 @@ namespace Player
 			var c = go.AddComponent(type);
 			// A sprite's art is not here: it stands as a blank 16 x 16 placeholder.
 			if (c is SpriteRoot sprite && sprite.width == 0 && sprite.height == 0) { sprite.width = 16; sprite.height = 16; }
+			// A button's label is a text object under it.
+			if (c is UIButton && go.GetComponentInChildren<SpriteText>(true) == null)
+				new GameObject("Text").AddComponent<SpriteText>().transform.parent = go.transform;
 			return c;
 		}
 
@@ -105,46 +110,74 @@ namespace Player
 		static string[] ComponentNames(string part) { return part.Substring(part.IndexOf(':') + 1).Split('+'); }
 
 		// The fields a scene would have filled get blank placeholders: a child GameObject carrying the field's component.
-		static void FillFields(Component owner, int depth = 0)
+		internal static void FillFields(Component owner, int depth = 0) { FillFields(owner, owner, depth); }
+
+		// The fields of a component, or of a serializable class inside one (its placeholders go under the component).
+		static void FillFields(object target, Component owner, int depth)
 		{
-			for (var t = owner.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			for (var t = target.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
 			{
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					var cur = f.GetValue(owner);
+					var cur = f.GetValue(target);
 					Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out var part);
 					var ft = f.FieldType;
 					if (f.IsInitOnly) continue;
+					// "part>Method": the control, when used, sends Method to the field's owner.
+					string invoke = null;
+					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
-						f.SetValue(owner, part.Split(',').Select(p => Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
+						f.SetValue(target, part.Split(',').Select(p => p.StartsWith("@") ? BuildPrefab(p.Substring(1)) : Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
+						continue;
+					}
+					if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && part != null)
+					{
+						// One object a component, in the order the scene list gives.
+						var items = part.Split(',').Select(p => Placeholder(owner, ObjectName(p), ComponentNames(p), depth)).ToArray();
+						var array = Array.CreateInstance(ft.GetElementType(), items.Length);
+						for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
+						f.SetValue(target, array);
+						continue;
+					}
+					// A serializable class inside is filled in the same way.
+					if (ft.IsClass && ft.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && ft != typeof(string) && !ft.IsArray && !ft.IsGenericType)
+					{
+						var inner = cur ?? (ft.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(ft) : null);
+						if (inner != null) { f.SetValue(target, inner); if (depth < MaxDepth) FillFields(inner, owner, depth + 1); }
 						continue;
 					}
 					if (cur is UnityEngine.Object uo ? (bool)uo : cur != null) continue;
 					// The scene's serialized strings, arrays and lists are never null: empty ones.
-					if (ft == typeof(string)) { f.SetValue(owner, string.Empty); continue; }
-					if (ft.IsArray) { f.SetValue(owner, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(owner, Activator.CreateInstance(ft)); continue; }
+					if (ft == typeof(string)) { f.SetValue(target, string.Empty); continue; }
+					if (ft.IsArray) { f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(target, Activator.CreateInstance(ft)); continue; }
 					if (ft == typeof(GameObject))
 					{
 						// A field named for a prefab holds an asset that the code instantiates, not a part of the scene.
-						if (part != null && part.StartsWith("@")) { f.SetValue(owner, BuildPrefab(part.Substring(1))); continue; }
+						if (part != null && part.StartsWith("@")) { f.SetValue(target, BuildPrefab(part.Substring(1))); continue; }
 						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);
 						if (!prefab) child.transform.parent = owner.transform;
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
-						f.SetValue(owner, child);
+						f.SetValue(target, child);
 					}
-					else if (ft == typeof(Transform)) f.SetValue(owner, Placeholder(owner, f.Name, new Type[0], depth));
-					else if (part == null && s_rootParts.FirstOrDefault(ft.IsInstanceOfType) is Component root) f.SetValue(owner, root);
+					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));
+					else if (part == null && s_rootParts.FirstOrDefault(ft.IsInstanceOfType) is Component root) f.SetValue(target, root);
+					// A part refers to the object above it that carries that component, as in the scene.
+					else if (part == null && typeof(Component).IsAssignableFrom(ft) && owner.transform.parent != null
+						&& owner.transform.parent.GetComponentInParent(ft) is Component above) f.SetValue(target, above);
 					else if (typeof(Component).IsAssignableFrom(ft))
 					{
 						var names = part != null ? ComponentNames(part) : new string[0];
 						var type = names.Length > 0 && FindGameType(names[0]) != null ? FindGameType(names[0]) : ft;
-						if (!type.IsAbstract) f.SetValue(owner, Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth));
+						if (type.IsAbstract) continue;
+						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
+						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
+						f.SetValue(target, made);
 					}
 				}
 			}
@@ -163,13 +196,13 @@ namespace Player
 			return Placeholder(owner, name, types.Select(FindGameType).ToArray(), depth);
 		}
 
-		// A child object carrying components of those types (the first is answered), their own fields filled a level or two deep.
+		// A child object carrying components of those types (the first is answered), their own fields filled a few levels deep.
 		static Component Placeholder(Component owner, string name, Type[] types, int depth)
 		{
 			var child = new GameObject(name);
 			child.transform.parent = owner.transform;
 			var parts = types.Where(t => t != null).Select(t => Add(child, t)).ToList();
-			if (depth < 2) foreach (var c in parts) FillFields(c, depth + 1);
+			if (depth < MaxDepth) foreach (var c in parts) FillFields(c, depth + 1);
 			return types.Length > 0 && types[0] != null ? parts[0] : child.transform;
 		}
 

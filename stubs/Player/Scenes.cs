@@ -13,12 +13,14 @@ namespace Player
 			{ "AppGlobal", "AppGlobal" }, { "ResourceManager", "ResourceManager" }, { "ServerWebAccessMain", "ServerWebAccessMain" },
 			{ "QuitManager", "QuitManager" }, { "SEManager", "SEManager" }, { "MemoryManager", "MemoryManager" },
 			{ "MultiLanguageTableLoader", "MultiLanguageTableLoader" }, { "BGMManager", "BGMManager" }, { "Noah", "LormeniaNoahHandler" },
+			{ "InformationBar", "InformationBarGlobalScript" },
 		};
 
 		/// <summary>
 		/// "Class.field" → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
-		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B.
+		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
+		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list.
@@ -45,6 +47,19 @@ namespace Player
 			{ "UIInfoTimeFacility.m_BuildPrefab", "@TimeBuildItem" },
 			{ "UIInfoTimeMonster.m_TimeTab", "UIPanelTab" },
 			{ "SharedSystemFontScript.m_SystemFontPrefab", "SimpleSpriteSystemFont" },
+			// A text area's rows: one column, two and three columns.
+			{ "ReportTextAreaSystemScript.m_ListItems", "@TextLine,@TextColumns,@TextColumns" },
+			{ "SystemText_Active_ContainerScript.m_Items", "Column0:SystemText_Active_ItemScript,Column1:SystemText_Active_ItemScript,Column2:SystemText_Active_ItemScript" },
+			// The information bar: a window made for each message, its text in a system font.
+			{ "InformationBarImp2Script.m_WindowPrefab", "NinePartsWindow" },
+			{ "InformationBarImp2Script.m_FontPrefab", "SimpleSpriteSystemFont" },
+			// The replay's stage: each team's six small and three large monster places.
+			{ "AnimLogStageTeamScript.m_SlotMonsterS", "S0,S1,S2,S3,S4,S5" },
+			{ "AnimLogStageTeamScript.m_SlotMonsterL", "L0,L1,L2" },
+			{ "ArenaDebrisLevelDialog.itemBoss", "itemBoss:UIListItemContainer+ArenaDebrisLevelListItem" },
+			{ "ArenaTopApplicationScript.m_ScrollItem", "ScrollItem:UIListItemContainer+ArenaModeItemScript" },
+			{ "DuelListApplicationScript.m_PrefabListItem", "UIListItemContainer+DuelListItemScript" },
+			{ "DuelListItemScript.m_Button", "DuelButton:UIButton>Tap" },
 			// The alliance top's panel of related alliances: a list under its base object.
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
 			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
@@ -66,12 +81,24 @@ namespace Player
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
 			{ "SIM/InfoWindow/Prefabs/InfoWindow", new[] { "PoleGenericWindowScript", "InfoWindowScript" } },
+			// Windows that ask or tell and record the button tapped.
+			{ "Window/GenericWindow", new[] { "GenericWindow" } },
+			{ "SIM/Alliance/AllianceTop/Prefabs/AlcWindow_Message", new[] { "PoleGenericWindowScript" } },
+			{ "SIM/Arena/DuelList/Prefabs/DuelListConfirmWindow", new[] { "PoleGenericWindowScript" } },
+			{ "SIM/Arena/DuelList/Prefabs/DuelListMessageWindow", new[] { "PoleGenericWindowScript" } },
+			{ "SIM/Arena/DuelList/Prefabs/DuelListNoEntryWindow", new[] { "DuelListNoEntryWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPoleConfirmWindow", new[] { "PoleGenericWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPoleMessageWindow", new[] { "PoleGenericWindowScript" } },
+			{ "SIM/Profile/ProfileTerritorySelectWindow", new[] { "ProfileTerritorySelectWindowScript" } },
 			{ "Window/Window01", new[] { "NinePartsWindow" } },
 			{ "Window/Window02", new[] { "NinePartsWindow" } },
 			{ "Window/Window03", new[] { "NinePartsWindow" } },
 			{ "Window/Window04", new[] { "NinePartsWindow" } },
 			{ "Window/Window05", new[] { "NinePartsWindow" } },
 			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
+			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
+			{ "TextColumns", new[] { "UIListItemContainer+SystemText_Active_ContainerScript" } },
+			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 		};

@@ -130,6 +130,28 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void ARankDuelFromTheArenaIsFoughtAndItsReplayPlaysToTheResult()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("ArenaTop");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ArenaTop", 100));
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap("TapList");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "DuelList", 100));
+			Assert.True(Engine.RunUntil(() => ErrorDialog.GetLastStatus() == ErrorDialog.EndStatus.DISPLAY, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Tap("DuelButton");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("DuelListConfirmWindow(Clone)") != null, 60));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AnimationLog", 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("Text: Demo vs Corvin: Demo wins")), 600));
+			Assert.Contains("RankArenaBattle.do 0", m_server.Log);
+			Assert.Contains("ReportBattleDetail.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the city, once its notice is closed, a menu's button opens that scene.
 		void OpenFromCity(string button, string scene)
 		{
