@@ -130,7 +130,6 @@ namespace Player
 			{ "ArenaPointShop", new[] { "ArenaPointShopApplication" } },
 			{ "DuelList", new[] { "DuelListApplicationScript" } },
 			{ "Ranking", new[] { "RankingViewManager" } },
-			{ "Report", new[] { "ReportApplicationScript" } },
 			{ "ReportBattle", new[] { "ReportBattleApplicationScript" } },
 			{ "AnimationLog", new[] { "AnimLogApplicationScript" } },
 			{ "AllianceBoot", new[] { "AllianceBootScript" } },
