@@ -52,19 +52,28 @@ namespace Player
 		public static bool Build(string scene)
 		{
 			if (!Scenes.Roots.TryGetValue(scene, out var roots)) return false;
-			var objects = roots.Select(r => r.Split('+').Select(FindGameType).Where(t => t != null).ToList()).Where(l => l.Count > 0).ToList();
+			// "A+B>Name:C,Name:D": a root object with the components A and B, and children under it.
+			var objects = roots.Select(r => r.Split('>')).Select(r => new { types = r[0].Split('+').Select(FindGameType).Where(t => t != null).ToList(),
+				children = r.Length > 1 ? r[1].Split(',') : new string[0] }).Where(o => o.types.Count > 0).ToList();
 			if (objects.Count == 0) return false;
 			Engine.BeginBuild();
 			try
 			{
 				s_rootParts.Clear();
-				foreach (var types in objects)
+				var parts = new List<Component>();
+				foreach (var o in objects)
 				{
-					var go = new GameObject(types[0].Name);
-					s_rootParts.AddRange(types.Select(t => Add(go, t)));
+					var go = new GameObject(o.types[0].Name);
+					s_rootParts.AddRange(o.types.Select(t => Add(go, t)));
+					foreach (var child in o.children)
+					{
+						var holder = new GameObject(ObjectName(child));
+						holder.transform.parent = go.transform;
+						parts.AddRange(ComponentNames(child).Select(FindGameType).Where(t => t != null).Select(t => Add(holder, t)));
+					}
 					s_sceneRoots.Add(go);
 				}
-				foreach (var c in s_rootParts.ToList()) FillFields(c);
+				foreach (var c in s_rootParts.ToList().Concat(parts)) FillFields(c);
 			}
 			finally { Engine.EndBuild(); s_rootParts.Clear(); }
 			return true;
@@ -121,7 +130,9 @@ namespace Player
 				{
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					var cur = f.GetValue(target);
-					Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out var part);
+					// The entry for the object's own class comes before the one for the class that declares the field.
+					if (!Scenes.FieldParts.TryGetValue(target.GetType().Name + "." + f.Name, out var part))
+						Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out part);
 					var ft = f.FieldType;
 					if (f.IsInitOnly) continue;
 					// "part>Method": the control, when used, sends Method to the field's owner.

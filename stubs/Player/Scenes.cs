@@ -17,7 +17,7 @@ namespace Player
 		};
 
 		/// <summary>
-		/// "Class.field" → the component that the field's object carries in the scene, where the code reads that
+		/// "Class.field" (the object's own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
@@ -53,6 +53,20 @@ namespace Player
 			// The information bar: a window made for each message, its text in a system font.
 			{ "InformationBarImp2Script.m_WindowPrefab", "NinePartsWindow" },
 			{ "InformationBarImp2Script.m_FontPrefab", "SimpleSpriteSystemFont" },
+			// Each ranking view's row.
+			{ "RankingViewAlliance.m_ListItem", "UIListItemContainer+RankingListItemScript" },
+			{ "RankingViewPersonalAll.m_ListItem", "UIListItemContainer+RankingPersonalListItemScript" },
+			{ "RankingViewPersonalAttack.m_ListItem", "UIListItemContainer+RankingPersonalListItemScript" },
+			{ "RankingViewPersonalDefense.m_ListItem", "UIListItemContainer+RankingPersonalListItemScript" },
+			{ "RankingViewNation.m_ListItem", "UIListItemContainer+RankingNationListItemScript" },
+			{ "RankingViewArena.m_ListItem", "UIListItemContainer+RankingArenaListItemScript" },
+			{ "RankingViewArenaLastWeek.m_ListItem", "UIListItemContainer+RankingArenaListItemScript" },
+			{ "RankingViewRaid.m_ListItem", "UIListItemContainer+RankingRaidListItemScript" },
+			{ "RankingViewRaidLastWeek.m_ListItem", "UIListItemContainer+RankingRaidListItemScript" },
+			{ "RankingViewRank.m_ListItem", "UIListItemContainer+RankingRankListItemScript" },
+			{ "RankingViewRankTotal.m_ListItem", "UIListItemContainer+RankingRankListItemScript" },
+			{ "RankingViewRankLast.m_ListItem", "UIListItemContainer+RankingRankListItemScript" },
+			{ "RankingViewEvent.m_ListItem", "UIListItemContainer+RankingEventListItemScript" },
 			// The replay's stage: each team's six small and three large monster places.
 			{ "AnimLogStageTeamScript.m_SlotMonsterS", "S0,S1,S2,S3,S4,S5" },
 			{ "AnimLogStageTeamScript.m_SlotMonsterL", "L0,L1,L2" },
@@ -105,7 +119,8 @@ namespace Player
 
 		/// <summary>
 		/// Scene name → its root objects, one GameObject each: "A+B" puts the components A and B on one object
-		/// (the first names it), as scripts that GetComponent their neighbours need.
+		/// (the first names it), as scripts that GetComponent their neighbours need; "A>Name:C,Name:D" puts
+		/// children under it, as scripts that look for their parts below them need.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
 		{
@@ -129,7 +144,10 @@ namespace Player
 			{ "ArenaTop", new[] { "ArenaTopApplicationScript" } },
 			{ "ArenaPointShop", new[] { "ArenaPointShopApplication" } },
 			{ "DuelList", new[] { "DuelListApplicationScript" } },
-			{ "Ranking", new[] { "RankingViewManager" } },
+			// The rankings: one view a kind, under the manager.
+			{ "Ranking", new[] { "RankingViewManager>Alliance:RankingViewAlliance,PersonalAll:RankingViewPersonalAll,PersonalAttack:RankingViewPersonalAttack,"
+				+ "PersonalDefense:RankingViewPersonalDefense,Nation:RankingViewNation,Arena:RankingViewArena,ArenaLastWeek:RankingViewArenaLastWeek,"
+				+ "Raid:RankingViewRaid,RaidLastWeek:RankingViewRaidLastWeek,Rank:RankingViewRank,RankTotal:RankingViewRankTotal,RankLast:RankingViewRankLast" } },
 			{ "ReportBattle", new[] { "ReportBattleApplicationScript" } },
 			{ "AnimationLog", new[] { "AnimLogApplicationScript" } },
 			{ "AllianceBoot", new[] { "AllianceBootScript" } },

@@ -152,6 +152,20 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void TheRankingsListThePlayersByTheirScore()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("Ranking");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Ranking", 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("m_RankingButtonName: Demo")), 200));
+			var names = Player.GamePlayer.Dump().Where(l => l.Contains("PersonalAll/m_ScrollList/Mover/") && l.Contains("m_RankingButtonName: ")).Select(l => l.Substring(l.LastIndexOf(' ') + 1));
+			Assert.Equal(new[] { "Dasha", "Demo", "Brenna", "Corvin" }, names);
+			Assert.Contains("Ranking.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the city, once its notice is closed, a menu's button opens that scene.
 		void OpenFromCity(string button, string scene)
 		{
