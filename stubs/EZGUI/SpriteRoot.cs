@@ -1,6 +1,7 @@
 // Stand-in for the EZ GUI toolkit: SpriteRoot, the base of sprites and sprite-based controls (size, colour, shown/hidden).
 using UnityEngine;
 
+[RequireComponent(typeof(MeshFilter), typeof(MeshRenderer))]
 public abstract class SpriteRoot : MonoBehaviour
 {
 	public enum ANCHOR_METHOD

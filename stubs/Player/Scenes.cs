@@ -110,6 +110,8 @@ namespace Player
 			{ "Window/Window04", new[] { "NinePartsWindow" } },
 			{ "Window/Window05", new[] { "NinePartsWindow" } },
 			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
+			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
+			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
 			{ "TextColumns", new[] { "UIListItemContainer+SystemText_Active_ContainerScript" } },
 			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
@@ -148,6 +150,7 @@ namespace Player
 			{ "Ranking", new[] { "RankingViewManager>Alliance:RankingViewAlliance,PersonalAll:RankingViewPersonalAll,PersonalAttack:RankingViewPersonalAttack,"
 				+ "PersonalDefense:RankingViewPersonalDefense,Nation:RankingViewNation,Arena:RankingViewArena,ArenaLastWeek:RankingViewArenaLastWeek,"
 				+ "Raid:RankingViewRaid,RaidLastWeek:RankingViewRaidLastWeek,Rank:RankingViewRank,RankTotal:RankingViewRankTotal,RankLast:RankingViewRankLast" } },
+			{ "RuinList", new[] { "RuinApplicationScript" } },
 			{ "ReportBattle", new[] { "ReportBattleApplicationScript" } },
 			{ "AnimationLog", new[] { "AnimLogApplicationScript" } },
 			{ "AllianceBoot", new[] { "AllianceBootScript" } },

@@ -166,6 +166,18 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void TheRuinButtonListsTheRuinsBeingTakenAndTheTakenOnes()
+		{
+			OpenFromCity("PushRuinButton", "RuinList");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("m_RuinTitle: Ancient Gate")), 200));
+			var titles = Player.GamePlayer.Dump().Where(l => l.Contains("/Mover/") && l.Contains("m_RuinTitle: ")).Select(l => l.Substring(l.IndexOf("m_RuinTitle: ") + 13));
+			Assert.Equal(new[] { "Sunken Shrine", "Broken Tower", "Ancient Gate" }, titles);
+			Assert.Contains("RuinApplicationScript/m_TabAll:  (3)", Player.GamePlayer.Dump());
+			Assert.Contains("RuinsList.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the city, once its notice is closed, a menu's button opens that scene.
 		void OpenFromCity(string button, string scene)
 		{
