@@ -53,6 +53,12 @@ namespace Player
 			// The information bar: a window made for each message, its text in a system font.
 			{ "InformationBarImp2Script.m_WindowPrefab", "NinePartsWindow" },
 			{ "InformationBarImp2Script.m_FontPrefab", "SimpleSpriteSystemFont" },
+			// The arena point shop's rows: the row, the goods part under it and the kind's detail part.
+			{ "ArenaPointShopApplication.objectListItem", "ListItem:UIListItemContainer+APS_ListItem" },
+			{ "ArenaPointShopApplication.objectListItemNormal", "ListItemNormal:APS_ListItemN" },
+			{ "ArenaPointShopApplication.objectListItemN_Unit", "ListItemN_Unit:APS_ListItemN_Unit" },
+			{ "ArenaPointShopApplication.objectListItemN_Etc", "ListItemN_Etc:APS_ListItemN_Etc" },
+			{ "ArenaPointShopApplication.objectListItemDebris", "ListItemDebris:APS_ListItemD" },
 			// Each ranking view's row.
 			{ "RankingViewAlliance.m_ListItem", "UIListItemContainer+RankingListItemScript" },
 			{ "RankingViewPersonalAll.m_ListItem", "UIListItemContainer+RankingPersonalListItemScript" },
@@ -109,6 +115,7 @@ namespace Player
 			{ "Window/Window03", new[] { "NinePartsWindow" } },
 			{ "Window/Window04", new[] { "NinePartsWindow" } },
 			{ "Window/Window05", new[] { "NinePartsWindow" } },
+			{ "SIM/CardMini/Prefabs/MonsterCardMiniPrefab", new[] { "CardMiniMonsterInitializeScript" } },
 			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
 			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },

@@ -178,6 +178,23 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void TheArenasShopListsItsGoodsWithTheirPricesAndThePlayersPoints()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("ArenaTop");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ArenaTop", 100));
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap("TapPurchase");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ArenaPointShop", 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ArenaPointShopApplication/textPoint: 0"), 200));
+			var prices = Player.GamePlayer.Dump().Where(l => l.EndsWith("(Clone)/textPrice: 100") || l.EndsWith("(Clone)/textPrice: 20"));
+			Assert.Equal(2, prices.Count());
+			Assert.Contains("RankArenaShop.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the city, once its notice is closed, a menu's button opens that scene.
 		void OpenFromCity(string button, string scene)
 		{

@@ -31,7 +31,7 @@ namespace UnityEngine
 		internal static bool BuildingAsset;
 		internal static List<AsyncOperation> s_loadOps = new List<AsyncOperation>();
 
-		/// <summary>Destroys every object, forgets coroutines and pending loads, and restarts the clock (for a fresh run).</summary>
+		/// <summary>Destroys every object and forgets coroutines and pending loads (for a fresh run); the clock goes on.</summary>
 		public static void Reset()
 		{
 			foreach (var go in RootObjects()) DestroyNow(go);

@@ -25,6 +25,7 @@ namespace UnityEngine
 			realtimeSinceStartup += Step;
 		}
 		internal static void OnLevelLoaded() { s_levelLoadTime = time; }
-		internal static void Reset() { time = 0f; realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; s_levelLoadTime = 0f; }
+		// A fresh run in the same process: the clock goes on (times the game keeps in static fields stay in the past).
+		internal static void Reset() { timeScale = 1f; s_levelLoadTime = time; }
 	}
 }
