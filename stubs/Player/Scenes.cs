@@ -80,6 +80,11 @@ namespace Player
 			{ "ArenaTopApplicationScript.m_ScrollItem", "ScrollItem:UIListItemContainer+ArenaModeItemScript" },
 			{ "DuelListApplicationScript.m_PrefabListItem", "UIListItemContainer+DuelListItemScript" },
 			{ "DuelListItemScript.m_Button", "DuelButton:UIButton>Tap" },
+			// The alliance boards' tabs, each a row of the tab list.
+			{ "AllianceBBS_TopAppScript.m_TabAllianceBBS", "TabAllianceBBS:UIPanelTab+UIListItemContainer" },
+			{ "AllianceBBS_TopAppScript.m_TabJoinBBS", "TabJoinBBS:UIPanelTab+UIListItemContainer" },
+			{ "AllianceBBS_TopAppScript.m_TabWorldBBS", "TabWorldBBS:UIPanelTab+UIListItemContainer" },
+			{ "AllianceBBS_TopAppScript.m_TabWarLog", "TabWarLog:UIPanelTab+UIListItemContainer" },
 			// The alliance top's panel of related alliances: a list under its base object.
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
 			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
