@@ -130,8 +130,8 @@ namespace Player
 				{
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					var cur = f.GetValue(target);
-					// The entry for the object's own class comes before the one for the class that declares the field.
-					if (!Scenes.FieldParts.TryGetValue(target.GetType().Name + "." + f.Name, out var part))
+					// The entry for the object (by its name in the scene list), then its own class, then the class that declares the field.
+					if (!Scenes.FieldParts.TryGetValue(owner.name + "." + f.Name, out var part) && !Scenes.FieldParts.TryGetValue(target.GetType().Name + "." + f.Name, out part))
 						Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out part);
 					var ft = f.FieldType;
 					if (f.IsInitOnly) continue;

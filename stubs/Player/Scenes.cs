@@ -17,7 +17,7 @@ namespace Player
 		};
 
 		/// <summary>
-		/// "Class.field" (the object's own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
+		/// "Class.field" (the object's name given here, its own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
@@ -85,6 +85,13 @@ namespace Player
 			{ "AllianceBBS_TopAppScript.m_TabJoinBBS", "TabJoinBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWorldBBS", "TabWorldBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWarLog", "TabWarLog:UIPanelTab+UIListItemContainer" },
+			{ "TabAllianceBBS.panel", "AllianceBBSPanel:UIPanel+AllianceBBS_TopBBSScript" },
+			{ "AllianceBBS_TopBBSScript.m_ListItem", "ThreadRow:UIListItemContainer+AllianceBBS_TopBBSItemScript" },
+			{ "AllianceJoinBBS_TopBBSScript.m_ListItem", "ThreadRow:UIListItemContainer+AllianceJoinBBS_TopBBSItemScript" },
+			{ "AllianceWorldBBS_TopBBSScript.m_ListItem", "ThreadRow:UIListItemContainer+AllianceWorldBBS_TopBBSItemScript" },
+			{ "TabJoinBBS.panel", "JoinBBSPanel:UIPanel+AllianceJoinBBS_TopBBSScript" },
+			{ "TabWorldBBS.panel", "WorldBBSPanel:UIPanel+AllianceWorldBBS_TopBBSScript" },
+			{ "TabWarLog.panel", "WarLogPanel:UIPanel+AllianceWarLog_TopBBSScript" },
 			// The alliance top's panel of related alliances: a list under its base object.
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
 			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.

@@ -110,6 +110,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheAlliancesBoardListsItsThreads()
+		{
+			OpenFromCity("PushAllianceButton", "AllianceTOP");
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap("TapBBS");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceBBS_TOP", 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("ThreadRow(Clone)/m_Title: Plans for this week")), 200));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("ThreadRow(Clone)/m_PlayerName: Aki"));
+			Assert.Contains("AllianceBbs.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void TheFootersProfileButtonShowsThePlayersProfile()
 		{
 			OpenFromCity("PushProfileButton", "ProfileTop");
