@@ -144,7 +144,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ARankDuelFromTheArenaIsFoughtAndItsReplayPlaysToTheResult()
+		public void ARankDuelFromTheArenaIsFoughtItsReplayPlaysToTheResultAndItsReportFollows()
 		{
 			OpenFromCity("PushOtherButton", "City");
 			Player.GamePlayer.Frames(5);
@@ -162,6 +162,12 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("Text: Demo vs Corvin: Demo wins")), 600));
 			Assert.Contains("RankArenaBattle.do 0", m_server.Log);
 			Assert.Contains("ReportBattleDetail.do 0", m_server.Log);
+
+			// Back from the replay: the battle's report with both sides' commanders.
+			Player.GamePlayer.Tap("TapReturn");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ReportBattle", 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ReportBattleApplicationScript/CardControl/m_AttackCommander: Aldo Lv5>5"), 200));
+			Assert.Contains("ReportBattleApplicationScript/m_DefenseNameText: Corvin(Red Dawn)", Player.GamePlayer.Dump());
 			Assert.Empty(Engine.Exceptions);
 		}
 
