@@ -85,6 +85,10 @@ namespace Player
 			{ "AllianceBBS_TopAppScript.m_TabJoinBBS", "TabJoinBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWorldBBS", "TabWorldBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWarLog", "TabWarLog:UIPanelTab+UIListItemContainer" },
+			{ "ProfileHistoricaSelectWindowScript.m_PrefabItem", "UIListItemContainer+ProfileHistoricaListItemScript" },
+			// A season's history: the jobs raised, one level and one name a slot.
+			{ "ProfileHistoryWindowItemScript.m_JobLevels", "JobLevel0:SpriteText,JobLevel1:SpriteText,JobLevel2:SpriteText,JobLevel3:SpriteText" },
+			{ "ProfileHistoryWindowItemScript.m_JobNames", "JobName0:SpriteText,JobName1:SpriteText,JobName2:SpriteText,JobName3:SpriteText" },
 			{ "TabAllianceBBS.panel", "AllianceBBSPanel:UIPanel+AllianceBBS_TopBBSScript" },
 			{ "AllianceBBS_TopBBSScript.m_ListItem", "ThreadRow:UIListItemContainer+AllianceBBS_TopBBSItemScript" },
 			{ "AllianceJoinBBS_TopBBSScript.m_ListItem", "ThreadRow:UIListItemContainer+AllianceJoinBBS_TopBBSItemScript" },
@@ -122,6 +126,7 @@ namespace Player
 			{ "SIM/Shop/Prefabs/ShopPoleConfirmWindow", new[] { "PoleGenericWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPoleMessageWindow", new[] { "PoleGenericWindowScript" } },
 			{ "SIM/Profile/ProfileTerritorySelectWindow", new[] { "ProfileTerritorySelectWindowScript" } },
+			{ "SIM/Profile/ProfileHistoricaSelectWindow", new[] { "ProfileHistoricaSelectWindowScript" } },
 			{ "Window/Window01", new[] { "NinePartsWindow" } },
 			{ "Window/Window02", new[] { "NinePartsWindow" } },
 			{ "Window/Window03", new[] { "NinePartsWindow" } },

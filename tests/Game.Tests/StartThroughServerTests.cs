@@ -123,11 +123,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheFootersProfileButtonShowsThePlayersProfile()
+		public void TheFootersProfileButtonShowsThePlayersProfileAndAPastSeasonsHistory()
 		{
 			OpenFromCity("PushProfileButton", "ProfileTop");
 			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ProfileTopApplicationScript/m_ItemScript/m_UserName: Demo"), 200));
 			Assert.Contains("UserProfile.do 0", m_server.Log);
+
+			// The seasons window, then the first season's history.
+			Player.GamePlayer.Tap("TapHistorica");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("m_TextButton: World 1 Season 2")), 60));
+			Player.GamePlayer.Tap("Tap");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ProfileHistory", 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ProfileHistoryApplicationScript/m_TextScript/m_Season: Season 1"), 200));
+			Assert.Contains("ProfileHistoryApplicationScript/m_TextScript/m_PersonalRank: 12", Player.GamePlayer.Dump());
+			Assert.Contains("HistoryBookDetail.do 0", m_server.Log);
 			Assert.Empty(Engine.Exceptions);
 		}
 
