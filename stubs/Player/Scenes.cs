@@ -85,6 +85,7 @@ namespace Player
 			{ "AllianceBBS_TopAppScript.m_TabJoinBBS", "TabJoinBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWorldBBS", "TabWorldBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWarLog", "TabWarLog:UIPanelTab+UIListItemContainer" },
+			{ "ShopPackAppScript.m_PackScrollItem", "PackRow:UIListItemContainer+ShopPackScript" },
 			{ "ProfileHistoricaSelectWindowScript.m_PrefabItem", "UIListItemContainer+ProfileHistoricaListItemScript" },
 			// A season's history: the jobs raised, one level and one name a slot.
 			{ "ProfileHistoryWindowItemScript.m_JobLevels", "JobLevel0:SpriteText,JobLevel1:SpriteText,JobLevel2:SpriteText,JobLevel3:SpriteText" },
