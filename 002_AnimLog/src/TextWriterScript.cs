@@ -16,6 +16,13 @@ public class TextWriterScript : MonoBehaviour
 	public bool Writing { get; set; }
 
     //-------------------------------------------------------------------
+	// Writes the queue and keeps it, for texts that are changed and written again.
+	public void WriteText()
+	{
+		WriteText( false );
+	}
+
+    //-------------------------------------------------------------------
 	public void WriteText( bool listClear )
 	{
 		Writing = true;

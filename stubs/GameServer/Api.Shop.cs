@@ -521,7 +521,8 @@ namespace GameServer
 				{ { "monster", ShopMonsterJson(w, h.MId) }, { "pack_id", h.PackId }, { "pack_name", h.PackName }, { "timestamp", h.Ms } }).ToList());
 		}
 
-		// Releases an owned monster (not one up for auction).
+		// Releases an owned monster (not one up for auction), for the crystal that MonsterView.do
+		// states (monster_delete_get_crystal).
 		[Route("MonsterDelete.do")]
 		static Dictionary<string, object> ShopMonsterDelete(Call c)
 		{
@@ -529,7 +530,8 @@ namespace GameServer
 			var m = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
 			if (m.AuctionId >= 0) throw new ApiError(ShopErrListed, "the monster is up for auction");
 			a.Monsters.Remove(m);
-			return Ok().With("monster_now", a.Monsters.Count).With("monster_max", a.MonsterMax);
+			a.Crystal += UnitEditA(c).DeleteGetCrystal;
+			return Ok().With("monster_now", a.Monsters.Count).With("monster_max", a.MonsterMax).With("crystal", a.Crystal);
 		}
 
 		// ================================================================ presents

@@ -891,7 +891,8 @@ namespace GameServer
 
 		//================================================ monsters for marching
 
-		static Dictionary<string, object> MonsterViewReply(Call c, bool mini)
+		// The units that can march (MonsterView.do, the full form, is the unit edit's: Api.UnitEdit.cs).
+		static Dictionary<string, object> MonsterViewReply(Call c)
 		{
 			var m = Master(c);
 			var t = Town(c);
@@ -901,17 +902,10 @@ namespace GameServer
 				{ "is_sortie", 0 }, { "field_id", t.FieldId } }).ToList();
 			var reply = Ok().With("to_field_id", to).With("from_field_id", t.FieldId).With("reinforcement", c.Int("reinforcement"))
 				.With("monster_lair", c.Int("monster_lair")).With("units", units).With("sortie_unit", units.Count);
-			if (!mini)
-				reply.With("monsters", (m.Seed["monsters"]?.AsArray() ?? new JsonArray()).Select(x => (object)x.AsObject().ToDictionary(kv => kv.Key, kv => (object)(int)kv.Value)).ToList())
-					.With("commanders", (m.Seed["commanders"]?.AsArray() ?? new JsonArray()).Select(x => (object)x.AsObject().ToDictionary(kv => kv.Key, kv => (object)(int)kv.Value)).ToList())
-					.With("monster_max", 15).With("resource", Resource(c, m, t));
 			return reply;
 		}
 
-		[Route("MonsterView.do")]
-		static Dictionary<string, object> MonsterView(Call c) { return MonsterViewReply(c, false); }
-
 		[Route("MonsterViewMini.do")]
-		static Dictionary<string, object> MonsterViewMini(Call c) { return MonsterViewReply(c, true); }
+		static Dictionary<string, object> MonsterViewMini(Call c) { return MonsterViewReply(c); }
 	}
 }

@@ -1,14 +1,316 @@
-// Stand-in for the game's server: the unit edit area (the commander awakening menu).
+// Stand-in for the game's server: the unit edit area (the monsters, commanders and units to edit, their requests, and the commander awakening menu).
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-	// Unit edit: the commander awakening menu. The commanders, DP, awake items and the price and
-	// rate of an awakening are the account's shop state (Api.Shop.cs), which CommanderAwakeExec.do
-	// changes.
+	// Unit edit. The monsters and commanders, DP, awake items and the price and rate of an
+	// awakening are the account's shop state (Api.Shop.cs); the units (decks), the status points
+	// of each monster and the unit edit prices are the account's own part, seeded once from the
+	// seed's "unit_edit" section. A monster given as a material adds awake_add_exp to the base's
+	// awake experience.
 	public static partial class Api
 	{
+		public const int UnitEditErrBadUnit = 1201;			// fatal: no unit / slot of that index
+		public const int UnitEditErrNotFormed = 10201;		// the unit has no commander or no monster
+		const int UnitEditPositions = 6;					// positions in a unit (GameDef.DECK_POSITION_MAX)
+
+		// A unit: its commander and its monsters, each with the positions (bit mask of 0-5, front row
+		// 0-2, back row 3-5) it stands on.
+		sealed class UnitEditDeck { public int Idx, FieldId; public long CommanderUid; public Dictionary<long, int> Monsters = new Dictionary<long, int>(); }
+		sealed class UnitEditPoints { public int Remain, Attack, Defense, Intelli, Agility, Fixed, Init; }
+
+		sealed class UnitEditAccount
+		{
+			public List<UnitEditDeck> Decks = new List<UnitEditDeck>();
+			public Dictionary<long, UnitEditPoints> Points = new Dictionary<long, UnitEditPoints>();
+			public int StatusRemain, DeleteGetCrystal, StatusResetUseCp, MaxAwakeExp, AwakeAddExp, HeadcountMax;
+		}
+
+		static UnitEditAccount UnitEditA(Call c)
+		{
+			var t = Town(c);
+			return c.Account.Part("unit_edit", () =>
+			{
+				var s = c.State.Seed["unit_edit"] as JsonObject ?? new JsonObject();
+				var u = new UnitEditAccount
+				{
+					StatusRemain = (int?)s["status_remain"] ?? 0, DeleteGetCrystal = (int?)s["monster_delete_get_crystal"] ?? 0,
+					StatusResetUseCp = (int?)s["status_reset_use_cp"] ?? 0, MaxAwakeExp = (int?)s["max_awake_exp"] ?? 0,
+					AwakeAddExp = (int?)s["awake_add_exp"] ?? 0, HeadcountMax = (int?)s["headcount_max"] ?? 0,
+				};
+				// unit_max units in the town; the seed's units first, their monsters on positions 0, 1, ...
+				var units = (s["units"] as JsonArray) ?? new JsonArray();
+				int count = Math.Max((int?)s["unit_max"] ?? 5, units.Count);
+				for (int k = 0; k < count; k++)
+				{
+					var deck = new UnitEditDeck { Idx = k, FieldId = t.FieldId };
+					if (k < units.Count)
+					{
+						deck.CommanderUid = (long?)units[k]["commander"] ?? 0;
+						var ms = (units[k]["monsters"] as JsonArray) ?? new JsonArray();
+						for (int i = 0; i < ms.Count && i < UnitEditPositions; i++) deck.Monsters[(long)ms[i]] = 1 << i;
+					}
+					u.Decks.Add(deck);
+				}
+				return u;
+			});
+		}
+
+		// The status points of an owned monster, made on first use with the seed's starting points.
+		static UnitEditPoints UnitEditPointsOf(UnitEditAccount u, long uid)
+		{
+			if (!u.Points.TryGetValue(uid, out var p)) u.Points[uid] = p = new UnitEditPoints { Remain = u.StatusRemain };
+			return p;
+		}
+
+		// A monster or commander that is no longer owned (released, sold) leaves its slot.
+		static void UnitEditPrune(UnitEditAccount u, ShopAccount a)
+		{
+			foreach (var d in u.Decks)
+			{
+				if (d.CommanderUid > 0 && !a.Commanders.Any(x => x.Uid == d.CommanderUid)) d.CommanderUid = 0;
+				foreach (var uid in d.Monsters.Keys.ToList())
+					if (!a.Monsters.Any(x => x.Uid == uid)) d.Monsters.Remove(uid);
+			}
+		}
+
+		static object UnitEditMonsterJson(Call c, UnitEditAccount u, ShopMonster m)
+		{
+			var j = ShopMonsterJson(ShopW(c), m.MId, m);
+			int state = m.AuctionId >= 0 ? 5 : u.Decks.Any(d => d.Monsters.ContainsKey(m.Uid)) ? 1 : 0;
+			j["uniqData"]["state"] = state;
+			var p = UnitEditPointsOf(u, m.Uid);
+			j["statusPoint"] = new JsonObject
+			{
+				["remain"] = p.Remain, ["attack"] = p.Attack, ["defense"] = p.Defense, ["intelli"] = p.Intelli, ["agility"] = p.Agility,
+				["_fixed"] = p.Fixed, ["_init"] = p.Init,
+			};
+			j["awake"] = new JsonObject { ["add_exp"] = u.AwakeAddExp };
+			return j;
+		}
+
+		static object UnitEditCommanderJson(UnitEditAccount u, ShopCommander cm)
+		{
+			var j = ShopCommanderJson(cm);
+			((Dictionary<string, object>)j["uniqData"])["state"] = u.Decks.Any(d => d.CommanderUid == cm.Uid) ? 1 : 0;
+			return j;
+		}
+
+		static List<object> UnitEditUnitsJson(UnitEditAccount u)
+		{
+			return u.Decks.Select(d => (object)new Dictionary<string, object>
+			{
+				{ "commander", new Dictionary<string, object> { { "uniq_id", d.CommanderUid }, { "posmask", 0 } } },
+				{ "monsters", d.Monsters.Select(x => (object)new Dictionary<string, object> { { "uniq_id", x.Key }, { "posmask", x.Value } }).ToList() },
+				{ "deck_idx", d.Idx }, { "field_id", d.FieldId },
+			}).ToList();
+		}
+
+		static Dictionary<string, object> UnitEditTelop(string line)
+		{
+			return new Dictionary<string, object> { { "telop", new List<object> { line } } };
+		}
+
+		// The monsters, commanders and units to edit, with the town they stand in, the player's CP
+		// (always 0) and DP, and the prices of the screen's requests.
+		[Route("MonsterView.do")]
+		static Dictionary<string, object> UnitEditMonsterView(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c); var t = Town(c);
+			UnitEditPrune(u, a);
+			int headcount = u.Decks.Where(d => d.FieldId == t.FieldId).SelectMany(d => d.Monsters.Keys)
+				.Sum(x => { var m = a.Monsters.FirstOrDefault(y => y.Uid == x); return m == null ? 0 : (int?)ShopMonsterJson(ShopW(c), m.MId, m)["uniqData"]["hc"] ?? 0; });
+			return Ok().With("to_field_id", c.Int("to_field_id")).With("from_field_id", t.FieldId)
+				.With("reinforcement", c.Int("reinforcement")).With("monster_lair", c.Int("monster_lair"))
+				.With("monsters", a.Monsters.Select(m => UnitEditMonsterJson(c, u, m)).ToList())
+				.With("commanders", a.Commanders.Select(cm => UnitEditCommanderJson(u, cm)).ToList())
+				.With("units", UnitEditUnitsJson(u))
+				.With("towns", new List<object> { new Dictionary<string, object>
+					{ { "field_id", t.FieldId }, { "field_name", t.Name }, { "headcount_now", headcount }, { "headcount_max", u.HeadcountMax } } })
+				.With("monster_max", a.MonsterMax).With("user_cp", 0).With("user_dp", a.Dp)
+				.With("monster_delete_get_crystal", u.DeleteGetCrystal).With("status_reset_use_cp", u.StatusResetUseCp)
+				.With("max_awake_exp", u.MaxAwakeExp).With("tutorial_mode", 0).With("tutorial_val", 0);
+		}
+
+		// Gives back the status points put in a monster, for status_reset_use_cp CP: with CP always
+		// 0, a reset that costs CP fails.
+		[Route("MonsterStatusReset.do")]
+		static Dictionary<string, object> UnitEditMonsterStatusReset(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			var m = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			if (u.StatusResetUseCp > 0) return Error(ShopErrNotEnoughCp, "not enough CP");
+			var p = UnitEditPointsOf(u, m.Uid);
+			p.Remain += p.Attack + p.Defense + p.Intelli + p.Agility;
+			p.Attack = p.Defense = p.Intelli = p.Agility = 0;
+			return Ok().With("monsters", new List<object> { UnitEditMonsterJson(c, u, m) }).With("user_cp", 0)
+				.With("telop", UnitEditTelop("Status points reset"));
+		}
+
+		// What a unit request changes: the units, and every owned monster and commander with its
+		// state (in a unit or not).
+		static Dictionary<string, object> UnitEditUnitsReply(Call c, ShopAccount a, UnitEditAccount u)
+		{
+			return Ok().With("units", UnitEditUnitsJson(u))
+				.With("monsters", a.Monsters.Select(m => UnitEditMonsterJson(c, u, m)).ToList())
+				.With("commanders", a.Commanders.Select(cm => UnitEditCommanderJson(u, cm)).ToList());
+		}
+
+		static UnitEditDeck UnitEditDeckOf(UnitEditAccount u, Call c)
+		{
+			return u.Decks.FirstOrDefault(d => d.Idx == c.Int("unit_idx") && d.FieldId == c.Int("field_id"))
+				?? throw new ApiError(UnitEditErrBadUnit, "no such unit");
+		}
+
+		// Puts an owned monster on a position (0-5) of a unit. The monster leaves the unit it was in,
+		// and what stood on that position takes its old place there (or goes back to the card file).
+		[Route("MonsterUnitSet.do")]
+		static Dictionary<string, object> UnitEditMonsterUnitSet(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var m = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			if (m.AuctionId >= 0) return Error(ShopErrListed, "the monster is up for auction");
+			var deck = UnitEditDeckOf(u, c);
+			int pos = c.Int("position");
+			if (pos < 0 || pos >= UnitEditPositions) throw new ApiError(UnitEditErrBadUnit, "no such position");
+			var from = u.Decks.FirstOrDefault(d => d.Monsters.ContainsKey(m.Uid));
+			int fromMask = from != null ? from.Monsters[m.Uid] : 0;
+			from?.Monsters.Remove(m.Uid);
+			foreach (var old in deck.Monsters.Where(x => (x.Value & (1 << pos)) != 0).ToList())
+			{
+				deck.Monsters.Remove(old.Key);
+				if (from != null) from.Monsters[old.Key] = fromMask;
+			}
+			deck.Monsters[m.Uid] = 1 << pos;
+			return UnitEditUnitsReply(c, a, u);
+		}
+
+		// Takes an owned monster out of its unit.
+		[Route("MonsterUnitClear.do")]
+		static Dictionary<string, object> UnitEditMonsterUnitClear(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var m = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			foreach (var d in u.Decks) d.Monsters.Remove(m.Uid);
+			return UnitEditUnitsReply(c, a, u);
+		}
+
+		// Makes an owned commander lead a unit; the commander that led it takes this one's old
+		// place (or goes back to the card file).
+		[Route("CommanderUnitSet.do")]
+		static Dictionary<string, object> UnitEditCommanderUnitSet(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var cm = a.Commanders.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such commander");
+			var deck = UnitEditDeckOf(u, c);
+			long old = deck.CommanderUid;
+			foreach (var d in u.Decks) if (d.CommanderUid == cm.Uid) d.CommanderUid = old;
+			deck.CommanderUid = cm.Uid;
+			return UnitEditUnitsReply(c, a, u);
+		}
+
+		// Takes an owned commander out of the unit it leads.
+		[Route("CommanderUnitClear.do")]
+		static Dictionary<string, object> UnitEditCommanderUnitClear(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var cm = a.Commanders.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such commander");
+			foreach (var d in u.Decks) if (d.CommanderUid == cm.Uid) d.CommanderUid = 0;
+			return UnitEditUnitsReply(c, a, u);
+		}
+
+		// Fills a unit: the first free commander leads it when none does, and the free monsters
+		// (in no unit, not up for auction), those of the most head count first, take its empty
+		// positions.
+		[Route("MonsterUnitAutoSet.do")]
+		static Dictionary<string, object> UnitEditMonsterUnitAutoSet(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c); var w = ShopW(c);
+			UnitEditPrune(u, a);
+			var deck = UnitEditDeckOf(u, c);
+			if (deck.CommanderUid <= 0)
+				deck.CommanderUid = a.Commanders.Where(x => !u.Decks.Any(d => d.CommanderUid == x.Uid)).Select(x => x.Uid).FirstOrDefault();
+			var free = a.Monsters.Where(m => m.AuctionId < 0 && !u.Decks.Any(d => d.Monsters.ContainsKey(m.Uid)))
+				.OrderByDescending(m => (int?)ShopMonsterJson(w, m.MId, m)["uniqData"]["hc"] ?? 0).ToList();
+			int used = deck.Monsters.Values.Aggregate(0, (x, y) => x | y);
+			for (int pos = 0; pos < UnitEditPositions && free.Count > 0; pos++)
+			{
+				if ((used & (1 << pos)) != 0) continue;
+				deck.Monsters[free[0].Uid] = 1 << pos;
+				free.RemoveAt(0);
+			}
+			return UnitEditUnitsReply(c, a, u);
+		}
+
+		// The base of a synthesis (an owned monster) and the owned monsters that can be its
+		// materials: those in no unit, not up for auction, other than the base.
+		static Dictionary<string, object> UnitEditMaterials(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var b = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			var list = a.Monsters.Where(m => m == b || (m.AuctionId < 0 && !u.Decks.Any(d => d.Monsters.ContainsKey(m.Uid)))).ToList();
+			return Ok().With("monsters", list.Select(m => UnitEditMonsterJson(c, u, m)).ToList());
+		}
+
+		// The base of a synthesis and one page (0-based) of the monsters in the presents, which can
+		// be its materials.
+		static Dictionary<string, object> UnitEditPresentMaterials(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c); var w = ShopW(c);
+			var b = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			var all = a.Presents.Where(p => p.Kind == "monster").ToList();
+			int pageMax = Math.Max(1, (all.Count + ShopPresentPage - 1) / ShopPresentPage);
+			int page = Math.Clamp(c.Int("page"), 0, pageMax - 1);
+			var items = new List<object> { UnitEditMonsterJson(c, u, b) };
+			items.AddRange(all.Skip(page * ShopPresentPage).Take(ShopPresentPage).Select(p => (object)UnitEditPresentJson(w, u, p)));
+			return Ok().With("monsters", items).With("page", page).With("page_max", pageMax);
+		}
+
+		static JsonObject UnitEditPresentJson(ShopWorld w, UnitEditAccount u, ShopPresent p)
+		{
+			var j = ShopMonsterJson(w, p.MId, null, p.Id);
+			j["awake"] = new JsonObject { ["add_exp"] = u.AwakeAddExp };
+			return j;
+		}
+
+		[Route("SkillUpList.do")]
+		static Dictionary<string, object> UnitEditSkillUpList(Call c) { return UnitEditMaterials(c); }
+
+		[Route("SkillLearnList.do")]
+		static Dictionary<string, object> UnitEditSkillLearnList(Call c) { return UnitEditMaterials(c); }
+
+		[Route("MonsterAwakeList.do")]
+		static Dictionary<string, object> UnitEditMonsterAwakeList(Call c) { return UnitEditMaterials(c); }
+
+		[Route("SkillUpPresentList.do")]
+		static Dictionary<string, object> UnitEditSkillUpPresentList(Call c) { return UnitEditPresentMaterials(c); }
+
+		[Route("MonsterAwakePresentList.do")]
+		static Dictionary<string, object> UnitEditMonsterAwakePresentList(Call c) { return UnitEditPresentMaterials(c); }
+
+		// Enters a unit of the field in an arena (field_mode: the regulation, 10 rank, 0 public,
+		// 2 free), as ArenaUnitEntry.do does; the unit must be led by a commander and hold a monster.
+		[Route("MonsterEntryExec.do")]
+		static Dictionary<string, object> UnitEditMonsterEntryExec(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var deck = UnitEditDeckOf(u, c);
+			if (deck.CommanderUid <= 0 || deck.Monsters.Count == 0) return Error(UnitEditErrNotFormed, "the unit has no commander or no monster");
+			var me = ArenaPlayerOf(c.State, c.Account);
+			if (me.Teams.Count == 0) return Error(ErrArenaNotRegistered, "no unit to enter");
+			me.Entries[c.Int("field_mode")] = new ArenaEntry { FieldId = deck.FieldId, UnitNo = deck.Idx };
+			return Ok().With("telop", UnitEditTelop("Unit " + (deck.Idx + 1) + " entered"));
+		}
+
 		// CP is always 0; every commander costs the same DP at the same rate, and no CP price or
 		// retry is offered.
 		[Route("CommanderAwakeList.do")]

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace SimUnitEditUpdater
+{
+	// モンスター覚醒の素材一覧
+	public class MonsterAwakeList
+	{
+		/// <summary>
+		/// Sets the monster of the given unique id as the base of an awakening and asks for the owned
+		/// monsters that can be its materials.
+		/// </summary>
+		public static ServerWebRequest CallDelegate(bool isTerminator, ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt,
+		                                            long u_id)
+		{
+			string url = ServerComWork.stBaseURL + "MonsterAwakeList.do";
+			WWWForm form = new WWWForm();
+			form.AddField("u_id", u_id.ToString());
+
+			return new ServerWebRequest(url, form, ServerComWork.hsHeader, dlgt, ServerConst.RESPONSE_TYPE.SimUnitEditUpdater, isTerminator, errDlgt);
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+
+namespace UnitEditUpdater
+{
+	/// <summary>
+	/// SkillLearnList.do with the base card's unique id. On success the screen's data sets the base
+	/// of the synthesis and takes over the reply (the materials), then okAction gets the user data
+	/// back; on a refusal cancelAction does.
+	/// </summary>
+	public class SkillLearnList : Base
+	{
+		private UnitEditCommonDefine.UserData m_UserData;
+
+		public SkillLearnList(ServerWebRequest.ErrorDelegate errorDelegate, Action<UnitEditCommonDefine.UserData> okAction, Action<UnitEditCommonDefine.UserData> cancelAction, UnitEditCommonDefine.UserData userData)
+		: base("SkillLearnList", "skill_learn_list", errorDelegate)
+		{
+			m_UserData = userData;
+
+			SuccessAction += (Dictionary<string, object> dict) => {
+				if (UnitEditApplicationScript.DataBase != null) {
+					UnitEditApplicationScript.DataBase.updateFromReply(dict);
+					UnitEditApplicationScript.DataBase.SetBaseMonster(m_UserData.unitFormData.networkType, m_UserData.cardData.GetUniqId());
+				}
+				if (okAction != null) {
+					okAction(m_UserData);
+				}
+			};
+			FailureAction += (Dictionary<string, object> dict) => {
+				if (cancelAction != null) {
+					cancelAction(m_UserData);
+				}
+			};
+
+			setup();
+		}
+
+		protected override ServerWebRequest requestDelegate(ServerWebRequest.ResponseDelegate responseDelegate, ServerWebRequest.ErrorDelegate errorDelegate)
+		{
+			return SimUnitEditUpdater.SkillLearnList.CallDelegate(true, responseDelegate, errorDelegate,
+				m_UserData.cardData.GetUniqId().u_id);
+		}
+	}
+}
