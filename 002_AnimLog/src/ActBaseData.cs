@@ -110,7 +110,7 @@ public class ActCameraData
 
 public class ActEffectPlayStock
 {
-    public ACT_NODE m_BaseNode = null;
+    public ACT_NODE m_BaseNode = ACT_NODE.INVALID;
     public ACT_CHARA_TYPE m_DataType = ACT_CHARA_TYPE.PLAYER;
     public float		m_PlayFrame;
 	public int			m_EffectPlayID;

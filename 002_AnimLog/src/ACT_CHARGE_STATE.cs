@@ -1,0 +1,7 @@
+/// <summary>
+/// Charge state of an attack.
+/// </summary>
+public enum ACT_CHARGE_STATE
+{
+	NONE,
+}

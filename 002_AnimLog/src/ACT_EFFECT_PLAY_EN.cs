@@ -1,0 +1,6 @@
+/// <summary>
+/// Effect play ids of the enemy's motions (ActLoadData.GetActEffectPlay*Data).
+/// </summary>
+public enum ACT_EFFECT_PLAY_EN
+{
+}

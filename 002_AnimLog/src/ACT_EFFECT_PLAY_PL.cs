@@ -1,0 +1,6 @@
+/// <summary>
+/// Effect play ids of the player's motions (ActLoadData.GetActEffectPlay*Data).
+/// </summary>
+public enum ACT_EFFECT_PLAY_PL
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Family of a character.
+/// </summary>
+public enum ACT_FAMILY
+{
+	NONE,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Front or back.
+/// </summary>
+public enum ACT_FB_TYPE
+{
+	FRONT,
+	BACK,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Shape of a hit area.
+/// </summary>
+public enum ACT_KATATI
+{
+	CIRCLE,
+}

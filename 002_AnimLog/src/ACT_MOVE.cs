@@ -1,0 +1,8 @@
+/// <summary>
+/// How a character moves.
+/// </summary>
+public enum ACT_MOVE
+{
+	NONE,
+	SETTI,
+}

@@ -1,0 +1,35 @@
+/// <summary>
+/// Special effects of a status change, used as indexes of the per-effect flags and rates (NUM of them).
+/// </summary>
+public enum ACT_ST_SPECIAL
+{
+	NONE,
+	MUTEKI,
+	SLOW,
+	STUN,
+	STOP,
+	SLEEP,
+	ENC_POISON,
+	ENC_PARALYSIS,
+	ENC_FREEZE,
+	ENC_STUN,
+	ENC_SLEEP,
+	ENC_BURN,
+	IKARI,
+	PHY_AT_CHANGE,
+	PHY_DF_CHANGE,
+	MGC_AT_CHANGE,
+	MGC_DF_CHANGE,
+	CRITICAL_CHANGE,
+	S_ARMOR,
+	KAIHUKU_CHANGE,
+	SP_KEIGEN,
+	SP_SPEED,
+	ALL_AT_CHANGE,
+	ALL_DF_CHANGE,
+	ATTRI_CHANGE,
+	ARMOR_CHANGE,
+	MESSAGE1,
+	MESSAGE2,
+	NUM,
+}

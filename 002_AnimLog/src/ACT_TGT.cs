@@ -1,0 +1,6 @@
+/// <summary>
+/// Target of a passive effect (ActPassiveData.tgt).
+/// </summary>
+public enum ACT_TGT
+{
+}
