@@ -85,6 +85,13 @@ namespace Player
 			{ "AllianceBBS_TopAppScript.m_TabJoinBBS", "TabJoinBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWorldBBS", "TabWorldBBS:UIPanelTab+UIListItemContainer" },
 			{ "AllianceBBS_TopAppScript.m_TabWarLog", "TabWarLog:UIPanelTab+UIListItemContainer" },
+			// Unit edit: the units' layout, and the cards (a button that keeps its own prefab, its data and drop handler; the card's face).
+			{ "UnitEditApplicationScript.m_UnitLayoutPrefab", "UnitEditLayoutViewUUScript" },
+			{ "UnitEditApplicationScript.m_MonsterCardPrefab", "@MonsterCard" },
+			{ "UnitEditApplicationScript.m_CommanderCardPrefab", "@CommanderCard" },
+			{ "UnitEditApplicationScript.m_MonsterCardSpritePrefab", "CardMonsterInitializeScript+CardSpriteSizeScript" },
+			{ "UnitEditApplicationScript.m_CommanderCardSpritePrefab", "CardCommanderInitializeScript+CardSpriteSizeScript" },
+			{ "UnitEditThisPrefabScript.This", "@." },
 			{ "ShopPackAppScript.m_PackScrollItem", "PackRow:UIListItemContainer+ShopPackScript" },
 			{ "ProfileHistoricaSelectWindowScript.m_PrefabItem", "UIListItemContainer+ProfileHistoricaListItemScript" },
 			// A season's history: the jobs raised, one level and one name a slot.
@@ -138,6 +145,8 @@ namespace Player
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
 			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
+			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript" } },
+			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript" } },
 			{ "TextColumns", new[] { "UIListItemContainer+SystemText_Active_ContainerScript" } },
 			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
@@ -193,7 +202,7 @@ namespace Player
 			{ "ProfileTop", new[] { "ProfileTopApplicationScript" } },
 			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
 			{ "Mail", new[] { "MailBoxScript" } },
-			{ "UnitEdit", new[] { "UnitEditBootupScript" } },
+			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript" } },
 		};
 	}
 }

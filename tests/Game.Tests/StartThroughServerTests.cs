@@ -195,6 +195,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheFootersUnitButtonShowsTheUnitsWithTheirMonsters()
+		{
+			OpenFromCity("PushUnitButton", "UnitEdit");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("Unit 0/Position 1/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 12")), 200));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("Unit 0/Position 0/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 10"));
+			Assert.Contains("MonsterView.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void TheRuinButtonListsTheRuinsBeingTakenAndTheTakenOnes()
 		{
 			OpenFromCity("PushRuinButton", "RuinList");
