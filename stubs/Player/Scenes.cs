@@ -23,7 +23,7 @@ namespace Player
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
-		/// prefab NAME of the prefab list.
+		/// prefab NAME of the prefab list, "@." the object itself.
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
