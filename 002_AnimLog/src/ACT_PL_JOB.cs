@@ -9,4 +9,5 @@ public enum ACT_PL_JOB
 	HEALR_01,		// 聖職者
 	MAGIC_01,		// 魔術師
 	NINJA_01,		// 忍者
+	NUM,
 }

@@ -13,7 +13,7 @@ public partial class ActMain : MonoBehaviour
 	private void AttackCollision()
 	{
 		int flyIndex = 0;
-		foreach (CActPlayer player in this.m_player)
+		foreach (CActPlayer player in m_player)
 		{
 			if (!(player == null))
 			{
@@ -104,16 +104,16 @@ public partial class ActMain : MonoBehaviour
 										{
 											for (int j = 0; j < 30; j++)
 											{
-												if (this.m_enemy[j] != null)
+												if (m_enemy[j] != null)
 												{
-													if (this.m_enemy[j].IsCalc())
+													if (m_enemy[j].IsCalc())
 													{
-														Vector3 targetPos = this.m_enemy[j].m_model.m_kosi_pos;
-														float radius = (float)this.m_enemy[j].m_hit_radius;
+														Vector3 targetPos = m_enemy[j].m_model.m_kosi_pos;
+														float radius = (float)m_enemy[j].m_hit_radius;
 														float hitAngle = 0f;
 														if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 														{
-															if (this.m_enemy[j].IsDamage(player.m_index, attackUniq, attackId, hitData))
+															if (m_enemy[j].IsDamage(player.m_index, attackUniq, attackId, hitData))
 															{
 																// rotY is not reset between targets. Once a hit
 																// angle replaces it, later targets hit by the same
@@ -124,7 +124,7 @@ public partial class ActMain : MonoBehaviour
 																	rotY = hitAngle;
 																}
 																ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																this.m_enemy[j].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
+																m_enemy[j].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
 																player.SetHit(ACT_CHARA_TYPE.ENEMY, j, attackData, hitData, damageType);
 															}
 														}
@@ -133,11 +133,11 @@ public partial class ActMain : MonoBehaviour
 											}
 											for (int k = 0; k < 5; k++)
 											{
-												if (this.m_boss[k] != null)
+												if (m_boss[k] != null)
 												{
-													if (this.m_boss[k].IsCalc())
+													if (m_boss[k].IsCalc())
 													{
-														ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)this.m_boss[k].m_job);
+														ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)m_boss[k].m_job);
 														// Each boss is tested part by part. A node of -1
 														// marks an unused part slot. One attack can
 														// therefore damage several parts of one boss in the
@@ -146,19 +146,19 @@ public partial class ActMain : MonoBehaviour
 														{
 															if (-1 != (int)bossData.hit[l].node)
 															{
-																Vector3 targetPos = this.m_boss[k].GetNodePos(bossData.hit[l].node);
+																Vector3 targetPos = m_boss[k].GetNodePos(bossData.hit[l].node);
 																float radius = bossData.hit[l].radius;
 																float hitAngle = 0f;
 																if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 																{
-																	if (this.m_boss[k].IsDamage(player.m_index, attackUniq, attackId, hitData))
+																	if (m_boss[k].IsDamage(player.m_index, attackUniq, attackId, hitData))
 																	{
 																		if (1 == (int)hitData.huki_rot_type)
 																		{
 																			rotY = hitAngle;
 																		}
 																		ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																		this.m_boss[k].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, l, skillWaku, skill_id);
+																		m_boss[k].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, l, skillWaku, skill_id);
 																		player.SetHit(ACT_CHARA_TYPE.ENEMY_BOSS, 0, attackData, hitData, damageType);
 																	}
 																}
@@ -172,23 +172,23 @@ public partial class ActMain : MonoBehaviour
 										{
 											for (int m = 0; m < 4; m++)
 											{
-												if (this.m_player[m] != null)
+												if (m_player[m] != null)
 												{
-													if (this.m_player[m].IsCalc())
+													if (m_player[m].IsCalc())
 													{
-														Vector3 targetPos = this.m_player[m].m_model.m_kosi_pos;
-														float radius = this.m_player[m].m_hit_radius;
+														Vector3 targetPos = m_player[m].m_model.m_kosi_pos;
+														float radius = m_player[m].m_hit_radius;
 														float hitAngle = 0f;
 														if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 														{
-															if (this.m_player[m].IsDamage(player.m_index, attackUniq, attackId, hitData))
+															if (m_player[m].IsDamage(player.m_index, attackUniq, attackId, hitData))
 															{
 																if (1 == (int)hitData.huki_rot_type)
 																{
 																	rotY = hitAngle;
 																}
 																ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																this.m_player[m].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
+																m_player[m].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
 																player.SetHit(ACT_CHARA_TYPE.PLAYER, m, attackData, hitData, damageType);
 															}
 														}
@@ -204,22 +204,22 @@ public partial class ActMain : MonoBehaviour
 											// position. The node position computed above is then
 											// discarded.
 											bool targetFound = false;
-											if (this.m_camera.m_target_chara != null)
+											if (m_camera.m_target_chara != null)
 											{
-												if (this.m_camera.m_target_chara.IsCalc())
+												if (m_camera.m_target_chara.IsCalc())
 												{
-													int target_chara_idx = this.m_camera.m_target_chara_idx;
+													int target_chara_idx = m_camera.m_target_chara_idx;
 													// Only a lock on a player counts here. A lock on an
 													// enemy or boss falls through to the attacker's own
 													// position.
-													if (ACT_CHARA_TYPE.PLAYER == this.m_camera.m_target_chara_type)
+													if (ACT_CHARA_TYPE.PLAYER == m_camera.m_target_chara_type)
 													{
-														if (this.m_player[target_chara_idx] != null)
+														if (m_player[target_chara_idx] != null)
 														{
-															if (this.m_player[target_chara_idx].IsCalc())
+															if (m_player[target_chara_idx].IsCalc())
 															{
 																targetFound = true;
-																player.m_hit_coli_pos = this.m_player[target_chara_idx].m_model.m_kosi_pos;
+																player.m_hit_coli_pos = m_player[target_chara_idx].m_model.m_kosi_pos;
 															}
 														}
 													}
@@ -231,23 +231,23 @@ public partial class ActMain : MonoBehaviour
 											}
 											for (int n = 0; n < 4; n++)
 											{
-												if (this.m_player[n] != null)
+												if (m_player[n] != null)
 												{
-													if (this.m_player[n].IsCalc())
+													if (m_player[n].IsCalc())
 													{
-														Vector3 targetPos = this.m_player[n].m_model.m_kosi_pos;
-														float radius = this.m_player[n].m_hit_radius;
+														Vector3 targetPos = m_player[n].m_model.m_kosi_pos;
+														float radius = m_player[n].m_hit_radius;
 														float hitAngle = 0f;
 														if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 														{
-															if (this.m_player[n].IsDamage(player.m_index, attackUniq, attackId, hitData))
+															if (m_player[n].IsDamage(player.m_index, attackUniq, attackId, hitData))
 															{
 																if (1 == (int)hitData.huki_rot_type)
 																{
 																	rotY = hitAngle;
 																}
 																ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																this.m_player[n].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
+																m_player[n].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
 																player.SetHit(ACT_CHARA_TYPE.PLAYER, n, attackData, hitData, damageType);
 															}
 														}
@@ -262,18 +262,18 @@ public partial class ActMain : MonoBehaviour
 											// tested, and m_hit_coli_pos keeps the node-based
 											// value from above.
 											bool targetFound = false;
-											if (this.m_camera.m_target_chara != null)
+											if (m_camera.m_target_chara != null)
 											{
-												if (this.m_camera.m_target_chara.IsCalc())
+												if (m_camera.m_target_chara.IsCalc())
 												{
-													if (ACT_CHARA_TYPE.ENEMY == this.m_camera.m_target_chara_type || ACT_CHARA_TYPE.ENEMY_BOSS == this.m_camera.m_target_chara_type)
+													if (ACT_CHARA_TYPE.ENEMY == m_camera.m_target_chara_type || ACT_CHARA_TYPE.ENEMY_BOSS == m_camera.m_target_chara_type)
 													{
-														if (this.m_camera.m_target_chara != null)
+														if (m_camera.m_target_chara != null)
 														{
-															if (this.m_camera.m_target_chara.IsCalc())
+															if (m_camera.m_target_chara.IsCalc())
 															{
 																targetFound = true;
-																player.m_hit_coli_pos = this.m_camera.m_target_chara.m_model.m_kosi_pos;
+																player.m_hit_coli_pos = m_camera.m_target_chara.m_model.m_kosi_pos;
 															}
 														}
 													}
@@ -283,23 +283,23 @@ public partial class ActMain : MonoBehaviour
 											{
 												for (int j = 0; j < 30; j++)
 												{
-													if (this.m_enemy[j] != null)
+													if (m_enemy[j] != null)
 													{
-														if (this.m_enemy[j].IsCalc())
+														if (m_enemy[j].IsCalc())
 														{
-															Vector3 targetPos = this.m_enemy[j].m_model.m_kosi_pos;
-															float radius = (float)this.m_enemy[j].m_hit_radius;
+															Vector3 targetPos = m_enemy[j].m_model.m_kosi_pos;
+															float radius = (float)m_enemy[j].m_hit_radius;
 															float hitAngle = 0f;
 															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 															{
-																if (this.m_enemy[j].IsDamage(player.m_index, attackUniq, attackId, hitData))
+																if (m_enemy[j].IsDamage(player.m_index, attackUniq, attackId, hitData))
 																{
 																	if (1 == (int)hitData.huki_rot_type)
 																	{
 																		rotY = hitAngle;
 																	}
 																	ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																	this.m_enemy[j].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
+																	m_enemy[j].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, skillWaku, skill_id);
 																	player.SetHit(ACT_CHARA_TYPE.ENEMY, j, attackData, hitData, damageType);
 																}
 															}
@@ -308,28 +308,28 @@ public partial class ActMain : MonoBehaviour
 												}
 												for (int k = 0; k < 5; k++)
 												{
-													if (this.m_boss[k] != null)
+													if (m_boss[k] != null)
 													{
-														if (this.m_boss[k].IsCalc())
+														if (m_boss[k].IsCalc())
 														{
-															ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)this.m_boss[k].m_job);
+															ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)m_boss[k].m_job);
 															for (int l = 0; l < CActCharaBase.ACT_ENB_PARTS_MAX; l++)
 															{
 																if (-1 != (int)bossData.hit[l].node)
 																{
-																	Vector3 targetPos = this.m_boss[k].GetNodePos(bossData.hit[l].node);
+																	Vector3 targetPos = m_boss[k].GetNodePos(bossData.hit[l].node);
 																	float radius = bossData.hit[l].radius;
 																	float hitAngle = 0f;
 																	if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 																	{
-																		if (this.m_boss[k].IsDamage(player.m_index, attackUniq, attackId, hitData))
+																		if (m_boss[k].IsDamage(player.m_index, attackUniq, attackId, hitData))
 																		{
 																			if (1 == (int)hitData.huki_rot_type)
 																			{
 																				rotY = hitAngle;
 																			}
 																			ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																			this.m_boss[k].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, l, skillWaku, skill_id);
+																			m_boss[k].SetDamage(ref damageType, player.m_index, attackId, id, attackUniq, rotY, l, skillWaku, skill_id);
 																			player.SetHit(ACT_CHARA_TYPE.ENEMY_BOSS, 0, attackData, hitData, damageType);
 																		}
 																	}
@@ -352,14 +352,14 @@ public partial class ActMain : MonoBehaviour
 		// 4 hit entries. A slot with no attack data is skipped.
 		for (int attacker = 0; attacker < 30; attacker++)
 		{
-			if (this.m_enemy[attacker] != null)
+			if (m_enemy[attacker] != null)
 			{
-				if (this.m_enemy[attacker].IsCalc())
+				if (m_enemy[attacker].IsCalc())
 				{
 					for (int slot = 0; slot < CActCharaBase.ACT_ATTACK_JOB_SET_COUNT_MAX; slot++)
 					{
 						ActAttackData attackData = null;
-						this.m_enemy[attacker].GetEnemyActAttackEnemyData(ref attackData, slot);
+						m_enemy[attacker].GetEnemyActAttackEnemyData(ref attackData, slot);
 						if (attackData != null)
 						{
 							for (int hitSlot = 0; hitSlot < 4; hitSlot++)
@@ -368,31 +368,31 @@ public partial class ActMain : MonoBehaviour
 								ActAttackHitData hitData = ActLoadData.GetActAttackEnemyHitData(hitId);
 								if (hitData != null)
 								{
-									float motionFrame = this.m_enemy[attacker].m_model.GetMotionFrame();
-									Vector3 nodePos = this.m_enemy[attacker].GetNodePos(hitData.node);
+									float motionFrame = m_enemy[attacker].m_model.GetMotionFrame();
+									Vector3 nodePos = m_enemy[attacker].GetNodePos(hitData.node);
 									Vector3 offset = Vector3.zero;
 									offset.Set(hitData.off_x + DBGPRM.HIT_ADD_OFS_X, hitData.off_y + DBGPRM.HIT_ADD_OFS_Y, hitData.off_z + DBGPRM.HIT_ADD_OFS_Z);
-									float rotY = this.m_enemy[attacker].m_rot_y;
+									float rotY = m_enemy[attacker].m_rot_y;
 									if (36 == (int)hitData.node)
 									{
 										rotY = 0f;
 									}
-									Quaternion nodeRotation = this.m_enemy[attacker].GetNodeRotation(hitData.node);
+									Quaternion nodeRotation = m_enemy[attacker].GetNodeRotation(hitData.node);
 									Matrix4x4 offsetMatrix = Matrix4x4.identity;
 									Matrix4x4 nodeMatrix = Matrix4x4.identity;
 									offsetMatrix.SetTRS(offset, Quaternion.identity, Vector3.one);
 									nodeMatrix.SetTRS(nodePos, nodeRotation, Vector3.one);
 									Matrix4x4 worldMatrix = nodeMatrix * offsetMatrix;
-									this.m_enemy[attacker].m_hit_coli_pos = worldMatrix.GetColumn(3);
-									ACT_ATTACK_EN attackId = this.m_enemy[attacker].GetEnemyActAttackEnemyId(slot);
+									m_enemy[attacker].m_hit_coli_pos = worldMatrix.GetColumn(3);
+									ACT_ATTACK_EN attackId = m_enemy[attacker].GetEnemyActAttackEnemyId(slot);
 									float scale = 1f;
 									if (0 == (int)hitData.hit_target)
 									{
 										for (int target = 0; target < 4; target++)
 										{
-											if (this.m_player[target] != null)
+											if (m_player[target] != null)
 											{
-												if (this.m_player[target].IsCalc())
+												if (m_player[target].IsCalc())
 												{
 													// Hits on players are resolved only for the local
 													// player or for ghost players. m_next_in_flag for
@@ -400,20 +400,20 @@ public partial class ActMain : MonoBehaviour
 													// cannot be hit by enemies this frame.
 													if (target == ActDef.m_self_id || ActDef.act_load_param.player[target].ghost)
 													{
-														if (this.m_next_in_flag[target])
+														if (m_next_in_flag[target])
 														{
-															Vector3 targetPos = this.m_player[target].m_model.m_kosi_pos;
-															float radius = this.m_player[target].m_hit_radius;
+															Vector3 targetPos = m_player[target].m_model.m_kosi_pos;
+															float radius = m_player[target].m_hit_radius;
 															float hitAngle = 0f;
-															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, this.m_enemy[attacker].m_hit_coli_pos, targetPos, radius, scale))
+															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_enemy[attacker].m_hit_coli_pos, targetPos, radius, scale))
 															{
-																if (this.m_player[target].IsDamage(attacker, (int)this.m_enemy[attacker].m_attack_uniq_set[slot], attackId, hitData))
+																if (m_player[target].IsDamage(attacker, (int)m_enemy[attacker].m_attack_uniq_set[slot], attackId, hitData))
 																{
 																	bool attackerDead = false;
 																	// An attacker with 0 hp can still land its hit. The
 																	// flag passed to SetDamage marks that the hit came
 																	// from an already dead attacker.
-																	if (0 == (int)this.m_enemy[attacker].m_hp)
+																	if (0 == (int)m_enemy[attacker].m_hp)
 																	{
 																		attackerDead = true;
 																	}
@@ -424,10 +424,10 @@ public partial class ActMain : MonoBehaviour
 																	// Guard is read before SetDamage runs. It reflects
 																	// the defender's facing and state from before this
 																	// hit, compared against the attack direction rotY.
-																	ACT_GUARD_FLAG guardFlag = this.m_player[target].IsGuard(this.m_player[target].m_rot_y, rotY);
+																	ACT_GUARD_FLAG guardFlag = m_player[target].IsGuard(m_player[target].m_rot_y, rotY);
 																	ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																	this.m_player[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)this.m_enemy[attacker].m_attack_uniq_set[slot], rotY, attackerDead);
-																	this.m_enemy[attacker].SetHit(ref attackData, hitData, guardFlag);
+																	m_player[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)m_enemy[attacker].m_attack_uniq_set[slot], rotY, attackerDead);
+																	m_enemy[attacker].SetHit(ref attackData, hitData, guardFlag);
 																}
 															}
 														}
@@ -444,25 +444,25 @@ public partial class ActMain : MonoBehaviour
 										// enemy targets, so the attacker always sees OFF.
 										for (int target = 0; target < 30; target++)
 										{
-											if (this.m_enemy[target] != null)
+											if (m_enemy[target] != null)
 											{
-												if (this.m_enemy[target].IsCalc())
+												if (m_enemy[target].IsCalc())
 												{
-													Vector3 targetPos = this.m_enemy[target].m_model.m_kosi_pos;
-													float radius = this.m_enemy[target].m_hit_radius;
+													Vector3 targetPos = m_enemy[target].m_model.m_kosi_pos;
+													float radius = m_enemy[target].m_hit_radius;
 													float hitAngle = 0f;
-													if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, this.m_enemy[attacker].m_hit_coli_pos, targetPos, radius, scale))
+													if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_enemy[attacker].m_hit_coli_pos, targetPos, radius, scale))
 													{
-														if (this.m_enemy[target].IsDamage(attacker, (int)this.m_enemy[attacker].m_attack_uniq_set[slot], attackId, hitData))
+														if (m_enemy[target].IsDamage(attacker, (int)m_enemy[attacker].m_attack_uniq_set[slot], attackId, hitData))
 														{
 															ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
 															if (1 == (int)hitData.huki_rot_type)
 															{
 																rotY = hitAngle;
 															}
-															this.m_enemy[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)this.m_enemy[attacker].m_attack_uniq_set[slot], rotY);
+															m_enemy[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)m_enemy[attacker].m_attack_uniq_set[slot], rotY);
 															ACT_GUARD_FLAG guardFlag = ACT_GUARD_FLAG.OFF;
-															this.m_enemy[attacker].SetHit(ref attackData, hitData, guardFlag);
+															m_enemy[attacker].SetHit(ref attackData, hitData, guardFlag);
 														}
 													}
 												}
@@ -480,14 +480,14 @@ public partial class ActMain : MonoBehaviour
 		// reaches every boss part.
 		for (int attacker = 0; attacker < 5; attacker++)
 		{
-			if (this.m_boss[attacker] != null)
+			if (m_boss[attacker] != null)
 			{
-				if (this.m_boss[attacker].IsCalc())
+				if (m_boss[attacker].IsCalc())
 				{
 					for (int slot = 0; slot < CActCharaBase.ACT_ATTACK_JOB_SET_COUNT_MAX; slot++)
 					{
 						ActAttackData attackData = null;
-						this.m_boss[attacker].GetEnemyBossActAttackEnemyBossData(ref attackData, slot);
+						m_boss[attacker].GetEnemyBossActAttackEnemyBossData(ref attackData, slot);
 						if (attackData != null)
 						{
 							for (int hitSlot = 0; hitSlot < 4; hitSlot++)
@@ -496,45 +496,45 @@ public partial class ActMain : MonoBehaviour
 								ActAttackHitData hitData = ActLoadData.GetActAttackEnemyBossHitData(hitId);
 								if (hitData != null)
 								{
-									float motionFrame = this.m_boss[attacker].m_model.GetMotionFrame();
-									Vector3 nodePos = this.m_boss[attacker].GetNodePos(hitData.node);
+									float motionFrame = m_boss[attacker].m_model.GetMotionFrame();
+									Vector3 nodePos = m_boss[attacker].GetNodePos(hitData.node);
 									Vector3 offset = Vector3.zero;
 									offset.Set(hitData.off_x + DBGPRM.HIT_ADD_OFS_X, hitData.off_y + DBGPRM.HIT_ADD_OFS_Y, hitData.off_z + DBGPRM.HIT_ADD_OFS_Z);
-									float rotY = this.m_boss[attacker].m_rot_y;
+									float rotY = m_boss[attacker].m_rot_y;
 									if (36 == (int)hitData.node)
 									{
 										rotY = 0f;
 									}
-									Quaternion nodeRotation = this.m_boss[attacker].GetNodeRotation(hitData.node);
+									Quaternion nodeRotation = m_boss[attacker].GetNodeRotation(hitData.node);
 									Matrix4x4 offsetMatrix = Matrix4x4.identity;
 									Matrix4x4 nodeMatrix = Matrix4x4.identity;
 									offsetMatrix.SetTRS(offset, Quaternion.identity, Vector3.one);
 									nodeMatrix.SetTRS(nodePos, nodeRotation, Vector3.one);
 									Matrix4x4 worldMatrix = nodeMatrix * offsetMatrix;
-									this.m_boss[attacker].m_hit_coli_pos = worldMatrix.GetColumn(3);
-									ACT_ATTACK_ENB attackId = this.m_boss[attacker].GetEnemyBossActAttackEnemyBossId(slot);
+									m_boss[attacker].m_hit_coli_pos = worldMatrix.GetColumn(3);
+									ACT_ATTACK_ENB attackId = m_boss[attacker].GetEnemyBossActAttackEnemyBossId(slot);
 									float scale = 1f;
 									if (0 == (int)hitData.hit_target)
 									{
 										for (int target = 0; target < 4; target++)
 										{
-											if (this.m_player[target] != null)
+											if (m_player[target] != null)
 											{
-												if (this.m_player[target].IsCalc())
+												if (m_player[target].IsCalc())
 												{
 													if (target == ActDef.m_self_id || ActDef.act_load_param.player[target].ghost)
 													{
-														if (this.m_next_in_flag[target])
+														if (m_next_in_flag[target])
 														{
-															Vector3 targetPos = this.m_player[target].m_model.m_kosi_pos;
-															float radius = this.m_player[target].m_hit_radius;
+															Vector3 targetPos = m_player[target].m_model.m_kosi_pos;
+															float radius = m_player[target].m_hit_radius;
 															float hitAngle = 0f;
-															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, this.m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
+															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
 															{
-																if (this.m_player[target].IsDamage(attacker, (int)this.m_boss[attacker].m_attack_uniq_set[slot], attackId, hitData))
+																if (m_player[target].IsDamage(attacker, (int)m_boss[attacker].m_attack_uniq_set[slot], attackId, hitData))
 																{
 																	bool attackerDead = false;
-																	if (0 == (int)this.m_boss[attacker].m_hp)
+																	if (0 == (int)m_boss[attacker].m_hp)
 																	{
 																		attackerDead = true;
 																	}
@@ -542,10 +542,10 @@ public partial class ActMain : MonoBehaviour
 																	{
 																		rotY = hitAngle;
 																	}
-																	ACT_GUARD_FLAG guardFlag = this.m_player[target].IsGuard(this.m_player[target].m_rot_y, rotY);
+																	ACT_GUARD_FLAG guardFlag = m_player[target].IsGuard(m_player[target].m_rot_y, rotY);
 																	ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																	this.m_player[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)this.m_boss[attacker].m_attack_uniq_set[slot], rotY, attackerDead);
-																	this.m_boss[attacker].SetHit(ref attackData, hitData, guardFlag);
+																	m_player[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)m_boss[attacker].m_attack_uniq_set[slot], rotY, attackerDead);
+																	m_boss[attacker].SetHit(ref attackData, hitData, guardFlag);
 																}
 															}
 														}
@@ -558,25 +558,25 @@ public partial class ActMain : MonoBehaviour
 									{
 										for (int target = 0; target < 30; target++)
 										{
-											if (this.m_enemy[target] != null)
+											if (m_enemy[target] != null)
 											{
-												if (this.m_enemy[target].IsCalc())
+												if (m_enemy[target].IsCalc())
 												{
-													Vector3 targetPos = this.m_enemy[target].m_model.m_kosi_pos;
-													float radius = this.m_enemy[target].m_hit_radius;
+													Vector3 targetPos = m_enemy[target].m_model.m_kosi_pos;
+													float radius = m_enemy[target].m_hit_radius;
 													float hitAngle = 0f;
-													if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, this.m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
+													if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
 													{
-														if (this.m_enemy[target].IsDamage(attacker, (int)this.m_boss[attacker].m_attack_uniq_set[slot], attackId, hitData))
+														if (m_enemy[target].IsDamage(attacker, (int)m_boss[attacker].m_attack_uniq_set[slot], attackId, hitData))
 														{
 															ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
 															if (1 == (int)hitData.huki_rot_type)
 															{
 																rotY = hitAngle;
 															}
-															this.m_enemy[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)this.m_boss[attacker].m_attack_uniq_set[slot], rotY);
+															m_enemy[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)m_boss[attacker].m_attack_uniq_set[slot], rotY);
 															ACT_GUARD_FLAG guardFlag = ACT_GUARD_FLAG.OFF;
-															this.m_boss[attacker].SetHit(ref attackData, hitData, guardFlag);
+															m_boss[attacker].SetHit(ref attackData, hitData, guardFlag);
 														}
 													}
 												}
@@ -587,21 +587,21 @@ public partial class ActMain : MonoBehaviour
 										// lands on that part.
 										for (int target = 0; target < 5; target++)
 										{
-											if (this.m_boss[target] != null)
+											if (m_boss[target] != null)
 											{
-												if (this.m_boss[target].IsCalc())
+												if (m_boss[target].IsCalc())
 												{
-													ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)this.m_boss[target].m_job);
+													ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)m_boss[target].m_job);
 													for (int part = 0; part < CActCharaBase.ACT_ENB_PARTS_MAX; part++)
 													{
 														if (-1 != (int)bossData.hit[part].node)
 														{
-															Vector3 targetPos = this.m_boss[target].GetNodePos(bossData.hit[part].node);
+															Vector3 targetPos = m_boss[target].GetNodePos(bossData.hit[part].node);
 															float radius = (float)bossData.hit[part].radius * 0.01f;
 															float hitAngle = 0f;
-															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, this.m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
+															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
 															{
-																if (this.m_boss[target].IsDamage(attacker, (int)this.m_boss[attacker].m_attack_uniq_set[slot], attackId, hitData))
+																if (m_boss[target].IsDamage(attacker, (int)m_boss[attacker].m_attack_uniq_set[slot], attackId, hitData))
 																{
 																	if (1 == (int)hitData.huki_rot_type)
 																	{
@@ -609,8 +609,8 @@ public partial class ActMain : MonoBehaviour
 																	}
 																	ACT_GUARD_FLAG guardFlag = ACT_GUARD_FLAG.OFF;
 																	ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
-																	this.m_boss[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)this.m_boss[attacker].m_attack_uniq_set[slot], rotY, part);
-																	this.m_boss[attacker].SetHit(ref attackData, hitData, guardFlag);
+																	m_boss[target].SetDamage(ref damageType, attacker, attackId, hitId, (int)m_boss[attacker].m_attack_uniq_set[slot], rotY, part);
+																	m_boss[attacker].SetHit(ref attackData, hitData, guardFlag);
 																}
 															}
 														}
@@ -666,19 +666,19 @@ public partial class ActMain : MonoBehaviour
 							{
 								for (int target = 0; target < 4; target++)
 								{
-									if (this.m_player[target] != null)
+									if (m_player[target] != null)
 									{
-										if (this.m_player[target].IsCalc())
+										if (m_player[target].IsCalc())
 										{
 											// As with melee, damage to a player is resolved only
 											// for the local or ghost player, and only while that
 											// player's m_next_in_flag is set.
 											if (target == ActDef.m_self_id || ActDef.act_load_param.player[target].ghost)
 											{
-												if (this.m_next_in_flag[target])
+												if (m_next_in_flag[target])
 												{
-													Vector3 targetPos = this.m_player[target].m_model.m_kosi_pos;
-													float radius = this.m_player[target].m_hit_radius;
+													Vector3 targetPos = m_player[target].m_model.m_kosi_pos;
+													float radius = m_player[target].m_hit_radius;
 													float hitAngle = 0f;
 													if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, frame, hitPos, targetPos, radius, scale))
 													{
@@ -686,7 +686,7 @@ public partial class ActMain : MonoBehaviour
 														// repeat-hit filtering is keyed on the projectile's
 														// owner and uniq value rather than on the projectile
 														// slot.
-														if (this.m_player[target].IsDamage(fly.owner_type, fly.owner_idx, fly.attack_uniq, attackId, hitData))
+														if (m_player[target].IsDamage(fly.owner_type, fly.owner_idx, fly.attack_uniq, attackId, hitData))
 														{
 															bool bIgnoreKaishinTaiMuteki = false;
 															ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
@@ -699,16 +699,16 @@ public partial class ActMain : MonoBehaviour
 															// passed back to the owning enemy or boss through
 															// SetHit. Stage-owned projectiles have no owner to
 															// notify.
-															ACT_GUARD_FLAG guardFlag = this.m_player[target].IsGuard(this.m_player[target].m_rot_y, angle);
-															this.m_player[target].SetDamage(ref damageType, fly.owner_type, fly.owner_idx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle, bIgnoreKaishinTaiMuteki, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
+															ACT_GUARD_FLAG guardFlag = m_player[target].IsGuard(m_player[target].m_rot_y, angle);
+															m_player[target].SetDamage(ref damageType, fly.owner_type, fly.owner_idx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle, bIgnoreKaishinTaiMuteki, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
 															int ownerIdx = fly.owner_idx;
 															if (fly.owner_type == ACT_CHARA_TYPE.ENEMY)
 															{
-																this.m_enemy[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
+																m_enemy[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
 															}
 															else if (fly.owner_type == ACT_CHARA_TYPE.ENEMY_BOSS)
 															{
-																this.m_boss[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
+																m_boss[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
 															}
 															// Each projectile contact is announced as a
 															// FLY_HIT_COUNT event carrying the projectile slot
@@ -749,16 +749,16 @@ public partial class ActMain : MonoBehaviour
 							{
 								for (int target = 0; target < 30; target++)
 								{
-									if (this.m_enemy[target] != null)
+									if (m_enemy[target] != null)
 									{
-										if (this.m_enemy[target].IsCalc())
+										if (m_enemy[target].IsCalc())
 										{
-											Vector3 targetPos = this.m_enemy[target].m_model.m_kosi_pos;
-											float radius = (float)this.m_enemy[target].m_hit_radius;
+											Vector3 targetPos = m_enemy[target].m_model.m_kosi_pos;
+											float radius = (float)m_enemy[target].m_hit_radius;
 											float hitAngle = 0f;
 											if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, frame, hitPos, targetPos, radius, scale))
 											{
-												if (this.m_enemy[target].IsDamage(fly.owner_type, fly.owner_idx, fly.attack_uniq, attackId, hitData))
+												if (m_enemy[target].IsDamage(fly.owner_type, fly.owner_idx, fly.attack_uniq, attackId, hitData))
 												{
 													ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
 													float angle = flyRotY;
@@ -766,16 +766,16 @@ public partial class ActMain : MonoBehaviour
 													{
 														angle = hitAngle;
 													}
-													this.m_enemy[target].SetDamage(ref damageType, fly.owner_type, fly.owner_idx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
+													m_enemy[target].SetDamage(ref damageType, fly.owner_type, fly.owner_idx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
 													int ownerIdx = fly.owner_idx;
 													ACT_GUARD_FLAG guardFlag = ACT_GUARD_FLAG.OFF;
 													if (fly.owner_type == ACT_CHARA_TYPE.ENEMY)
 													{
-														this.m_enemy[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
+														m_enemy[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
 													}
 													else if (fly.owner_type == ACT_CHARA_TYPE.ENEMY_BOSS)
 													{
-														this.m_boss[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
+														m_boss[ownerIdx].SetHit(ref attackData, hitData, guardFlag);
 													}
 													ActEventBase evt = new ActEventBase();
 													evt.id = ACT_EVENT.FLY_HIT_COUNT;
@@ -934,21 +934,21 @@ public partial class ActMain : MonoBehaviour
 							{
 								for (int target = 0; target < 30; target++)
 								{
-									if (this.m_enemy[target] != null)
+									if (m_enemy[target] != null)
 									{
-										if (this.m_enemy[target].IsCalc())
+										if (m_enemy[target].IsCalc())
 										{
 											// Hits by a player's projectile are resolved only when
 											// the owner is the local player or a ghost player, the
 											// same rule as for melee.
 											if (ownerIdx == ActDef.m_self_id || ActDef.act_load_param.player[ownerIdx].ghost)
 											{
-												Vector3 targetPos = this.m_enemy[target].m_model.m_kosi_pos;
-												float radius = this.m_enemy[target].m_hit_radius;
+												Vector3 targetPos = m_enemy[target].m_model.m_kosi_pos;
+												float radius = m_enemy[target].m_hit_radius;
 												float hitAngle = 0f;
 												if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, frame, hitPos, targetPos, radius, scale))
 												{
-													if (this.m_enemy[target].IsDamage(fly.owner_type, ownerIdx, fly.attack_uniq, attackId, hitData))
+													if (m_enemy[target].IsDamage(fly.owner_type, ownerIdx, fly.attack_uniq, attackId, hitData))
 													{
 														ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
 														float angle_set = fly.rot_y;
@@ -956,11 +956,11 @@ public partial class ActMain : MonoBehaviour
 														{
 															angle_set = hitAngle;
 														}
-														this.m_enemy[target].SetDamage(ref damageType, fly.owner_type, ownerIdx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle_set, skillWaku, skillId);
+														m_enemy[target].SetDamage(ref damageType, fly.owner_type, ownerIdx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle_set, skillWaku, skillId);
 														// The owner is told of the hit with the damage type
 														// SetDamage produced. This keeps the owner's hit
 														// reaction in step with the result on the target.
-														this.m_player[ownerIdx].SetHit(ACT_CHARA_TYPE.ENEMY, target, attackData, hitData, damageType);
+														m_player[ownerIdx].SetHit(ACT_CHARA_TYPE.ENEMY, target, attackData, hitData, damageType);
 														ActEventBase evt = new ActEventBase();
 														evt.id = ACT_EVENT.FLY_HIT_COUNT;
 														evt.flag = ACT_EVENT_FLAG.SEND;
@@ -988,9 +988,9 @@ public partial class ActMain : MonoBehaviour
 								}
 								for (int target = 0; target < 5; target++)
 								{
-									if (this.m_boss[target] != null)
+									if (m_boss[target] != null)
 									{
-										if (this.m_boss[target].IsCalc())
+										if (m_boss[target].IsCalc())
 										{
 											if (ownerIdx == ActDef.m_self_id || ActDef.act_load_param.player[ownerIdx].ghost)
 											{
@@ -999,15 +999,15 @@ public partial class ActMain : MonoBehaviour
 													// Boss data is looked up again for each part. It
 													// depends only on the boss's job, so every part of
 													// one boss reads the same table.
-													ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)this.m_boss[target].m_job);
+													ActEnemyBossData bossData = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)m_boss[target].m_job);
 													if (-1 != (int)bossData.hit[part].node)
 													{
-														Vector3 targetPos = this.m_boss[target].GetNodePos(bossData.hit[part].node);
+														Vector3 targetPos = m_boss[target].GetNodePos(bossData.hit[part].node);
 														float radius = bossData.hit[part].radius;
 														float hitAngle = 0f;
 														if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, frame, hitPos, targetPos, radius, scale))
 														{
-															if (this.m_boss[target].IsDamage(fly.owner_type, ownerIdx, fly.attack_uniq, attackId, hitData))
+															if (m_boss[target].IsDamage(fly.owner_type, ownerIdx, fly.attack_uniq, attackId, hitData))
 															{
 																ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
 																float angle = fly.rot_y;
@@ -1028,8 +1028,8 @@ public partial class ActMain : MonoBehaviour
 																damageContext.damage_parts = part;
 																damageContext.skill_waku = skillWaku;
 																damageContext.skill_id = skillId;
-																this.m_boss[target].SetDamage(ref damageType, ref damageContext);
-																this.m_player[ownerIdx].SetHit(ACT_CHARA_TYPE.ENEMY_BOSS, target, attackData, hitData, damageType);
+																m_boss[target].SetDamage(ref damageType, ref damageContext);
+																m_player[ownerIdx].SetHit(ACT_CHARA_TYPE.ENEMY_BOSS, target, attackData, hitData, damageType);
 																ActEventBase evt = new ActEventBase();
 																evt.id = ACT_EVENT.FLY_HIT_COUNT;
 																evt.flag = ACT_EVENT_FLAG.SEND;
@@ -1059,18 +1059,18 @@ public partial class ActMain : MonoBehaviour
 							{
 								for (int target = 0; target < 4; target++)
 								{
-									if (this.m_player[target] != null)
+									if (m_player[target] != null)
 									{
-										if (this.m_player[target].IsCalc())
+										if (m_player[target].IsCalc())
 										{
 											if (fly.owner_idx == ActDef.m_self_id || ActDef.act_load_param.player[target].ghost)
 											{
-												Vector3 targetPos = this.m_player[target].m_model.m_kosi_pos;
-												float radius = this.m_player[target].m_hit_radius;
+												Vector3 targetPos = m_player[target].m_model.m_kosi_pos;
+												float radius = m_player[target].m_hit_radius;
 												float hitAngle = 0f;
 												if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, frame, hitPos, targetPos, radius, scale))
 												{
-													if (this.m_player[target].IsDamage(fly.owner_type, ownerIdx, fly.attack_uniq, attackId, hitData))
+													if (m_player[target].IsDamage(fly.owner_type, ownerIdx, fly.attack_uniq, attackId, hitData))
 													{
 														ACT_DAMAGE_TYPE damageType = ACT_DAMAGE_TYPE.NORMAL;
 														bool bIgnoreKaishinTaiMuteki = false;
@@ -1079,8 +1079,8 @@ public partial class ActMain : MonoBehaviour
 														{
 															angle = hitAngle;
 														}
-														this.m_player[target].SetDamage(ref damageType, ACT_CHARA_TYPE.PLAYER, ownerIdx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle, bIgnoreKaishinTaiMuteki, skillWaku, skillId);
-														this.m_player[ownerIdx].SetHit(ACT_CHARA_TYPE.PLAYER, target, attackData, hitData, damageType);
+														m_player[target].SetDamage(ref damageType, ACT_CHARA_TYPE.PLAYER, ownerIdx, attackId, (int)attackData.hit[hitSlot], fly.attack_uniq, angle, bIgnoreKaishinTaiMuteki, skillWaku, skillId);
+														m_player[ownerIdx].SetHit(ACT_CHARA_TYPE.PLAYER, target, attackData, hitData, damageType);
 														ActEventBase evt = new ActEventBase();
 														evt.id = ACT_EVENT.FLY_HIT_COUNT;
 														evt.flag = ACT_EVENT_FLAG.SEND;

@@ -284,7 +284,7 @@ public partial class ActMain : MonoBehaviour
 			ActTowerData tower_data = ActLoadData.GetActTowerData( m_stage_set.GetTowerID() );
 			ActStageData stage_data = ActLoadData.GetActStageData( tower_data.stage_id[m_stage_set.m_kaisou] );
 
-			if( stage_data.enshutu == 1 ){
+			if( (int)stage_data.enshutu == 1 ){
 				// 入室演出ありなので、ここで一緒に行動中としてマーク
 				m_next_in_state = ACT_NEXT_IN_STATE.OK;
 				m_next_in_flag[ActDef.m_self_id] = true;
@@ -403,7 +403,7 @@ public partial class ActMain : MonoBehaviour
 				ActTowerData tower_data = ActLoadData.GetActTowerData( m_stage_set.GetTowerID() );
 				ActStageData stage_data = ActLoadData.GetActStageData( tower_data.stage_id[m_stage_set.m_kaisou] );
 
-				if( stage_data.enshutu == 1 ){
+				if( (int)stage_data.enshutu == 1 ){
 					// 入室演出
 					m_force_move_lock_pl[ActDef.m_self_id] = true;
 					ChangeMode( ACT_MODE.DOOR_OPEN_IN_FADE_OUT );

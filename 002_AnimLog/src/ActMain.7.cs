@@ -768,7 +768,7 @@ public partial class ActMain : MonoBehaviour
 						{
 							// Parts with node -1 are skipped without using up a sphere, so spheres
 							// stay packed from index 0.
-							if( dat.hit[p_idx].node != -1 )
+							if( (int)dat.hit[p_idx].node != -1 )
 							{
 								/* 指定したノード情報 */
 								Vector3 hit_pos = m_boss[idx].GetNodePos( dat.hit[p_idx].node );

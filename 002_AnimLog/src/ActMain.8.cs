@@ -108,7 +108,7 @@ public partial class ActMain : MonoBehaviour
                                             {
                                                 int index = m_camera.m_target_chara_idx;
 
-                                                if (m_camera.m_target_chara_type == CActCharaBase.TARGET.TARGET_MINE)
+                                                if (m_camera.m_target_chara_type == ACT_CHARA_TYPE.PLAYER)
                                                 {
                                                     if (m_player[index] != null && m_player[index].IsCalc())
                                                     {
@@ -520,7 +520,7 @@ public partial class ActMain : MonoBehaviour
         // 雑魚
         foreach (CActEnemy one in m_enemy)
         {
-            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST_FLAG.EXIST)
+            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST.ON)
             {
                 // Retargets enemies aimed at the given player; with a negative index, instead
                 // those whose current target is no longer valid.
@@ -539,7 +539,7 @@ public partial class ActMain : MonoBehaviour
         // ボス
         foreach (CActEnemyBoss one in m_boss)
         {
-            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST_FLAG.EXIST)
+            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST.ON)
             {
                 if ((one.m_tgt_player_id == _index_target) ||
                     ((_index_target < 0) && !one.isValidTarget))
@@ -574,7 +574,7 @@ public partial class ActMain : MonoBehaviour
         // 雑魚
         foreach (CActEnemy one in m_enemy)
         {
-            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST_FLAG.EXIST)
+            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST.ON)
             {
                 // Out-of-range target ids are checked before indexing _is_disconnect, which must
                 // hold at least four entries.
@@ -592,7 +592,7 @@ public partial class ActMain : MonoBehaviour
         // ボス
         foreach (CActEnemyBoss one in m_boss)
         {
-            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST_FLAG.EXIST)
+            if (one != null && one.IsCalc() && one.m_exist == ACT_EXIST.ON)
             {
                 if (one.m_tgt_player_id < 0 ||
                     one.m_tgt_player_id >= 4 ||
@@ -695,7 +695,7 @@ public partial class ActMain : MonoBehaviour
         for (int i = ebdata.oidasi.Length-1; i >= 0; i--)
         {
             ActEnemyBossParts oidasi = ebdata.oidasi[i];
-            if (oidasi.node == (int)ACT_NODE.INVALID)
+            if (oidasi.node == ACT_NODE.INVALID)
                 continue;
 
             CalcCharacterPushBase(

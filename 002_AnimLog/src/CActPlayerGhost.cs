@@ -22,10 +22,8 @@ public class CActPlayerGhost : CActPlayer
 		ExeEnchant();
 
 		// HP0の時の処理：動けない
-		if( m_st_change_time[ 1 ] > 0 )
+		if( m_st_change_time[ 1 ] )
 		{
-			m_st_change_time[ 1 ]--;
-
 			// 今何のモーションをやっていても、強制的に被ダメージのモーションに移行
 			ExecDamage();
 
@@ -36,10 +34,8 @@ public class CActPlayerGhost : CActPlayer
 			ExecModel( FORCE_LOCK.STOP );
 		}
 		// 死亡時の処理：動けない
-		else if( m_st_change_time[ 2 ] > 0 )
+		else if( m_st_change_time[ 2 ] )
 		{
-			m_st_change_time[ 2 ]--;
-
 			// 移動処理の実行：ロック解除
 			ExecManiMove( m_mani_move, lock_state );
 
@@ -60,10 +56,8 @@ public class CActPlayerGhost : CActPlayer
 			}
 		}
 		// 召喚時の処理：動けない
-		else if( m_st_change_time[ 3 ] > 0 )
+		else if( m_st_change_time[ 3 ] )
 		{
-			m_st_change_time[ 3 ]--;
-
 			// 移動処理の実行：ロック解除
 			ExecManiMove( m_mani_move, lock_state );
 

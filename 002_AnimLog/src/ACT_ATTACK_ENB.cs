@@ -1,0 +1,8 @@
+/// <summary>
+/// Boss attacks (rows of the boss attack table).
+/// </summary>
+public enum ACT_ATTACK_ENB
+{
+	NONE = -1,
+	NUM,
+}

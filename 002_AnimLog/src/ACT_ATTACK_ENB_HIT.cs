@@ -1,0 +1,8 @@
+/// <summary>
+/// Boss attack hits (rows of the boss hit table).
+/// </summary>
+public enum ACT_ATTACK_ENB_HIT
+{
+	NONE = -1,
+	NUM,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Enemy attack hits (rows of the enemy hit table).
+/// </summary>
+public enum ACT_ATTACK_EN_HIT
+{
+	NONE = -1,
+	NUM,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Player attack hits (rows of the player hit table).
+/// </summary>
+public enum ACT_ATTACK_PL_HIT
+{
+	NONE = -1,
+	NUM,
+}

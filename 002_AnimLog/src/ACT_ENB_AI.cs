@@ -1,0 +1,8 @@
+/// <summary>
+/// Boss AI kinds; NONE is no AI.
+/// </summary>
+public enum ACT_ENB_AI
+{
+	NONE = -1,
+	NUM,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a guard is up.
+/// </summary>
+public enum ACT_GUARD_FLAG
+{
+	OFF,
+	ON,
+}

@@ -1,0 +1,31 @@
+/// <summary>
+/// Steps of the action game, in the order a run goes through them.
+/// </summary>
+public enum ACT_MODE
+{
+	NONE,
+	SETTING,
+	SYNC_INIT,
+	LOAD_SCENE_TBL_DATA,
+	LOAD_SCENE_2D,
+	LOAD,
+	LOAD_STAGE,
+	SYNC_START,
+	INIT,
+	FADE_IN,
+	BOSS_IN,
+	STAGE_START,
+	PLAY,
+	DOOR_OPEN_OUT,
+	DOOR_OPEN_IN,
+	DOOR_OPEN_IN_FADE_OUT,
+	DOOR_OPEN_IN_CAMERA,
+	RELEASE_STAGE,
+	TOWER_CLEAR_WAIT,
+	FADE_OUT,
+	STAGE_FADE_OUT,
+	RELEASE,
+	GAME_OVER_WAIT,
+	ERROR,
+	RELEASE_WAIT,
+}

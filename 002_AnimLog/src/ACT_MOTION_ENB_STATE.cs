@@ -1,0 +1,9 @@
+/// <summary>
+/// Boss motion states.
+/// </summary>
+public enum ACT_MOTION_ENB_STATE
+{
+	NONE = -1,
+	IDLE,
+	NUM,
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// An enemy kind: model, scale, hit radius and pushing.
+/// </summary>
+[System.Serializable]
+public class ActEnemyData
+{
+	public	ACT_MDL_ID	model_id;
+	public	float	scale;
+	public	float	eff_scale;
+	public	float	eff_z;
+	public	float	hit_r;
+	public	float	numPushPL;
+	public	float	numPushedPL;
+	public	float	numPushedENB;
+}

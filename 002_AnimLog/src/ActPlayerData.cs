@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// A player job: model and effect scale, hit size.
+/// </summary>
+[System.Serializable]
+public class ActPlayerData
+{
+	public	float	m_numModelScale;
+	public	float	m_numCollisionHit;
+	public	float	m_numEffectOffsetZ;
+	public	float	m_numEffectScale;
+	public	float	m_numEnchantScale;
+}
