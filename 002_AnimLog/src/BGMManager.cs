@@ -24,8 +24,6 @@ public class BGMManager : MonoBehaviour
 	public static RequestID Request { get { return s_Request; } }
 	public static bool IsPlaying { get { return s_IsPlaying; } }
 	public static float Volume { get { return s_Volume; } }
-	public static Vector3 ListeningPosition { get { return s_ListeningPosition; } }
-	public static Quaternion ListeningRotation { get { return s_ListeningRotation; } }
 
 	/// <summary>Plays a piece; asking for the piece already playing keeps it going.</summary>
 	public static void Play(RequestID id)

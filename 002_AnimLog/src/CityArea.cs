@@ -35,14 +35,6 @@ public class CityArea : MonoBehaviour
 			m_Root = root;
 		}
 
-		/// <summary>
-		/// The material area_no shows (normal when never set).
-		/// </summary>
-		public CityFacility.MATERIAL_TYPE GetGroundMaterial(int area_no)
-		{
-			CityFacility.MATERIAL_TYPE type;
-			return m_Materials.TryGetValue(area_no, out type) ? type : CityFacility.MATERIAL_TYPE.MT_NORMAL;
-		}
 
 		/// <summary>
 		/// Sets the material of area_no; with_facility gives the facilities standing on it the same.
@@ -128,9 +120,6 @@ public class CityArea : MonoBehaviour
 		}
 	}
 	public bool IsLoaded { get { return m_IsLoaded; } }
-	public bool RoadEnable { get { return m_RoadEnable; } }
-	public SIM_ValidSize ValidSize { get { return m_ValidSize; } }
-	public List<int> CastleWalls { get { return m_CastleWalls; } }
 
 	private CityFacility Facility
 	{

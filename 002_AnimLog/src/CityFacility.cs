@@ -84,8 +84,6 @@ public class CityFacility : MonoBehaviour
 		private int					m_CastleBasePoint = -1;
 		private List<Vector3>		m_AppearPoints = new List<Vector3>();
 
-		public int CastleBasePoint { get { return m_CastleBasePoint; } }
-		public List<Vector3> AppearPoints { get { return m_AppearPoints; } }
 
 		/// <summary>
 		/// The castle the people gather at: 0, 1 or 2 for castle tiles 5000, 5010 and 5020.
@@ -133,8 +131,6 @@ public class CityFacility : MonoBehaviour
 	private static Dictionary<int, TileTypeCount>	s_TileTypeCount = new Dictionary<int, TileTypeCount>();
 
 	public List<Data> DataList { get { return m_DataList; } }
-	public bool IsEnable { get { return m_Enable; } }
-	public int[] WorkersHouseBoost { get { return m_WorkersHouseBoost; } }
 
 	/// <summary>
 	/// Offset from a tile's corner to the centre of a facility chip_size chips wide.

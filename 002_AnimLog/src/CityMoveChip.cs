@@ -16,13 +16,6 @@ public class CityMoveChip : MonoBehaviour
 	private float					m_BonusPercentage;
 	private bool					m_IsShowBonus;
 
-	public CityTileDataBase.Type PutType { get { return m_PutType; } }
-	public int PutNum { get { return m_PutNum; } }
-	public CityFacility.Data MoveData { get { return m_MoveData; } }
-	public bool IsMoveMode { get { return m_MoveMode; } }
-	public City.EXEC_MODE ModeAfterPush { get { return m_ModeAfterPush; } }
-	public bool IsShowBonus { get { return m_IsShowBonus; } }
-	public float BonusPercentage { get { return m_BonusPercentage; } }
 
 	/// <summary>
 	/// Position in the 960 x 640 UI space (centre at 0, 0) of a world position seen by the town

@@ -10,7 +10,6 @@ public class CityOpenAreaManager : MonoBehaviour
 	private City	m_City;
 	private int		m_AreaNo = -1;
 
-	public int AreaNo { get { return m_AreaNo; } }
 
 	public void StartProc(AppGlobal.UnitToFieldMarchInfo info)
 	{

@@ -9,7 +9,6 @@ public class CitySupportBonus
 	private float[]					m_BuildBonus = new float[0];
 	private Dictionary<int, float>	m_CrystalBonus = new Dictionary<int, float>();
 
-	public float[] BuildBonus { get { return m_BuildBonus; } }
 
 	public CitySupportBonus()
 	{

@@ -53,12 +53,7 @@ public class SimUI : MonoBehaviour
 		}
 	}
 
-	public SIM_ResourceData ResourceData { get { return m_ResourceData; } }
-	public SIM_SupportData SupportData { get { return m_SupportData; } }
 	public SIM_News News { get { return m_News; } }
-	public SIM_QuestData QuestData { get { return m_QuestData; } }
-	public SIM_SkitData SkitData { get { return m_SkitData; } }
-	public bool IsHideNewsIcons { get { return m_IsHideNewsIcons; } }
 
 	/// <summary>
 	/// Marks the UI as being operated in this frame (a side panel is open), so that touches in
@@ -114,7 +109,6 @@ public class SimUI : MonoBehaviour
 		SetInvalidInputSecond(second, true, m_InvalidInputZ);
 	}
 
-	public bool IsInvalidInputAll { get { return m_IsInvalidInputAll; } }
 
 	/// <summary>Closes the panels opened from the side menus.</summary>
 	public void EraseDisplayedUI()

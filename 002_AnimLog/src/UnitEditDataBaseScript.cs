@@ -274,15 +274,7 @@ public class UnitEditDataBaseScript : MonoBehaviour
 		m_SynthesisList.Clear();
 	}
 
-	public UnitEditCommonDefine.UnitEditUniqId GetBaseMonsterUniqId()
-	{
-		return m_BaseMonsterUniqId;
-	}
 
-	public UnitEditCommonDefine.NetworkType GetBaseNetworkType()
-	{
-		return m_BaseNetworkType;
-	}
 
 	/// <summary>
 	/// The card file opens on the page of that monster.
@@ -292,10 +284,6 @@ public class UnitEditDataBaseScript : MonoBehaviour
 		m_MonsterPageUniqId = uniqId;
 	}
 
-	public UnitEditCommonDefine.UnitEditUniqId GetMonsterPageUniqId()
-	{
-		return m_MonsterPageUniqId;
-	}
 
 	/// <summary>
 	/// The materials put on the base for a synthesis of that kind, in the order they were put.

@@ -10,7 +10,6 @@ public class UnitTaskDetail : MonoBehaviour
 	/// type value of a sortie task; 1 is a return.
 	/// </summary>
 	public const int TYPE_SORTIE = 0;
-	public const int TYPE_RETURN = 1;
 
 	private int					m_FieldId;
 	private int					m_UnitIndex;
@@ -22,8 +21,6 @@ public class UnitTaskDetail : MonoBehaviour
 	public int FieldId { get { return m_FieldId; } }
 	public int UnitIndex { get { return m_UnitIndex; } }
 	public int Type { get { return m_Type; } }
-	public long BatchId { get { return m_BatchId; } }
-	public SIM_CityTaskSortie Sortie { get { return m_Sortie; } }
 	public SIM_CityTaskReturn Return { get { return m_Return; } }
 
 	public void LoadUnitTaskDetail(int field_id, int unit_index, int type, long batch_id)

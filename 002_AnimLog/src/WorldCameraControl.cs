@@ -25,9 +25,6 @@ public class WorldCameraControl : MonoBehaviour
 	private SIM_FieldMapData	m_FieldMapData;
 	private bool				m_Requesting;
 
-	public int CenterFieldId { get { return m_CenterFieldId; } }
-	public bool IsSimpleMap { get { return m_SimpleMap; } }
-	public SIM_FieldMapData FieldMapData { get { return m_FieldMapData; } }
 
 	void Awake()
 	{

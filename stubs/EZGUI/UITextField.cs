@@ -48,17 +48,6 @@ public class UITextField : SpriteRoot, IUIObject, IKeyFocusable
 		m_commitDelegate = del;
 	}
 
-	/// <summary>Takes text as the keyboard types it: the validation delegate decides what is kept.</summary>
-	public void SetInputText(string inputText, ref int insertionPoint)
-	{
-		if (!m_controlIsEnabled)
-			return;
-		string text = inputText ?? string.Empty;
-		if (m_validationDelegate != null)
-			text = m_validationDelegate(this, text, ref insertionPoint);
-		Text = text;
-	}
-
 	/// <summary>The keyboard closed with the text accepted: tells the commit delegate.</summary>
 	public void Commit()
 	{

@@ -22,8 +22,6 @@ namespace UnityEngine
 		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public FieldType GetStatic<FieldType>(string fieldName) { return Plain<FieldType>(fieldName); }
 		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
-		public IntPtr GetRawObject() { return IntPtr.Zero; }
-		public IntPtr GetRawClass() { return IntPtr.Zero; }
 
 		static T Plain<T>(string name)
 		{
@@ -38,11 +36,5 @@ namespace UnityEngine
 	public class AndroidJavaClass : AndroidJavaObject
 	{
 		public AndroidJavaClass(string className) : base(className) { }
-	}
-
-	public static class AndroidJNI
-	{
-		public static int AttachCurrentThread() { return 0; }
-		public static int DetachCurrentThread() { return 0; }
 	}
 }

@@ -16,11 +16,9 @@ namespace UnityEngine
 	{
 		public AnimationClip() { }
 		public float length { get; set; }
-		public float frameRate { get; set; } = 60f;
 		public WrapMode wrapMode { get; set; } = WrapMode.Default;
 		public bool legacy { get; set; } = true;
 		public Bounds localBounds { get; set; }
-		public void EnsureQuaternionContinuity() { }
 	}
 
 	// The play state of one clip on one Animation. Time advances with Time.time while the state is enabled.
@@ -45,7 +43,6 @@ namespace UnityEngine
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public float weight { get; set; } = 1f;
 		public int layer { get; set; }
-		public AnimationBlendMode blendMode { get; set; }
 		public WrapMode wrapMode { get; set; }
 
 		internal WrapMode EffectiveWrap
@@ -107,7 +104,6 @@ namespace UnityEngine
 
 		public void AddMixingTransform(Transform mix) { }
 		public void AddMixingTransform(Transform mix, bool recursive) { }
-		public void RemoveMixingTransform(Transform mix) { }
 	}
 
 	// The legacy animation component. Clips are added by name; asking for a state by a name that has no clip
@@ -121,10 +117,7 @@ namespace UnityEngine
 		readonly List<string> m_order = new List<string>();
 
 		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; } = true;
 		public WrapMode wrapMode { get; set; } = WrapMode.Default;
-		public bool animatePhysics { get; set; }
-		public AnimationCullingType cullingType { get; set; }
 		public Bounds localBounds { get; set; }
 
 		AnimationState Find(string name, bool create)
@@ -171,16 +164,6 @@ namespace UnityEngine
 		public void RemoveClip(AnimationClip clip)
 		{
 			for (int i = m_clips.Count - 1; i >= 0; i--) if (m_clips[i] == clip) RemoveClip(m_clipNames[i]);
-		}
-		public int GetClipCount()
-		{
-			EnsureStates();
-			return m_states.Count;
-		}
-		public AnimationClip GetClip(string name)
-		{
-			int i = m_clipNames.IndexOf(name);
-			return i >= 0 ? m_clips[i] : null;
 		}
 
 		// True while any state is running.
@@ -246,7 +229,6 @@ namespace UnityEngine
 		public void Rewind(string name) { AnimationState st = Find(name, false); if (st != null) st.time = 0f; }
 		// There are no curves to apply.
 		public void Sample() { }
-		public void SyncLayer(int layer) { }
 
 		// Enumerates the AnimationStates, one per clip.
 		public IEnumerator GetEnumerator()

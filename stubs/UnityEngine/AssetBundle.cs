@@ -8,7 +8,6 @@ namespace UnityEngine
 		internal AssetBundle() { }
 
 		public Object mainAsset { get { return null; } }
-		public bool isStreamedSceneAssetBundle { get; set; }
 
 		// The stand-in's bundles are empty, so nothing is found.
 		public bool Contains(string name) { return false; }
@@ -19,16 +18,7 @@ namespace UnityEngine
 		public T LoadAsset<T>(string name) where T : Object { return null; }
 		public Object[] LoadAll() { return new Object[0]; }
 		public Object[] LoadAll(Type type) { return new Object[0]; }
-		public Object[] LoadAllAssets() { return new Object[0]; }
-		public string[] GetAllAssetNames() { return new string[0]; }
-		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest(); }
-		public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest(); }
 		public void Unload(bool unloadAllLoadedObjects) { }
-
-		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return new AssetBundle(); }
-		public static AssetBundle CreateFromFile(string path) { return new AssetBundle(); }
-		public static AssetBundle LoadFromFile(string path) { return new AssetBundle(); }
-		public static AssetBundle LoadFromMemory(byte[] binary) { return new AssetBundle(); }
 	}
 
 	public sealed class AssetBundleRequest : AsyncOperation
@@ -42,13 +32,8 @@ namespace UnityEngine
 		public static bool ready { get { return true; } }
 		public static bool enabled { get; set; } = true;
 		public static long maximumAvailableDiskSpace { get; set; } = 4L * 1024 * 1024 * 1024;
-		public static long spaceFree { get { return maximumAvailableDiskSpace - spaceOccupied; } }
 		public static long spaceOccupied { get { return 0; } }
-		public static int expirationDelay { get; set; } = 150 * 24 * 60 * 60;
-		public static bool compressionEnabled { get; set; } = true;
 
 		public static bool CleanCache() { return true; }
-		public static bool IsVersionCached(string url, int version) { return false; }
-		public static bool MarkAsUsed(string url, int version) { return false; }
 	}
 }

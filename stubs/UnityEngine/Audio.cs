@@ -4,7 +4,6 @@ using System;
 namespace UnityEngine
 {
 	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
-	public enum AudioVelocityUpdateMode { Auto = 0, Fixed = 1, Dynamic = 2 }
 
 	// Clip data is not decoded; length and format are plain values.
 	public sealed class AudioClip : Object
@@ -15,8 +14,6 @@ namespace UnityEngine
 		public int samples { get; set; }
 		public int channels { get; set; } = 2;
 		public int frequency { get; set; } = 44100;
-		public bool isReadyToPlay { get { return true; } }
-		public bool loadInBackground { get { return false; } }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
@@ -43,19 +40,10 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public float panStereo { get; set; }
-		public float pan { get { return panStereo; } set { panStereo = value; } }
-		public float spatialBlend { get; set; }
 		public int priority { get; set; } = 128;
-		public bool bypassEffects { get; set; }
-		public bool ignoreListenerVolume { get; set; }
-		public bool ignoreListenerPause { get; set; }
-		public float dopplerLevel { get; set; } = 1f;
-		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
-		public AudioRolloffMode rolloffMode { get; set; }
 
 		float ClipLength { get { return clip != null ? clip.length : 0f; } }
 		float Elapsed { get { return m_run.startOffset + (Time.time - m_run.startTime) * Math.Abs(pitch); } }
@@ -101,12 +89,6 @@ namespace UnityEngine
 			Play();
 			m_run.startOffset = -(float)delay / 44100f;
 		}
-		public void PlayDelayed(float delay)
-		{
-			Play();
-			m_run.startOffset = -delay;
-		}
-		public void PlayScheduled(double time) { Play(); }
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { m_run.playing = false; m_run.paused = false; m_run.startOffset = 0f; }
@@ -116,16 +98,8 @@ namespace UnityEngine
 			m_run.startOffset = Elapsed;
 			m_run.paused = true;
 		}
-		public void UnPause()
-		{
-			if (!m_run.paused) return;
-			m_run.paused = false;
-			m_run.startTime = Time.time;
-		}
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
-		public void GetOutputData(float[] samples, int channel) { if (samples != null) Array.Clear(samples, 0, samples.Length); }
-		public void GetSpectrumData(float[] samples, int channel, FFTWindow window) { if (samples != null) Array.Clear(samples, 0, samples.Length); }
 	}
 
 	public enum FFTWindow { Rectangular = 0, Triangle = 1, Hamming = 2, Hanning = 3, Blackman = 4, BlackmanHarris = 5 }

@@ -25,14 +25,10 @@ namespace UnityEngine
 		public float near { get { return nearClipPlane; } set { nearClipPlane = value; } }
 		public float far { get { return farClipPlane; } set { farClipPlane = value; } }
 		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
-		public int eventMask { get; set; } = -1;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0.019607844f);
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 		public RenderTexture targetTexture { get; set; }
-		public bool useOcclusionCulling { get; set; } = true;
-		public bool hdr { get; set; }
 
 		public Rect pixelRect
 		{
@@ -48,8 +44,6 @@ namespace UnityEngine
 				rect = new Rect(value.x / w, value.y / h, value.width / w, value.height / h);
 			}
 		}
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
 		public float aspect
 		{
 			get { Rect p = pixelRect; return p.height == 0f ? 1f : p.width / p.height; }
@@ -70,7 +64,6 @@ namespace UnityEngine
 			}
 			set { m_projection = value; m_projectionSet = true; }
 		}
-		public void ResetProjectionMatrix() { m_projectionSet = false; }
 		// World to camera space: OpenGL convention, the camera looks down -z.
 		public Matrix4x4 worldToCameraMatrix
 		{
@@ -80,7 +73,6 @@ namespace UnityEngine
 				return flip * Matrix4x4.TRS(Position, Rotation, Vector3.one).inverse;
 			}
 		}
-		public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
 
 		// The first enabled camera tagged "MainCamera" on an active object.
 		public static Camera main
@@ -110,10 +102,6 @@ namespace UnityEngine
 				return list.ToArray();
 			}
 		}
-		public static int allCamerasCount { get { return allCameras.Length; } }
-
-		public void Render() { }
-		public void ResetAspect() { }
 
 		Vector3 Position { get { return transform != null ? transform.position : Vector3.zero; } }
 		Quaternion Rotation { get { return transform != null ? transform.rotation : Quaternion.identity; } }
@@ -187,7 +175,6 @@ namespace UnityEngine
 		RenderTexture() { }
 		public RenderTexture(int width, int height, int depth) { m_width = width; m_height = height; this.depth = depth; }
 		public int depth { get; set; }
-		public bool isPowerOfTwo { get; set; }
 		public static RenderTexture active { get; set; }
 		public bool Create() { return true; }
 		public void Release() { }

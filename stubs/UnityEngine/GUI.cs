@@ -23,8 +23,6 @@ namespace UnityEngine
 		public bool wordWrap { get; set; }
 		public bool richText { get; set; }
 		public static GUIStyle none { get { return new GUIStyle(); } }
-		public Vector2 CalcSize(GUIContent content) { return Vector2.zero; }
-		public float CalcHeight(GUIContent content, float width) { return 0f; }
 	}
 
 	public sealed class GUISkin : Object
@@ -32,8 +30,6 @@ namespace UnityEngine
 		public GUIStyle label { get; set; } = new GUIStyle();
 		public GUIStyle button { get; set; } = new GUIStyle();
 		public GUIStyle box { get; set; } = new GUIStyle();
-		public GUIStyle textField { get; set; } = new GUIStyle();
-		public GUIStyle textArea { get; set; } = new GUIStyle();
 		public GUIStyle window { get; set; } = new GUIStyle();
 	}
 
@@ -41,11 +37,9 @@ namespace UnityEngine
 	{
 		public static Color color { get; set; } = Color.white;
 		public static Color backgroundColor { get; set; } = Color.white;
-		public static Color contentColor { get; set; } = Color.white;
 		public static bool enabled { get; set; } = true;
 		public static int depth { get; set; }
 		public static bool changed { get; set; }
-		public static GUISkin skin { get; set; }
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 
 		public static void Label(Rect position, string text) { }
@@ -66,14 +60,8 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text) { return text; }
 		public static string TextField(Rect position, string text, int maxLength) { return text; }
 		public static string TextArea(Rect position, string text) { return text; }
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return value; }
-		public static void BeginGroup(Rect position) { }
-		public static void EndGroup() { }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }
 		public static void EndScrollView() { }
-		public static void FocusControl(string name) { }
-		public static void SetNextControlName(string name) { }
 	}
 
 	public enum ScaleMode { StretchToFill = 0, ScaleAndCrop = 1, ScaleToFit = 2 }
@@ -88,13 +76,6 @@ namespace UnityEngine
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
 		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
 		public static void Space(float pixels) { }
-		public static void FlexibleSpace() { }
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
-		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
-		public static void BeginArea(Rect screenRect) { }
-		public static void EndArea() { }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 		public static void EndScrollView() { }
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
@@ -108,10 +89,6 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
 		public static void DrawRay(Ray r) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
-		public static void DrawIcon(Vector3 center, string name) { }
 	}
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
 		public bool done { get; private set; }
 		public bool wasCanceled { get; private set; }
 		public TouchScreenKeyboardType type { get; private set; }
-		public bool wasDone { get { return done; } }
 
 		public static bool visible { get { return false; } }
 		public static bool hideInput { get; set; }

@@ -35,21 +35,5 @@ namespace UnityEngine
 			for (int i = 0; i < s_names.Length; i++) if (s_names[i] == layerName) return i;
 			return -1;
 		}
-		// The name of a layer index, or "" for an unnamed layer.
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer >= s_names.Length) return string.Empty;
-			return s_names[layer] ?? string.Empty;
-		}
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (var name in layerNames)
-			{
-				int layer = NameToLayer(name);
-				if (layer != -1) mask |= 1 << layer;
-			}
-			return mask;
-		}
 	}
 }

@@ -25,18 +25,7 @@ namespace UnityEngine
 		public bool playOnAwake { get; set; } = true;
 		public float playbackSpeed { get; set; } = 1f;
 		public bool enableEmission { get; set; } = true;
-		public float emissionRate { get; set; } = 10f;
-		public float startDelay { get; set; }
-		public float startLifetime { get; set; } = 5f;
-		public float startSpeed { get; set; } = 5f;
 		public float startSize { get; set; } = 1f;
-		public float startRotation { get; set; }
-		public Color startColor { get; set; } = Color.white;
-		public float gravityModifier { get; set; }
-		public int maxParticles { get; set; } = 1000;
-		public ParticleSystemSimulationSpace simulationSpace { get; set; }
-		public uint randomSeed { get; set; }
-		public int particleCount { get { return 0; } }
 
 		bool Playing { get { return m_run.everControlled ? m_run.playing : playOnAwake; } }
 		float Elapsed { get { return m_run.paused ? m_run.startOffset : m_run.startOffset + (Time.time - m_run.startTime) * playbackSpeed; } }
@@ -48,8 +37,6 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return Playing && !m_run.paused && (loop || Elapsed < duration); } }
-		public bool isPaused { get { return m_run.paused; } }
-		public bool isStopped { get { return !isPlaying && !m_run.paused; } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren)
@@ -93,7 +80,6 @@ namespace UnityEngine
 			m_run.paused = true;
 			m_run.startOffset = restart ? t : Elapsed + t;
 		}
-		public void Emit(int count) { }
 
 		// Alive while it is playing; no particles outlive a stop because none are made.
 		public bool IsAlive() { return IsAlive(true); }

@@ -7,7 +7,6 @@ namespace UnityEngine
 		public bool isTrigger { get; set; }
 		public Bounds bounds { get { return new Bounds(transform != null ? transform.position : Vector3.zero, Vector3.zero); } }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 	}
 
 	public class BoxCollider : Collider
@@ -16,23 +15,10 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; } = Vector3.zero;
-		public float radius { get; set; } = 0.5f;
-	}
-
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
-	}
-
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
 		public Vector2 offset { get; set; } = Vector2.zero;
-		public bool OverlapPoint(Vector2 point) { return false; }
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -45,8 +31,6 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
@@ -73,6 +57,5 @@ namespace UnityEngine
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 	}
 }

@@ -22,13 +22,6 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static bool use32BitDisplayBuffer { get; set; } = true;
-		public static void Vibrate() { }
-		public static void PlayFullScreenMovie(string path) { }
-		public static void StartActivityIndicator() { }
-		public static void StopActivityIndicator() { }
-		public static int GetActivityIndicatorStyle() { return -1; }
-		public static void SetActivityIndicatorStyle(int style) { }
 	}
 
 	public static class Profiler
@@ -36,9 +29,5 @@ namespace UnityEngine
 		public static bool enabled { get; set; }
 		public static void BeginSample(string name) { }
 		public static void BeginSample(string name, Object targetObject) { }
-		public static void EndSample() { }
-		public static uint GetMonoUsedSize() { return (uint)System.GC.GetTotalMemory(false); }
-		public static uint GetMonoHeapSize() { return (uint)System.GC.GetTotalMemory(false); }
-		public static uint usedHeapSize { get { return (uint)System.GC.GetTotalMemory(false); } }
 	}
 }

@@ -25,11 +25,8 @@ namespace UnityEngine
 		}
 
 		public static int globalMaximumLOD { get; set; } = int.MaxValue;
-		public int maximumLOD { get; set; } = int.MaxValue;
 		public bool isSupported { get { return true; } }
 		public int renderQueue { get { return 2000; } }
-
-		public static int PropertyToID(string name) { return name == null ? 0 : name.GetHashCode(); }
 	}
 
 	// A shader plus named property values, held in dictionaries.
@@ -73,18 +70,10 @@ namespace UnityEngine
 		public Shader shader { get { return m_shader; } set { m_shader = value; } }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 		public int renderQueue
 		{
 			get { return m_renderQueue >= 0 ? m_renderQueue : (m_shader != null ? m_shader.renderQueue : 2000); }
 			set { m_renderQueue = value; }
-		}
-		public int passCount { get { return 1; } }
-
-		public bool HasProperty(string propertyName)
-		{
-			return m_colors.ContainsKey(propertyName) || m_textures.ContainsKey(propertyName) || m_floats.ContainsKey(propertyName) || m_vectors.ContainsKey(propertyName);
 		}
 
 		public void SetColor(string propertyName, Color value) { BeforeChange(); m_colors[propertyName] = value; }
@@ -96,13 +85,10 @@ namespace UnityEngine
 		public float GetFloat(string propertyName) { float f; return m_floats.TryGetValue(propertyName, out f) ? f : 0f; }
 		public void SetInt(string propertyName, int value) { SetFloat(propertyName, value); }
 		public int GetInt(string propertyName) { return (int)GetFloat(propertyName); }
-		public void SetVector(string propertyName, Vector4 value) { BeforeChange(); m_vectors[propertyName] = value; }
-		public Vector4 GetVector(string propertyName) { Vector4 v; return m_vectors.TryGetValue(propertyName, out v) ? v : Vector4.zero; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { BeforeChange(); m_offsets[propertyName] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return m_offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { BeforeChange(); m_scales[propertyName] = scale; }
 		public Vector2 GetTextureScale(string propertyName) { Vector2 v; return m_scales.TryGetValue(propertyName, out v) ? v : Vector2.one; }
-		public void SetPass(int pass) { }
 
 		public void CopyPropertiesFromMaterial(Material mat) { CopyProperties(mat); }
 		void CopyProperties(Material mat)
@@ -133,13 +119,6 @@ namespace UnityEngine
 			get { return castShadows ? Rendering.ShadowCastingMode.On : Rendering.ShadowCastingMode.Off; }
 			set { castShadows = value != Rendering.ShadowCastingMode.Off; }
 		}
-		public int sortingOrder { get; set; }
-		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public int lightmapIndex { get; set; } = -1;
-		public bool useLightProbes { get; set; }
-		// Nothing is drawn, so "visible" is taken as enabled on an active object.
-		public bool isVisible { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
 		// A zero-size box at the object's position: there is no mesh data to measure.
 		public Bounds bounds { get { return new Bounds(transform != null ? transform.position : Vector3.zero, Vector3.zero); } }
 
@@ -207,9 +186,7 @@ namespace UnityEngine
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public Mesh sharedMesh { get; set; }
-		public Transform rootBone { get; set; }
 		public Transform[] bones { get; set; } = new Transform[0];
-		public bool updateWhenOffscreen { get; set; }
 		public Bounds localBounds { get; set; }
 	}
 
@@ -242,7 +219,6 @@ namespace UnityEngine
 		public Mesh() { }
 
 		public Vector3[] vertices { get { return (Vector3[])m_vertices.Clone(); } set { m_vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
-		public int vertexCount { get { return m_vertices.Length; } }
 		public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = value == null ? new int[0] : (int[])value.Clone(); } }
 		public Vector3[] normals { get; set; } = new Vector3[0];
 		public Vector4[] tangents { get; set; } = new Vector4[0];
@@ -265,20 +241,6 @@ namespace UnityEngine
 			colors = new Color[0];
 			colors32 = new Color32[0];
 		}
-		public void RecalculateBounds()
-		{
-			if (m_vertices.Length == 0) { bounds = new Bounds(Vector3.zero, Vector3.zero); return; }
-			Vector3 lo = m_vertices[0], hi = m_vertices[0];
-			foreach (var v in m_vertices) { lo = Vector3.Min(lo, v); hi = Vector3.Max(hi, v); }
-			var b = new Bounds();
-			b.SetMinMax(lo, hi);
-			bounds = b;
-		}
-		public void RecalculateNormals() { }
-		public void Optimize() { }
-		public void MarkDynamic() { }
-		public int[] GetTriangles(int submesh) { return triangles; }
-		public void SetTriangles(int[] triangles, int submesh) { this.triangles = triangles; }
 
 		internal Mesh Copy()
 		{
@@ -305,15 +267,6 @@ namespace UnityEngine
 	public static class RenderSettings
 	{
 		public static bool fog { get; set; }
-		public static Color fogColor { get; set; } = new Color(0.5f, 0.5f, 0.5f, 1f);
-		public static float fogDensity { get; set; } = 0.01f;
-		public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
-		public static float fogStartDistance { get; set; } = 0f;
-		public static float fogEndDistance { get; set; } = 300f;
-		public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
-		public static Material skybox { get; set; }
-		public static float haloStrength { get; set; } = 0.5f;
-		public static float flareStrength { get; set; } = 1f;
 	}
 }
 

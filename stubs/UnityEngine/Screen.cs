@@ -15,17 +15,10 @@ namespace UnityEngine
 		// The game is laid out for 960x640; width and height can be changed with SetResolution.
 		public static int width { get; private set; } = 960;
 		public static int height { get; private set; } = 640;
-		public static float dpi { get { return 326f; } }
 		public static bool fullScreen { get; set; } = true;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-		public static bool autorotateToPortrait { get; set; }
-		public static bool autorotateToPortraitUpsideDown { get; set; }
-		public static bool autorotateToLandscapeLeft { get; set; } = true;
-		public static bool autorotateToLandscapeRight { get; set; } = true;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static bool showCursor { get; set; } = true;
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
@@ -46,21 +39,5 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier { get { return "00000000000000000000000000000000"; } }
-		public static string deviceName { get { return "stand-in"; } }
-		public static string deviceModel { get { return "stand-in"; } }
-		public static DeviceType deviceType { get { return DeviceType.Handheld; } }
-		public static string operatingSystem { get { return "Android OS 4.4"; } }
-		public static int systemMemorySize { get { return 2048; } }
-		public static int graphicsMemorySize { get { return 512; } }
-		public static string graphicsDeviceName { get { return "stand-in"; } }
-		public static int graphicsShaderLevel { get { return 30; } }
-		public static int processorCount { get { return 4; } }
-		public static string processorType { get { return "stand-in"; } }
-		public static bool supportsAccelerometer { get { return false; } }
-		public static bool supportsGyroscope { get { return false; } }
-		public static bool supportsVibration { get { return false; } }
-		public static bool supportsRenderTextures { get { return true; } }
-		public static int maxTextureSize { get { return 4096; } }
 	}
 }

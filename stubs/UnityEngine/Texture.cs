@@ -23,13 +23,9 @@ namespace UnityEngine
 		public virtual int height { get { return m_height; } set { m_height = value; } }
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 		public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-		public int anisoLevel { get; set; } = 1;
-		public float mipMapBias { get; set; }
-		public Vector2 texelSize { get { return new Vector2(m_width == 0 ? 0f : 1f / m_width, m_height == 0 ? 0f : 1f / m_height); } }
 
 		// A made-up handle, unique per texture; there is no graphics device.
 		public int GetNativeTextureID() { return m_nativeId; }
-		public IntPtr GetNativeTexturePtr() { return new IntPtr(m_nativeId); }
 	}
 
 	public class Texture2D : Texture
@@ -62,12 +58,8 @@ namespace UnityEngine
 		}
 
 		public TextureFormat format { get { return m_format; } }
-		public int mipmapCount { get { return m_mipChain ? 1 + (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_width, m_height)), 2)) : 1; } }
 		public override int width { get { return m_width; } set { throw new InvalidOperationException("Texture2D width is read only; use Resize."); } }
 		public override int height { get { return m_height; } set { throw new InvalidOperationException("Texture2D height is read only; use Resize."); } }
-
-		public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.Fill(Color.white); return t; } }
-		public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color(0f, 0f, 0f, 0f)); return t; } }
 
 		void Fill(Color c) { BeforeChange(); Color32 c32 = c; for (int i = 0; i < m_pixels.Length; i++) m_pixels[i] = c32; }
 
@@ -99,15 +91,6 @@ namespace UnityEngine
 		{
 			int i = Index(x, y);
 			return i >= 0 ? (Color)m_pixels[i] : new Color(0f, 0f, 0f, 0f);
-		}
-		public Color GetPixelBilinear(float u, float v)
-		{
-			float fx = u * m_width - 0.5f, fy = v * m_height - 0.5f;
-			int x0 = Mathf.FloorToInt(fx), y0 = Mathf.FloorToInt(fy);
-			float tx = fx - x0, ty = fy - y0;
-			Color a = Color.LerpUnclamped(GetPixel(x0, y0), GetPixel(x0 + 1, y0), tx);
-			Color b = Color.LerpUnclamped(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), tx);
-			return Color.LerpUnclamped(a, b, ty);
 		}
 		public Color[] GetPixels() { return GetPixels(0, 0, m_width, m_height); }
 		public Color[] GetPixels(int miplevel) { return GetPixels(); }

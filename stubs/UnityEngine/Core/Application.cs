@@ -14,8 +14,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Japanese;
 		public static int targetFrameRate { get; set; } = 30;
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool runInBackground { get; set; }
 		public static bool isQuitting { get; private set; }
 
 		/// <summary>The folder for files the game keeps (PlayerPrefs); GAME_DATA_DIR, else ~/.game-player.</summary>
@@ -34,12 +32,9 @@ namespace UnityEngine
 			}
 			set { s_dataDir = value; }
 		}
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, false); }
 		public static void LoadLevelAdditive(string name) { Engine.RequestLoad(name, true); }
-		public static AsyncOperation LoadLevelAsync(string name) { var op = new AsyncOperation { sceneName = name }; Engine.RequestLoad(name, false, op); return op; }
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) { var op = new AsyncOperation { sceneName = name }; Engine.RequestLoad(name, true, op); return op; }
 		public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		/// <summary>Where the log goes; the console unless a player or test sets it.</summary>
 		public static TextWriter Output = Console.Out;
-		public static bool isDebugBuild { get { return true; } }
 
 		public static void Log(object message) { Output.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
@@ -17,15 +16,11 @@ namespace UnityEngine
 		public static void LogError(object message) { Output.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Output.WriteLine("Exception: " + exception); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		string m_name = string.Empty;
 
 		public virtual string name { get { return m_name; } set { m_name = value ?? string.Empty; } }
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return m_id; }
 		public override int GetHashCode() { return m_id; }

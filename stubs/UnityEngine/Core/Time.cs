@@ -9,13 +9,9 @@ namespace UnityEngine
 
 		public static float time { get; private set; }
 		public static float deltaTime { get { return Step * timeScale; } }
-		public static float unscaledDeltaTime { get { return Step; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static float realtimeSinceStartup { get; private set; }
-		public static float unscaledTime { get { return realtimeSinceStartup; } }
-		public static float timeSinceLevelLoad { get { return time - s_levelLoadTime; } }
 		public static int frameCount { get; private set; }
 
 		internal static void Advance()

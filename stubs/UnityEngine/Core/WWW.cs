@@ -99,11 +99,9 @@ namespace UnityEngine
 
 		public bool isDone { get { return m_task.IsCompleted; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public float uploadProgress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? m_error : null; } }
 		public byte[] bytes { get { return isDone ? m_bytes : new byte[0]; } }
 		public string text { get { return isDone ? Encoding.UTF8.GetString(m_bytes) : string.Empty; } }
-		public Dictionary<string, string> responseHeaders { get { return isDone ? m_headers : new Dictionary<string, string>(); } }
 		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public AssetBundle assetBundle { get { return isDone && m_error == null ? new AssetBundle() : null; } }
 
@@ -112,7 +110,5 @@ namespace UnityEngine
 		public void Dispose() { }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 	}
 }

@@ -80,7 +80,6 @@ namespace UnityEngine
 				return new Vector3(Mathf.Cos(a) * r, Mathf.Sin(a) * r, z);
 			}
 		}
-		public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(value, 1.0 / 3.0); } }
 		public static Quaternion rotation
 		{
 			get
