@@ -108,6 +108,10 @@ public abstract class AutoSpriteControlBase : SpriteRoot, IUIObject
 		}
 		ptr.targetObj = this;
 
+		// A drag's drop goes to the drag-and-drop delegate, not to the input delegate.
+		if (OnDragInput(ref ptr))
+			return;
+
 		if (m_inputDelegate != null)
 			m_inputDelegate(ref ptr);
 
@@ -117,6 +121,12 @@ public abstract class AutoSpriteControlBase : SpriteRoot, IUIObject
 	public void OnInput(POINTER_INFO ptr)
 	{
 		OnInput(ref ptr);
+	}
+
+	// What a draggable control does with an event it took; true when the drag took it.
+	protected virtual bool OnDragInput(ref POINTER_INFO ptr)
+	{
+		return false;
 	}
 
 	// What the control itself does with an event it took.

@@ -1,4 +1,5 @@
 // Stand-in for the EZ GUI toolkit: UIButton, a pressable control; a tap calls its delegates and scriptWithMethodToInvoke.methodToInvoke.
+// A draggable one follows the finger's moves and is dropped where it is let go; a drop that nothing handled sends it back.
 using UnityEngine;
 
 public class UIButton : AutoSpriteControlBase
@@ -19,6 +20,9 @@ public class UIButton : AutoSpriteControlBase
 	protected CONTROL_STATE m_ctrlState = CONTROL_STATE.NORMAL;
 	protected bool m_isDraggable;
 	protected EZDragDropDelegate m_dragDropDelegate;
+	protected bool m_dragging;
+	// Dropped, and not yet seen whether something handled the drop.
+	protected bool m_dropPending;
 
 	public UIButton()
 	{
@@ -63,6 +67,44 @@ public class UIButton : AutoSpriteControlBase
 	public void SetDragDropDelegate(EZDragDropDelegate del)
 	{
 		m_dragDropDelegate = del;
+	}
+
+	void DragDrop(EZDragDropEvent evt, POINTER_INFO ptr)
+	{
+		if (m_dragDropDelegate != null)
+			m_dragDropDelegate(new EZDragDropParams(evt, this, ptr));
+	}
+
+	/// <summary>
+	/// A draggable button starts a drag at the first move of the finger (Begin) and follows it (Update);
+	/// letting it go drops it (Dropped). At the next event it takes, a drop that nothing marked handled is
+	/// cancelled and the button is back (Cancelled, CancelDone); a button that takes no input then stays.
+	/// </summary>
+	protected override bool OnDragInput(ref POINTER_INFO ptr)
+	{
+		if (m_dropPending)
+		{
+			m_dropPending = false;
+			if (!m_dropHandled)
+			{
+				DragDrop(EZDragDropEvent.Cancelled, ptr);
+				DragDrop(EZDragDropEvent.CancelDone, ptr);
+			}
+		}
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.DRAG && m_isDraggable && ptr.inputDelta != Vector3.zero)
+		{
+			transform.position += ptr.inputDelta;
+			DragDrop(m_dragging ? EZDragDropEvent.Update : EZDragDropEvent.Begin, ptr);
+			m_dragging = true;
+			return false;
+		}
+		if (!m_dragging || (ptr.evt != POINTER_INFO.INPUT_EVENT.RELEASE && ptr.evt != POINTER_INFO.INPUT_EVENT.RELEASE_OFF && ptr.evt != POINTER_INFO.INPUT_EVENT.TAP))
+			return false;
+		m_dragging = false;
+		m_dropHandled = false;
+		m_dropPending = true;
+		DragDrop(EZDragDropEvent.Dropped, ptr);
+		return true;
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
-// Stand-in for the EZ GUI toolkit: UIManager, the one object that dispatches pointer input to controls; it counts input locks.
+// Stand-in for the EZ GUI toolkit: UIManager, the one object that dispatches pointer input to controls; it counts input locks and
+// keeps the one live pointer (a finger held on a control, given by the player's drag) until it is let go.
 using UnityEngine;
 
 public class UIManager : MonoBehaviour
@@ -8,6 +9,8 @@ public class UIManager : MonoBehaviour
 	// Number of LockInput calls not yet matched by UnlockInput; input is blocked while it is above zero.
 	protected int m_lockInput;
 	protected IKeyFocusable m_focusObj;
+	// The control the held finger is on, or null.
+	protected IUIObject m_pointerTarget;
 
 	/// <summary>The scene's UIManager; one is made when there is none.</summary>
 	public static UIManager instance
@@ -52,15 +55,28 @@ public class UIManager : MonoBehaviour
 			m_lockInput--;
 	}
 
-	/// <summary>Copies the live pointer on a control into ptr; there are no touches here, so there is none.</summary>
-	public bool GetPointer(IUIObject obj, ref POINTER_INFO ptr)
+	/// <summary>The control the held finger is on (set by the player while it holds one), or null.</summary>
+	public IUIObject PointerTarget
 	{
-		return false;
+		get { return m_pointerTarget; }
+		set { m_pointerTarget = value; }
 	}
 
-	/// <summary>Moves the live pointers on one control to another; with no touches there is nothing to move.</summary>
+	/// <summary>Copies the live pointer on a control into ptr; false when no finger is held on it.</summary>
+	public bool GetPointer(IUIObject obj, ref POINTER_INFO ptr)
+	{
+		if (obj == null || m_pointerTarget != obj)
+			return false;
+		ptr.id = 0;
+		ptr.targetObj = obj;
+		return true;
+	}
+
+	/// <summary>Moves the live pointer on one control to another, so that the same finger goes on with it.</summary>
 	public void Retarget(IUIObject oldObj, IUIObject newObj)
 	{
+		if (m_pointerTarget == oldObj)
+			m_pointerTarget = newObj;
 	}
 
 	protected virtual void Awake()

@@ -1,5 +1,6 @@
 // The start: plays the Unity player's part. It builds each scene from the scene list, runs frames and
-// carries out the steps given on the command line (tap, text, frames, dump).
+// carries out the steps given on the command line (tap, text, type, touch, drag, back, frames, dump): the
+// input that the device and the UI toolkit would give.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,8 @@ namespace Player
 		const int MaxDepth = 6;
 		// The root components of the scene being built: a field of their type refers to them, as in the scene.
 		static readonly List<Component> s_rootParts = new List<Component>();
+		// The newest object of the last scene built: a window made after it is on top of the scene.
+		static int s_sceneMark;
 
 		/// <summary>Finds a class of the game (or of the player, or the engine's) by name; null when it is not in the build.</summary>
 		public static Type FindGameType(string name)
@@ -48,14 +51,20 @@ namespace Player
 			ServerComWork.Preferences.OverwriteSetting(ServerComWork.ServerType, "http://", "http://", hostPort);
 		}
 
-		/// <summary>Builds a scene's roots from the scene list; false when the list has no root for it.</summary>
+		/// <summary>Builds a scene's roots from the scene list; false (saying why) when the list has no root for it.</summary>
 		public static bool Build(string scene)
 		{
-			if (!Scenes.Roots.TryGetValue(scene, out var roots)) return false;
+			if (!Scenes.Roots.TryGetValue(scene, out var roots))
+			{
+				if (Scenes.Unlisted.TryGetValue(scene, out var root))
+					Debug.Log("Scene '" + scene + "' is not in the scene list (its root, " + root + ", is in the repo); it stays empty");
+				else Debug.Log("Scene '" + scene + "' has no root in the repo; it stays empty");
+				return false;
+			}
 			// "A+B>Name:C,Name:D": a root object with the components A and B, and children under it.
 			var objects = roots.Select(r => r.Split('>')).Select(r => new { types = r[0].Split('+').Select(FindGameType).Where(t => t != null).ToList(),
 				children = r.Length > 1 ? r[1].Split(',') : new string[0] }).Where(o => o.types.Count > 0).ToList();
-			if (objects.Count == 0) return false;
+			if (objects.Count == 0) { Debug.Log("Scene '" + scene + "': its root classes are not in the build; it stays empty"); return false; }
 			Engine.BeginBuild();
 			try
 			{
@@ -76,6 +85,7 @@ namespace Player
 				foreach (var c in s_rootParts.ToList().Concat(parts)) FillFields(c);
 			}
 			finally { Engine.EndBuild(); s_rootParts.Clear(); }
+			s_sceneMark = AllComponents().Max(c => c.gameObject.GetInstanceID());
 			return true;
 		}
 
@@ -224,51 +234,254 @@ namespace Player
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
-		/// <summary>
-		/// Calls a method by name on the scene's roots, as a button would; else taps the button of that name; else
-		/// calls it on the first shown component in the scene that has it.
-		/// </summary>
-		public static bool Tap(string method)
+		// ---- what is shown, and what is on top ----
+		static IEnumerable<Component> AllComponents()
 		{
+			return Engine.RootObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true));
+		}
+
+		// Shown: active, and not a template that the code copies its rows from.
+		static bool Shown(GameObject go) { return go.activeInHierarchy && !Engine.IsTemplate(go); }
+		static bool IsUnder(Transform t, Transform scope) { for (; t != null; t = t.parent) if (t == scope) return true; return false; }
+		// A window or dialog (a window's frame, NinePartsWindow, is a part of one, not one).
+		static bool IsWindow(Component c) { var n = c.GetType().Name; return !(c is NinePartsWindow) && (n.Contains("Window") || n.Contains("Dialog")); }
+
+		/// <summary>
+		/// The window shown on top, or null: the newest shown object made after the scene that carries a window or
+		/// dialog and shows a control (the outermost such object above it). It takes the taps before what is under it.
+		/// </summary>
+		static GameObject TopWindow()
+		{
+			// A window that shows no control (one whose frame is hidden) is not there to tap.
+			var top = AllComponents().Where(c => c is MonoBehaviour && IsWindow(c) && c.gameObject.GetInstanceID() > s_sceneMark && Shown(c.gameObject)
+				&& Under<AutoSpriteControlBase>(c.gameObject).Any()).Select(c => c.gameObject).OrderBy(g => g.GetInstanceID()).LastOrDefault();
+			for (var t = top?.transform.parent; t != null; t = t.parent)
+				if (t.GetComponents<Component>().Any(IsWindow)) top = t.gameObject;
+			return top;
+		}
+
+		// The shown controls and behaviours under a scope (the whole scene when null), the newest last.
+		static IEnumerable<T> Under<T>(GameObject scope) where T : Component
+		{
+			var all = scope != null ? scope.GetComponentsInChildren<T>(true) : AllComponents().OfType<T>();
+			return all.Where(c => Shown(c.gameObject)).OrderBy(c => c.gameObject.GetInstanceID());
+		}
+
+		static bool HasMethod(Component c, string method)
+		{
+			return c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		static void Call(MonoBehaviour c, string method)
+		{
+			if (Engine.CallMethod(c, method) is System.Collections.IEnumerator e) c.StartCoroutine(e);
+		}
+
+		// A finger's press and tap on a control, as the toolkit gives them.
+		static void PressAndTap(AutoSpriteControlBase control)
+		{
+			Send(control, POINTER_INFO.INPUT_EVENT.PRESS, Vector3.zero);
+			Send(control, POINTER_INFO.INPUT_EVENT.TAP, Vector3.zero);
+		}
+
+		static void Send(AutoSpriteControlBase control, POINTER_INFO.INPUT_EVENT evt, Vector3 delta)
+		{
+			var ptr = new POINTER_INFO { evt = evt, inputDelta = delta };
+			// As the engine does with an input handler's exception: logged, and the frame goes on.
+			try { control.OnInput(ref ptr); }
+			catch (Exception e) { Engine.Exceptions.Add(e); Debug.LogException(e); }
+		}
+
+		// Uses NAME in a scope: taps the shown control of that name (the topmost), else calls the method of that name on
+		// the first shown behaviour that has it, as its button would.
+		static bool Use(GameObject scope, string name)
+		{
+			var control = Under<AutoSpriteControlBase>(scope).LastOrDefault(c => c.name == name);
+			if (control != null) { PressAndTap(control); return true; }
+			var behaviour = Under<MonoBehaviour>(scope).FirstOrDefault(c => c.isActiveAndEnabled && HasMethod(c, name));
+			if (behaviour != null) Call(behaviour, name);
+			return behaviour != null;
+		}
+
+		// ---- tap ----
+		/// <summary>
+		/// Taps NAME. A shown window on top takes the tap: its control or handler of that name, or nothing. Else a method of that
+		/// name on the scene's roots, as a button would call it; else the shown control of that name, the topmost; else the method on
+		/// the first shown object that has it; else the immediate-mode button of that label. "ROW/NAME" taps in one row of a list.
+		/// </summary>
+		public static bool Tap(string name)
+		{
+			if (name.Contains('/'))
+			{
+				// A path to a control (its last names), else a row's.
+				var at = ByPath(name)?.GetComponent<AutoSpriteControlBase>();
+				if (at != null) { PressAndTap(at); return true; }
+				return TapRow(name.Substring(0, name.LastIndexOf('/')), name.Substring(name.LastIndexOf('/') + 1));
+			}
+			var window = TopWindow();
+			if (window != null)
+			{
+				if (Use(window, name)) return true;
+				Debug.Log("tap: no " + name + " in the window " + window.name + ", which is shown on top");
+				return false;
+			}
 			bool any = false;
 			foreach (var go in SceneRoots.ToList())
 				foreach (var c in go.GetComponents<MonoBehaviour>())
-					if (c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
-					{
-						var r = Engine.CallMethod(c, method);
-						if (r is System.Collections.IEnumerator e) c.StartCoroutine(e);
-						any = true;
-					}
-			if (!any) any = Press(method);
-			if (!any)
-			{
-				// A menu's own handler (e.g. the footer menu's PushMailButton), as its button would call it.
-				var c = AllComponents().OfType<MonoBehaviour>().FirstOrDefault(m => m.isActiveAndEnabled
-					&& m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null);
-				if (c != null && Engine.CallMethod(c, method) is System.Collections.IEnumerator e) c.StartCoroutine(e);
-				any = c != null;
-			}
-			if (!any) Debug.Log("tap: no method " + method + " in the scene, and no button of that name");
+					if (c.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) { Call(c, name); any = true; }
+			if (!any) any = Use(null, name) || GUI.Press(name);
+			if (!any) Debug.Log("tap: no method " + name + " in the scene, and no button of that name");
 			return any;
 		}
 
-		/// <summary>Taps the shown control (a UI-toolkit button, toggle ...) whose object has that name, the topmost if several.</summary>
-		static bool Press(string name)
+		/// <summary>
+		/// The row of a shown list (the window's on top, if one is): "N" is the Nth row (from 1) of the first list that has
+		/// one with NAME in it, other text the first row that shows that text. Lists made last are looked at first.
+		/// </summary>
+		static GameObject FindRow(string which, string name)
 		{
-			// The last made is the one on top (a dialog opens over its scene).
-			var control = AllComponents().OfType<AutoSpriteControlBase>().Where(c => c.name == name && c.gameObject.activeInHierarchy)
-				.OrderBy(c => c.gameObject.GetInstanceID()).LastOrDefault();
-			if (control == null) return false;
-			var ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP };
-			control.OnInput(ref ptr);
+			var lists = Under<UIScrollList>(TopWindow()).Reverse().ToList();
+			bool byPlace = int.TryParse(which, out int place);
+			foreach (var list in lists)
+			{
+				for (int i = 0; i < list.Count; i++)
+				{
+					var item = list.GetItem(i) as Component;
+					if (item == null || !Shown(item.gameObject) || (byPlace ? i != place - 1 : !Texts(item.gameObject).Any(t => t.Contains(which)))) continue;
+					if (name.Length == 0 || Under<Component>(item.gameObject).Any(c => c.name == name || HasMethod(c, name))) return item.gameObject;
+				}
+			}
+			Debug.Log("row: no row " + which + (name.Length > 0 ? " with " + name : "") + " in the lists shown");
+			return null;
+		}
+
+		/// <summary>Taps NAME in a row (see FindRow); without a NAME, the row's own control.</summary>
+		static bool TapRow(string which, string name)
+		{
+			var row = FindRow(which, name);
+			if (row == null) return false;
+			if (name.Length > 0) return Use(row, name);
+			var control = Under<AutoSpriteControlBase>(row).FirstOrDefault();
+			if (control != null) PressAndTap(control);
+			return control != null;
+		}
+
+		// The shown object whose path ends with these names ("Position 0/MonsterCard(Clone)"), the window's on top first, the newest.
+		static GameObject ByPath(string path)
+		{
+			var window = TopWindow();
+			Func<Transform, bool> fits = t => t.name == path || PathOf(t).EndsWith("/" + path);
+			return (window != null ? Under<Transform>(window).LastOrDefault(fits) : null)?.gameObject ?? Under<Transform>(null).LastOrDefault(fits)?.gameObject;
+		}
+
+		/// <summary>
+		/// The object a step names: the shown object of that name, or whose path ends with it (the window's on top first, the
+		/// newest); else "ROW/NAME" is NAME in a row, "ROW/" the row.
+		/// </summary>
+		static GameObject FindObject(string spec)
+		{
+			var named = ByPath(spec);
+			if (named != null) return named;
+			if (spec.Contains('/'))
+			{
+				string which = spec.Substring(0, spec.LastIndexOf('/')), name = spec.Substring(spec.LastIndexOf('/') + 1);
+				var row = FindRow(which, name);
+				return row == null || name.Length == 0 ? row : Under<Transform>(row).Select(t => t.gameObject).LastOrDefault(g => g.name == name);
+			}
+			return null;
+		}
+
+		// ---- touch, drag, keys ----
+		/// <summary>
+		/// A finger on the world for one frame and off it the next (a single tap), at a screen point "X Y" or on the object of
+		/// that name, where the main camera (else the first camera) sees it.
+		/// </summary>
+		public static bool Touch(string x, string y)
+		{
+			Vector2 at;
+			if (y != null) at = new Vector2(float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture));
+			else
+			{
+				var target = FindObject(x);
+				var camera = Camera.main ?? Camera.allCameras.FirstOrDefault();
+				if (target == null || camera == null) { Debug.Log("touch: no object " + x + (camera == null ? " or no camera" : "")); return false; }
+				var p = camera.WorldToScreenPoint(target.transform.position);
+				at = new Vector2(p.x, p.y);
+			}
+			Input.Touch(at, TouchPhase.Began);
+			Frames(1);
+			Input.Touch(at, TouchPhase.Ended);
+			Frames(1);
 			return true;
 		}
 
-		static IEnumerable<KeyValuePair<string, PropertyInfo>> TextHolders(Component c)
+		/// <summary>
+		/// Drags one control onto an object, as a finger would: it presses the control and holds it (up to 3 s) until the
+		/// control it is on can be dragged (the code may hand the finger to a copy it made, or make one under it), moves it
+		/// onto the object and lets it go there; a frame later the toolkit sees whether the drop was handled.
+		/// </summary>
+		public static bool Drag(string from, string to)
+		{
+			var control = FindObject(from)?.GetComponent<AutoSpriteControlBase>();
+			var target = FindObject(to);
+			if (control == null || target == null) { Debug.Log("drag: no " + (control == null ? "control " + from : "object " + to)); return false; }
+			var ui = UIManager.instance;
+			int pressed = AllComponents().Max(c => c.gameObject.GetInstanceID());
+			ui.PointerTarget = control;
+			Send(control, POINTER_INFO.INPUT_EVENT.PRESS, Vector3.zero);
+			UIButton held = null;
+			for (int i = 0; i < 90 && held == null; i++)
+			{
+				Frames(1);
+				var on = ui.PointerTarget as AutoSpriteControlBase;
+				// A copy made under the finger takes it when the pointer is looked at again.
+				held = on is UIButton b && b.IsDraggable ? b : Under<UIButton>(null).LastOrDefault(c => c.IsDraggable && c.gameObject.GetInstanceID() > pressed);
+				if (held == null && on != null) Send(on, POINTER_INFO.INPUT_EVENT.DRAG, Vector3.zero);
+			}
+			if (held == null)
+			{
+				if (ui.PointerTarget is AutoSpriteControlBase on) Send(on, POINTER_INFO.INPUT_EVENT.RELEASE, Vector3.zero);
+				ui.PointerTarget = null;
+				Debug.Log("drag: " + from + " can't be dragged");
+				return false;
+			}
+			ui.PointerTarget = held;
+			var move = target.transform.position - held.transform.position;
+			Send(held, POINTER_INFO.INPUT_EVENT.DRAG, new Vector3(move.x, move.y, 0f));
+			Frames(1);
+			Send(held, POINTER_INFO.INPUT_EVENT.RELEASE, Vector3.zero);
+			ui.PointerTarget = null;
+			Frames(1);
+			if (held) Send(held, POINTER_INFO.INPUT_EVENT.NO_CHANGE, Vector3.zero);
+			return true;
+		}
+
+		/// <summary>The device's back key, pressed for one frame.</summary>
+		public static void Back()
+		{
+			Input.PressKey(KeyCode.Escape);
+			Frames(1);
+		}
+
+		// ---- text ----
+		// The texts a component shows (text property, a system-font sprite's drawn canvas, a system-font part's text), with a setter where typing can set it.
+		static IEnumerable<KeyValuePair<Func<string>, Action<string>>> TextHolders(Component c)
 		{
 			var p = c.GetType().GetProperty("Text", BindingFlags.Instance | BindingFlags.Public);
-			if (p != null && p.PropertyType == typeof(string)) yield return new KeyValuePair<string, PropertyInfo>(c.name, p);
+			if (p != null && p.PropertyType == typeof(string))
+				yield return new KeyValuePair<Func<string>, Action<string>>(() => (string)p.GetValue(c), p.CanWrite ? v => p.SetValue(c, v) : null);
+			else if (c is SimpleSpriteSystemFont font)
+			{
+				// What the device drew on the font's texture.
+				var area = typeof(SimpleSpriteSystemFont).GetField("m_TextArea", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(font);
+				var canvas = area?.GetType().GetField("m_javaobj", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(area) as AndroidJavaObject;
+				yield return new KeyValuePair<Func<string>, Action<string>>(() => canvas?.ShownText ?? string.Empty, null);
+			}
+			else if (c is SimpleSpriteSystemFontUV uv)
+				yield return new KeyValuePair<Func<string>, Action<string>>(() => uv.m_Text ?? string.Empty, null);
 		}
+
+		static IEnumerable<string> Texts(GameObject scope) { return Under<Component>(scope).SelectMany(TextHolders).Select(h => h.Key()); }
 
 		static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
@@ -277,27 +490,30 @@ namespace Player
 		{
 			foreach (var c in AllComponents())
 				foreach (var h in TextHolders(c))
-					if (c.name == field && h.Value.CanWrite) { h.Value.SetValue(c, value); return true; }
+					if (c.name == field && h.Value != null) { h.Value(value); return true; }
 			Debug.Log("text: no field " + field);
 			return false;
 		}
 
-		/// <summary>The texts of every shown text component in the scene, one "path: text" a line.</summary>
+		/// <summary>Types text on the on-screen keyboard opened last and closes it with Done.</summary>
+		public static bool TypeOnKeyboard(string value)
+		{
+			if (TouchScreenKeyboard.Type(value)) return true;
+			Debug.Log("type: no keyboard is open");
+			return false;
+		}
+
+		/// <summary>The texts of every shown text component in the scene (templates aside), one "path: text" a line.</summary>
 		public static List<string> Dump()
 		{
 			var lines = new List<string>();
-			foreach (var c in AllComponents().Where(c => c.gameObject.activeInHierarchy))
+			foreach (var c in AllComponents().Where(c => Shown(c.gameObject)))
 				foreach (var h in TextHolders(c))
-					lines.Add(PathOf(c.transform) + ": " + h.Value.GetValue(c));
+					lines.Add(PathOf(c.transform) + ": " + h.Key());
 			return lines;
 		}
 
-		static IEnumerable<Component> AllComponents()
-		{
-			return Engine.RootObjects().SelectMany(r => r.GetComponentsInChildren<Component>(true));
-		}
-
-		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, frames N, dump.</summary>
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, frames N, dump.</summary>
 		public static void Run(IList<string> steps)
 		{
 			for (int i = 0; i < steps.Count; i++)
@@ -306,6 +522,12 @@ namespace Player
 				{
 					case "tap": Tap(steps[++i]); Frames(1); break;
 					case "text": Text(steps[i + 1], steps[i + 2]); i += 2; break;
+					case "type": TypeOnKeyboard(steps[++i]); Frames(1); break;
+					case "touch":
+						bool point = i + 2 < steps.Count && float.TryParse(steps[i + 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _);
+						Touch(steps[i + 1], point ? steps[i + 2] : null); i += point ? 2 : 1; break;
+					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
+					case "back": Back(); break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
 					default: Console.WriteLine("unknown step " + steps[i]); break;

@@ -145,12 +145,20 @@ namespace Player
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
 			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
-			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript" } },
-			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript" } },
+			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
+			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
 			{ "TextColumns", new[] { "UIListItemContainer+SystemText_Active_ContainerScript" } },
 			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
+		};
+
+		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
+		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
+		{
+			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
+			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
+			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
 
 		/// <summary>

@@ -1,7 +1,9 @@
 // Part of the stand-in for the Unity engine: AndroidJavaObject and AndroidJavaClass (no Java VM: calls do nothing
 // and answer plainly: an empty string, a stand-in object for an object, default values otherwise; the device's
-// getUUID answers a new random UUID, which the game keeps).
+// getUUID answers a new random UUID, which the game keeps). A system-font texture's canvas keeps the strings drawn on
+// it, and what it shows once copied to the texture (ShownText).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -14,7 +16,16 @@ namespace UnityEngine
 
 		internal string ClassName { get { return m_className; } }
 
-		public void Call(string methodName, params object[] args) { }
+		readonly List<string> m_canvas = new List<string>();
+		/// <summary>The strings drawn on the canvas when it was last copied to its texture, a line each.</summary>
+		public string ShownText { get; private set; } = string.Empty;
+
+		public void Call(string methodName, params object[] args)
+		{
+			if (methodName == "clearCanvas") m_canvas.Clear();
+			else if (methodName == "drawString") m_canvas.Add(args[0] as string);
+			else if (methodName == "copyCanvasToGLTexture") ShownText = string.Join("\n", m_canvas);
+		}
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Plain<ReturnType>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Plain<ReturnType>(methodName); }

@@ -1,4 +1,7 @@
-// Part of the stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, GUISkin) and Gizmos; they draw nothing.
+// Part of the stand-in for the Unity engine: the immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, GUISkin) and Gizmos; they draw
+// nothing. A button remembers its label for the frame; the player presses one by its label (Press), and it answers true at the next OnGUI.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class GUIContent
@@ -50,11 +53,41 @@ namespace UnityEngine
 		public static void Box(Rect position, string text, GUIStyle style) { }
 		public static void DrawTexture(Rect position, Texture image) { }
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-		// Nothing is ever clicked.
-		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		// The labels of the buttons drawn by the last OnGUI pass, and the one the player pressed.
+		static readonly List<string> s_drawn = new List<string>();
+		static readonly List<string> s_drawing = new List<string>();
+		static string s_pressed;
+
+		/// <summary>The labels of the buttons drawn in the last frame.</summary>
+		public static IList<string> DrawnButtons { get { return s_drawn; } }
+
+		/// <summary>Presses the button of that label at the next OnGUI; false when none was drawn in the last frame.</summary>
+		public static bool Press(string label)
+		{
+			if (!s_drawn.Contains(label)) return false;
+			s_pressed = label;
+			return true;
+		}
+
+		// Called by the engine around each frame's OnGUI pass.
+		internal static void EndPass()
+		{
+			s_drawn.Clear();
+			s_drawn.AddRange(s_drawing);
+			s_drawing.Clear();
+			s_pressed = null;
+		}
+
+		internal static bool Drawn(string text)
+		{
+			s_drawing.Add(text);
+			return text != null && text == s_pressed;
+		}
+
+		public static bool Button(Rect position, string text) { return Drawn(text); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Drawn(text); }
 		public static bool Button(Rect position, Texture image) { return false; }
-		public static bool Button(Rect position, GUIContent content) { return false; }
+		public static bool Button(Rect position, GUIContent content) { return Drawn(content.text); }
 		public static bool RepeatButton(Rect position, string text) { return false; }
 		public static bool Toggle(Rect position, bool value, string text) { return value; }
 		public static string TextField(Rect position, string text) { return text; }
@@ -72,7 +105,7 @@ namespace UnityEngine
 	{
 		public static void Label(string text, params GUILayoutOption[] options) { }
 		public static void Box(string text, params GUILayoutOption[] options) { }
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Drawn(text); }
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return value; }
 		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
 		public static void Space(float pixels) { }

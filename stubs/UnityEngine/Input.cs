@@ -1,5 +1,7 @@
-// Part of the stand-in for the Unity engine: Input, Touch, TouchPhase and KeyCode (no device: no touches, keys or buttons).
+// Part of the stand-in for the Unity engine: Input, Touch, TouchPhase and KeyCode. There is no device: the
+// player gives a touch or a key press for the next frame (Touch, PressKey), and the mouse follows the touch.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -18,23 +20,51 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		// The touch and the keys given for one frame (the frame count they hold at).
+		static Touch s_touch;
+		static int s_touchFrame = -1;
+		static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
+		static int s_keyFrame = -1;
 
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKey(string name) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKeyDown(string name) { return false; }
+		/// <summary>One finger at a screen point in the next frame, in that phase (the player's touch).</summary>
+		public static void Touch(Vector2 position, TouchPhase phase)
+		{
+			s_touch = new Touch { position = position, phase = phase, deltaTime = Time.deltaTime };
+			s_touchFrame = Time.frameCount + 1;
+		}
+
+		/// <summary>A key pressed down in the next frame (the player's key press).</summary>
+		public static void PressKey(KeyCode key)
+		{
+			if (s_keyFrame != Time.frameCount + 1) s_keys.Clear();
+			s_keys.Add(key);
+			s_keyFrame = Time.frameCount + 1;
+		}
+
+		static bool Touching { get { return s_touchFrame == Time.frameCount; } }
+		static bool KeyDown(KeyCode key) { return s_keyFrame == Time.frameCount && s_keys.Contains(key); }
+		static KeyCode Named(string name) { return Enum.TryParse(name.Replace(" ", ""), true, out KeyCode k) ? k : KeyCode.None; }
+
+		public static int touchCount { get { return Touching ? 1 : 0; } }
+		public static Touch[] touches { get { return Touching ? new[] { s_touch } : new Touch[0]; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index < 0 || index >= touchCount) throw new ArgumentException("Index out of bounds.");
+			return s_touch;
+		}
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static Vector3 mousePosition { get { return new Vector3(s_touch.position.x, s_touch.position.y, 0f); } }
+
+		public static bool GetMouseButton(int button) { return button == 0 && Touching && s_touch.phase != TouchPhase.Ended; }
+		public static bool GetKey(KeyCode key) { return KeyDown(key); }
+		public static bool GetKey(string name) { return KeyDown(Named(name)); }
+		public static bool GetKeyDown(KeyCode key) { return KeyDown(key); }
+		public static bool GetKeyDown(string name) { return KeyDown(Named(name)); }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetKeyUp(string name) { return false; }
 		public static bool GetButton(string buttonName) { return false; }
 		public static float GetAxis(string axisName) { return 0f; }
 	}
-
 	public enum KeyCode
 	{
 		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,

@@ -1,4 +1,7 @@
-// Part of the stand-in for the Unity engine: TouchScreenKeyboard and TouchScreenKeyboardType (no on-screen keyboard: Open gives an object that holds the text).
+// Part of the stand-in for the Unity engine: TouchScreenKeyboard and TouchScreenKeyboardType (no on-screen keyboard: Open gives an object
+// that holds the text; the player types into the one opened last, which is then done).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum TouchScreenKeyboardType
@@ -8,9 +11,11 @@ namespace UnityEngine
 	}
 
 	// The keyboard is never shown (visible is false); an opened one stays active and not done until
-	// something sets active to false or sets its text and Done.
+	// something sets active to false, or the player types into it (Type), which sets its text and done.
 	public sealed class TouchScreenKeyboard
 	{
+		static readonly List<TouchScreenKeyboard> s_opened = new List<TouchScreenKeyboard>();
+
 		TouchScreenKeyboard(string text, TouchScreenKeyboardType type)
 		{
 			this.text = text ?? string.Empty;
@@ -37,7 +42,20 @@ namespace UnityEngine
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert) { return Open(text, keyboardType, autocorrection, multiline, secure, alert, string.Empty); }
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
-			return new TouchScreenKeyboard(text, keyboardType);
+			var keyboard = new TouchScreenKeyboard(text, keyboardType);
+			s_opened.Add(keyboard);
+			return keyboard;
+		}
+
+		/// <summary>Types the text into the keyboard opened last that is still active, and closes it with Done; false when none is open.</summary>
+		public static bool Type(string text)
+		{
+			s_opened.RemoveAll(k => !k.active || k.done);
+			if (s_opened.Count == 0) return false;
+			var keyboard = s_opened[s_opened.Count - 1];
+			keyboard.text = text;
+			keyboard.done = true;
+			return true;
 		}
 	}
 }

@@ -164,6 +164,7 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "DuelList", 100));
 			Assert.True(Engine.RunUntil(() => ErrorDialog.GetLastStatus() == ErrorDialog.EndStatus.DISPLAY, 100));
 			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Frames(1);
 			Player.GamePlayer.Tap("DuelButton");
 			Assert.True(Engine.RunUntil(() => GameObject.Find("DuelListConfirmWindow(Clone)") != null, 60));
 			Player.GamePlayer.Tap("OkButton");
@@ -239,6 +240,7 @@ namespace Game.Tests
 			GoToCity();
 			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
 			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Frames(1);
 			Player.GamePlayer.Tap(button);
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == scene, 100));
 		}

@@ -32,6 +32,7 @@ namespace UnityEngine
 		static GameObject CopyObjects(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
 			var go = new GameObject(src.name);
+			go.m_isClone = true;
 			go.m_activeSelf = src.m_activeSelf;
 			go.tag = src.tag;
 			go.layer = src.layer;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the runner that a player drives. It keeps the scene's objects, calls the
-// MonoBehaviour messages by reflection, runs coroutines and invokes, destroys objects and loads scenes.
+// MonoBehaviour messages by reflection (FixedUpdate at each fixed step), runs coroutines and invokes, destroys objects and loads scenes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +18,7 @@ namespace UnityEngine
 		static readonly Queue<KeyValuePair<string, bool>> s_loads = new Queue<KeyValuePair<string, bool>>();
 		static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
 		static int s_building;
+		static float s_fixedTime;
 
 		/// <summary>Builds a scene's objects by name; answers false for a scene it doesn't know. Set by the player.</summary>
 		public static Func<string, bool> SceneBuilder;
@@ -42,6 +43,8 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { s_objects.Add(go); }
+		/// <summary>Whether the object, or one above it, is a scene object that the code copies (a template, never shown as such).</summary>
+		public static bool IsTemplate(GameObject go) { for (var t = go.transform; t != null; t = t.parent) if (t.gameObject.m_isTemplate) return true; return false; }
 		internal static IEnumerable<GameObject> LiveObjects() { return s_objects.Where(g => !g.m_destroyed).ToList(); }
 		public static GameObject[] RootObjects() { return LiveObjects().Where(g => g.transform.parent == null).ToArray(); }
 
@@ -318,14 +321,15 @@ namespace UnityEngine
 				Time.OnLevelLoaded();
 			}
 			LoadedScenes.Add(name);
-			bool known = SceneBuilder != null && SceneBuilder(name);
-			if (!known) Debug.Log("Scene '" + name + "' has no root in the repo; it stays empty");
+			// The player says itself why a scene it can't build stays empty.
+			if (SceneBuilder == null) Debug.Log("Scene '" + name + "' has no root in the repo; it stays empty");
+			else SceneBuilder(name);
 			SceneLoaded?.Invoke(name, additive);
 			foreach (var op in s_loadOps.Where(o => o.sceneName == name).ToList()) { op.isDone = true; op.progress = 1f; s_loadOps.Remove(op); }
 		}
 
 		// ---- the frame ----
-		/// <summary>Runs one frame: scene loads, Start, Update, coroutines, invokes, LateUpdate, end of frame, destroys.</summary>
+		/// <summary>Runs one frame: scene loads, Start, FixedUpdate, Update, coroutines, invokes, LateUpdate, end of frame, destroys.</summary>
 		public static void Frame()
 		{
 			WWW.WaitForInFlight(TimeSpan.FromSeconds(10));
@@ -339,10 +343,15 @@ namespace UnityEngine
 			var behaviours = LiveBehaviours();
 			foreach (var mb in behaviours)
 				if (!mb.m_started && mb.m_awoken && mb.enabled && !mb.m_destroyed && mb.gameObject.IsLive) { mb.m_started = true; Message(mb, "Start"); }
+			// FixedUpdate as many times as fixed steps fit in the time gone by, before Update.
+			for (s_fixedTime += Time.deltaTime; s_fixedTime >= Time.fixedDeltaTime; s_fixedTime -= Time.fixedDeltaTime)
+				foreach (var mb in behaviours) if (Updatable(mb)) CallIf(mb, "FixedUpdate");
 			foreach (var mb in behaviours) if (Updatable(mb)) CallIf(mb, "Update");
 			RunCoroutines(false);
 			RunInvokes();
 			foreach (var mb in LiveBehaviours()) if (Updatable(mb)) CallIf(mb, "LateUpdate");
+			foreach (var mb in LiveBehaviours()) if (Updatable(mb)) CallIf(mb, "OnGUI");
+			GUI.EndPass();
 			RunCoroutines(true);
 			foreach (var d in s_destroys.ToList())
 				if (Time.time >= d.Value) { s_destroys.Remove(d); DestroyNow(d.Key); }

@@ -11,6 +11,8 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_keepOnLoad;
 		internal bool m_isAsset;          // a prefab or other asset: not in the scene until instantiated
+		internal bool m_isClone;          // made by Instantiate
+		internal bool m_isTemplate;       // a scene object that the code copies (a list's row template)
 		Transform m_transform;
 
 		public GameObject() : this("New Game Object") { }

@@ -34,6 +34,9 @@ namespace UnityEngine
 		public static Object Instantiate(Object original)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+			// A scene object (not itself a copy) that is copied is a template, as a list's row in the scene.
+			var source = original as GameObject ?? (original as Component)?.gameObject;
+			if (source != null && !source.InAsset && !source.m_isClone) source.m_isTemplate = true;
 			if (original is GameObject go) return Cloner.CloneHierarchy(go);
 			if (original is Component c)
 			{
