@@ -108,6 +108,22 @@ namespace Player
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
 			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
 			{ "EnterAreaScript.ApplicationObj", "HomeSelect:HomeSelectApplicationScript+AreaNumManager" },
+
+			// [9] city, world map, area select, trade
+
+			// [10] shop packs, collection, CP
+
+			// [11] arena
+
+			// [12] reports, replay viewer, alliance, boards, profile
+
+			// [13] mail, presents, auction, ruins
+
+			// [14] unit edit, status
+
+			// [15] action game
+
+			// [16] sound, start-up screens
 		};
 
 		/// <summary>Component → the components that its object always carries too, where the code reads them from it.</summary>
@@ -151,6 +167,22 @@ namespace Player
 			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
+
+			// [9] city, world map, area select, trade
+
+			// [10] shop packs, collection, CP
+
+			// [11] arena
+
+			// [12] reports, replay viewer, alliance, boards, profile
+
+			// [13] mail, presents, auction, ruins
+
+			// [14] unit edit, status
+
+			// [15] action game
+
+			// [16] sound, start-up screens
 		};
 
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
@@ -211,6 +243,22 @@ namespace Player
 			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
 			{ "Mail", new[] { "MailBoxScript" } },
 			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript" } },
+
+			// [9] city, world map, area select, trade
+
+			// [10] shop packs, collection, CP
+
+			// [11] arena
+
+			// [12] reports, replay viewer, alliance, boards, profile
+
+			// [13] mail, presents, auction, ruins
+
+			// [14] unit edit, status
+
+			// [15] action game
+
+			// [16] sound, start-up screens
 		};
 	}
 }

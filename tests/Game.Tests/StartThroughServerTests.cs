@@ -7,18 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class StartThroughServerTests : IDisposable
+	public class StartThroughServerTests : ThroughServer
 	{
-		readonly Server m_server;
-
-		public StartThroughServerTests()
-		{
-			m_server = new Server(Server.FreePort(), Path.Combine(AppContext.BaseDirectory, "seed.json")) { Output = System.IO.TextWriter.Null };
-			m_server.Start();
-		}
-
-		public void Dispose() { m_server.Dispose(); }
-
 		[Fact]
 		public void AReturningPlayerGoesFromTheTitleThroughAuthAndLoginToTheCity()
 		{
@@ -232,32 +222,6 @@ namespace Game.Tests
 			Assert.Equal(2, prices.Count());
 			Assert.Contains("RankArenaShop.do 0", m_server.Log);
 			Assert.Empty(Engine.Exceptions);
-		}
-
-		// From the city, once its notice is closed, a menu's button opens that scene.
-		void OpenFromCity(string button, string scene)
-		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
-			Player.GamePlayer.Tap("OkButton");
-			Player.GamePlayer.Frames(1);
-			Player.GamePlayer.Tap(button);
-			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == scene, 100));
-		}
-
-		void GoToCity()
-		{
-			TestSetup.Start("preboot");
-			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
-			// The account the seed holds, as a first run would have saved it.
-			PlayerPrefs.SetString(UserPreferences.KEY_KCID, "demo0001");
-			PlayerPrefs.SetString(UserPreferences.KEY_PASSWORD, "demo-pass");
-			PlayerPrefs.SetInt(UserPreferences.KEY_WORLD_ID, 1);
-
-			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
-			Assert.Equal(new[] { "preboot", "bootstrap", "IAPSetup", "StartupCheck", "LoadAsset", "title" }, Engine.LoadedScenes);
-			Player.GamePlayer.Tap("StartButton_cb");
-			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 300));
 		}
 	}
 }
