@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The background music: one global object ("BGMManager", made by bootstrap) that holds the
-/// requested piece, whether it plays, its volume and where it is heard from. No sound is made
-/// here; the request is kept so the current piece and volume can be read back.
+/// The background music: one global object ("BGMManager", made by bootstrap) whose AudioSource plays the
+/// piece asked for, looping, with its clip from "BGM/" and the piece's name (the BGM bundle, else
+/// Resources), as the sound effects play through theirs. The object stands where the music is heard
+/// from, so it sounds the same wherever the listener is.
 /// </summary>
 public class BGMManager : MonoBehaviour
 {
@@ -15,34 +16,35 @@ public class BGMManager : MonoBehaviour
 		BGM_012,
 	}
 
-	private static RequestID s_Request = RequestID.BGM_000;
-	private static bool s_IsPlaying = false;
-	private static float s_Volume = 1.0f;
-	private static Vector3 s_ListeningPosition = Vector3.zero;
-	private static Quaternion s_ListeningRotation = Quaternion.identity;
+	private static readonly string m_clipPath = "BGM/";
 
-	public static RequestID Request { get { return s_Request; } }
-	public static bool IsPlaying { get { return s_IsPlaying; } }
-	public static float Volume { get { return s_Volume; } }
+	private static BGMManager s_Instance = null;
+	// Kept across instances, so a volume set before the object is there still applies.
+	private static float s_Volume = 1.0f;
+
+	private AudioSource m_Source;
 
 	/// <summary>Plays a piece; asking for the piece already playing keeps it going.</summary>
 	public static void Play(RequestID id)
 	{
-		if (s_IsPlaying && s_Request == id)
+		if (s_Instance == null)
 		{
 			return;
 		}
-		s_Request = id;
-		s_IsPlaying = true;
-		Debug.Log("BGMManager: play " + id);
+		AudioSource source = s_Instance.m_Source;
+		if (source.isPlaying && source.clip != null && source.clip.name == id.ToString())
+		{
+			return;
+		}
+		source.clip = ResourceManager.Load(m_clipPath + id, typeof(AudioClip)) as AudioClip;
+		source.Play();
 	}
 
 	public static void Stop()
 	{
-		if (s_IsPlaying)
+		if (s_Instance != null)
 		{
-			s_IsPlaying = false;
-			Debug.Log("BGMManager: stop " + s_Request);
+			s_Instance.m_Source.Stop();
 		}
 	}
 
@@ -50,15 +52,46 @@ public class BGMManager : MonoBehaviour
 	public static void SetVolume(float volume)
 	{
 		s_Volume = Mathf.Clamp01(volume);
+		if (s_Instance != null)
+		{
+			s_Instance.m_Source.volume = s_Volume;
+		}
 	}
 
 	public static void SetListeningPosition(Vector3 position)
 	{
-		s_ListeningPosition = position;
+		if (s_Instance != null)
+		{
+			s_Instance.transform.position = position;
+		}
 	}
 
 	public static void SetListeningRotation(Quaternion rotation)
 	{
-		s_ListeningRotation = rotation;
+		if (s_Instance != null)
+		{
+			s_Instance.transform.rotation = rotation;
+		}
+	}
+
+	private void Awake()
+	{
+		s_Instance = this;
+		m_Source = GetComponent<AudioSource>();
+		if (m_Source == null)
+		{
+			m_Source = gameObject.AddComponent<AudioSource>();
+		}
+		m_Source.playOnAwake = false;
+		m_Source.loop = true;
+		m_Source.volume = s_Volume;
+	}
+
+	private void OnDestroy()
+	{
+		if (s_Instance == this)
+		{
+			s_Instance = null;
+		}
 	}
 }

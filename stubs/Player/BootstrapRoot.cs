@@ -1,6 +1,6 @@
 // The root of the "bootstrap" scene, which is not in the repo: it creates the global objects that the
-// code uses as singletons (kept across scene loads by KeepGlobalObject), then loads AppGlobal.firstScene
-// (or the scene the player was asked to open).
+// code uses as singletons (kept across scene loads by KeepGlobalObject) and sets up the sound effects that they
+// keep, then loads AppGlobal.firstScene (or the scene the player was asked to open).
 using UnityEngine;
 
 namespace Player
@@ -22,6 +22,9 @@ namespace Player
 				GamePlayer.FillFields(child.AddComponent(type));
 			}
 			global.AddComponent<KeepGlobalObject>();
+			// The sound effects kept across scenes, at the volumes the player set.
+			SEManager.Setup();
+			SEManager.LoadStaticResources();
 		}
 
 		private void Start()

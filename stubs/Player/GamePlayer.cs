@@ -92,7 +92,8 @@ namespace Player
 		/// <summary>Builds a prefab from the prefab list: its object's components, then one child a further entry; null when the list has no such prefab.</summary>
 		public static GameObject BuildPrefab(string path)
 		{
-			if (!Scenes.Prefabs.TryGetValue(path, out var parts)) return null;
+			// A path of its own, else its folder's entry ("DIR/*"), for every prefab of that folder.
+			if (!Scenes.Prefabs.TryGetValue(path, out var parts) && !Scenes.Prefabs.TryGetValue(path.Substring(0, path.LastIndexOf('/') + 1) + "*", out parts)) return null;
 			Engine.BeginBuild();
 			try
 			{
@@ -104,6 +105,8 @@ namespace Player
 					if (i > 0) holder.transform.parent = go.transform;
 					foreach (var t in ComponentNames(parts[i]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
 				}
+				// A sound's clip is not here either: it is a blank (silent) one named for its prefab.
+				foreach (var source in added.OfType<AudioSource>().Where(a => a.clip == null)) source.clip = AudioClip.Create(go.name, 0, 2, 44100, false);
 				foreach (var c in added) FillFields(c);
 				return go;
 			}
@@ -170,6 +173,8 @@ namespace Player
 						if (inner != null) { f.SetValue(target, inner); if (depth < MaxDepth) FillFields(inner, owner, depth + 1); }
 						continue;
 					}
+					// A value that the scene sets ("true", a number).
+					if (part != null && ft.IsPrimitive) { f.SetValue(target, Convert.ChangeType(part, ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
 					if (cur is UnityEngine.Object uo ? (bool)uo : cur != null) continue;
 					// The scene's serialized strings, arrays and lists are never null: empty ones.
 					if (ft == typeof(string)) { f.SetValue(target, string.Empty); continue; }

@@ -23,7 +23,7 @@ namespace Player
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
-		/// prefab NAME of the prefab list, "@." the object itself.
+		/// prefab NAME of the prefab list, "@." the object itself. A field of a plain value gets the value given ("true", a number).
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
@@ -124,6 +124,8 @@ namespace Player
 			// [15] action game
 
 			// [16] sound, start-up screens
+			// A pop-up window (made when it opens) sounds as it opens.
+			{ "prefabGenericWindow.m_WindowOpenSE", "true" },
 		};
 
 		/// <summary>Component → the components that its object always carries too, where the code reads them from it.</summary>
@@ -136,7 +138,8 @@ namespace Player
 
 		/// <summary>
 		/// Resources path → the prefab that the code loads from it: the components of its object ("A+B"), then one
-		/// child object a further entry ("Name:A+B" names the object). A path not listed loads a blank object.
+		/// child object a further entry ("Name:A+B" names the object); "DIR/*" stands for each prefab of that folder that is
+		/// not listed itself. A path not listed loads a blank object.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
@@ -183,6 +186,8 @@ namespace Player
 			// [15] action game
 
 			// [16] sound, start-up screens
+			// Each sound effect (every prefab of its folder): an audio source with its clip.
+			{ "SE/AudioSources/*", new[] { "AudioSource" } },
 		};
 
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>

@@ -1,5 +1,7 @@
-// Part of the stand-in for the Unity engine: AudioSource, AudioClip and AudioListener (no sound; play state is kept and timed).
+// Part of the stand-in for the Unity engine: AudioSource, AudioClip and AudioListener (no sound; play state is kept and timed,
+// and each clip played is recorded and logged as "[sound] NAME").
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -45,6 +47,15 @@ namespace UnityEngine
 		public int priority { get; set; } = 128;
 		public float maxDistance { get; set; } = 500f;
 
+		/// <summary>The names of the clips played since the engine was reset, in order (what the device would have sounded).</summary>
+		public static readonly List<string> Played = new List<string>();
+		static void Record(AudioClip played)
+		{
+			if (played == null) return;
+			Played.Add(played.name);
+			Debug.Log("[sound] " + played.name);
+		}
+
 		float ClipLength { get { return clip != null ? clip.length : 0f; } }
 		float Elapsed { get { return m_run.startOffset + (Time.time - m_run.startTime) * Math.Abs(pitch); } }
 
@@ -82,6 +93,7 @@ namespace UnityEngine
 			m_run.paused = false;
 			m_run.startOffset = 0f;
 			m_run.startTime = Time.time;
+			Record(clip);
 		}
 		// The delay is in samples at 44.1 kHz.
 		public void Play(ulong delay)
@@ -89,8 +101,8 @@ namespace UnityEngine
 			Play();
 			m_run.startOffset = -(float)delay / 44100f;
 		}
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void PlayOneShot(AudioClip clip) { Record(clip); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Record(clip); }
 		public void Stop() { m_run.playing = false; m_run.paused = false; m_run.startOffset = 0f; }
 		public void Pause()
 		{
@@ -98,8 +110,8 @@ namespace UnityEngine
 			m_run.startOffset = Elapsed;
 			m_run.paused = true;
 		}
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Record(clip); }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { Record(clip); }
 	}
 
 	public enum FFTWindow { Rectangular = 0, Triangle = 1, Hamming = 2, Hanning = 3, Blackman = 4, BlackmanHarris = 5 }
