@@ -316,6 +316,14 @@ namespace Player
 		/// </summary>
 		public static bool Tap(string name)
 		{
+			// The device's own dialog is over the game: the tap is on it.
+			var dialog = DeviceDialog.Shown;
+			if (dialog != null)
+			{
+				if (dialog.Press(name)) return true;
+				Debug.Log("tap: no button " + name + " on the device's dialog, which is shown on top");
+				return false;
+			}
 			if (name.Contains('/'))
 			{
 				// A path to a control (its last names), else a row's.
@@ -461,10 +469,11 @@ namespace Player
 			return true;
 		}
 
-		/// <summary>The device's back key, pressed for one frame.</summary>
+		/// <summary>The device's back key, pressed for one frame; the device's own dialog, if one is shown, takes it and closes.</summary>
 		public static void Back()
 		{
-			Input.PressKey(KeyCode.Escape);
+			if (DeviceDialog.Shown != null) DeviceDialog.Shown.Cancel();
+			else Input.PressKey(KeyCode.Escape);
 			Frames(1);
 		}
 
@@ -508,13 +517,15 @@ namespace Player
 			return false;
 		}
 
-		/// <summary>The texts of every shown text component in the scene (templates aside), one "path: text" a line.</summary>
+		/// <summary>The texts of every shown text component in the scene (templates aside), one "path: text" a line; then the device's dialog, if one is shown.</summary>
 		public static List<string> Dump()
 		{
 			var lines = new List<string>();
 			foreach (var c in AllComponents().Where(c => Shown(c.gameObject)))
 				foreach (var h in TextHolders(c))
 					lines.Add(PathOf(c.transform) + ": " + h.Key());
+			var dialog = DeviceDialog.Shown;
+			if (dialog != null) lines.Add("(device dialog): " + dialog.Message + " [" + string.Join("] [", dialog.Buttons) + "]");
 			return lines;
 		}
 

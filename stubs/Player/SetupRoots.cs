@@ -13,8 +13,23 @@ namespace Player
 	{
 		private void Start()
 		{
+			var observer = new GameObject("IAPObserver");
+			observer.AddComponent<IAPObserver>();
+			DontDestroyOnLoad(observer);
 			Debug.Log("IAPSetup: no store; purchases answer unpaid");
 			SceneManager.LoadLevel("StartupCheck");
+		}
+	}
+
+	/// <summary>
+	/// The store's observer object ("IAPObserver"), which the device also answers the quit dialog to
+	/// (NativeService.QuitApplicationDialogue): its positive button, YES, quits the application.
+	/// </summary>
+	public class IAPObserver : MonoBehaviour
+	{
+		private void QuitApplication(string button)
+		{
+			if (button == "YES") Application.Quit();
 		}
 	}
 

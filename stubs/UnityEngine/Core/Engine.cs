@@ -37,7 +37,8 @@ namespace UnityEngine
 		{
 			foreach (var go in RootObjects()) DestroyNow(go);
 			s_objects.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroys.Clear();
-			s_deferredAwake.Clear(); s_loads.Clear(); s_loadOps.Clear(); Exceptions.Clear(); LoadedScenes.Clear(); AudioSource.Played.Clear();
+			s_deferredAwake.Clear(); s_loads.Clear(); s_loadOps.Clear(); Exceptions.Clear(); LoadedScenes.Clear();
+			AudioSource.Played.Clear(); DeviceDialog.Shown = null;
 			Time.Reset();
 			Application.loadedLevelName = string.Empty;
 		}
