@@ -113,6 +113,28 @@ public class StartSequenceReq {
 	}
 
 	/// <summary>
+	/// KCIDInput: the KCID and password of an account the player already has; the reply says whether
+	/// they fit one.
+	/// </summary>
+	public static ServerWebRequest callDelegate_KCIDInput(bool isTerminator, string kcid, string password,
+	                                                      ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {
+		WWWForm wwwform = new WWWForm();
+		wwwform.AddField("kc_id",    (kcid != null) ? kcid : string.Empty);
+		wwwform.AddField("password", (password != null) ? password : string.Empty);
+		return new ServerWebRequest(AuthURL("KCIDInput.do"), wwwform, ServerComWork.hsHeader,
+		                            dlgt, ServerConst.RESPONSE_TYPE.KCIDInput, isTerminator, errDlgt);
+	}
+
+	public static void Parse_KCIDInput(string jstr, CIResponse resp) {
+		try{
+			ServerUtility.CheckResultCode(new ServerSimpleJSON(jstr, true).parse(), resp);
+		} catch(System.Exception e) {
+			resp.res_code = ServerConst.GetUnknownErrorCode();
+			resp.error = (e != null) ? e.Message : string.Empty;
+		}
+	}
+
+	/// <summary>
 	/// WorldList: the worlds an account can play in.
 	/// </summary>
 	public static ServerWebRequest callDelegate_WorldList(bool isTerminator, ServerWebRequest.ResponseDelegate dlgt, ServerWebRequest.ErrorDelegate errDlgt) {

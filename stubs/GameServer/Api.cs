@@ -28,6 +28,8 @@ namespace GameServer
 		public const int ErrNoWorld = 10402;
 		/// <summary>The player's name is empty or another player's.</summary>
 		public const int ErrNameRefused = 10403;
+		/// <summary>The typed KCID and password fit no account (the player may type them again).</summary>
+		public const int ErrWrongAccount = 10404;
 
 		/// <summary>Every X.do this server answers: the methods of Api marked with [Route].</summary>
 		public static readonly Dictionary<string, Func<Call, Dictionary<string, object>>> Routes = FindRoutes();
@@ -99,6 +101,14 @@ namespace GameServer
 			c.State.Accounts.Add(new Account { Kcid = kcid, Password = password, Uuid = c.Str("uuid") });
 			return Ok().With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1").With("act_port", "0").With("user_id", -1)
 				.With("serial_id", c.State.Accounts.Count.ToString("D8")).With("mail_address", string.Empty);
+		}
+
+		// An account the player already has, typed on the account screen: a wrong KCID or password is refused.
+		[Route("KCIDInput.do")]
+		static Dictionary<string, object> KCIDInput(Call c)
+		{
+			if (!c.State.Accounts.Any(x => x.Kcid == c.Str("kc_id") && x.Password == c.Str("password"))) return Error(ErrWrongAccount, "wrong ID or password");
+			return Ok();
 		}
 
 		static JsonArray Worlds(Call c) { return c.State.Seed["worlds"]?.AsArray() ?? new JsonArray(); }

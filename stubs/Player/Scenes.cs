@@ -126,6 +126,10 @@ namespace Player
 			// [16] sound, start-up screens
 			// A pop-up window (made when it opens) sounds as it opens.
 			{ "prefabGenericWindow.m_WindowOpenSE", "true" },
+			// The account and name fields of the start-up screens.
+			{ "KCIDEntry.m_kcid", "KCID:UITextField" },
+			{ "KCIDEntry.m_password", "Password:UITextField" },
+			{ "UserNameEntry.m_name", "Name:UITextField" },
 		};
 
 		/// <summary>Component → the components that its object always carries too, where the code reads them from it.</summary>
@@ -208,13 +212,13 @@ namespace Player
 			{ "preboot", new[] { "PreBoot" } },
 			{ "bootstrap", new[] { "Player.BootstrapRoot" } },
 			{ "IAPSetup", new[] { "Player.IAPSetupRoot" } },
-			{ "LoadAsset", new[] { "Player.LoadAssetRoot" } },
+			{ "LoadAsset", new[] { "LoadAsset" } },
 			{ "SceneTransition", new[] { "SceneTransitionScript" } },
 			{ "StartupCheck", new[] { "StartupCheckSequence" } },
 			{ "title", new[] { "TitleControl" } },
-			{ "KCIDEntry", new[] { "Player.KCIDEntryRoot" } },
-			{ "WorldSelect", new[] { "Player.WorldSelectRoot" } },
-			{ "UserNameEntry", new[] { "Player.UserNameEntryRoot" } },
+			{ "KCIDEntry", new[] { "KCIDEntry" } },
+			{ "WorldSelect", new[] { "WorldSelect" } },
+			{ "UserNameEntry", new[] { "UserNameEntry" } },
 			{ "AccountTop", new[] { "UserInfoApplicationScirpt" } },
 			{ "HomeSelect", new[] { "EnterAreaScript" } },
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
