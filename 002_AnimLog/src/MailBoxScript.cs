@@ -64,6 +64,9 @@ public class MailBoxScript : MonoBehaviour
 				
 		instantiateWindow();
 		
+		// The address book, which the compose window offers and the pickup list is checked against.
+		new MailUpdater.MailAddressBook(null, (Dictionary<string, object> dict) => { SetAddressBook(new MailParser.AddressBook(dict)); }, null);
+		
 		string mailTarget = string.Empty;
 		AppGlobal.GetMailTarget(ref mailTarget);
 		if(mailTarget != string.Empty)

@@ -56,10 +56,15 @@ public class TextWriterScript : MonoBehaviour
 			yield return new WaitForSeconds( m_WaitForSeconds );
 		}
 
-		// Without listClear the same queue is written again on the next WriteText.
+		// Without listClear the same queue is written again on the next WriteText. With it the
+		// lists are emptied but the fonts stay, as in Remove, so that writing an empty queue later
+		// (a folder with no mail) still clears their textures.
 		if( listClear )
 		{
-			m_SharedSystemFontDictionary.Clear();
+			foreach( var pair in m_SharedSystemFontDictionary )
+			{
+				pair.Value.Clear();
+			}
 		}
 
 		Writing = false;

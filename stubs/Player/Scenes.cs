@@ -118,6 +118,9 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 
 			// [13] mail, presents, auction, ruins
+			// The mail compose window's address book rows, and the address book window's check-box rows.
+			{ "MailNewWindowScript.m_AddressItemPrefab", "UIListItem" },
+			{ "MailAddressBookScript.m_ListItemPrefab", "UIListItemContainer+UIStateToggleBtn" },
 
 			// [14] unit edit, status
 
@@ -177,6 +180,10 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 
 			// [13] mail, presents, auction, ruins
+			{ "SIM/Mail/MailNewWindowPrefab", new[] { "MailNewWindowScript" } },
+			{ "SIM/Mail/MailShowWindowPrefab", new[] { "MailShowWindowScript" } },
+			{ "SIM/Mail/MailMessageWindowPrefab", new[] { "MailMessageWindowScript" } },
+			{ "SIM/Mail/MailAddressBookPrefab", new[] { "MailAddressBookScript" } },
 
 			// [14] unit edit, status
 
