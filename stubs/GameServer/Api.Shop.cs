@@ -552,8 +552,8 @@ namespace GameServer
 			var items = all.Skip(page * ShopPresentPage).Take(ShopPresentPage).Select(p =>
 			{
 				var d = new Dictionary<string, object> { { "present_id", p.Id }, { "type", 1 }, { "title", p.Title }, { "desc", p.Desc } };
+				// Other kinds carry no picture: the client's picture kinds are commanders (CSimPresentListChallengeMessage).
 				if (p.Kind == "monster") d["monster"] = ShopMonsterJson(w, p.MId, null, p.Id);
-				else d["texture"] = new Dictionary<string, object> { { "type", p.Kind == "ticket" ? 2 : 1 } };
 				return (object)d;
 			}).ToList();
 			return Ok().With("page", page).With("page_max", pageMax).With("presents", items);

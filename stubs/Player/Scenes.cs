@@ -121,6 +121,13 @@ namespace Player
 			// The mail compose window's address book rows, and the address book window's check-box rows.
 			{ "MailNewWindowScript.m_AddressItemPrefab", "UIListItem" },
 			{ "MailAddressBookScript.m_ListItemPrefab", "UIListItemContainer+UIStateToggleBtn" },
+			// A present's check box tells its row; the sort window's two choice lists (conditions 0-8, order oldest / newest first).
+			{ "PresentListItemScript.m_CheckButton", "m_CheckButton:UIStateToggleBtn>TapCheck" },
+			{ "PresentSortWindowManagerScript.ConditionsFilterObj", "ConditionsFilter:PresentFilerWindowScript" },
+			{ "PresentSortWindowManagerScript.OrderFilterObj", "OrderFilter:PresentFilerWindowScript" },
+			{ "ConditionsFilter.m_Buttons", "Condition0:UIRadioBtn,Condition1:UIRadioBtn,Condition2:UIRadioBtn,Condition3:UIRadioBtn,Condition4:UIRadioBtn,"
+				+ "Condition5:UIRadioBtn,Condition6:UIRadioBtn,Condition7:UIRadioBtn,Condition8:UIRadioBtn" },
+			{ "OrderFilter.m_Buttons", "OldestFirst:UIRadioBtn,NewestFirst:UIRadioBtn" },
 
 			// [14] unit edit, status
 
@@ -184,6 +191,9 @@ namespace Player
 			{ "SIM/Mail/MailShowWindowPrefab", new[] { "MailShowWindowScript" } },
 			{ "SIM/Mail/MailMessageWindowPrefab", new[] { "MailMessageWindowScript" } },
 			{ "SIM/Mail/MailAddressBookPrefab", new[] { "MailAddressBookScript" } },
+			{ "SIM/Present/PresentListItem", new[] { "UIListItemContainer+PresentListItemScript" } },
+			{ "SIM/Present/PresentSortWindow", new[] { "PresentSortWindowManagerScript" } },
+			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
 			// [14] unit edit, status
 
@@ -260,6 +270,7 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 
 			// [13] mail, presents, auction, ruins
+			{ "Present", new[] { "PresentApplicationScript" } },
 
 			// [14] unit edit, status
 

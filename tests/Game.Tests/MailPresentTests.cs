@@ -54,5 +54,40 @@ namespace Game.Tests
 			Assert.Equal(2, m_server.Log.Count(l => l == "MailDelete.do 0"));
 			Assert.Empty(Engine.Exceptions);
 		}
+	
+
+		// The titles of the present rows shown, top first.
+		static string[] PresentTitles()
+		{
+			const string row = "PresentListItem(Clone)/m_PresentTitle: ";
+			return Player.GamePlayer.Dump().Where(l => l.Contains(row)).Select(l => l.Substring(l.IndexOf(row) + row.Length)).ToArray();
+		}
+
+		[Fact]
+		public void ThePresentBoxPagesAndSortsItsPresentsAndReceivesOneThenSeveral()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Play("frames 5 tap Present");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Present", 100));
+			Play("frames 100");
+			Assert.True(Shows("PresentApplicationScript/m_PageNumber: 1/2"));
+			Assert.Equal(new[] { "Login bonus", "Crystals", "Pack tickets", "Day 1", "Day 2", "Day 3", "Day 4", "Day 5", "Day 6", "Day 7" }, PresentTitles());
+			Play("tap TapNext frames 30");
+			Assert.Equal(new[] { "Day 8" }, PresentTitles());
+			Play("tap TapPage frames 5 text m_Ui_EditComment 1 tap TapOK frames 30");
+			Assert.True(Shows("PresentApplicationScript/m_PageNumber: 1/2"));
+
+			Play("tap \"Login bonus/TapGet\" frames 60");
+			Assert.Equal(new[] { "PresentGetConfirm.do 0", "PresentGet.do 0" }, m_server.Log.Where(l => l.StartsWith("PresentGet")));
+			Assert.Equal(new[] { "Crystals", "Pack tickets", "Day 1" }, PresentTitles().Take(3));
+			Assert.True(Shows("PresentApplicationScript/m_PageNumber: 1/1"));
+			Play("tap Crystals/m_CheckButton tap \"Pack tickets/m_CheckButton\" tap TapMultiGet frames 60");
+			Assert.Equal(new[] { "PresentMultiGetConfirm.do 0", "PresentMultiGet.do 0" }, m_server.Log.Where(l => l.StartsWith("PresentMulti")));
+			Assert.Equal(8, PresentTitles().Length);
+
+			Play("tap TapSort frames 5 tap NewestFirst tap TapOK frames 30");
+			Assert.Equal("Day 8", PresentTitles().First());
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
