@@ -5,6 +5,8 @@ using UnityEngine;
 /// </summary>
 public class AuctionBidInfoSellBeforeScript : MonoBehaviour
 {
+	public UIButton		m_Button = null;		// the sell button, which calls Tap
+
 	protected SIM_Monster			m_Monster = null;
 	protected SIM_AuctionInfoMerge	m_AuctionInfo = null;
 	protected System.Action			m_ButtonTapped = null;

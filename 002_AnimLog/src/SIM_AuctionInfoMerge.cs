@@ -15,5 +15,6 @@ public class SIM_AuctionInfoMerge
 
 	public long		auction_id = -1;	// オークションID (-1:未出品)
 	public int		bid_num;			// 入札数
+	public int		bid_price;			// the current price
 	public byte		bid_state;			// 入札状態 (AUCTION_STATE)
 }

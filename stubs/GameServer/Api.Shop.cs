@@ -702,6 +702,26 @@ namespace GameServer
 				.With("bid_monsters", w.Lots.Where(l => l.Bidders.Contains(me)).Select(l => (object)ShopLotJson(c, l)).ToList());
 		}
 
+		// The lots up for bids (the auction's lineup), in the bidding list's form.
+		[Route("AuctionMonsterSellList.do")]
+		static Dictionary<string, object> ShopAuctionMonsterSellList(Call c)
+		{
+			var w = ShopW(c); long now = ShopNowMs();
+			return Ok().With("server_tm", now).With("bid_monsters", w.Lots.Where(l => l.DeadlineMs > now).Select(l => (object)ShopLotJson(c, l)).ToList());
+		}
+
+		// The account's monsters, each with the lot it is in (auction_id -1 when none) and that lot's bids.
+		[Route("AuctionUserMonster.do")]
+		static Dictionary<string, object> ShopAuctionUserMonster(Call c)
+		{
+			var a = ShopA(c); var w = ShopW(c);
+			return Ok().With("monsters", a.Monsters.Select(m => (object)new Dictionary<string, object>
+			{
+				{ "monster", ShopMonsterJson(w, m.MId, m) }, { "auction_id", m.AuctionId },
+				{ "bid_num", w.Lots.FirstOrDefault(l => l.AuctionId == m.AuctionId)?.BidNum ?? 0 },
+			}).ToList());
+		}
+
 		// ================================================================ mail (an address is a player name)
 
 		static Dictionary<string, object> ShopMailRow(ShopMail m)

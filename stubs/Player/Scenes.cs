@@ -128,6 +128,18 @@ namespace Player
 			{ "ConditionsFilter.m_Buttons", "Condition0:UIRadioBtn,Condition1:UIRadioBtn,Condition2:UIRadioBtn,Condition3:UIRadioBtn,Condition4:UIRadioBtn,"
 				+ "Condition5:UIRadioBtn,Condition6:UIRadioBtn,Condition7:UIRadioBtn,Condition8:UIRadioBtn" },
 			{ "OrderFilter.m_Buttons", "OldestFirst:UIRadioBtn,NewestFirst:UIRadioBtn" },
+			// The auction's lineup row: its card, skill texts (three skills) and the panel of each mode, whose button calls the panel's Tap.
+			{ "AuctionApplicationScript.m_LineupCardPrefab", "UIListItemContainer+AuctionLineupCardScript" },
+			{ "AuctionLineupCardScript.m_SkillNameText", "SkillName0:SystemText_Active2Script,SkillName1:SystemText_Active2Script,SkillName2:SystemText_Active2Script" },
+			{ "AuctionLineupCardScript.m_SkillLvText", "SkillLv0:SpriteText,SkillLv1:SpriteText,SkillLv2:SpriteText" },
+			{ "AuctionLineupCardScript.m_SkillLvValueText", "SkillLvValue0:SpriteText,SkillLvValue1:SpriteText,SkillLvValue2:SpriteText" },
+			{ "AuctionCardPrefabs.m_MonsterCardPrefab", "@SIM/CardMini/Prefabs/MonsterCardMiniPrefab" },
+			{ "AuctionCardPrefabs.m_PrefabBid", "AuctionBidInfoBidScript" },
+			{ "AuctionCardPrefabs.m_PrefabSellBefore", "AuctionBidInfoSellBeforeScript" },
+			{ "AuctionCardPrefabs.m_PrefabSellAfter", "AuctionBidInfoSellAfterScript" },
+			{ "AuctionCardPrefabs.m_PrefabSellAfterBid", "AuctionBidInfoSellAfterBidScript" },
+			{ "AuctionBidInfoBidScript.m_Button", "BidButton:UIButton>Tap" },
+			{ "AuctionBidInfoSellBeforeScript.m_Button", "SellButton:UIButton>Tap" },
 
 			// [14] unit edit, status
 
@@ -271,6 +283,7 @@ namespace Player
 
 			// [13] mail, presents, auction, ruins
 			{ "Present", new[] { "PresentApplicationScript" } },
+			{ "AuctionTop", new[] { "AuctionApplicationScript" } },
 
 			// [14] unit edit, status
 

@@ -89,5 +89,39 @@ namespace Game.Tests
 			Assert.Equal("Day 8", PresentTitles().First());
 			Assert.Empty(Engine.Exceptions);
 		}
+	
+
+		// The current price of each lot shown, top first.
+		static string[] LotPrices()
+		{
+			const string price = "m_PrefabBid(Clone)/m_PriceText: ";
+			return Player.GamePlayer.Dump().Where(l => l.Contains(price)).Select(l => l.Substring(l.IndexOf(price) + price.Length)).ToArray();
+		}
+
+		[Fact]
+		public void TheAuctionRefusesABidUnderThePriceTakesAHigherOneAndListsAMonsterPutUpForSaleAfterItsFee()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Play("frames 5 tap AuctionTop");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AuctionTop", 100));
+			Play("frames 60");
+			Assert.Equal(new[] { "30" }, LotPrices());
+
+			Play("text m_PriceField 20 tap 1/BidButton frames 30");
+			Assert.Contains("AuctionBid.do 10011", m_server.Log);
+			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: the bid is too low"));
+			Play("tap OkButton frames 5 text m_PriceField 40 tap 1/BidButton frames 30");
+			Assert.Contains("AuctionBid.do 0", m_server.Log);
+			Assert.Equal(new[] { "40" }, LotPrices());
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabBid(Clone)/m_BidNumText: 1"));
+
+			// One of the player's monsters, at 100: the fee (5%) is shown before it is put up.
+			Play("tap TapSell frames 30 text m_PriceField 100 tap 1/SellButton frames 30");
+			Assert.True(Shows("AuctionApplicationScript/GenericWindow(Clone)/m_SystemFontSprite: 5"));
+			Play("tap OkButton frames 60");
+			Assert.Equal(new[] { "AuctionCommissionFee.do 0", "AuctionSell.do 0" }, m_server.Log.Where(l => l.StartsWith("AuctionCommissionFee") || l.StartsWith("AuctionSell")));
+			Assert.Equal(new[] { "40", "100" }, LotPrices());
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
