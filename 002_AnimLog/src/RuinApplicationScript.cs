@@ -405,9 +405,9 @@ public class RuinApplicationScript : MonoBehaviour
     IEnumerator RequestGetPrize(long ruins_id)
     {
         yield return StartCoroutine(Access(GetPrizeRequestDlgt, ruins_id));
-        // Also true on failure, since the delegate always creates a response; prize_str may then
-        // be null.
-        if (m_getPrizeRespData != null)
+        // The delegate always creates a response: a refused claim (no prize) has no prize_str and
+        // opens no window; the common error dialog tells why.
+        if (m_getPrizeRespData != null && m_getPrizeRespData.res_code == ServerConst.COMPLETE_CODE)
         {
             string item_text = m_getPrizeRespData.m_data.prize_str.Replace("<BR>", "\n");
             m_ExaminationResultWindow = createExaminationResultWindow(item_text);

@@ -589,7 +589,7 @@ namespace GameServer
 				.With("ruins_list", shown.Skip((page - 1) * RuinsPerPage).Take(RuinsPerPage).Select(r => (object)RuinRow(c, t, r)).ToList());
 		}
 
-		// The prize of a captured ruin (status 4): its resources are added, and the ruin leaves the list.
+		// The prize of a captured ruin (status 4): its resources are added, and the ruin leaves the list. A ruin with no prize is refused.
 		[Route("RuinsGetPrize.do")]
 		static Dictionary<string, object> RuinsGetPrize(Call c)
 		{
@@ -599,7 +599,8 @@ namespace GameServer
 			var r = m.Ruins.FirstOrDefault(x => (long)x["ruins_id"] == id);
 			if (r == null || t.RuinsTaken.Contains(id)) return Error(ErrTownNoRuin, "no such ruin");
 			if (t.RuinStatus[id] != 4) return Error(ErrTownNoRuin, "the ruin is not captured yet");
-			var p = (r["prize"]?.AsArray() ?? new JsonArray(0, 0, 0)).Select(x => (int)x).ToArray();
+			if (r["prize"] == null) return Error(ErrTownNoRuin, "the ruin has no prize");
+			var p = r["prize"].AsArray().Select(x => (int)x).ToArray();
 			int max = ShigenMax(m, t);
 			t.Wood = Math.Min(max, t.Wood + p[0]); t.Stone = Math.Min(max, t.Stone + p[1]); t.Iron = Math.Min(max, t.Iron + p[2]);
 			t.RuinsTaken.Add(id);

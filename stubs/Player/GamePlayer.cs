@@ -100,9 +100,20 @@ namespace Player
 				var added = new List<Component>();
 				for (int i = 0; i < parts.Length; i++)
 				{
-					var holder = i == 0 ? go : new GameObject(ObjectName(parts[i]));
+					// "part>Method": the child's control, when used, sends Method to the prefab's component that has it.
+					var part = parts[i].Split('>');
+					var holder = i == 0 ? go : new GameObject(ObjectName(part[0]));
 					if (i > 0) holder.transform.parent = go.transform;
-					foreach (var t in ComponentNames(parts[i]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null))
+					{
+						var c = Add(holder, t);
+						added.Add(c);
+						if (part.Length > 1 && c is AutoSpriteControlBase control)
+						{
+							control.scriptWithMethodToInvoke = go.GetComponents<MonoBehaviour>().First(m => HasMethod(m, part[1]));
+							control.methodToInvoke = part[1];
+						}
+					}
 				}
 				foreach (var c in added) FillFields(c);
 				return go;

@@ -140,6 +140,8 @@ namespace Player
 			{ "AuctionCardPrefabs.m_PrefabSellAfterBid", "AuctionBidInfoSellAfterBidScript" },
 			{ "AuctionBidInfoBidScript.m_Button", "BidButton:UIButton>Tap" },
 			{ "AuctionBidInfoSellBeforeScript.m_Button", "SellButton:UIButton>Tap" },
+			// A generic window's text, which windows find by its object's name.
+			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 
 			// [14] unit edit, status
 
@@ -158,7 +160,8 @@ namespace Player
 
 		/// <summary>
 		/// Resources path → the prefab that the code loads from it: the components of its object ("A+B"), then one
-		/// child object a further entry ("Name:A+B" names the object). A path not listed loads a blank object.
+		/// child object a further entry ("Name:A+B" names the object; "...>Method" makes its control send Method to the
+		/// prefab's component that has it, as the prefab wires it). A path not listed loads a blank object.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
@@ -181,7 +184,7 @@ namespace Player
 			{ "SIM/CardMini/Prefabs/MonsterCardMiniPrefab", new[] { "CardMiniMonsterInitializeScript" } },
 			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
-			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },
+			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript", "ExaminationButton:UIButton>TapExamination" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
 			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
 			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },

@@ -117,10 +117,30 @@ namespace Game.Tests
 
 			// One of the player's monsters, at 100: the fee (5%) is shown before it is put up.
 			Play("tap TapSell frames 30 text m_PriceField 100 tap 1/SellButton frames 30");
-			Assert.True(Shows("AuctionApplicationScript/GenericWindow(Clone)/m_SystemFontSprite: 5"));
+			Assert.True(Shows("AuctionApplicationScript/GenericWindow(Clone)/SimpleSpriteSystemFont: 5"));
 			Play("tap OkButton frames 60");
 			Assert.Equal(new[] { "AuctionCommissionFee.do 0", "AuctionSell.do 0" }, m_server.Log.Where(l => l.StartsWith("AuctionCommissionFee") || l.StartsWith("AuctionSell")));
 			Assert.Equal(new[] { "40", "100" }, LotPrices());
+			Assert.Empty(Engine.Exceptions);
+		}
+	
+
+		[Fact]
+		public void ACapturedRuinsPrizeIsClaimedOnceAndARuinWithNoPrizeIsRefused()
+		{
+			OpenFromCity("PushRuinButton", "RuinList");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("m_RuinTitle: Sunken Shrine")), 200));
+			// A second tap while the prize is shown sends nothing.
+			Play("tap \"Sunken Shrine/ExaminationButton\" frames 30 tap \"Sunken Shrine/ExaminationButton\" frames 30");
+			Assert.Equal(new[] { "RuinsGetPrize.do 0" }, m_server.Log.Where(l => l.StartsWith("RuinsGetPrize")));
+			Assert.True(Shows("RuinApplicationScript/GenericWindow(Clone)/SimpleSpriteSystemFont: Wood 400 / Stone 400 / Iron 200"));
+			Play("tap OkButton frames 30");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("m_RuinTitle: Sunken Shrine") || l.Contains("GenericWindow"));
+
+			Play("tap \"Broken Tower/ExaminationButton\" frames 30");
+			Assert.Contains("RuinsGetPrize.do " + GameServer.Api.ErrTownNoRuin, m_server.Log);
+			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: the ruin has no prize"));
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("GenericWindow(Clone)/SimpleSpriteSystemFont"));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
