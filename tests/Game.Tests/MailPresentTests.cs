@@ -54,7 +54,6 @@ namespace Game.Tests
 			Assert.Equal(2, m_server.Log.Count(l => l == "MailDelete.do 0"));
 			Assert.Empty(Engine.Exceptions);
 		}
-	
 
 		// The titles of the present rows shown, top first.
 		static string[] PresentTitles()
@@ -89,7 +88,6 @@ namespace Game.Tests
 			Assert.Equal("Day 8", PresentTitles().First());
 			Assert.Empty(Engine.Exceptions);
 		}
-	
 
 		// The current price of each lot shown, top first.
 		static string[] LotPrices()
@@ -123,7 +121,6 @@ namespace Game.Tests
 			Assert.Equal(new[] { "40", "100" }, LotPrices());
 			Assert.Empty(Engine.Exceptions);
 		}
-	
 
 		[Fact]
 		public void ACapturedRuinsPrizeIsClaimedOnceAndARuinWithNoPrizeIsRefused()
