@@ -552,8 +552,8 @@ namespace GameServer
 			var items = all.Skip(page * ShopPresentPage).Take(ShopPresentPage).Select(p =>
 			{
 				var d = new Dictionary<string, object> { { "present_id", p.Id }, { "type", 1 }, { "title", p.Title }, { "desc", p.Desc } };
+				// Other kinds carry no picture: the client's picture kinds are commanders (CSimPresentListChallengeMessage).
 				if (p.Kind == "monster") d["monster"] = ShopMonsterJson(w, p.MId, null, p.Id);
-				else d["texture"] = new Dictionary<string, object> { { "type", p.Kind == "ticket" ? 2 : 1 } };
 				return (object)d;
 			}).ToList();
 			return Ok().With("page", page).With("page_max", pageMax).With("presents", items);
@@ -700,6 +700,26 @@ namespace GameServer
 			var w = ShopW(c); int me = c.Account.UserId;
 			return Ok().With("server_tm", ShopNowMs())
 				.With("bid_monsters", w.Lots.Where(l => l.Bidders.Contains(me)).Select(l => (object)ShopLotJson(c, l)).ToList());
+		}
+
+		// The lots up for bids (the auction's lineup), in the bidding list's form.
+		[Route("AuctionMonsterSellList.do")]
+		static Dictionary<string, object> ShopAuctionMonsterSellList(Call c)
+		{
+			var w = ShopW(c); long now = ShopNowMs();
+			return Ok().With("server_tm", now).With("bid_monsters", w.Lots.Where(l => l.DeadlineMs > now).Select(l => (object)ShopLotJson(c, l)).ToList());
+		}
+
+		// The account's monsters, each with the lot it is in (auction_id -1 when none) and that lot's bids.
+		[Route("AuctionUserMonster.do")]
+		static Dictionary<string, object> ShopAuctionUserMonster(Call c)
+		{
+			var a = ShopA(c); var w = ShopW(c);
+			return Ok().With("monsters", a.Monsters.Select(m => (object)new Dictionary<string, object>
+			{
+				{ "monster", ShopMonsterJson(w, m.MId, m) }, { "auction_id", m.AuctionId },
+				{ "bid_num", w.Lots.FirstOrDefault(l => l.AuctionId == m.AuctionId)?.BidNum ?? 0 },
+			}).ToList());
 		}
 
 		// ================================================================ mail (an address is a player name)

@@ -118,6 +118,30 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 
 			// [13] mail, presents, auction, ruins
+			// The mail compose window's address book rows, and the address book window's check-box rows.
+			{ "MailNewWindowScript.m_AddressItemPrefab", "UIListItem" },
+			{ "MailAddressBookScript.m_ListItemPrefab", "UIListItemContainer+UIStateToggleBtn" },
+			// A present's check box tells its row; the sort window's two choice lists (conditions 0-8, order oldest / newest first).
+			{ "PresentListItemScript.m_CheckButton", "m_CheckButton:UIStateToggleBtn>TapCheck" },
+			{ "PresentSortWindowManagerScript.ConditionsFilterObj", "ConditionsFilter:PresentFilerWindowScript" },
+			{ "PresentSortWindowManagerScript.OrderFilterObj", "OrderFilter:PresentFilerWindowScript" },
+			{ "ConditionsFilter.m_Buttons", "Condition0:UIRadioBtn,Condition1:UIRadioBtn,Condition2:UIRadioBtn,Condition3:UIRadioBtn,Condition4:UIRadioBtn,"
+				+ "Condition5:UIRadioBtn,Condition6:UIRadioBtn,Condition7:UIRadioBtn,Condition8:UIRadioBtn" },
+			{ "OrderFilter.m_Buttons", "OldestFirst:UIRadioBtn,NewestFirst:UIRadioBtn" },
+			// The auction's lineup row: its card, skill texts (three skills) and the panel of each mode, whose button calls the panel's Tap.
+			{ "AuctionApplicationScript.m_LineupCardPrefab", "UIListItemContainer+AuctionLineupCardScript" },
+			{ "AuctionLineupCardScript.m_SkillNameText", "SkillName0:SystemText_Active2Script,SkillName1:SystemText_Active2Script,SkillName2:SystemText_Active2Script" },
+			{ "AuctionLineupCardScript.m_SkillLvText", "SkillLv0:SpriteText,SkillLv1:SpriteText,SkillLv2:SpriteText" },
+			{ "AuctionLineupCardScript.m_SkillLvValueText", "SkillLvValue0:SpriteText,SkillLvValue1:SpriteText,SkillLvValue2:SpriteText" },
+			{ "AuctionCardPrefabs.m_MonsterCardPrefab", "@SIM/CardMini/Prefabs/MonsterCardMiniPrefab" },
+			{ "AuctionCardPrefabs.m_PrefabBid", "AuctionBidInfoBidScript" },
+			{ "AuctionCardPrefabs.m_PrefabSellBefore", "AuctionBidInfoSellBeforeScript" },
+			{ "AuctionCardPrefabs.m_PrefabSellAfter", "AuctionBidInfoSellAfterScript" },
+			{ "AuctionCardPrefabs.m_PrefabSellAfterBid", "AuctionBidInfoSellAfterBidScript" },
+			{ "AuctionBidInfoBidScript.m_Button", "BidButton:UIButton>Tap" },
+			{ "AuctionBidInfoSellBeforeScript.m_Button", "SellButton:UIButton>Tap" },
+			// A generic window's text, which windows find by its object's name.
+			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 
 			// [14] unit edit, status
 
@@ -142,7 +166,8 @@ namespace Player
 
 		/// <summary>
 		/// Resources path → the prefab that the code loads from it: the components of its object ("A+B"), then one
-		/// child object a further entry ("Name:A+B" names the object); "DIR/*" stands for each prefab of that folder that is
+		/// child object a further entry ("Name:A+B" names the object; "...>Method" makes its control send Method to the
+		/// prefab's component that has it, as the prefab wires it); "DIR/*" stands for each prefab of that folder that is
 		/// not listed itself. A path not listed loads a blank object.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
@@ -166,7 +191,7 @@ namespace Player
 			{ "SIM/CardMini/Prefabs/MonsterCardMiniPrefab", new[] { "CardMiniMonsterInitializeScript" } },
 			{ "SIM/Mail/MailBoxListItemPrefab", new[] { "UIListItemContainer+MailListItemScript" } },
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
-			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },
+			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript", "ExaminationButton:UIButton>TapExamination" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
 			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
 			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
@@ -184,6 +209,13 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 
 			// [13] mail, presents, auction, ruins
+			{ "SIM/Mail/MailNewWindowPrefab", new[] { "MailNewWindowScript" } },
+			{ "SIM/Mail/MailShowWindowPrefab", new[] { "MailShowWindowScript" } },
+			{ "SIM/Mail/MailMessageWindowPrefab", new[] { "MailMessageWindowScript" } },
+			{ "SIM/Mail/MailAddressBookPrefab", new[] { "MailAddressBookScript" } },
+			{ "SIM/Present/PresentListItem", new[] { "UIListItemContainer+PresentListItemScript" } },
+			{ "SIM/Present/PresentSortWindow", new[] { "PresentSortWindowManagerScript" } },
+			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
 			// [14] unit edit, status
 
@@ -262,6 +294,8 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 
 			// [13] mail, presents, auction, ruins
+			{ "Present", new[] { "PresentApplicationScript" } },
+			{ "AuctionTop", new[] { "AuctionApplicationScript" } },
 
 			// [14] unit edit, status
 
