@@ -114,6 +114,8 @@ namespace Player
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			// The prize window's separator row between its texts.
+			{ "PrizeWindowScript.m_Line", "Line:UIListItemContainer" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
@@ -173,6 +175,7 @@ namespace Player
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 

@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>The arena's jobs from its top: prizes, unit entry, the modes, the point shop, rankings and the replays.</summary>
+	public class ArenaTests : ThroughServer
+	{
+		// The city's menu, then the arena top with its modes listed.
+		void OpenArena()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("ArenaTop");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ArenaTop", 100));
+			Player.GamePlayer.Frames(100);
+		}
+
+		static bool Shows(string end) { return Player.GamePlayer.Dump().Any(l => l.EndsWith(end)); }
+
+		[Fact]
+		public void ThePrizeWindowShowsThePrizeWithThePlayersPlace()
+		{
+			OpenArena();
+			Player.GamePlayer.Tap("TapPrize");
+			Assert.True(Engine.RunUntil(() => Shows("Text: You are at place 4 with 0 points."), 100));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("PrizeWindow(Clone)/") && l.EndsWith("Text: Weekly prize"));
+			Assert.Contains("ArenaPrize.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+}
