@@ -116,6 +116,9 @@ namespace Player
 			// [11] arena
 			// The prize window's separator row between its texts.
 			{ "PrizeWindowScript.m_Line", "Line:UIListItemContainer" },
+			// The unit window's cards, put in its slots.
+			{ "ArenaUnitWindowScript.m_PrefabCommander", "CardCommanderInitializeScript+CardSpriteSizeScript" },
+			{ "ArenaUnitWindowScript.m_PrefabMonster", "CardMonsterInitializeScript+CardSpriteSizeScript" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
@@ -176,6 +179,7 @@ namespace Player
 
 			// [11] arena
 			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
+			{ "SIM/Arena/Prefabs/ArenaUnitWindow", new[] { "ArenaUnitWindowScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 

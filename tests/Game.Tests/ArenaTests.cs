@@ -30,5 +30,20 @@ namespace Game.Tests
 			Assert.Contains("ArenaPrize.do 0", m_server.Log);
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void TheUnitWindowShowsTheUnitEnteredForTheModeInItsSlotsAndCloses()
+		{
+			OpenArena();
+			Player.GamePlayer.Tap("TapUnit");
+			Assert.True(Engine.RunUntil(() => Shows("ArenaUnitWindow(Clone)/SlotFU/m_PrefabMonster(Clone)/m_StatusSpriteText: 120"), 100));
+			Assert.True(Shows("ArenaUnitWindow(Clone)/SlotFC/m_PrefabMonster(Clone)/m_StatusSpriteText: 100"));
+			Assert.True(Shows("ArenaUnitWindow(Clone)/SlotBU/m_PrefabMonster(Clone)/m_StatusSpriteText: 90"));
+			Assert.Contains("ArenaDuelEntry.do 0", m_server.Log);
+
+			Player.GamePlayer.Tap("CloseButton");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("ArenaUnitWindow(Clone)") == null, 30));
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
