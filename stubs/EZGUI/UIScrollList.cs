@@ -19,6 +19,9 @@ public class UIScrollList : MonoBehaviour
 	public UISlider slider;
 	// How an animated scroll to an item eases in.
 	public EZAnimation.EASING_TYPE snapEasing = EZAnimation.EASING_TYPE.ExponentialOut;
+	// Sent methodToInvoke (by SendMessage) when an animated scroll stops on its item.
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = string.Empty;
 
 	protected List<IUIListObject> items = new List<IUIListObject>();
 	protected IUIListObject selectedItem;
@@ -277,8 +280,11 @@ public class UIScrollList : MonoBehaviour
 		float t = Mathf.Clamp01(scrollElapsed / scrollDuration);
 		float eased = scrollEasing == EZAnimation.EASING_TYPE.ExponentialOut && t < 1f ? 1f - Mathf.Pow(2f, -10f * t) : t;
 		SetScrollPos(scrollFrom + (scrollTo - scrollFrom) * eased);
-		if (t >= 1f)
-			autoScrolling = false;
+		if (t < 1f)
+			return;
+		autoScrolling = false;
+		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+			scriptWithMethodToInvoke.SendMessage(methodToInvoke, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// The slider's value-changed delegate: the list follows the slider.

@@ -200,6 +200,7 @@ namespace Player
 						if (type.IsAbstract) continue;
 						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
 						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
+						if (invoke != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = invoke; }
 						f.SetValue(target, made);
 					}
 				}

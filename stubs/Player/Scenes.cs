@@ -114,6 +114,8 @@ namespace Player
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			// The mode list tells the arena top which mode it stopped on.
+			{ "ArenaTopApplicationScript.m_ScrollList", "m_ScrollList:ShopUIScrollList>OnSelect" },
 			// The prize window's separator row between its texts.
 			{ "PrizeWindowScript.m_Line", "Line:UIListItemContainer" },
 			// The unit window's cards, put in its slots.

@@ -32,6 +32,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheModeListSelectsTheModeItStopsOn()
+		{
+			OpenArena();
+			Assert.True(Shows("m_ModeMessage/m_ScrollList/Mover/TextLine(Clone)/Text: Climb the ranks against other commanders."));
+			Player.GamePlayer.Tap("TapScrollRight");
+			Assert.True(Engine.RunUntil(() => Shows("m_ModeMessage/m_ScrollList/Mover/TextLine(Clone)/Text: Win in a row for more duel points."), 30));
+			// The event duel has prizes and no point shop.
+			Assert.True(Shows("ArenaTopApplicationScript/m_PrizeButton: "));
+			Assert.False(Shows("ArenaTopApplicationScript/m_PurchaseButton: "));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void TheUnitWindowShowsTheUnitEnteredForTheModeInItsSlotsAndCloses()
 		{
 			OpenArena();
