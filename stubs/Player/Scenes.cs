@@ -121,6 +121,12 @@ namespace Player
 			// The unit window's cards, put in its slots.
 			{ "ArenaUnitWindowScript.m_PrefabCommander", "CardCommanderInitializeScript+CardSpriteSizeScript" },
 			{ "ArenaUnitWindowScript.m_PrefabMonster", "CardMonsterInitializeScript+CardSpriteSizeScript" },
+			// The raid, trial and debris raid lists' rows: a list item that is tapped.
+			{ "ArenaListApplicationScript.m_ListItem", "ListItem:UIListItem" },
+			// Unit edit's menu bar: the buttons that start the arena's raid, trial and debris raid flows.
+			{ "UnitEditMenuBarScript.m_TrialButton", "TrialButton:UIButton>TapTrial" },
+			{ "UnitEditMenuBarScript.m_RaidButton", "RaidButton:UIButton>TapRaid" },
+			{ "UnitEditMenuBarScript.m_DebrisRaidButton", "DebrisRaidButton:UIButton>TapDebrisRaid" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
@@ -182,6 +188,12 @@ namespace Player
 			// [11] arena
 			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
 			{ "SIM/Arena/Prefabs/ArenaUnitWindow", new[] { "ArenaUnitWindowScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditMenuBarPrefab", new[] { "UnitEditMenuBarScript" } },
+			// The arena's battle flows, started from unit edit's menu bar, and their confirmation.
+			{ "SIM/Arena/ExecFlow/Prefabs/TrialExecFlow", new[] { "TrialExecFlowImpScript" } },
+			{ "SIM/Arena/ExecFlow/Prefabs/RaidExecFlow", new[] { "RaidExecFlowImpScript" } },
+			{ "SIM/Arena/ExecFlow/Prefabs/DebrisRaidExecFlow", new[] { "DebrisRaidExecFlowImpScript" } },
+			{ "SIM/Arena/ExecFlow/Prefabs/ExecConfirmWindow", new[] { "PoleGenericWindowScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
@@ -251,13 +263,16 @@ namespace Player
 			{ "ProfileTop", new[] { "ProfileTopApplicationScript" } },
 			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
 			{ "Mail", new[] { "MailBoxScript" } },
-			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript" } },
+			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript", "UnitEditAwakeMenuScript" } },
 
 			// [9] city, world map, area select, trade
 
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			{ "RaidList", new[] { "RaidListApplicationScript" } },
+			{ "TrialList", new[] { "TrialListApplicationScript" } },
+			{ "DebrisRaidList", new[] { "DebrisRaidListApplicationScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 

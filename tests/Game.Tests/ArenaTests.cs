@@ -20,6 +20,16 @@ namespace Game.Tests
 
 		static bool Shows(string end) { return Player.GamePlayer.Dump().Any(l => l.EndsWith(end)); }
 
+		// The arena top's list scrolled to the mode at that place (0 rank, 1 event, 2 free, 3 trial, 4 raid, 5 debris raid).
+		static void ScrollToMode(int place)
+		{
+			for (int i = 0; i < place; i++)
+			{
+				Player.GamePlayer.Tap("TapScrollRight");
+				Player.GamePlayer.Frames(20);
+			}
+		}
+
 		[Fact]
 		public void ThePrizeWindowShowsThePrizeWithThePlayersPlace()
 		{
@@ -56,6 +66,31 @@ namespace Game.Tests
 
 			Player.GamePlayer.Tap("CloseButton");
 			Assert.True(Engine.RunUntil(() => GameObject.Find("ArenaUnitWindow(Clone)") == null, 30));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		// From the mode's list, the entry chosen goes to unit edit, whose menu bar button fights it and the replay plays to its result.
+		[Theory]
+		[InlineData(3, "TrialList", "First trial", "TrialButton", "ExamArenaBattle.do 0", "Text: Demo vs First trial: Demo wins")]
+		[InlineData(4, "RaidList", "Stone Golem 800/800", "RaidButton", "RaidArenaBattle.do 0", "Text: Demo vs Stone Golem: Stone Golem wins")]
+		[InlineData(5, "DebrisRaidList", "Debris Wyrm 600/600", "DebrisRaidButton", "DebrisArenaBattle.do 0", "Text: Demo vs Debris Wyrm: Debris Wyrm wins")]
+		public void AnEntryOfTheTrialRaidOrDebrisListIsFoughtFromUnitEditAndReplayed(int mode, string list, string entry, string button, string battle, string result)
+		{
+			OpenArena();
+			ScrollToMode(mode);
+			Player.GamePlayer.Tap("TapList");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == list, 100));
+			Assert.True(Engine.RunUntil(() => Shows("ListItem(Clone)/Text: " + entry), 100));
+			Player.GamePlayer.Tap(entry + "/");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "UnitEdit", 100));
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap(button);
+			Assert.True(Engine.RunUntil(() => GameObject.Find("ExecConfirmWindow(Clone)") != null, 30));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AnimationLog", 100));
+			Assert.True(Engine.RunUntil(() => Shows(result), 600));
+			Assert.Contains("ArenaUnitEntry.do 0", m_server.Log);
+			Assert.Contains(battle, m_server.Log);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
