@@ -148,6 +148,9 @@ namespace Player
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
 					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
+					// "!part": the scene keeps the object hidden (a dialog that the code shows when it opens it).
+					bool hidden = part != null && part.StartsWith("!");
+					if (hidden) part = part.Substring(1);
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
@@ -201,6 +204,7 @@ namespace Player
 						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
 						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
 						if (invoke != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = invoke; }
+						if (hidden) made.gameObject.SetActive(false);
 						f.SetValue(target, made);
 					}
 				}
@@ -299,7 +303,8 @@ namespace Player
 		{
 			var control = Under<AutoSpriteControlBase>(scope).LastOrDefault(c => c.name == name);
 			if (control != null) { PressAndTap(control); return true; }
-			var behaviour = Under<MonoBehaviour>(scope).FirstOrDefault(c => c.isActiveAndEnabled && HasMethod(c, name));
+			// The scene's own objects before the global ones kept across scenes (a closed error dialog keeps its handlers).
+			var behaviour = Under<MonoBehaviour>(scope).OrderBy(c => Engine.IsKept(c.gameObject)).FirstOrDefault(c => c.isActiveAndEnabled && HasMethod(c, name));
 			if (behaviour != null) Call(behaviour, name);
 			return behaviour != null;
 		}

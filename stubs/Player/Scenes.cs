@@ -21,6 +21,7 @@ namespace Player
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
+		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -127,6 +128,10 @@ namespace Player
 			{ "UnitEditMenuBarScript.m_TrialButton", "TrialButton:UIButton>TapTrial" },
 			{ "UnitEditMenuBarScript.m_RaidButton", "RaidButton:UIButton>TapRaid" },
 			{ "UnitEditMenuBarScript.m_DebrisRaidButton", "DebrisRaidButton:UIButton>TapDebrisRaid" },
+			// The arena point shop's dialogs, hidden until the code opens them.
+			{ "ArenaPointShopApplication.dialogCommonDetail", "!dialogCommonDetail:ArenaCommonDetailDialog" },
+			{ "ArenaPointShopApplication.dialogCheckBuy", "!dialogCheckBuy:ArenaCheckBuyDialog" },
+			{ "ArenaPointShopApplication.dialogResultBuy", "!dialogResultBuy:ArenaResultBuyDialog" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 

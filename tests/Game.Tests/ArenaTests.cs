@@ -69,6 +69,53 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		// A rank duel from the arena top, won against Corvin (21 rank points), played to its result.
+		void FightRankDuel()
+		{
+			OpenArena();
+			Player.GamePlayer.Tap("TapList");
+			Assert.True(Engine.RunUntil(() => ErrorDialog.GetLastStatus() == ErrorDialog.EndStatus.DISPLAY, 200));
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Frames(1);
+			Player.GamePlayer.Tap("DuelButton");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("DuelListConfirmWindow(Clone)") != null, 60));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => Shows("Text: Demo vs Corvin: Demo wins"), 700));
+		}
+
+		[Fact]
+		public void TheRankShopSellsWhatThePointsCoverAndRefusesWhatTheyDoNot()
+		{
+			FightRankDuel();
+			// Back through the duel list and the arena top to the rank shop.
+			Player.GamePlayer.Tap("TapDuel");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "DuelList", 100));
+			Assert.True(Engine.RunUntil(() => ErrorDialog.GetLastStatus() == ErrorDialog.EndStatus.DISPLAY, 200));
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Frames(10);
+			Player.GamePlayer.Tap("TapReturn");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ArenaTop", 100));
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap("TapPurchase");
+			Assert.True(Engine.RunUntil(() => Shows("ArenaPointShopApplication/textPoint: 21"), 300));
+			var dialog = UnityEngine.Object.FindObjectOfType<ArenaPointShopApplication>().dialogCheckBuy;
+
+			// The 100-point unit is more than the points: its row opens no dialog.
+			Player.GamePlayer.Tap("2/TapBuy");
+			Player.GamePlayer.Frames(5);
+			Assert.False(dialog.gameObject.activeSelf);
+
+			// The 20-point goods (listed first, as it can be bought): the dialog's OK buys it.
+			Player.GamePlayer.Tap("1/TapBuy");
+			Player.GamePlayer.Frames(5);
+			Assert.True(dialog.gameObject.activeSelf);
+			Player.GamePlayer.Tap("TapOK");
+			Assert.True(Engine.RunUntil(() => Shows("ArenaPointShopApplication/textPoint: 1"), 100));
+			Assert.True(Shows("ListItemN_Etc(Clone)/textNum: 4/5"));
+			Assert.Contains("RankArenaShopBuy.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the mode's list, the entry chosen goes to unit edit, whose menu bar button fights it and the replay plays to its result.
 		[Theory]
 		[InlineData(3, "TrialList", "First trial", "TrialButton", "ExamArenaBattle.do 0", "Text: Demo vs First trial: Demo wins")]

@@ -45,6 +45,8 @@ namespace UnityEngine
 		internal static void Register(GameObject go) { s_objects.Add(go); }
 		/// <summary>Whether the object, or one above it, is a scene object that the code copies (a template, never shown as such).</summary>
 		public static bool IsTemplate(GameObject go) { for (var t = go.transform; t != null; t = t.parent) if (t.gameObject.m_isTemplate) return true; return false; }
+		/// <summary>Whether the object belongs to the global objects kept across scene loads (DontDestroyOnLoad), not to the scene.</summary>
+		public static bool IsKept(GameObject go) { return go.transform.root.gameObject.m_keepOnLoad; }
 		internal static IEnumerable<GameObject> LiveObjects() { return s_objects.Where(g => !g.m_destroyed).ToList(); }
 		public static GameObject[] RootObjects() { return LiveObjects().Where(g => g.transform.parent == null).ToArray(); }
 
