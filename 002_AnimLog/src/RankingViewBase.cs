@@ -33,10 +33,12 @@ public abstract class RankingViewBase : MonoBehaviour
 	/// <summary>
 	/// Shows the page the server picks first (the one holding the player); force_mode chooses the
 	/// URL as RankingNetAccessScript.getURL does (-1 normal, 1 arena, 2 raid, 3 rank, 4 rank total/last).
+	/// The normal tabs set no request mode of their own, so -1 puts it back to NORMAL after an arena tab.
 	/// </summary>
 	public IEnumerator SetRankingView(int force_mode)
 	{
 		m_ForceMode = force_mode;
+		if (force_mode < 0) RankingNetAccessScript.Mode = RankingNetAccessScript.MODE.NORMAL;
 		yield return StartCoroutine(Access(0, string.Empty));
 	}
 

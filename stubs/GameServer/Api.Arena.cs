@@ -872,8 +872,15 @@ namespace GameServer
 			long Power(ArenaPlayer p, bool atk) { var t = p.Teams.FirstOrDefault(); return t == null ? 0 : t.Mons.Sum(m => (long)m.Hc * (atk ? m.Attack : m.Defense) / 100); }
 			List<(int id, string name, long score, D row)> rows;
 			string title;
-			switch (type)
+			// An event of the seed (arena.events) ranks the event duel: its points, and the best run of wins.
+			var ev = ArenaArr(ArenaWorldOf(c.State).Seed, "events").FirstOrDefault(e => ArenaInt(e, "type", -1) == type);
+			switch (ev != null ? -1 : type)
 			{
+			case -1:
+				title = ArenaStr(ev, "event_name", "Event");
+				rows = players.Where(p => p.Entered(RegEvent)).Select(p => (p.UserId, p.Name, (long)p.DuelPoint,
+					new D { { "value_1", p.WinMax }, { "nation", p.Nation } })).ToList();
+				break;
 			case 0:   // alliances: the players grouped by alliance
 				title = "Alliance ranking";
 				rows = players.Where(p => p.AllianceId > 0).GroupBy(p => p.AllianceId).Select(g => (g.Key, g.First().AllianceName,
@@ -927,18 +934,30 @@ namespace GameServer
 			for (int i = (page - 1) * ArenaPageSize; i < rows.Count && i < page * ArenaPageSize; i++)
 			{
 				var row = new D(rows[i].row) { ["rank"] = i + 1, ["id"] = rows[i].id, ["name"] = rows[i].name, ["type"] = type };
-				if (type == 0 || type == 5 || type < 4) row["score"] = rows[i].score;
+				if (type == 0 || type == 5 || type < 4 || ev != null) row["score"] = rows[i].score;
 				if (!row.ContainsKey("nation")) row["nation"] = 0;
 				list.Add(row);
 			}
 			int blink = mine >= 0 && mine / ArenaPageSize + 1 == page ? mine % ArenaPageSize + 1 : 0;
-			return Ok().With("blink_cursor_line", blink).With("page", page).With("page_max", pageMax).With("type", type)
+			var reply = Ok().With("blink_cursor_line", blink).With("page", page).With("page_max", pageMax).With("type", type)
 				.With("str_tm", DateTimeOffset.FromUnixTimeSeconds(c.State.Now).UtcDateTime.ToString("yyyy/MM/dd HH:mm") + " UTC")
-				.With("name", title).With("is_event", 0).With("my_nation", me.Nation).With("ranking", list);
+				.With("name", title).With("is_event", ev != null ? 1 : 0).With("my_nation", me.Nation).With("ranking", list);
+			if (ev != null)
+				foreach (var key in new[] { "tab_name", "score_caption", "caption_1", "caption_2", "caption_3" }) reply[key] = ArenaStr(ev, key, string.Empty);
+			return reply;
 		}
 
+		// The rankings of the menu, with the seed's events: each page lists their tabs, and an event's type asks its ranking.
 		[Route("Ranking.do")]
-		static D Ranking(Call c) { return ArenaRanking(c, 1, 0, 1, 2, 3, 4, 5); }
+		static D Ranking(Call c)
+		{
+			var events = ArenaArr(ArenaWorldOf(c.State).Seed, "events").ToList();
+			var tabs = events.Select(e => (object)new D { { "type", ArenaInt(e, "type", 0) }, { "event_name", ArenaStr(e, "event_name", string.Empty) },
+				{ "tab_name", ArenaStr(e, "tab_name", string.Empty) }, { "caption_name", ArenaStr(e, "caption_name", string.Empty) },
+				{ "score_caption", ArenaStr(e, "score_caption", string.Empty) }, { "caption_1", ArenaStr(e, "caption_1", string.Empty) },
+				{ "caption_2", ArenaStr(e, "caption_2", string.Empty) }, { "caption_3", ArenaStr(e, "caption_3", string.Empty) } }).ToList();
+			return ArenaRanking(c, 1, new[] { 0, 1, 2, 3, 4, 5 }.Concat(events.Select(e => ArenaInt(e, "type", 0))).ToArray()).With("event", tabs);
+		}
 
 		[Route("ArenaRanking.do")]
 		static D ArenaRankingRoute(Call c) { return ArenaRanking(c, 6, 6, 7); }

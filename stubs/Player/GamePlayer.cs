@@ -187,6 +187,7 @@ namespace Player
 						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);
 						if (!prefab) child.transform.parent = owner.transform;
+						if (hidden) child.SetActive(false);
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
 						f.SetValue(target, child);

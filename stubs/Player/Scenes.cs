@@ -132,6 +132,9 @@ namespace Player
 			{ "ArenaPointShopApplication.dialogCommonDetail", "!dialogCommonDetail:ArenaCommonDetailDialog" },
 			{ "ArenaPointShopApplication.dialogCheckBuy", "!dialogCheckBuy:ArenaCheckBuyDialog" },
 			{ "ArenaPointShopApplication.dialogResultBuy", "!dialogResultBuy:ArenaResultBuyDialog" },
+			// The rankings' event view (copied for each event tab, hidden) and the title an event ranking shows.
+			{ "RankingViewManager.m_EventView", "!EventView:RankingViewEvent" },
+			{ "RankingViewManager.m_BGNormalTitle2", "BGNormalTitle2:SimpleSpriteSystemFont" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 

@@ -116,6 +116,40 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void TheRankingsShowTheSeedsEventAsATabThatListsTheEventDuelPoints()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("Ranking");
+			Assert.True(Engine.RunUntil(() => Shows("m_EventTab(Clone): Event"), 300));
+			Player.GamePlayer.Frames(30);
+			Player.GamePlayer.Tap("m_EventTab(Clone)");
+			Assert.True(Engine.RunUntil(() => Shows("EventView(Clone)/m_ScoreCaption: Duel points") && Shows("m_RankingButtonName: Demo"), 100));
+			var names = Player.GamePlayer.Dump().Where(l => l.Contains("EventView(Clone)/m_ScrollList/Mover/") && l.Contains("m_RankingButtonName: "))
+				.Select(l => l.Substring(l.LastIndexOf(' ') + 1));
+			Assert.Equal(new[] { "Dasha", "Brenna", "Corvin", "Demo" }, names);
+			Assert.True(Shows("BGNormalTitle2: Event duel week"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheAllianceRankingAfterTheRankTotalTabAsksTheNormalRanking()
+		{
+			OpenFromCity("PushOtherButton", "City");
+			Player.GamePlayer.Frames(5);
+			Player.GamePlayer.Tap("Ranking");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Ranking", 100));
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap("TapRankTotalTab");
+			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("RankArenaTotalRanking.do 0"), 100));
+			Player.GamePlayer.Frames(10);
+			Player.GamePlayer.Tap("TapAlliance");
+			Assert.True(Engine.RunUntil(() => Shows("Alliance/m_ScrollList/Mover/UIListItemContainer(Clone)/m_RankingAllianceButtonName: Iron Wolves"), 100));
+			Assert.Equal("Ranking.do 0", m_server.Log.Last(l => l.EndsWith(".do 0")));
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the mode's list, the entry chosen goes to unit edit, whose menu bar button fights it and the replay plays to its result.
 		[Theory]
 		[InlineData(3, "TrialList", "First trial", "TrialButton", "ExamArenaBattle.do 0", "Text: Demo vs First trial: Demo wins")]
