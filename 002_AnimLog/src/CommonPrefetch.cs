@@ -62,13 +62,14 @@ public static class CommonPrefetch
 		s_Error = error;
 		s_Reset = reset;
 
-		ServerWebAccessMain.Wakeup();
 		ServerWebRequest req = call(RecvWebResponseRoot);
 		if (req == null)
 		{
 			Reset();
 			return;
 		}
+		// Woken only with a request to queue: an empty queue must not be polled.
+		ServerWebAccessMain.Wakeup();
 		req.m_errDlgt = delegate(ServerConst.RESPONSE_TYPE type, bool isFatal) {
 			ErrorRoot(req, type, isFatal);
 		};

@@ -509,14 +509,16 @@ namespace GameServer
 				.With("is_interval_msg", 0).With("interval_msg", string.Empty);
 		}
 
-		// Event duel: the entered players by duel points, a page at a time, with the last result against each.
+		// Event duel: the entered players by duel points, a page at a time, with the last result against each; the
+		// player's own place is given apart, and the list holds the opponents only (each row is a duel).
 		[Route("ArenaDuelList.do")]
 		static D ArenaDuelList(Call c)
 		{
 			var me = ArenaPlayerOf(c.State, c.Account);
 			var order = ArenaPlayers(c.State).Where(p => p.Entered(RegEvent)).OrderByDescending(p => p.DuelPoint).ThenBy(p => p.UserId).ToList();
 			int pos = ArenaPosition(order, me.UserId);
-			var reply = ArenaPaged(c, order, pos, out var rows);
+			var others = order.Where(p => p.UserId != me.UserId).ToList();
+			var reply = ArenaPaged(c, others, Math.Min(pos, others.Count), out var rows);
 			var list = rows.Select(p => (object)new D
 			{
 				{ "user_id", p.UserId }, { "commander_id", p.Team(RegEvent)?.CommanderId ?? 0 },

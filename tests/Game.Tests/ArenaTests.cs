@@ -150,6 +150,48 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		[Fact]
+		public void FromARankDuelsReplayTheReportAndItsDuelButtonLeadBackToTheRankList()
+		{
+			FightRankDuel();
+			Player.GamePlayer.Tap("TapReport");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ReportBattle", 100));
+			Assert.True(Engine.RunUntil(() => Shows("ReportBattleApplicationScript/CardControl/m_AttackCommander: Aldo Lv5>5"), 200));
+			Player.GamePlayer.Tap("TapDuel");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "DuelList", 100));
+			Assert.True(Engine.RunUntil(() => m_server.Log.Count(l => l == "RankArenaDuelList.do 0") == 2, 200));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void APrefetchWithNothingToAskLeavesTheRequestQueueAsleep()
+		{
+			GoToCity();
+			Player.GamePlayer.Frames(100);
+			CommonPrefetch.Start(dlgt => null, dict => null, null, null);
+			Player.GamePlayer.Frames(5);
+			Assert.Equal(CommonPrefetch.EXEC_MODE.NONE, CommonPrefetch.Mode);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheEventDuelListsTheOpponentsOnlyAndItsDuelIsReplayedToTheResult()
+		{
+			OpenArena();
+			ScrollToMode(1);
+			Player.GamePlayer.Tap("TapList");
+			Assert.True(Engine.RunUntil(() => Shows("m_PrefabListItem(Clone)/m_Custom1_1: 20 pt"), 200));
+			var points = Player.GamePlayer.Dump().Where(l => l.EndsWith(" pt") && l.Contains("m_ScrollList/Mover/")).Select(l => l.Substring(l.IndexOf(": ") + 2));
+			Assert.Equal(new[] { "90 pt", "60 pt", "20 pt" }, points);
+			// The last row's duel: Corvin.
+			Player.GamePlayer.Tap("DuelButton");
+			Assert.True(Engine.RunUntil(() => GameObject.Find("DuelListConfirmWindow(Clone)") != null, 60));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => Shows("Text: Demo vs Corvin: Demo wins"), 700));
+			Assert.Contains("ArenaBattle.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// From the mode's list, the entry chosen goes to unit edit, whose menu bar button fights it and the replay plays to its result.
 		[Theory]
 		[InlineData(3, "TrialList", "First trial", "TrialButton", "ExamArenaBattle.do 0", "Text: Demo vs First trial: Demo wins")]

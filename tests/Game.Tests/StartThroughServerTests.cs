@@ -163,8 +163,8 @@ namespace Game.Tests
 			Assert.Contains("RankArenaBattle.do 0", m_server.Log);
 			Assert.Contains("ReportBattleDetail.do 0", m_server.Log);
 
-			// Back from the replay: the battle's report with both sides' commanders.
-			Player.GamePlayer.Tap("TapReturn");
+			// From the replay (its arena buttons): the battle's report with both sides' commanders.
+			Player.GamePlayer.Tap("TapReport");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ReportBattle", 100));
 			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ReportBattleApplicationScript/CardControl/m_AttackCommander: Aldo Lv5>5"), 200));
 			Assert.Contains("ReportBattleApplicationScript/m_DefenseNameText: Corvin(Red Dawn)", Player.GamePlayer.Dump());
