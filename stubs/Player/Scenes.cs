@@ -21,6 +21,7 @@ namespace Player
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
+		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself. A field of a plain value gets the value given ("true", a number).
@@ -114,6 +115,26 @@ namespace Player
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			// The mode list tells the arena top which mode it stopped on.
+			{ "ArenaTopApplicationScript.m_ScrollList", "m_ScrollList:ShopUIScrollList>OnSelect" },
+			// The prize window's separator row between its texts.
+			{ "PrizeWindowScript.m_Line", "Line:UIListItemContainer" },
+			// The unit window's cards, put in its slots.
+			{ "ArenaUnitWindowScript.m_PrefabCommander", "CardCommanderInitializeScript+CardSpriteSizeScript" },
+			{ "ArenaUnitWindowScript.m_PrefabMonster", "CardMonsterInitializeScript+CardSpriteSizeScript" },
+			// The raid, trial and debris raid lists' rows: a list item that is tapped.
+			{ "ArenaListApplicationScript.m_ListItem", "ListItem:UIListItem" },
+			// Unit edit's menu bar: the buttons that start the arena's raid, trial and debris raid flows.
+			{ "UnitEditMenuBarScript.m_TrialButton", "TrialButton:UIButton>TapTrial" },
+			{ "UnitEditMenuBarScript.m_RaidButton", "RaidButton:UIButton>TapRaid" },
+			{ "UnitEditMenuBarScript.m_DebrisRaidButton", "DebrisRaidButton:UIButton>TapDebrisRaid" },
+			// The arena point shop's dialogs, hidden until the code opens them.
+			{ "ArenaPointShopApplication.dialogCommonDetail", "!dialogCommonDetail:ArenaCommonDetailDialog" },
+			{ "ArenaPointShopApplication.dialogCheckBuy", "!dialogCheckBuy:ArenaCheckBuyDialog" },
+			{ "ArenaPointShopApplication.dialogResultBuy", "!dialogResultBuy:ArenaResultBuyDialog" },
+			// The rankings' event view (copied for each event tab, hidden) and the title an event ranking shows.
+			{ "RankingViewManager.m_EventView", "!EventView:RankingViewEvent" },
+			{ "RankingViewManager.m_BGNormalTitle2", "BGNormalTitle2:SimpleSpriteSystemFont" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
@@ -205,6 +226,14 @@ namespace Player
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
+			{ "SIM/Arena/Prefabs/ArenaUnitWindow", new[] { "ArenaUnitWindowScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditMenuBarPrefab", new[] { "UnitEditMenuBarScript" } },
+			// The arena's battle flows, started from unit edit's menu bar, and their confirmation.
+			{ "SIM/Arena/ExecFlow/Prefabs/TrialExecFlow", new[] { "TrialExecFlowImpScript" } },
+			{ "SIM/Arena/ExecFlow/Prefabs/RaidExecFlow", new[] { "RaidExecFlowImpScript" } },
+			{ "SIM/Arena/ExecFlow/Prefabs/DebrisRaidExecFlow", new[] { "DebrisRaidExecFlowImpScript" } },
+			{ "SIM/Arena/ExecFlow/Prefabs/ExecConfirmWindow", new[] { "PoleGenericWindowScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
@@ -283,13 +312,16 @@ namespace Player
 			{ "ProfileTop", new[] { "ProfileTopApplicationScript" } },
 			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
 			{ "Mail", new[] { "MailBoxScript" } },
-			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript" } },
+			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript", "UnitEditAwakeMenuScript" } },
 
 			// [9] city, world map, area select, trade
 
 			// [10] shop packs, collection, CP
 
 			// [11] arena
+			{ "RaidList", new[] { "RaidListApplicationScript" } },
+			{ "TrialList", new[] { "TrialListApplicationScript" } },
+			{ "DebrisRaidList", new[] { "DebrisRaidListApplicationScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
 
