@@ -4,5 +4,7 @@
 public enum ACT_ATTACK_ENB
 {
 	NONE = -1,
+	MINOB_ATTACK01,
+	MINOB_ATTACK02,
 	NUM,
 }

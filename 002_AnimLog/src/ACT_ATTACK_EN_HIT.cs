@@ -4,5 +4,6 @@
 public enum ACT_ATTACK_EN_HIT
 {
 	NONE = -1,
+	GOBFI_ATTACK01,
 	NUM,
 }

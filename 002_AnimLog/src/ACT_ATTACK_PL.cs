@@ -4,5 +4,6 @@
 public enum ACT_ATTACK_PL
 {
 	NONE = -1,
+	WARRI_01_ATTACK01,
 	NUM,
 }

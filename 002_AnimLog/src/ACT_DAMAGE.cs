@@ -1,8 +1,9 @@
 /// <summary>
-/// Forced damage kinds.
+/// Forced damage kinds; NONE is an ordinary hit.
 /// </summary>
 public enum ACT_DAMAGE
 {
+	NONE = -1,
 	FORCE_DAMAGE,
 	FORCE_PHY_DAMAGE,
 }

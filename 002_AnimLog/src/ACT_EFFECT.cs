@@ -4,4 +4,5 @@
 public enum ACT_EFFECT
 {
 	EF_TREASURE_OPEN,	//	宝箱オープン
+	EF_SLASH,			//	a sword's slash
 }

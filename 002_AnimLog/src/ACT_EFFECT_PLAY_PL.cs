@@ -3,4 +3,5 @@
 /// </summary>
 public enum ACT_EFFECT_PLAY_PL
 {
+	WARRI_01_ATTACK01,
 }

@@ -4,5 +4,6 @@
 public enum ACT_ENB_AI
 {
 	NONE = -1,
+	MINOB_01,
 	NUM,
 }

@@ -4,5 +4,6 @@
 public enum ACT_EN_AI
 {
 	NONE = -1,
+	GOBFI,		//	goblin fighter
 	NUM,
 }

@@ -5,4 +5,9 @@ public enum ACT_MOTION_PL_STATE
 {
 	NONE = -1,
 	IDLE,
+	WALK,
+	ATTACK01,
+	DAMAGE,
+	DEAD,
+	NUM,
 }

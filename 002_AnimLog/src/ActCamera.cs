@@ -51,6 +51,13 @@ public class ActCamera : MonoBehaviour
 	}
 
 	//--------------------------------------------------
+	//	Follows its target once a frame, after the characters have moved.
+	void LateUpdate()
+	{
+		Exec(1);
+	}
+
+	//--------------------------------------------------
 	//	count フレーム分カメラを動かす
 	public void Exec(int count)
 	{

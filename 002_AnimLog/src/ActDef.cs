@@ -7,8 +7,8 @@ using UnityEngine;
 public class ActDef
 {
 	public const int	CLIENT_MAX				= 4;		// 同時プレイ人数
-	public const int	ENEMY_COUNT_MAX			= 32;		// 雑魚敵の最大数
-	public const int	STAGE_ENEMY_BOSS_MAX	= 4;		// ボスの最大数
+	public const int	ENEMY_COUNT_MAX			= 30;		// 雑魚敵の最大数
+	public const int	STAGE_ENEMY_BOSS_MAX	= 5;		// ボスの最大数
 	public const int	SKILL_ITEM_MAX			= 7;		// スキルアイテムの種類
 	public const int	KAISOU_MAX				= 30;		// 塔の階数の最大
 	public const int	PLACE_STAGE_MAX			= 3;		// フロアの配置枠

@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A boss kind: model, scale, hit spheres, the nodes a camera aims at and pushing.
+/// A boss kind: model, scale, hit spheres, the nodes a camera aims at and pushing; its
+/// parameters, walking speed (per 60fps frame), the distance it attacks from and the seconds
+/// between its attacks.
 /// </summary>
 [System.Serializable]
 public class ActEnemyBossData
@@ -16,4 +18,8 @@ public class ActEnemyBossData
 	public	float	numPushPL;
 	public	float	numPushedPL;
 	public	int	raid_boss;
+	public	ActParamData	param;
+	public	float	speed;
+	public	float	attack_range;
+	public	float	attack_wait;
 }

@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// An enemy kind: model, scale, hit radius and pushing.
+/// An enemy kind: model, scale, hit radius and pushing; its
+/// parameters, walking speed (per 60fps frame), the distance it attacks from and the seconds
+/// between its attacks.
 /// </summary>
 [System.Serializable]
 public class ActEnemyData
@@ -14,4 +16,8 @@ public class ActEnemyData
 	public	float	numPushPL;
 	public	float	numPushedPL;
 	public	float	numPushedENB;
+	public	ActParamData	param;
+	public	float	speed;
+	public	float	attack_range;
+	public	float	attack_wait;
 }

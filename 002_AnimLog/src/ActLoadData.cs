@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The action game's data tables, held by one object loaded from Resources ("ActLoadData") on
-/// first use and kept until InstanceRelease. Each getter takes a table's id and gives its row, or
-/// null for an id outside the table.
+/// The action game's data tables, held by one object made on first use with the tables of the
+/// "ActLoadData" resource (the prefab's fields, kept as JSON) and kept until InstanceRelease. Each
+/// getter takes a table's id and gives its row, or null for an id outside the table.
 /// </summary>
 public class ActLoadData : MonoBehaviour
 {
@@ -33,7 +33,7 @@ public class ActLoadData : MonoBehaviour
 	public	ActMotionEnemyData[]		m_motion_en;		//	雑魚敵のモーション
 	public	ActMotionEnemyBossData[]		m_motion_enb;		//	ボスのモーション
 	public	ActStatusChangeData[]		m_status_change;		//	状態変化
-	public	ActMotionPlayerData[]		m_motion_pl;		//	プレイヤーのモーション（状態×職業）
+	public	ActMotionPlayerData[]		m_motion_pl;		//	プレイヤーのモーション（職業×状態）
 	public	ActPlayerLvData[]		m_player_lv;		//	テスト用プレイヤーレベル
 
 	private	static	ActLoadData		s_instance = null;
@@ -42,16 +42,12 @@ public class ActLoadData : MonoBehaviour
 	private static ActLoadData GetInstance()
 	{
 		if (s_instance == null) {
-			GameObject obj = null;
-			Object prefab = Resources.Load(RESOURCE_NAME);
-			if (prefab != null) {
-				obj = (GameObject)Instantiate(prefab);
-			} else {
-				obj = new GameObject(RESOURCE_NAME);
-			}
-			s_instance = obj.GetComponent<ActLoadData>();
-			if (s_instance == null) {
-				s_instance = obj.AddComponent<ActLoadData>();
+			GameObject obj = new GameObject(RESOURCE_NAME);
+			s_instance = obj.AddComponent<ActLoadData>();
+			// The tables are the prefab's serialized fields, shipped as JSON.
+			TextAsset tables = Resources.Load(RESOURCE_NAME, typeof(TextAsset)) as TextAsset;
+			if (tables != null) {
+				JsonUtility.FromJsonOverwrite(tables.text, s_instance);
 			}
 			DontDestroyOnLoad(obj);
 		}
@@ -170,10 +166,13 @@ public class ActLoadData : MonoBehaviour
 	{
 		return GetRow(GetInstance().m_status_change, (int)_id);
 	}
-	//	プレイヤーのモーションは状態ごとに職業の数だけ並ぶ
+	// The player motions stand job after job, each job's in the order of the states.
 	public static ActMotionPlayerData GetActMotionPlayerData(ACT_MOTION_PL_STATE _state, ACT_PL_JOB _job)
 	{
-		return GetRow(GetInstance().m_motion_pl, (int)_state * (int)ACT_PL_JOB.NUM + (int)_job);
+		if (_state < 0 || _state >= ACT_MOTION_PL_STATE.NUM) {
+			return null;
+		}
+		return GetRow(GetInstance().m_motion_pl, (int)_job * (int)ACT_MOTION_PL_STATE.NUM + (int)_state);
 	}
 	//	テスト用レベルの職業と装備をプレイヤーの読み込みパラメータに写す
 	public static void GetActPlayerLvData(ref ActLoadParamPlayer _param, ACT_PLAYER_LEVEL _level)
@@ -186,6 +185,7 @@ public class ActLoadData : MonoBehaviour
 		_param.buki_l_lv = data.buki_l_lv;
 		_param.buki_r_lv = data.buki_r_lv;
 		_param.model_lv = data.model_lv;
+		_param.param = data.param;
 	}
 	//	モデルのリソースパス
 	public static string GetFilePath(ACT_MDL_ID _id)

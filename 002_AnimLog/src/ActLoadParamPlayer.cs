@@ -18,4 +18,5 @@ public class ActLoadParamPlayer
 	public	int	world_id;
 	public	int	revival;
 	public	int[]	skill_item_count = new int[ActDef.SKILL_ITEM_MAX];
+	public	ActParamData	param = new ActParamData();		//	体力、攻撃と防御
 }

@@ -154,6 +154,8 @@ public partial class ActMain : MonoBehaviour
 		// ステージロード用Prefabから入力情報を取り出す
 		GameObject obj_stage_set = GameObject.Find( "ActStageSet" );
 		m_stage_set = obj_stage_set.GetComponent( typeof( ActStageSet )) as ActStageSet;
+		// The tower played is the one the launcher put in the load parameters.
+		m_stage_set.SetTowerID( ActDef.act_load_param.tower_id );
 		// A floor of 0 in the stage prefab falls back to start_floor. m_kaisou later indexes
 		// tower_data.stage_id.
 		if( m_stage_set.m_kaisou == 0 )

@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A player motion: collision and hit types and the time without armor.
+/// A player motion of one job: collision and hit types, the attack it makes (hit_type, an
+/// ACT_ATTACK_PL) and the effect it plays, its length in 60fps frames (0 loops) and the state after
+/// it, and the time without armor.
 /// </summary>
 [System.Serializable]
 public class ActMotionPlayerData
@@ -10,4 +12,7 @@ public class ActMotionPlayerData
 	public	int	hitType;
 	public	int	hit_type;
 	public	float	none_armor_timeykm;
+	public	int	frame;
+	public	ACT_MOTION_PL_STATE	next_state;
+	public	int	eff_play;
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 [System.Serializable]
 public class ActParamSlotData
 {
-	public	ActStParamData	st_param;
-	public	ActAttributeParam	attribute;
+	public	ActStParamData	st_param	= new ActStParamData();
+	public	ActAttributeParam	attribute	= new ActAttributeParam();
 	public	int[]	killer_hosei;
 	public	int[]	enc_prob;
 	public	int[]	ability;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A test player level: the job and equipment levels it gives.
+/// A test player level: the job, equipment levels and parameters it gives.
 /// </summary>
 [System.Serializable]
 public class ActPlayerLvData
@@ -10,4 +10,5 @@ public class ActPlayerLvData
 	public	int	buki_l_lv;
 	public	int	buki_r_lv;
 	public	int	model_lv;
+	public	ActParamData	param;
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 [System.Serializable]
 public class ActStParamData
 {
-	public	int[]	attack;
-	public	float[]	durability;
-	public	float[]	recover;
+	public	int[]	attack		= new int[(int)ACT_ST_PARAM.NUM];
+	public	float[]	durability	= new float[(int)ACT_ST_PARAM.NUM];
+	public	float[]	recover		= new float[(int)ACT_ST_PARAM.NUM];
 }

@@ -3089,6 +3089,29 @@ public abstract class CActCharaBase
     	return m_attack_uniq;
     }
 
+    /// <summary>
+    /// Counts down, once a frame, each attacker's wait before its next hit counts (IsDamage) and the
+    /// time left of each status change; a status whose time runs out ends.
+    /// </summary>
+    public void ExecTimer()
+    {
+		ActDamageData[][] damage_list = { m_damage_pl, m_damage_en, m_damage_enb, m_damage_stg, new ActDamageData[] { m_damage_my } };
+		foreach (ActDamageData[] list in damage_list) {
+			foreach (ActDamageData damage in list) {
+				damage.wait_timer -= Time.deltaTime;
+			}
+		}
+		for (int i = 0; i < ACT_STATUS_COUNT_MAX; i++) {
+			ActStatusPlayData sc = m_status_change[i];
+			if (sc.id != ACT_STATUS_CHANGE.NONE && sc.time > 0.0f) {
+				sc.time -= Time.deltaTime;
+				if (sc.time <= 0.0f) {
+					EndStatusChange(i);
+				}
+			}
+		}
+    }
+
     //================================
     //  イベントインターフェイス
     //================================

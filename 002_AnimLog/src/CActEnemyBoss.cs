@@ -4,7 +4,9 @@ using UnityEngine;
 /// A boss of the action game (m_index is its slot; m_job its ACT_ENB_JOB). Like a common enemy it
 /// picks a player and goes for it, but its big attacks are started by all players together
 /// (m_sync_attack_state), it is hit on its parts (ActEnemyBossData.hit), and a raid boss shares
-/// its hit points among the players still connected.
+/// its hit points among the players still connected. It makes the attacks of its AI in turn (an
+/// attack of a motion with a flying attack is thrown, not struck) and does not flinch; at no hit
+/// points it falls and is gone when that motion ends.
 /// </summary>
 public class CActEnemyBoss : CActCharaBase
 {
@@ -36,6 +38,7 @@ public class CActEnemyBoss : CActCharaBase
 	public	float					m_ykm				= 0.0f;		// 待ち時間
 	public	int						m_raid_hp_max		= 0;
 	public	bool					m_raid_leave		= false;
+	public	float					m_attack_wait		= 0.0f;		// seconds before it may attack again
 
 	//--------------------------------------------------
 	public CActEnemyBoss(ACT_ENB_AI ai_id, int idx)
@@ -67,11 +70,20 @@ public class CActEnemyBoss : CActCharaBase
 			m_model.m_mdl.transform.position = new Vector3(x, y, z);
 			m_model.m_pos = m_model.m_mdl.transform.position;
 		}
+		m_hosei_pos = m_model.m_pos;
+		m_tgt_pos = m_model.m_pos;
 		ActEnemyBossData data = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)m_job);
 		if (data != null) {
 			m_chara_scale = data.scale;
+			m_speed = data.speed;
+			m_attack_wait = data.attack_wait;
+			if (data.param != null) {
+				m_param = data.param;
+			}
 		}
 		m_hp = m_param.hp;
+		m_att_ctrl.m_result_en = 0;
+		SetForceActMotionState(ACT_MOTION_ENB_STATE.IDLE);
 		m_raid_hp_max = m_hp;
 		m_sync_attack_state = ACT_SYNC_ATTACK_STATE.NONE;
 		m_tgt_player_id = -1;
@@ -161,26 +173,62 @@ public class CActEnemyBoss : CActCharaBase
 	{
 		m_next_mtn_on = false;
 	}
+	//	Walks up to its target and, once in reach, makes its AI's next attack at its pace (only while
+	//	standing or walking).
 	public void ExecAi()
 	{
-		if (m_tgt_player_id < 0 || ActMain.m_player == null || ActMain.m_player[m_tgt_player_id] == null) {
-			m_move_speed = Vector3.zero;
+		m_tgt_pos = m_model.m_pos;
+		m_think_atk1_timer += Time.deltaTime;
+		if (!IsCalc_live() || (m_motion_state != (int)ACT_MOTION_ENB_STATE.IDLE && m_motion_state != (int)ACT_MOTION_ENB_STATE.WALK)) {
+			return;
+		}
+		if (!IsTargetLive()) {
+			SetTargetPlayerID(GetPlayerIndexBestTarget(ActMain.m_player, ActMain.m_setudan_end), true);
+		}
+		ActEnemyBossData data = ActLoadData.GetActEnemyBossData((ACT_ENB_JOB)m_job);
+		ActAiEnbData ai_data = ActLoadData.GetActEnemyBossAiData(m_ai_id);
+		if (!IsTargetLive() || data == null || ai_data == null) {
+			SetWalk(false);
 			return;
 		}
 		Vector3 dist = ActMain.m_player[m_tgt_player_id].m_model.m_pos - m_model.m_pos;
 		dist.y = 0.0f;
 		m_tgt_rot_y = Mathf.Atan2(dist.x, dist.z) * Mathf.Rad2Deg;
-		m_move_speed = (dist.magnitude > m_hit_radius ? dist.normalized * m_speed * Time.deltaTime : Vector3.zero);
-		m_think_atk1_timer += Time.deltaTime;
+		if (dist.magnitude > data.attack_range) {
+			m_tgt_pos = ActMain.m_player[m_tgt_player_id].m_model.m_pos;
+			SetWalk(true);
+		} else if (m_attack_wait <= 0.0f && ai_data.attack.Length > 0) {
+			SetForceActMotionState(ai_data.attack[m_att_ctrl.m_result_en % ai_data.attack.Length]);
+			m_att_ctrl.m_result_en++;
+			m_think_atk1_timer = 0.0f;
+			m_attack_wait = data.attack_wait;
+		} else {
+			SetWalk(false);
+		}
+	}
+	private bool IsTargetLive()
+	{
+		return m_tgt_player_id >= 0 && m_tgt_player_id < ActDef.CLIENT_MAX && ActMain.m_player[m_tgt_player_id] != null
+			&& ActMain.m_player[m_tgt_player_id].IsCalc_live();
+	}
+	private void SetWalk(bool walk)
+	{
+		ACT_MOTION_ENB_STATE state = (walk ? ACT_MOTION_ENB_STATE.WALK : ACT_MOTION_ENB_STATE.IDLE);
+		if (m_motion_state != (int)state) {
+			SetForceActMotionState(state);
+		}
 	}
 	public void ExecAiForceIdle()
 	{
-		m_move_speed = Vector3.zero;
+		m_tgt_pos = m_model.m_pos;
 		m_wait_count++;
+		if (m_motion_state == (int)ACT_MOTION_ENB_STATE.WALK) {
+			SetWalk(false);
+		}
 	}
 	public void ExecAiNone()
 	{
-		m_move_speed = Vector3.zero;
+		m_tgt_pos = m_model.m_pos;
 	}
 
 	//--------------------------------------------------
@@ -188,9 +236,16 @@ public class CActEnemyBoss : CActCharaBase
 	{
 		ExecStatus();
 		ExecStParam();
-		m_rot_y += CalcKakudoGap(m_rot_y, m_tgt_rot_y) * m_angle_hosei_rate;
+		ExecTimer();
+		if (m_attack_wait > 0.0f) {
+			m_attack_wait -= Time.deltaTime;
+		}
+		// Walks only in the walking motion; the host's AI has set where to.
+		bool walk = (m_hp > 0 && m_motion_state == (int)ACT_MOTION_ENB_STATE.WALK);
+		m_hosei_pos = m_model.m_mdl.transform.position;
+		Move(m_hp > 0 ? 0 : 1, walk ? 0 : 1, 0, MANI_MOVE_TYPE.STOP);
 		m_model.m_rot_y = m_rot_y;
-		m_model.Exec(m_hp > 0 && !m_no_gravity ? m_move_speed : Vector3.zero);
+		m_model.Exec(m_move_speed);
 		m_hit_coli_pos = m_model.m_kosi_pos;
 		if (m_mot_stop_time > 0.0f) {
 			m_mot_stop_time -= Time.deltaTime;
@@ -198,14 +253,47 @@ public class CActEnemyBoss : CActCharaBase
 		if (m_ykm > 0.0f) {
 			m_ykm -= Time.deltaTime;
 		}
+		ExeMotionState();
+	}
+	//	A motion with a length goes on to its next state when it ends; the fall ends the boss.
+	private void ExeMotionState()
+	{
+		ActMotionEnemyBossData data = ActLoadData.GetActMotionEnemyBossData((ACT_MOTION_ENB_STATE)m_motion_state);
+		if (data == null || data.frame <= 0 || !m_model.IsMotionEnd()) {
+			return;
+		}
+		if (m_motion_state == (int)ACT_MOTION_ENB_STATE.DEAD) {
+			m_exist = ACT_EXIST.END;
+			m_model.m_mdl.SetActive(false);
+		} else {
+			SetForceActMotionState(data.next_state);
+		}
 	}
 
 	//--------------------------------------------------
-	//	攻撃スロットの攻撃（今のモーションの攻撃）
+	//	The motion from its start, with its length from the motion table; a motion with a flying
+	//	attack throws it a little ahead, as its attack.
+	public void SetForceActMotionState(ACT_MOTION_ENB_STATE state)
+	{
+		m_motion_state = (int)state;
+		m_next_motion_state = (int)state;
+		ActMotionEnemyBossData data = ActLoadData.GetActMotionEnemyBossData(state);
+		m_model.SetMotion(data != null ? data.frame : 0);
+		if (data != null && data.fly_id >= 0) {
+			Vector3 pos = m_model.m_pos + Quaternion.Euler(0.0f, m_rot_y, 0.0f) * Vector3.forward * m_chara_scale;
+			CActFlyManager.SetFlyData(ACT_CHARA_TYPE.ENEMY_BOSS, m_index, ACT_CHARA_TYPE.ENEMY_BOSS, -1, data.fly_id, pos, m_rot_y,
+				data.hit_type, SetAttackUniqInc(), CActFlyManager.ACT_FLY_MOT_ALL_OK, 0, ACT_PL_SKILL.NONE);
+		} else {
+			m_attack_uniq_set[0] = SetAttackUniqInc();
+		}
+	}
+
+	//--------------------------------------------------
+	//	攻撃スロットの攻撃（今のモーションの攻撃、投げる攻撃は除く）
 	public ACT_ATTACK_ENB GetEnemyBossActAttackEnemyBossId(int slot)
 	{
 		ActMotionEnemyBossData data = ActLoadData.GetActMotionEnemyBossData((ACT_MOTION_ENB_STATE)m_motion_state);
-		if (data == null || slot != 0) {
+		if (data == null || slot != 0 || data.fly_id >= 0) {
 			return ACT_ATTACK_ENB.NONE;
 		}
 		return (ACT_ATTACK_ENB)data.hit_type;
@@ -269,17 +357,32 @@ public class CActEnemyBoss : CActCharaBase
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, int pl_idx, ACT_ATTACK_PL at_id, ACT_ATTACK_PL_HIT hit_id,
 						int attack_uniq, float rot_y, int part, ACT_SKILL_WAKU skill_waku, ACT_PL_SKILL skill_id)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, ACT_CHARA_TYPE.PLAYER, pl_idx, (int)at_id, (int)hit_id, attack_uniq, rot_y, false, skill_waku, skill_id);
+		SetDamageMotion(hp_before);
 	}
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, int enb_idx, ACT_ATTACK_ENB at_id, ACT_ATTACK_ENB_HIT hit_id,
 						int attack_uniq, float rot_y, int part)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, ACT_CHARA_TYPE.ENEMY_BOSS, enb_idx, (int)at_id, (int)hit_id, attack_uniq, rot_y, false, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
+		SetDamageMotion(hp_before);
 	}
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, ref DamageContext context)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, context.chara_type, context.ch_idx, context.at_id, context.hit_id,
 							context.attack_uniq, context.rot_y, false, context.skill_waku, context.skill_id);
+		SetDamageMotion(hp_before);
+	}
+
+	//	The last hit fells it.
+	private void SetDamageMotion(int hp_before)
+	{
+		if (m_hp <= 0 && hp_before > 0) {
+			StatusChangeAllClear();
+			SetForceActMotionState(ACT_MOTION_ENB_STATE.DEAD);
+		}
 	}
 
 	//--------------------------------------------------

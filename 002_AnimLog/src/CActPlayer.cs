@@ -3,8 +3,10 @@ using UnityEngine;
 /// <summary>
 /// A player character of the action game (m_index is its player slot). It is loaded with the model
 /// of its job, placed on a floor, and each frame runs its status changes, movement, attacks, damage,
-/// model, motion, SP, skills, charge and guard. The own player (CActPlayerSelf) is moved by the pad,
-/// the others (CActPlayerFriend) by the events of their owners, a ghost (CActPlayerGhost) by its AI.
+/// model, motion, SP, skills, charge and guard. The own player (CActPlayerSelf) is moved by the pad
+/// (the stick walks it the way the camera looks, the first attack button swings at the nearest
+/// enemy), the others (CActPlayerFriend) by the events of their owners, a ghost (CActPlayerGhost) by
+/// its AI. A hit makes it flinch; at no hit points it falls, and once down it waits to be revived.
 /// </summary>
 public class CActPlayer : CActCharaBase
 {
@@ -41,6 +43,7 @@ public class CActPlayer : CActCharaBase
 	public	Vector3					m_debug_jump_vec	= Vector3.zero;
 	public	Vector3					m_debug_neck_posin	= Vector3.zero;
 	public	Vector3					m_debug_match_startposin = Vector3.zero;
+	private	bool					m_dead_wait			= false;		// down, waiting to be revived
 
 	//--------------------------------------------------
 	public CActPlayer(int idx)
@@ -81,13 +84,20 @@ public class CActPlayer : CActCharaBase
 			m_model.m_mdl.transform.position = new Vector3(x, y, z);
 			m_model.m_pos = m_model.m_mdl.transform.position;
 		}
+		m_hosei_pos = m_model.m_pos;
+		m_tgt_pos = m_model.m_pos;
+		// The player's parameters are the ones the run was loaded with.
+		if (ActDef.act_load_param.player[m_index].param != null) {
+			m_param = ActDef.act_load_param.player[m_index].param;
+		}
 		m_hp = m_param.hp;
 		ActPlayerData data = ActLoadData.GetActPlayerData((ACT_PL_JOB)m_job);
 		if (data != null) {
 			m_hit_radius = data.m_numCollisionHit;
 			m_chara_scale = data.m_numModelScale;
 		}
-		m_motion_state = (int)ACT_MOTION_PL_STATE.IDLE;
+		m_dead_wait = false;
+		SetForceActMotionState(ACT_MOTION_PL_STATE.IDLE);
 	}
 
 	//--------------------------------------------------
@@ -128,10 +138,15 @@ public class CActPlayer : CActCharaBase
 	{
 		ExeStatusChange();
 		ExeEnchant();
+		ExecTimer();
+		if (m_index == ActDef.m_self_id) {
+			SetManipulatePad();
+		}
 		if (m_hp <= 0) {
 			ExecDamage();
 			ExecManiMove(m_mani_move, FORCE_LOCK.STOP);
 			ExecModel(FORCE_LOCK.STOP);
+			ExeMotionState();
 			return;
 		}
 		if (!force_move_lock) {
@@ -163,22 +178,85 @@ public class CActPlayer : CActCharaBase
 			m_mot_stop_time -= Time.deltaTime;
 		}
 	}
-	protected void ExecManiMove(ActManipulateMove mani_move, FORCE_LOCK lock_state)
+	//--------------------------------------------------
+	//	The own player's orders from the pad: the stick turned by the camera's angle, and the attack
+	//	button pressed this frame.
+	protected void SetManipulatePad()
 	{
-		if (lock_state == FORCE_LOCK.STOP) {
-			m_move_speed = Vector3.zero;
-			return;
-		}
-		if (m_index == ActDef.m_self_id) {
-			Vector3 dir = ActDef.m_controler;
-			m_move_speed = dir * m_speed * Time.deltaTime;
-			if (dir != Vector3.zero) {
-				m_tgt_rot_y = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
+		float cam_ang_y = (ActMain.m_camera != null ? ActMain.m_camera.m_add_ang_y : 0.0f);
+		m_mani_move.dir = Quaternion.Euler(0.0f, cam_ang_y, 0.0f) * ActDef.m_controler;
+		m_mani_move.type = MANI_MOVE_TYPE.STOP;
+		m_mani_attack.button = -1;
+		for (int i = 4; i <= 7; i++) {
+			if (ActDef.m_act_pad.push[i]) {
+				m_mani_attack.button = i;
+				break;
 			}
 		}
 	}
+	//	Walks (only while standing or walking) the way of the order, at the job's speed.
+	protected void ExecManiMove(ActManipulateMove mani_move, FORCE_LOCK lock_state)
+	{
+		bool can_walk = (lock_state == FORCE_LOCK.OFF &&
+						(m_motion_state == (int)ACT_MOTION_PL_STATE.IDLE || m_motion_state == (int)ACT_MOTION_PL_STATE.WALK));
+		Vector3 dir = new Vector3(mani_move.dir.x, 0.0f, mani_move.dir.z);
+		m_tgt_pos = m_model.m_pos;
+		if (can_walk && dir.sqrMagnitude > 0.0001f) {
+			ActPlayerData data = ActLoadData.GetActPlayerData((ACT_PL_JOB)m_job);
+			m_speed = (data != null ? data.speed : 0.0f) * Mathf.Min(1.0f, dir.magnitude);
+			m_tgt_pos = m_model.m_pos + dir.normalized * (m_speed + 1.0f);
+			m_tgt_rot_y = Mathf.Atan2(dir.x, dir.z) * Mathf.Rad2Deg;
+			if (m_motion_state == (int)ACT_MOTION_PL_STATE.IDLE) {
+				SetForceActMotionState(ACT_MOTION_PL_STATE.WALK);
+			}
+		} else if (m_motion_state == (int)ACT_MOTION_PL_STATE.WALK) {
+			SetForceActMotionState(ACT_MOTION_PL_STATE.IDLE);
+		}
+		// Nothing corrects this client's own player, so the corrected position is where it stands.
+		m_hosei_pos = m_model.m_mdl.transform.position;
+		Move(lock_state == FORCE_LOCK.STOP ? 1 : 0, can_walk ? 0 : 1, 0, mani_move.type);
+	}
+	//	The first attack button swings (while standing or walking), turned to the nearest enemy.
 	protected void ExecManiAttack(ActManipulateAttack mani_attack)
 	{
+		if (mani_attack.button != 4) {
+			return;
+		}
+		if (m_motion_state != (int)ACT_MOTION_PL_STATE.IDLE && m_motion_state != (int)ACT_MOTION_PL_STATE.WALK) {
+			return;
+		}
+		CActCharaBase target = GetAttackTarget();
+		if (target != null) {
+			Vector3 dist = target.m_model.m_pos - m_model.m_pos;
+			m_tgt_rot_y = Mathf.Atan2(dist.x, dist.z) * Mathf.Rad2Deg;
+			m_rot_y = m_tgt_rot_y;
+		}
+		m_move_speed = Vector3.zero;
+		SetForceActMotionState(ACT_MOTION_PL_STATE.ATTACK01);
+		m_attack_uniq_set[0] = SetAttackUniqInc();
+	}
+	//	The enemy or boss the camera is locked on, else the nearest one standing.
+	private CActCharaBase GetAttackTarget()
+	{
+		if (ActMain.m_camera != null && ActMain.m_camera.m_target_chara != null && ActMain.m_camera.m_target_chara.IsCalc_live()
+			&& ActMain.m_camera.m_target_chara_type != ACT_CHARA_TYPE.PLAYER) {
+			return ActMain.m_camera.m_target_chara;
+		}
+		CActCharaBase best = null;
+		float best_dist = float.MaxValue;
+		System.Collections.Generic.List<CActCharaBase> list = new System.Collections.Generic.List<CActCharaBase>();
+		if (ActMain.m_enemy != null) { list.AddRange(ActMain.m_enemy); }
+		if (ActMain.m_boss != null) { list.AddRange(ActMain.m_boss); }
+		foreach (CActCharaBase chara in list) {
+			if (chara != null && chara.IsCalc_live()) {
+				float dist = (chara.m_model.m_pos - m_model.m_pos).sqrMagnitude;
+				if (dist < best_dist) {
+					best_dist = dist;
+					best = chara;
+				}
+			}
+		}
+		return best;
 	}
 	//	モデルを動かす（STOPなら移動しない）
 	public void ExecModel(FORCE_LOCK lock_state)
@@ -186,17 +264,24 @@ public class CActPlayer : CActCharaBase
 		if (lock_state == FORCE_LOCK.STOP) {
 			m_move_speed = Vector3.zero;
 		}
-		m_rot_y += CalcKakudoGap(m_rot_y, m_tgt_rot_y) * m_angle_hosei_rate;
 		m_model.m_rot_y = m_rot_y;
 		m_model.Exec(m_move_speed);
 		m_hit_coli_pos = m_model.m_kosi_pos;
 		m_timer += Time.deltaTime;
 	}
+	//	A motion with a length goes on to its next state when it ends; the fall ends in waiting to
+	//	be revived.
 	protected void ExeMotionState()
 	{
-		if (m_next_motion_state != m_motion_state && m_model.IsMotionEnd()) {
-			m_motion_state = m_next_motion_state;
-			m_model.ResetMotionFrame();
+		ActMotionPlayerData data = ActLoadData.GetActMotionPlayerData((ACT_MOTION_PL_STATE)m_motion_state, (ACT_PL_JOB)m_job);
+		if (data == null || data.frame <= 0 || !m_model.IsMotionEnd()) {
+			return;
+		}
+		if (data.next_state != ACT_MOTION_PL_STATE.NONE) {
+			SetForceActMotionState(data.next_state);
+		} else if (m_motion_state == (int)ACT_MOTION_PL_STATE.DEAD && !m_dead_wait) {
+			m_dead_wait = true;
+			ActMain.SetContinueWait(m_index);
 		}
 	}
 	protected void ExeSP()
@@ -223,17 +308,23 @@ public class CActPlayer : CActCharaBase
 		ActMotionPlayerState motion_state = new ActMotionPlayerState();
 		motion_state.next_state = new ACT_MOTION_PL_STATE[(int)ACT_PL_JOB.NUM];
 		for (int i = 0; i < motion_state.next_state.Length; i++) {
-			motion_state.next_state[i] = (state == ACT_MOTION_PL_STATE.IDLE ? ACT_MOTION_PL_STATE.NONE : ACT_MOTION_PL_STATE.IDLE);
+			ActMotionPlayerData data = ActLoadData.GetActMotionPlayerData(state, (ACT_PL_JOB)i);
+			motion_state.next_state[i] = (data != null ? data.next_state : ACT_MOTION_PL_STATE.NONE);
 		}
 		return motion_state;
 	}
 
 	//--------------------------------------------------
+	//	The motion from its start, with its length and its effect from the motion table.
 	public void SetForceActMotionState(ACT_MOTION_PL_STATE state)
 	{
 		m_motion_state = (int)state;
 		m_next_motion_state = (int)state;
-		m_model.ResetMotionFrame();
+		ActMotionPlayerData data = ActLoadData.GetActMotionPlayerData(state, (ACT_PL_JOB)m_job);
+		m_model.SetMotion(data != null ? data.frame : 0);
+		if (data != null && data.eff_play >= 0) {
+			SetEffectPlay(ACT_CHARA_TYPE.PLAYER, data.eff_play, true);
+		}
 	}
 
 	//--------------------------------------------------
@@ -299,25 +390,44 @@ public class CActPlayer : CActCharaBase
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, int pl_idx, ACT_ATTACK_PL at_id, ACT_ATTACK_PL_HIT hit_id,
 						int attack_uniq, float rot_y, ACT_SKILL_WAKU skill_waku, ACT_PL_SKILL skill_id)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, ACT_CHARA_TYPE.PLAYER, pl_idx, (int)at_id, (int)hit_id, attack_uniq, rot_y, false, skill_waku, skill_id);
+		SetDamageMotion(hp_before);
 	}
 	//	ダメージ（雑魚敵の攻撃から）
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, int en_idx, ACT_ATTACK_EN at_id, ACT_ATTACK_EN_HIT hit_id,
 						int attack_uniq, float rot_y, bool attacker_dead)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, ACT_CHARA_TYPE.ENEMY, en_idx, (int)at_id, (int)hit_id, attack_uniq, rot_y, false, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
+		SetDamageMotion(hp_before);
 	}
 	//	ダメージ（ボスの攻撃から）
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, int enb_idx, ACT_ATTACK_ENB at_id, ACT_ATTACK_ENB_HIT hit_id,
 						int attack_uniq, float rot_y, bool attacker_dead)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, ACT_CHARA_TYPE.ENEMY_BOSS, enb_idx, (int)at_id, (int)hit_id, attack_uniq, rot_y, false, ACT_SKILL_WAKU.NONE, ACT_PL_SKILL.NONE);
+		SetDamageMotion(hp_before);
 	}
 	//	ダメージ（飛び道具から）
 	public void SetDamage(ref ACT_DAMAGE_TYPE damage_type, ACT_CHARA_TYPE owner_type, int owner_idx, int at_id, int hit_id,
 						int attack_uniq, float rot_y, bool ignore_muteki, ACT_SKILL_WAKU skill_waku, ACT_PL_SKILL skill_id)
 	{
+		int hp_before = m_hp;
 		ActDamageApply.Apply(this, ref damage_type, owner_type, owner_idx, at_id, hit_id, attack_uniq, rot_y, false, skill_waku, skill_id);
+		SetDamageMotion(hp_before);
+	}
+
+	//	A hit that takes hit points makes it flinch (not under super armor); the last one fells it.
+	private void SetDamageMotion(int hp_before)
+	{
+		if (m_hp <= 0 && hp_before > 0) {
+			m_move_speed = Vector3.zero;
+			SetForceActMotionState(ACT_MOTION_PL_STATE.DEAD);
+		} else if (m_hp > 0 && m_hp < hp_before && !m_st_change_time[(int)ACT_ST_SPECIAL.S_ARMOR]) {
+			SetForceActMotionState(ACT_MOTION_PL_STATE.DAMAGE);
+		}
 	}
 
 	//--------------------------------------------------
@@ -378,15 +488,18 @@ public class CActPlayer : CActCharaBase
 			m_hp = 0;
 		}
 	}
+	//	The player gave up waiting to be revived: it is out of the run.
 	public void Event_DEAD(ActEvent_DEAD data)
 	{
 		m_hp = 0;
 		m_move_speed = Vector3.zero;
+		ActMain.SetGameOver(m_index);
 	}
 	public void Event_ALIVE(ActEvent_ALIVE data)
 	{
 		m_exist = ACT_EXIST.ON;
 		m_hp = m_param.hp;
+		m_dead_wait = false;
 		StatusChangeAllClear();
 		SetPlayerDrawFlag(true);
 		SetForceActMotionState(ACT_MOTION_PL_STATE.IDLE);

@@ -15,6 +15,7 @@ public class CModelMotion
 	public	Vector3					m_kosi_pos			= Vector3.zero;		// 腰の位置
 	public	Vector3					m_mot_local_pos		= Vector3.zero;		// 前フレームのルートの位置
 	private	float					m_motion_frame		= 0.0f;
+	private	int						m_motion_end_frame	= 0;		// the current motion's length (0 loops)
 
 	//--------------------------------------------------
 	//	モデルテーブルのプレハブを出す（無ければ空のオブジェクト）
@@ -103,13 +104,22 @@ public class CModelMotion
 	{
 		m_motion_frame = 0.0f;
 	}
+	// A new motion from its start, of that length in 60fps frames (0 loops).
+	public void SetMotion(int end_frame)
+	{
+		m_motion_frame = 0.0f;
+		m_motion_end_frame = end_frame;
+	}
 
 	//--------------------------------------------------
-	//	モーションが終わったか（再生中のアニメーションが無い）
+	// Whether the motion is over: no animation is playing and a motion with a length has reached it.
 	public bool IsMotionEnd()
 	{
 		Animation anim = (m_mdl != null ? m_mdl.GetComponent<Animation>() : null);
-		return anim == null || !anim.isPlaying;
+		if (anim != null && anim.isPlaying) {
+			return false;
+		}
+		return m_motion_end_frame <= 0 || m_motion_frame >= m_motion_end_frame;
 	}
 
 	//--------------------------------------------------

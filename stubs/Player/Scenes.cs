@@ -122,6 +122,15 @@ namespace Player
 			// [14] unit edit, status
 
 			// [15] action game
+			// The touch controls' attack buttons (places on the screen), the players' markers and chat balloons, one a player.
+			{ "ActUIControllerScript.m_AttackBtnList", "AttackBtn1,AttackBtn2,AttackBtn3,AttackBtn4" },
+			{ "ActUIControllerScript.spritePlayerMakers", "Marker0:PackedSprite,Marker1:PackedSprite,Marker2:PackedSprite,Marker3:PackedSprite" },
+			{ "ActUIControllerScript.objectChatBalloons", "Balloon0:ActChatBalloon,Balloon1:ActChatBalloon,Balloon2:ActChatBalloon,Balloon3:ActChatBalloon" },
+			// The stage's doors, one a floor: the one a cleared floor opens, and the one the next floor is entered by.
+			{ "ActStageDoorSet.m_DoorOutObject", "DoorOut0:ActStageDoor,DoorOut1:ActStageDoor" },
+			{ "ActStageDoorSet.m_DoorInObject", "DoorIn0:ActStageDoor,DoorIn1:ActStageDoor" },
+			// The boot menu's stage list (a text in Resources).
+			{ "ActBootMenuScript.m_StageList", "Action/ActStageList" },
 
 			// [16] sound, start-up screens
 		};
@@ -181,6 +190,36 @@ namespace Player
 			// [14] unit edit, status
 
 			// [15] action game
+			// The stage's screen: the touch controls on their own camera, and the signs shown over the stage.
+			{ "Action/ActMainUI", new[] { "UIManager", "ActMainUI:Camera+ActUIControllerScript", "SignBattle:SignAnimationScript", "SignFloorClear:SignAnimationScript",
+				"SignClear:SignAnimationScript", "SignGameOver:SignAnimationScript" } },
+			// The first tower's stage (blank art): its doors and its two floors.
+			{ "Stages/Tower0", new[] { "MeshRenderer", "ActStageDoorSet:ActStageDoorSet", "Floor0:MeshRenderer", "Floor1:MeshRenderer" } },
+
+			// [16] sound, start-up screens
+		};
+
+		/// <summary>
+		/// Object name → where the scene places it, where the code reads it from the object: "x,y,z" (its local position),
+		/// then "/rx,ry,rz" (its rotation in degrees) and "/TAG" (its tag). An object not listed stands at its parent's origin.
+		/// </summary>
+		public static readonly Dictionary<string, string> Placed = new Dictionary<string, string>
+		{
+			// [9] city, world map, area select, trade
+
+			// [10] shop packs, collection, CP
+
+			// [11] arena
+
+			// [12] reports, replay viewer, alliance, boards, profile
+
+			// [13] mail, presents, auction, ruins
+
+			// [14] unit edit, status
+
+			// [15] action game
+			// The stage's camera, the main one.
+			{ "ActMainCamera", "0,0,0/0,0,0/MainCamera" },
 
 			// [16] sound, start-up screens
 		};
@@ -189,7 +228,7 @@ namespace Player
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
 			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
-			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
+			{ "StatusItemSell", "StatusItemSellApplicationScript" },
 			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
 
@@ -257,6 +296,13 @@ namespace Player
 			// [14] unit edit, status
 
 			// [15] action game
+			// The test start, its inspector left as it is (the first tower, the warrior): the start-up check, the assets, then the stage.
+			{ "ActStgTest", new[] { "ActStgTest" } },
+			// The stage: the game with its debug and control settings and its camera, and the stage settings.
+			{ "ActStgBase", new[] { "ActMain+ActDebugParam+ActControlParam>ActMainCamera:Camera", "ActStageSet" } },
+			// The boot menu, and the stage it lists, started as the test start starts one.
+			{ "ActBootMenu", new[] { "ActBootMenuScript" } },
+			{ "ActStg0001", new[] { "ActStgTest" } },
 
 			// [16] sound, start-up screens
 		};
