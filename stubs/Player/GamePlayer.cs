@@ -1,5 +1,5 @@
 // The start: plays the Unity player's part. It builds each scene from the scene list, runs frames and
-// carries out the steps given on the command line (tap, text, type, touch, drag, back, frames, dump): the
+// carries out the steps given on the command line (tap, text, type, touch, drag, back, key, frames, dump): the
 // input that the device and the UI toolkit would give.
 using System;
 using System.Collections.Generic;
@@ -478,6 +478,15 @@ namespace Player
 			Frames(1);
 		}
 
+		/// <summary>A key of the keyboard (a KeyCode's name, e.g. UpArrow) held down for that many frames.</summary>
+		public static bool Key(string name, int frames)
+		{
+			if (!Enum.TryParse(name, true, out KeyCode key)) { Debug.Log("key: no key " + name); return false; }
+			Input.HoldKey(key, frames);
+			Frames(frames);
+			return true;
+		}
+
 		// ---- text ----
 		// The texts a component shows (text property, a system-font sprite's drawn canvas, a system-font part's text), with a setter where typing can set it.
 		static IEnumerable<KeyValuePair<Func<string>, Action<string>>> TextHolders(Component c)
@@ -528,7 +537,7 @@ namespace Player
 			return lines;
 		}
 
-		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, frames N, dump.</summary>
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, key NAME N, frames N, dump.</summary>
 		public static void Run(IList<string> steps)
 		{
 			for (int i = 0; i < steps.Count; i++)
@@ -543,6 +552,7 @@ namespace Player
 						Touch(steps[i + 1], point ? steps[i + 2] : null); i += point ? 2 : 1; break;
 					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
 					case "back": Back(); break;
+					case "key": Key(steps[i + 1], int.Parse(steps[i + 2])); i += 2; break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
 					default: Console.WriteLine("unknown step " + steps[i]); break;

@@ -1,5 +1,6 @@
 // Part of the stand-in for the Unity engine: Input, Touch, TouchPhase and KeyCode. There is no device: the
-// player gives a touch or a key press for the next frame (Touch, PressKey), and the mouse follows the touch.
+// player gives a touch or a key press for the next frame (Touch, PressKey), or keeps a key held for some frames
+// (HoldKey: the arrows and WASD give the "Horizontal" and "Vertical" axes); the mouse follows the touch.
 using System;
 using System.Collections.Generic;
 
@@ -25,6 +26,8 @@ namespace UnityEngine
 		static int s_touchFrame = -1;
 		static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
 		static int s_keyFrame = -1;
+		// The keys held, each with the frames it is held from and to.
+		static readonly Dictionary<KeyCode, (int from, int to)> s_held = new Dictionary<KeyCode, (int, int)>();
 
 		/// <summary>One finger at a screen point in the next frame, in that phase (the player's touch).</summary>
 		public static void Touch(Vector2 position, TouchPhase phase)
@@ -41,8 +44,19 @@ namespace UnityEngine
 			s_keyFrame = Time.frameCount + 1;
 		}
 
+		/// <summary>A key held down from the next frame on, for that many frames (the player's key step).</summary>
+		public static void HoldKey(KeyCode key, int frames)
+		{
+			s_held[key] = (Time.frameCount + 1, Time.frameCount + frames);
+		}
+
 		static bool Touching { get { return s_touchFrame == Time.frameCount; } }
-		static bool KeyDown(KeyCode key) { return s_keyFrame == Time.frameCount && s_keys.Contains(key); }
+		static bool KeyDown(KeyCode key) { return (s_keyFrame == Time.frameCount && s_keys.Contains(key)) || (s_held.TryGetValue(key, out var h) && h.from == Time.frameCount); }
+		static bool Held(KeyCode key) { return s_held.TryGetValue(key, out var h) && h.from <= Time.frameCount && Time.frameCount <= h.to; }
+		static float Axis(KeyCode plus, KeyCode plus2, KeyCode minus, KeyCode minus2)
+		{
+			return (Held(plus) || Held(plus2) ? 1f : 0f) - (Held(minus) || Held(minus2) ? 1f : 0f);
+		}
 		static KeyCode Named(string name) { return Enum.TryParse(name.Replace(" ", ""), true, out KeyCode k) ? k : KeyCode.None; }
 
 		public static int touchCount { get { return Touching ? 1 : 0; } }
@@ -56,14 +70,19 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return new Vector3(s_touch.position.x, s_touch.position.y, 0f); } }
 
 		public static bool GetMouseButton(int button) { return button == 0 && Touching && s_touch.phase != TouchPhase.Ended; }
-		public static bool GetKey(KeyCode key) { return KeyDown(key); }
-		public static bool GetKey(string name) { return KeyDown(Named(name)); }
+		public static bool GetKey(KeyCode key) { return KeyDown(key) || Held(key); }
+		public static bool GetKey(string name) { return GetKey(Named(name)); }
 		public static bool GetKeyDown(KeyCode key) { return KeyDown(key); }
 		public static bool GetKeyDown(string name) { return KeyDown(Named(name)); }
 		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetKeyUp(string name) { return false; }
 		public static bool GetButton(string buttonName) { return false; }
-		public static float GetAxis(string axisName) { return 0f; }
+		public static float GetAxis(string axisName)
+		{
+			if (axisName == "Horizontal") return Axis(KeyCode.RightArrow, KeyCode.D, KeyCode.LeftArrow, KeyCode.A);
+			if (axisName == "Vertical") return Axis(KeyCode.UpArrow, KeyCode.W, KeyCode.DownArrow, KeyCode.S);
+			return 0f;
+		}
 	}
 	public enum KeyCode
 	{
