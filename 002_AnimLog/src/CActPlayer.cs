@@ -1,12 +1,14 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// A player character of the action game (m_index is its player slot). It is loaded with the model
 /// of its job, placed on a floor, and each frame runs its status changes, movement, attacks, damage,
 /// model, motion, SP, skills, charge and guard. The own player (CActPlayerSelf) is moved by the pad
-/// (the stick walks it the way the camera looks, the first attack button swings at the nearest
-/// enemy), the others (CActPlayerFriend) by the events of their owners, a ghost (CActPlayerGhost) by
-/// its AI. A hit makes it flinch; at no hit points it falls, and once down it waits to be revived.
+/// (the stick or the arrow keys walk it the way the camera looks, the first attack button swings at
+/// the nearest enemy), the others (CActPlayerFriend) by the events of their owners, a ghost
+/// (CActPlayerGhost) by its AI. A hit makes it flinch; at no hit points it falls, and once down it
+/// waits to be revived.
 /// </summary>
 public class CActPlayer : CActCharaBase
 {
@@ -244,7 +246,7 @@ public class CActPlayer : CActCharaBase
 		}
 		CActCharaBase best = null;
 		float best_dist = float.MaxValue;
-		System.Collections.Generic.List<CActCharaBase> list = new System.Collections.Generic.List<CActCharaBase>();
+		List<CActCharaBase> list = new List<CActCharaBase>();
 		if (ActMain.m_enemy != null) { list.AddRange(ActMain.m_enemy); }
 		if (ActMain.m_boss != null) { list.AddRange(ActMain.m_boss); }
 		foreach (CActCharaBase chara in list) {
