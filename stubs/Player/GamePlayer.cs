@@ -1,5 +1,5 @@
 // The start: plays the Unity player's part. It builds each scene from the scene list, runs frames and
-// carries out the steps given on the command line (tap, text, type, touch, drag, back, frames, dump): the
+// carries out the steps given on the command line (tap, text, type, touch, drag, back, key, frames, dump): the
 // input that the device and the UI toolkit would give.
 using System;
 using System.Collections.Generic;
@@ -66,6 +66,7 @@ namespace Player
 				children = r.Length > 1 ? r[1].Split(',') : new string[0] }).Where(o => o.types.Count > 0).ToList();
 			if (objects.Count == 0) { Debug.Log("Scene '" + scene + "': its root classes are not in the build; it stays empty"); return false; }
 			Engine.BeginBuild();
+			int first = s_sceneRoots.Count;
 			try
 			{
 				s_rootParts.Clear();
@@ -83,6 +84,7 @@ namespace Player
 					s_sceneRoots.Add(go);
 				}
 				foreach (var c in s_rootParts.ToList().Concat(parts)) FillFields(c);
+				foreach (var t in s_sceneRoots.Skip(first).SelectMany(g => g.GetComponentsInChildren<Transform>(true)).ToList()) Place(t);
 			}
 			finally { Engine.EndBuild(); s_rootParts.Clear(); }
 			s_sceneMark = AllComponents().Max(c => c.gameObject.GetInstanceID());
@@ -122,6 +124,17 @@ namespace Player
 				return go;
 			}
 			finally { Engine.EndBuild(); }
+		}
+
+		// Where the scene places an object of that name (Scenes.Placed): its local position, rotation and tag.
+		static void Place(Transform t)
+		{
+			if (!Scenes.Placed.TryGetValue(t.name, out var place)) return;
+			var parts = place.Split('/');
+			Func<string, Vector3> v = s => { var n = s.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); return new Vector3(n[0], n[1], n[2]); };
+			t.localPosition = v(parts[0]);
+			if (parts.Length > 1) t.localRotation = Quaternion.Euler(v(parts[1]));
+			if (parts.Length > 2) t.gameObject.tag = parts[2];
 		}
 
 		// Adds a component after the ones that its object always carries with it (Scenes.Companions).
@@ -165,6 +178,8 @@ namespace Player
 					// "!part": the scene keeps the object hidden (a dialog that the code shows when it opens it).
 					bool hidden = part != null && part.StartsWith("!");
 					if (hidden) part = part.Substring(1);
+					// A text asset the scene refers to: the text of that path in Resources.
+					if (ft == typeof(TextAsset) && part != null) { f.SetValue(target, Resources.Load<TextAsset>(part)); continue; }
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
@@ -495,6 +510,15 @@ namespace Player
 			Frames(1);
 		}
 
+		/// <summary>A key of the keyboard (a KeyCode's name, e.g. UpArrow) held down for that many frames.</summary>
+		public static bool Key(string name, int frames)
+		{
+			if (!Enum.TryParse(name, true, out KeyCode key)) { Debug.Log("key: no key " + name); return false; }
+			Input.HoldKey(key, frames);
+			Frames(frames);
+			return true;
+		}
+
 		// ---- text ----
 		// The texts a component shows (text property, a system-font sprite's drawn canvas, a system-font part's text), with a setter where typing can set it.
 		static IEnumerable<KeyValuePair<Func<string>, Action<string>>> TextHolders(Component c)
@@ -547,7 +571,7 @@ namespace Player
 			return lines;
 		}
 
-		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, frames N, dump.</summary>
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, key NAME N, frames N, dump.</summary>
 		public static void Run(IList<string> steps)
 		{
 			for (int i = 0; i < steps.Count; i++)
@@ -562,6 +586,7 @@ namespace Player
 						Touch(steps[i + 1], point ? steps[i + 2] : null); i += point ? 2 : 1; break;
 					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
 					case "back": Back(); break;
+					case "key": Key(steps[i + 1], int.Parse(steps[i + 2])); i += 2; break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
 					default: Console.WriteLine("unknown step " + steps[i]); break;
