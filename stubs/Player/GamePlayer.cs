@@ -66,6 +66,7 @@ namespace Player
 				children = r.Length > 1 ? r[1].Split(',') : new string[0] }).Where(o => o.types.Count > 0).ToList();
 			if (objects.Count == 0) { Debug.Log("Scene '" + scene + "': its root classes are not in the build; it stays empty"); return false; }
 			Engine.BeginBuild();
+			int first = s_sceneRoots.Count;
 			try
 			{
 				s_rootParts.Clear();
@@ -83,6 +84,7 @@ namespace Player
 					s_sceneRoots.Add(go);
 				}
 				foreach (var c in s_rootParts.ToList().Concat(parts)) FillFields(c);
+				foreach (var t in s_sceneRoots.Skip(first).SelectMany(g => g.GetComponentsInChildren<Transform>(true)).ToList()) Place(t);
 			}
 			finally { Engine.EndBuild(); s_rootParts.Clear(); }
 			s_sceneMark = AllComponents().Max(c => c.gameObject.GetInstanceID());
@@ -108,6 +110,17 @@ namespace Player
 				return go;
 			}
 			finally { Engine.EndBuild(); }
+		}
+
+		// Where the scene places an object of that name (Scenes.Placed): its local position, rotation and tag.
+		static void Place(Transform t)
+		{
+			if (!Scenes.Placed.TryGetValue(t.name, out var place)) return;
+			var parts = place.Split('/');
+			Func<string, Vector3> v = s => { var n = s.Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); return new Vector3(n[0], n[1], n[2]); };
+			t.localPosition = v(parts[0]);
+			if (parts.Length > 1) t.localRotation = Quaternion.Euler(v(parts[1]));
+			if (parts.Length > 2) t.gameObject.tag = parts[2];
 		}
 
 		// Adds a component after the ones that its object always carries with it (Scenes.Companions).

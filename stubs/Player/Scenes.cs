@@ -110,6 +110,9 @@ namespace Player
 			{ "EnterAreaScript.ApplicationObj", "HomeSelect:HomeSelectApplicationScript+AreaNumManager" },
 
 			// [9] city, world map, area select, trade
+			// The town camera: the object that a scroll moves carries the camera, which looks down on the town.
+			{ "CityCamera.m_TranslateObject", "TownCamera:Camera" },
+			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
 
@@ -169,6 +172,38 @@ namespace Player
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 
 			// [9] city, world map, area select, trade
+			// The town's start-up windows, each closed as its code says (the feed window's OK, the others' close).
+			{ "SIM/City/Prefabs/RecommendAlliance", new[] { "RecommendAllianceApp" } },
+			{ "SIM/City/Prefabs/InvitationAlliance", new[] { "InvitationAllianceApp" } },
+			{ "SIM/City/Prefabs/DebrisCommander", new[] { "DebrisCommanderApp" } },
+			{ "SIM/City/Prefabs/FeedWindow", new[] { "PoleGenericWindowScript+FeedWindowScript" } },
+			{ "SIM/City/Prefabs/OfficerFinishWindow", new[] { "OfficerFinishWindowScript" } },
+			{ "OfficerFinishItem", new[] { "UIListItemContainer+OfficerFinishWindowItemScript" } },
+
+			// [10] shop packs, collection, CP
+
+			// [11] arena
+
+			// [12] reports, replay viewer, alliance, boards, profile
+
+			// [13] mail, presents, auction, ruins
+
+			// [14] unit edit, status
+
+			// [15] action game
+
+			// [16] sound, start-up screens
+		};
+
+		/// <summary>
+		/// Object name → where the scene places it, where the code reads it from the object: "x,y,z" (its local position),
+		/// then "/rx,ry,rz" (its rotation in degrees) and "/TAG" (its tag). An object not listed stands at its parent's origin.
+		/// </summary>
+		public static readonly Dictionary<string, string> Placed = new Dictionary<string, string>
+		{
+			// [9] city, world map, area select, trade
+			// Straight above the open areas, a chip 32 pixels wide: the screen's centre (480, 320) is the castle's corner (31, 30).
+			{ "TownCamera", "31,17.32,30/90,0,0/MainCamera" },
 
 			// [10] shop packs, collection, CP
 
