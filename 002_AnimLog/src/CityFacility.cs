@@ -461,7 +461,7 @@ public class CityFacility : MonoBehaviour
 
 	/// <summary>
 	/// Sends one facility request. On success the facility takes status and the town is reloaded;
-	/// on failure the city shows the error and goes back to normal mode.
+	/// on failure the city goes back to normal mode once the error dialog (the request queue shows it) is closed.
 	/// </summary>
 	private void SendRequest(string url, ServerConst.RESPONSE_TYPE type, WWWForm form, Data data, STATUS status, System.Action on_end = null)
 	{
@@ -507,7 +507,7 @@ public class CityFacility : MonoBehaviour
 				}
 				else if (city != null)
 				{
-					city.DisplayErrorDialog(resp, true, City.EXEC_MODE.EM_NORMAL);
+					city.DisplayErrorDialog(resp, false, City.EXEC_MODE.EM_NORMAL);
 				}
 				if (on_end != null)
 				{

@@ -184,9 +184,14 @@ public class SimUI : MonoBehaviour
 		m_IsHideNewsIcons = hide;
 	}
 
+	/// <summary>The player's resources from a reply: shown, and kept as the stock the game checks costs against.</summary>
 	public void SetResourceData(SIM_ResourceData res)
 	{
 		m_ResourceData = res;
+		if (res != null)
+		{
+			AppGlobal.resource = res;
+		}
 	}
 
 	public void SetSupportData(SIM_SupportData support)

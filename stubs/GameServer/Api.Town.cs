@@ -271,7 +271,7 @@ namespace GameServer
 			return new Dictionary<string, object> {
 				{ "wood", sh(t.Wood, inc[0]) }, { "stone", sh(t.Stone, inc[1]) }, { "iron", sh(t.Iron, inc[2]) },
 				{ "shigen_max", ShigenMax(m, t) }, { "crystal", crystal }, { "cp", 0 }, { "cp_buy", 0 }, { "cp_free", 0 },
-				{ "dp", J(m.Seed["resource"], "dp") }, { "client_wait", 60 } };
+				{ "dp", J(m.Seed["resource"], "dp") }, { "client_wait", 0 } };
 		}
 
 		static bool Pay(TownState t, int wood, int stone, int iron)

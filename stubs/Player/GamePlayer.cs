@@ -160,7 +160,7 @@ namespace Player
 					if (f.IsInitOnly) continue;
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
-					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
+					if (part != null && !ft.IsArray && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
@@ -169,8 +169,8 @@ namespace Player
 					}
 					if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && part != null)
 					{
-						// One object a component, in the order the scene list gives.
-						var items = part.Split(',').Select(p => Placeholder(owner, ObjectName(p), ComponentNames(p), depth)).ToArray();
+						// One object a component, in the order the scene list gives; "...>Method" wires each control as above.
+						var items = part.Split(',').Select(p => p.Split('>')).Select(p => Wire(Placeholder(owner, ObjectName(p[0]), ComponentNames(p[0]), depth), owner, p.Length > 1 ? p[1] : null)).ToArray();
 						var array = Array.CreateInstance(ft.GetElementType(), items.Length);
 						for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
 						f.SetValue(target, array);
@@ -199,6 +199,7 @@ namespace Player
 						if (!prefab) child.transform.parent = owner.transform;
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
+						Wire(child.GetComponent<AutoSpriteControlBase>(), owner, invoke);
 						f.SetValue(target, child);
 					}
 					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));
@@ -212,11 +213,17 @@ namespace Player
 						var type = names.Length > 0 && FindGameType(names[0]) != null ? FindGameType(names[0]) : ft;
 						if (type.IsAbstract) continue;
 						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
-						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
-						f.SetValue(target, made);
+						f.SetValue(target, Wire(made, owner, invoke));
 					}
 				}
 			}
+		}
+
+		// A control that sends Method to the field's owner when used, as the scene wires it (no method: left as it is).
+		static Component Wire(Component made, Component owner, string method)
+		{
+			if (method != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = method; }
+			return made;
 		}
 
 		// The class a prefab field is named for: m_ArrowSliderPrefab holds an ArrowSliderScript (or an ArrowSlider).

@@ -112,6 +112,9 @@ namespace Player
 			// [9] city, world map, area select, trade
 			// The town camera: the object that a scroll moves carries the camera, which looks down on the town.
 			{ "CityCamera.m_TranslateObject", "TownCamera:Camera" },
+			// A facility's window: level up (or rebuild / remove, as the code sets it), pull down, the facility's own action (the code names it), a spare.
+			{ "CityFacilityWindowBase.m_Button", "LevelUp:UIButton>PushLevelUp,Break:UIButton>PushBreak,Action:UIButton>,Other:UIButton" },
+			{ "CityFacilityWindow.m_CloseButton", "CloseButton:UIButton>PushClose" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -179,6 +182,7 @@ namespace Player
 			{ "SIM/City/Prefabs/FeedWindow", new[] { "PoleGenericWindowScript+FeedWindowScript" } },
 			{ "SIM/City/Prefabs/OfficerFinishWindow", new[] { "OfficerFinishWindowScript" } },
 			{ "OfficerFinishItem", new[] { "UIListItemContainer+OfficerFinishWindowItemScript" } },
+			{ "SIM/City/Prefabs/FacilityWindow", new[] { "CityFacilityWindow" } },
 
 			// [10] shop packs, collection, CP
 

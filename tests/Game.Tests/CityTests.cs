@@ -19,6 +19,8 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<FeedWindowScript>() != null, 100));
 			Player.GamePlayer.Tap("OkButton");
 			Assert.True(Engine.RunUntil(() => TheCity.Mode == City.EXEC_MODE.EM_NORMAL, 100));
+			// The town takes no touch for half a second after its mode changed.
+			Player.GamePlayer.Frames(20);
 		}
 
 		[Fact]
@@ -40,6 +42,33 @@ namespace Game.Tests
 			City.Reload();
 			Assert.True(Engine.RunUntil(() => m_server.Log.Count(l => l == "Town.do 0") == 2 && TheCity.Mode == City.EXEC_MODE.EM_NORMAL, 100));
 			Assert.Null(TheCity.TownData.feed);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ATouchedFacilityOpensItsWindowWhereItLevelsUpOrTheServerRefusesWhatTheTownCannotPay()
+		{
+			ToNormalCity();
+			// The warehouse (22, 30): its window with the next level's cost.
+			Play("touch 208 336 frames 5");
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("FacilityWindow(Clone)/m_TextArea: Warehouse\n2\n300\n300\n100\n   00:05:00"));
+			Play("tap LevelUp frames 30");
+			Assert.Contains("CityTileBuild.do 0", m_server.Log);
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse")), 60));
+
+			// The castle: the first touch gathers its stock, the next opens its window; level 2 costs more iron than the town has.
+			Play("touch 480 320 frames 30 touch 480 320 frames 5");
+			Assert.Contains("CityTileTouch.do 0", m_server.Log);
+			var levelUp = GameObject.Find("LevelUp").GetComponent<UIButton>();
+			Assert.Equal(UIButton.CONTROL_STATE.DISABLED, levelUp.controlState);
+			Play("tap LevelUp frames 5");
+			Assert.DoesNotContain("CityTileBuild.do 10303", m_server.Log);
+			// Its handler called anyway: the server refuses, and its message shows.
+			Play("tap PushLevelUp frames 30");
+			Assert.Contains("CityTileBuild.do 10303", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough resources", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 5");
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
