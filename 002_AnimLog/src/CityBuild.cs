@@ -4,11 +4,15 @@ using System.Collections.Generic;
 /// <summary>
 /// Root of the "CityBuild" scene, loaded over the town when the player chooses a facility to
 /// build: it lists the tile types the town may build now (castle and university levels reached,
-/// fewer standing than allowed). Choosing one puts the town in put mode; closing goes back to
-/// normal. Either way the list removes itself.
+/// fewer standing than allowed), one row a type showing its name. Choosing one (its row, or the
+/// build button of its facility window) puts the town in put mode; closing goes back to normal.
+/// Either way the list removes itself and the town's menus take input again.
 /// </summary>
 public class CityBuild : MonoBehaviour
 {
+	public UIScrollList					m_ScrollList;
+	public GameObject					m_ItemPrefab;		// UIListItem
+
 	private List<CityTileDataBase.Type>	m_List = new List<CityTileDataBase.Type>();
 
 	public List<CityTileDataBase.Type> List { get { return m_List; } }
@@ -34,7 +38,28 @@ public class CityBuild : MonoBehaviour
 				m_List.Add(type);
 			}
 		}
+		foreach (CityTileDataBase.Type type in m_List)
+		{
+			GameObject row = Instantiate(m_ItemPrefab) as GameObject;
+			UIListItem item = row.GetComponent<UIListItem>();
+			item.Text = type.name;
+			item.scriptWithMethodToInvoke = this;
+			item.methodToInvoke = "PushItem";
+			m_ScrollList.AddItem(row);
+		}
 		SimIndicator.Stop();
+	}
+
+	/// <summary>
+	/// A row was tapped: its type is built.
+	/// </summary>
+	public void PushItem()
+	{
+		UIListItem item = m_ScrollList.SelectedItem as UIListItem;
+		if (item != null)
+		{
+			Build(item.Text);
+		}
 	}
 
 	/// <summary>
@@ -48,12 +73,18 @@ public class CityBuild : MonoBehaviour
 		{
 			return;
 		}
+		city.FrameUI.SetInvalidInputSecondAll(0f);
 		city.ChangePutFacilityMode(type);
 		Destroy(gameObject);
 	}
 
 	public void PushClose()
 	{
+		City city = FindObjectOfType(typeof(City)) as City;
+		if (city != null)
+		{
+			city.FrameUI.SetInvalidInputSecondAll(0f);
+		}
 		City.SetNormalMode();
 		Destroy(gameObject);
 	}

@@ -415,6 +415,8 @@ public class CityFacility : MonoBehaviour
 		WWWForm form = CreateForm(data);
 		form.AddField("cp", cp_num.ToString());
 		form.AddField("ex_build", ex_build.ToString());
+		// The tile that stands there when done: a facility put on a free square tells the server its kind.
+		form.AddField("tile", data.m_Id.ToString());
 		STATUS status = (ex_build != 0) ? STATUS.STATUS_EX_BUILD : STATUS.STATUS_LEVEL_UP;
 		SendRequest("CityTileBuild.do", ServerConst.RESPONSE_TYPE.SimCityTileBuild, form, data, status);
 	}
@@ -508,6 +510,8 @@ public class CityFacility : MonoBehaviour
 				else if (city != null)
 				{
 					city.DisplayErrorDialog(resp, false, City.EXEC_MODE.EM_NORMAL);
+					// Back in normal mode, the town's state takes the place of what was assumed (a facility put for a build the server refused).
+					City.Reload();
 				}
 				if (on_end != null)
 				{

@@ -57,6 +57,45 @@ public class CityMoveChip : MonoBehaviour
 		m_ModeAfterPush = City.EXEC_MODE.EM_NORMAL;
 	}
 
+	void Update()
+	{
+		City city = GetComponent<City>();
+		if (city == null || city.Mode != City.EXEC_MODE.EM_PUT_FACILITY || m_PutType == null || m_PutNum <= 0)
+		{
+			return;
+		}
+		if (TouchManager.IsScrolling() == false && TouchManager.IsSingleTap())
+		{
+			Put(city, TouchManager.GetTapPosition());
+		}
+	}
+
+	/// <summary>
+	/// Puts the chosen facility on the free grid square under a screen position, in an open area:
+	/// it stands there at level 0 while its build runs (the town's reload replaces it once the
+	/// build is done, or takes it away when the server has no such build).
+	/// </summary>
+	private void Put(City city, Vector3 screen)
+	{
+		CityArea area = GetComponent<CityArea>();
+		Vector3 position;
+		if (!area.GetPositionFromScreen(screen, out position))
+		{
+			return;
+		}
+		int x, z;
+		CityArea.GetGridPosition(position, out x, out z);
+		if (!CityAreaEx.IsOpen(x, z) || !area.AddFacility(x, z, m_PutType.id, 0, true))
+		{
+			return;
+		}
+		CityFacility.Data data = area.GetFacility(x, z);
+		int cp_num = city.GetBuildStatus() == City.BUILD_STATUS.OK_USE_CP ? 1 : 0;
+		m_PutNum--;
+		city.Mode = m_ModeAfterPush;
+		GetComponent<CityFacility>().StartLevelUp(data, cp_num, 0);
+	}
+
 	/// <summary>
 	/// Gets ready to move facility (null: the player picks one first).
 	/// </summary>

@@ -252,6 +252,18 @@ public class UIMenuR : UnityEngine.MonoBehaviour
 	}
 	
     /// <summary>
+    /// 建築ボタンを押した際の処理: the town lists the facilities it may build.
+    /// </summary>
+	public void PushBuildButton()
+	{
+		City cityScript = ( City )GameObject.FindObjectOfType(typeof(City));
+		if ( cityScript )
+		{
+			cityScript.ChangeSelectFacilityMode();
+		}
+	}
+
+    /// <summary>
     /// ミニマップ表示ボタンを押した際の処理
     /// </summary>
 	public void PushMinimapButton()

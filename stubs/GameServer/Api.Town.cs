@@ -70,7 +70,7 @@ namespace GameServer
 
 		sealed class Tile { public int X, Y, Id, Lev, Item; public long Uniq, T1 = -1, T2 = -1; }
 
-		sealed class BuildTask { public long Id; public int X, Y, Tile, Lev, Kind, Wood, Stone, Iron; public long Tm; } // Kind: 0 level up, 1 rebuild, 2 clear
+		sealed class BuildTask { public long Id; public int X, Y, Tile, Lev, Kind, Wood, Stone, Iron; public long Tm; } // Kind: 0 level up, 1 rebuild, 2 clear, 3 new facility
 
 		sealed class FieldWork { public int Type; public int Fortresses; public long BuildTm, RemoveTm, LandTm; public int[] Paid; }
 
@@ -215,6 +215,7 @@ namespace GameServer
 			foreach (var b in t.Builds.Where(b => b.Tm <= now).ToList())
 			{
 				t.Builds.Remove(b);
+				if (b.Kind == 3) t.Tiles.Add(new Tile { X = b.X, Y = b.Y, Id = b.Tile, Uniq = t.NextId++ });
 				var tile = TileAt(t, b.X, b.Y);
 				if (tile == null) continue;
 				if (b.Kind == 1) { tile.Id = m.Type(tile.Id)?.RebuildAfter ?? tile.Id; tile.Lev = 1; }
@@ -296,8 +297,8 @@ namespace GameServer
 			var castle = t.Tiles.FirstOrDefault(x => m.Type(x.Id)?.Category == 3);
 			var univ = t.Tiles.FirstOrDefault(x => x.Id == 2100);
 			int castleLev = castle?.Lev ?? 1;
-			var counts = t.Tiles.Where(x => x.Id != EmptyTile && m.Type(x.Id) != null && m.Type(x.Id).Category != 0)
-				.GroupBy(x => x.Id).Select(g => (object)new object[] { g.Key, g.Count(), m.Type(g.Key).Category == 3 ? 1 : Math.Max(g.Count(), castleLev) }).ToList();
+			// Every kind with how many stand (new builds running count) and how many may.
+			var counts = m.Types.Select(tt => (object)new object[] { tt.Id, t.Tiles.Count(x => x.Id == tt.Id) + t.Builds.Count(b => b.Kind == 3 && b.Tile == tt.Id), MayStand(m, tt, castleLev) }).ToList();
 			var roads = new ulong[64];
 			foreach (var r in m.Seed["roads"]?.AsArray() ?? new JsonArray())
 			{
@@ -337,6 +338,19 @@ namespace GameServer
 				reply.With("tile_type", TileTypes(m)).With("city_area", CityAreas());
 			}
 			return reply;
+		}
+
+		// How many facilities of a kind a town may have: one castle, resource tiles two a castle level, other facilities one;
+		// field tiles, field fortresses and roads are not built in the town.
+		static int MayStand(TownMaster m, TileType tt, int castleLev)
+		{
+			switch (tt.Category)
+			{
+				case 0: case 6: case 7: return 0;
+				case 3: return 1;
+				case 1: return 2 * castleLev;
+				default: return castleLev;
+			}
 		}
 
 		static List<object> TileTypes(TownMaster m)
@@ -409,6 +423,7 @@ namespace GameServer
 			if (c.Int("cp") > 0) return Error(ErrTownNoCp, "not enough CP");
 			int x = c.Int("x"), y = c.Int("y");
 			var tile = TileAt(t, x, y);
+			if (tile == null && kind == 0 && c.Form.ContainsKey("tile")) return StartNewBuild(c, m, t, x, y, m.Type(c.Int("tile")));
 			if (tile == null) return Error(ErrTownNoTile, "no facility there");
 			var tt = m.Type(tile.Id);
 			if (tt == null) return Error(ErrTownCannot, "unknown facility");
@@ -443,13 +458,34 @@ namespace GameServer
 			return Ok();
 		}
 
+		// A new facility (level 1) on a free square of an open area: the castle's level and the number allowed permitting, paid now.
+		static Dictionary<string, object> StartNewBuild(Call c, TownMaster m, TownState t, int x, int y, TileType tt)
+		{
+			if (tt == null) return Error(ErrTownCannot, "unknown facility");
+			if (x < 0 || x >= 64 || y < 0 || y >= 64) return Error(ErrTownBadArg, "off the town");
+			if (t.Tiles.Any(a => x >= a.X && x < a.X + (m.Type(a.Id)?.SizeW ?? 1) && y >= a.Y && y < a.Y + (m.Type(a.Id)?.SizeW ?? 1))
+				|| t.Builds.Any(b => b.X == x && b.Y == y)) return Error(ErrTownBusy, "the square is taken");
+			if (!CityAreaEx_IsOpen(t, x, y)) return Error(ErrTownCannot, "the area is not open");
+			if (t.Builds.Count >= m.BuildSametime) return Error(ErrTownBusy, "every build slot is in use");
+			var castle = t.Tiles.FirstOrDefault(a => m.Type(a.Id)?.Category == 3);
+			int castleLev = castle?.Lev ?? 1, standing = t.Tiles.Count(a => a.Id == tt.Id) + t.Builds.Count(b => b.Kind == 3 && b.Tile == tt.Id);
+			if (castleLev < tt.CastleLev || standing >= MayStand(m, tt, castleLev)) return Error(ErrTownCannot, "no more of this facility may be built");
+			var cost = m.Level(tt.Id, 1);
+			if (cost == null) return Error(ErrTownCannot, "unknown facility");
+			if (!Pay(t, cost.Wood, cost.Stone, cost.Iron)) return Error(ErrTownResources, "not enough resources");
+			t.Builds.Add(new BuildTask { Id = t.NextId++, X = x, Y = y, Tile = tt.Id, Lev = 1, Kind = 3, Tm = c.State.Now + cost.Time,
+				Wood = cost.Wood, Stone = cost.Stone, Iron = cost.Iron });
+			return Ok();
+		}
+
 		static bool CityAreaEx_IsOpen(TownState t, int x, int y)
 		{
 			int a = AreaAt(x, y);
 			return a >= 0 && t.Areas[a] != 0;
 		}
 
-		// Level up (ex_build 0) or rebuild at the highest level (ex_build 1); a CP slot is never granted.
+		// Level up (ex_build 0) or rebuild at the highest level (ex_build 1); on a free square, a new facility of the posted tile.
+		// A CP slot is never granted.
 		[Route("CityTileBuild.do")]
 		static Dictionary<string, object> CityTileBuild(Call c) { return StartBuild(c, c.Int("ex_build") != 0 ? 1 : 0); }
 

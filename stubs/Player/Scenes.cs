@@ -115,6 +115,9 @@ namespace Player
 			// A facility's window: level up (or rebuild / remove, as the code sets it), pull down, the facility's own action (the code names it), a spare.
 			{ "CityFacilityWindowBase.m_Button", "LevelUp:UIButton>PushLevelUp,Break:UIButton>PushBreak,Action:UIButton>,Other:UIButton" },
 			{ "CityFacilityWindow.m_CloseButton", "CloseButton:UIButton>PushClose" },
+			// The side menu's build button lists the facilities the town may build (CityBuild), one row a kind.
+			{ "UIMenuR.m_BuildButton", "m_BuildButton:UIButton>PushBuildButton" },
+			{ "CityBuild.m_ItemPrefab", "@CityBuildRow" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -183,6 +186,7 @@ namespace Player
 			{ "SIM/City/Prefabs/OfficerFinishWindow", new[] { "OfficerFinishWindowScript" } },
 			{ "OfficerFinishItem", new[] { "UIListItemContainer+OfficerFinishWindowItemScript" } },
 			{ "SIM/City/Prefabs/FacilityWindow", new[] { "CityFacilityWindow" } },
+			{ "CityBuildRow", new[] { "UIListItem" } },
 
 			// [10] shop packs, collection, CP
 
@@ -227,7 +231,7 @@ namespace Player
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
-			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
+			{ "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
 			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
 			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
@@ -284,6 +288,7 @@ namespace Player
 			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript" } },
 
 			// [9] city, world map, area select, trade
+			{ "CityBuild", new[] { "CityBuild" } },
 
 			// [10] shop packs, collection, CP
 

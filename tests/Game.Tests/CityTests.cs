@@ -71,5 +71,26 @@ namespace Game.Tests
 			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void ANewFacilityChosenFromTheBuildListIsPutOnAFreeSquareAndItsBuildStarts()
+		{
+			ToNormalCity();
+			Play("tap m_BuildButton frames 10");
+			Assert.Contains("CityBuild", Engine.LoadedScenes);
+			// Only what the town may still build: a second of each resource tile.
+			var rows = Player.GamePlayer.Dump().Where(l => l.StartsWith("CityBuild/") && l.Contains("(Clone): "));
+			Assert.Equal(new[] { "Lumber camp", "Quarry", "Iron mine" }, rows.Select(l => l.Substring(l.IndexOf(": ") + 2)));
+
+			// The square (32, 32), free in an open area.
+			Play("tap \"Lumber camp/\" frames 5 touch 528 400 frames 30");
+			Assert.Contains("CityTileBuild.do 0", m_server.Log);
+			var placed = TheCity.GetComponent<CityArea>().GetFacility(32, 32);
+			Assert.Equal(1000, placed.m_Id);
+			Assert.Equal(CityFacility.STATUS.STATUS_LEVEL_UP, placed.m_Status);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Lumber camp"));
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
