@@ -29,7 +29,7 @@ public class StartSequenceReq {
 	/// <summary>
 	/// A non-zero res_code keeps the code and error message and stops there. user_id and the
 	/// server names are required; is_new_user and exist_user_name read as 0 when absent; the town's
-	/// tile types, tile levels and areas go to AppGlobal. A reply
+	/// tile types, tile levels and areas, and the CP prices (shop_item_price), go to AppGlobal. A reply
 	/// that cannot be read becomes the unknown error code.
 	/// </summary>
 	public static void Parse_AUTH(string jstr, StSeqResponse_AUTH resp) {
@@ -46,10 +46,11 @@ public class StartSequenceReq {
 			data.act_port        = System.Convert.ToString(dic["act_port"]);
 			data.is_new_user     = ServerUtility.ToInt32(dic, "is_new_user", 0);
 			data.exist_user_name = ServerUtility.ToInt32(dic, "exist_user_name", 0);
-			// The town's master data comes with AUTH (only the tutorial's first town brings it itself).
+			// The town's master data and the CP prices come with AUTH (only the tutorial's first town brings the town's itself).
 			AppGlobal.ParseCityTileTypeDataBase( dic );
 			AppGlobal.ParseCityTileLevelDataBase( dic );
 			AppGlobal.ParseCityArea( dic );
+			AppGlobal.ParseShopItemPrice( dic );
 		} catch(System.Exception e) {
 			resp.res_code = ServerConst.GetUnknownErrorCode();
 			resp.error = (e != null) ? e.Message : string.Empty;

@@ -132,7 +132,8 @@ namespace GameServer
 			return Ok().With("user_id", a.UserId).With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1")
 				.With("act_port", "0").With("is_new_user", isNew ? 1 : 0)
 				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0)
-				.With("tile_type", TileTypes(Master(c))).With("tile_level", TileLevels(Master(c))).With("city_area", CityAreas());
+				.With("tile_type", TileTypes(Master(c))).With("tile_level", TileLevels(Master(c))).With("city_area", CityAreas())
+				.With("shop_item_price", Master(c).Seed["shop_item_price"]?.AsObject().ToDictionary(kv => kv.Key, kv => (object)(int)kv.Value) ?? new Dictionary<string, object>());
 		}
 
 		// LOGIN: the step of the start sequence the account is at, and the server clocks.

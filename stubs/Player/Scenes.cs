@@ -41,7 +41,7 @@ namespace Player
 			// The side menu's small windows: list rows made from prefabs.
 			{ "UIInfoRoot.m_ScrollListLineSpacePrefab", "@ListRow" },
 			{ "UIInfoRoot.m_TitleNamePrefab", "@ListRow" },
-			{ "UIInfoTimeFacility.m_CompBuildButton", "UIButton" },
+			{ "UIInfoTimeFacility.m_CompBuildButton", "CompBuildButton:UIButton>PushCompBuildButton" },
 			{ "UIInfoTimeFacility.m_TimeTab", "UIPanelTab" },
 			{ "UIInfoTimeFacility.m_SplitLine", "@ListRow" },
 			{ "UIInfoTimeFacility.m_BuildPrefab", "@TimeBuildItem" },

@@ -92,5 +92,22 @@ namespace Game.Tests
 			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void FinishingABuildAtOnceAsksItsCpPriceAndTheServerRefusesForWantOfCp()
+		{
+			ToNormalCity();
+			Play("touch 208 336 frames 10 tap LevelUp frames 30 tap CompBuildButton frames 5");
+			// The price AUTH brought.
+			Assert.Equal(30, AppGlobal.ItemPrice.build_finish_immediate);
+			Assert.Contains("SimUI/m_SimWindow/m_Window/CancelButton: ", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 30");
+			Assert.Contains("CityBuildImmediate.do 10307", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough CP", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 5");
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse"));
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
