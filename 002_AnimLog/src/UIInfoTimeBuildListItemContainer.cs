@@ -72,6 +72,8 @@ public class UIInfoTimeBuildListItemContainer : UIListItemContainer
         response.Parse(req.stReturn);
 		// On failure an error dialog is shown; in both cases the dialog is closed afterwards.
 		if( response.res_code == 0 ) {
+			// The town reloads: its tasks, and this list with them, come back without the cancelled build.
+			City.Reload();
 		} else {
 			GameObject go = GameObject.Find("City");
 			City city = go.GetComponentInChildren<City>();

@@ -109,5 +109,19 @@ namespace Game.Tests
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse"));
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void ACancelledBuildLeavesTheTimersListAsTheTownReloads()
+		{
+			ToNormalCity();
+			Play("touch 208 336 frames 10 tap LevelUp frames 30");
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse"));
+			Play("tap Warehouse/PushBuildCancelButton frames 5 tap OkButton frames 30");
+			Assert.Contains("CityTileBuildCancel.do 0", m_server.Log);
+			Assert.Equal(3, m_server.Log.Count(l => l == "Town.do 0"));
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("TimeBuildItem(Clone)"));
+			Assert.Equal(CityFacility.STATUS.STATUS_NORMAL, TheCity.GetComponent<CityArea>().GetFacility(22, 30).m_Status);
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
