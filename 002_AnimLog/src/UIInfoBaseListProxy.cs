@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The base-list tab of the right-hand menu as the menu sees it (UIMenuR.m_BaseListScript); the
-/// list itself is BaseListScript, which derives from it.
+/// The base-list tab of the right-hand menu as the menu sees it (UIMenuR.m_BaseListScript): one of
+/// the menu's small information windows. The list itself is BaseListScript, which derives from it.
 /// </summary>
-public class UIInfoBaseListProxy : MonoBehaviour
+public class UIInfoBaseListProxy : UIInfoRoot
 {
 }

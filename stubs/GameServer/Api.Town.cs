@@ -74,6 +74,9 @@ namespace GameServer
 
 		sealed class FieldWork { public int Type; public int Fortresses; public long BuildTm, RemoveTm, LandTm; public int[] Paid; }
 
+		// A unit's work: monsters made for it, or its march to (X, Y) and back.
+		sealed class UnitTask { public long Id; public int UnitIdx, MonsId, Num, CommanderId, X, Y, Travel; public long Tm; }
+
 		sealed class TownState
 		{
 			public int FieldId, X, Y;
@@ -94,6 +97,7 @@ namespace GameServer
 			public HashSet<long> RuinsTaken = new HashSet<long>();
 			public Dictionary<int, FieldWork> Fields = new Dictionary<int, FieldWork>();
 			public HashSet<int> Cleared = new HashSet<int>();
+			public List<UnitTask> Creates = new List<UnitTask>(), Sorties = new List<UnitTask>(), Returns = new List<UnitTask>();
 		}
 
 		static int J(JsonNode n, string k, int d = 0) { var v = n?[k]; return v == null ? d : (int)v; }
@@ -175,6 +179,16 @@ namespace GameServer
 				foreach (var p in m.Seed["popups"]?.AsArray() ?? new JsonArray())
 					s.Popups.Add(new Dictionary<string, object> { { "msg1", JS(p, "msg1") }, { "msg2", JS(p, "msg2") }, { "msg3", JS(p, "msg3") } });
 				foreach (var r in m.Ruins) s.RuinStatus[(long)r["ruins_id"]] = J(r, "status", 1);
+				// Work under way when the account starts: monsters being made, units marching, fortresses on its land.
+				var tasks = m.Seed["tasks"];
+				foreach (var n in tasks?["create"]?.AsArray() ?? new JsonArray())
+					s.Creates.Add(new UnitTask { Id = s.NextId++, UnitIdx = J(n, "unit_idx"), MonsId = J(n, "mons_id"), Num = J(n, "num", 1), Tm = c.State.Now + J(n, "time") });
+				foreach (var n in tasks?["sortie"]?.AsArray() ?? new JsonArray())
+					s.Sorties.Add(new UnitTask { Id = s.NextId++, UnitIdx = J(n, "unit_idx"), CommanderId = J(n, "commander_id"), X = s.X + J(n, "dx"), Y = s.Y + J(n, "dy"),
+						Travel = J(n, "time"), Tm = c.State.Now + J(n, "time") });
+				foreach (var n in tasks?["bases"]?.AsArray() ?? new JsonArray())
+					s.Fields[FieldIdOf(s.X + J(n, "dx"), s.Y + J(n, "dy"))] = new FieldWork { Type = J(n, "type"), Fortresses = J(n, "fortresses"),
+						BuildTm = J(n, "build") > 0 ? c.State.Now + J(n, "build") : 0, Paid = m.FortressCost };
 				return s;
 			});
 			Advance(c, m, t);
@@ -237,6 +251,14 @@ namespace GameServer
 			foreach (var kv in t.Fields.Where(kv => kv.Value.LandTm > 0 && kv.Value.LandTm <= now).ToList())
 			{
 				kv.Value.LandTm = 0; t.Cleared.Add(kv.Key);
+			}
+			// Made monsters join their unit; a unit that arrived comes back the way it went.
+			t.Creates.RemoveAll(u => u.Tm <= now);
+			t.Returns.RemoveAll(u => u.Tm <= now);
+			foreach (var u in t.Sorties.Where(u => u.Tm <= now).ToList())
+			{
+				t.Sorties.Remove(u);
+				t.Returns.Add(new UnitTask { Id = t.NextId++, UnitIdx = u.UnitIdx, CommanderId = u.CommanderId, X = u.X, Y = u.Y, Travel = u.Travel, Tm = u.Tm + u.Travel });
 			}
 		}
 
@@ -328,7 +350,9 @@ namespace GameServer
 				.With("task_build", running.Select(b => (object)new Dictionary<string, object> {
 					{ "id", b.Id }, { "tile", b.Tile }, { "lev", b.Lev }, { "tx", b.X }, { "ty", b.Y }, { "tm", b.Tm }, { "is_exec", 1 }, { "cancel", 1 } }).ToList())
 				.With("task_destroy", t.Destroys.Select(d => (object)new Dictionary<string, object> { { "tx", d.X }, { "ty", d.Y } }).ToList())
-				.With("task_create", new object[0]).With("task_sortie", new object[0]).With("task_return", new object[0]).With("other_town_task", new object[0])
+				.With("task_create", t.Creates.Select(u => (object)new Dictionary<string, object> { { "unit_idx", u.UnitIdx }, { "mons_id", u.MonsId },
+					{ "mons_awake_level", 0 }, { "mons_edition_type", 0 }, { "num", u.Num }, { "tm", u.Tm } }).ToList())
+				.With("task_sortie", Sorties(t)).With("task_return", Returns(t)).With("other_town_task", OtherTownTasks(m, t))
 				.With("feed", t.Feeds.ToList());
 			if (t.Popups.Count > 0) { reply.With("popup_message_list", t.Popups.ToList()); t.Popups.Clear(); }
 			if (opening)
@@ -351,6 +375,31 @@ namespace GameServer
 				case 1: return 2 * castleLev;
 				default: return castleLev;
 			}
+		}
+
+		static List<object> Sorties(TownState t)
+		{
+			return t.Sorties.Select(u => (object)new Dictionary<string, object> { { "id", u.Id }, { "from_field_id", t.FieldId }, { "unit_idx", u.UnitIdx },
+				{ "commander_id", u.CommanderId }, { "x", u.X }, { "y", u.Y }, { "tm", u.Tm }, { "cancel", 0 } }).ToList();
+		}
+
+		static List<object> Returns(TownState t)
+		{
+			return t.Returns.Select(u => (object)new Dictionary<string, object> { { "id", u.Id }, { "from_field_id", t.FieldId }, { "unit_idx", u.UnitIdx },
+				{ "commander_id", u.CommanderId }, { "x", u.X }, { "y", u.Y }, { "tm", u.Tm }, { "immediate", 0 } }).ToList();
+		}
+
+		// The work under way at the player's other bases (its land around the town): fortresses being built or removed, land being cleared.
+		static List<object> OtherTownTasks(TownMaster m, TownState t)
+		{
+			var list = new List<object>();
+			foreach (var kv in t.Fields.OrderBy(kv => kv.Key))
+			{
+				string fort = m.Type(6000 + kv.Value.Type * 100)?.Name ?? "", land = "Field " + FieldX(kv.Key) + "," + FieldY(kv.Key);
+				foreach (var (tm, name) in new[] { (kv.Value.BuildTm, fort), (kv.Value.RemoveTm, fort), (kv.Value.LandTm, land) })
+					if (tm > 0) list.Add(new Dictionary<string, object> { { "field_id", kv.Key }, { "lx", FieldX(kv.Key) }, { "ly", FieldY(kv.Key) }, { "name", name }, { "tm", tm } });
+			}
+			return list;
 		}
 
 		static List<object> TileTypes(TownMaster m)
@@ -707,8 +756,8 @@ namespace GameServer
 				.With("fields", fields).With("users", users.Values.Cast<object>().ToList()).With("alliances", new object[0])
 				.With("friendly_message", "").With("inviolability_message", "")
 				.With("march", new Dictionary<string, object> { { "sortie", new object[0] }, { "return", new object[0] }, { "reinforcement", new object[0] }, { "enemy", new object[0] }, { "ruins", new object[0] } })
-				.With("task_sortie", new object[0]).With("sortie_count", 0).With("sortie_unit", 0).With("task_return", new object[0]).With("return_unit", 0)
-				.With("other_town_task", new object[0]).With("quest", new Dictionary<string, object>())
+				.With("task_sortie", Sorties(t)).With("sortie_count", 0).With("sortie_unit", 0).With("task_return", Returns(t)).With("return_unit", 0)
+				.With("other_town_task", OtherTownTasks(m, t)).With("quest", new Dictionary<string, object>())
 				.With("support", new Dictionary<string, object> { { "supports", new object[0] } }).With("skit", new Dictionary<string, object>())
 				.With("bookmarks", t.Bookmarks.ToList())
 				.With("base_build", BaseList(t, w => w.BuildTm)).With("base_remove", BaseList(t, w => w.RemoveTm)).With("land_remove", BaseList(t, w => w.LandTm))

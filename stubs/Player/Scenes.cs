@@ -118,6 +118,16 @@ namespace Player
 			// The side menu's build button lists the facilities the town may build (CityBuild), one row a kind.
 			{ "UIMenuR.m_BuildButton", "m_BuildButton:UIButton>PushBuildButton" },
 			{ "CityBuild.m_ItemPrefab", "@CityBuildRow" },
+			// The monster timers' rows: a monster being made, a unit marching out or back (its commander's picture), the headings' buttons.
+			{ "UIInfoTimeMonster.m_MonsterPrefab", "@TimeMonsterItem" },
+			{ "UIInfoTimeMonster.m_Sally", "@TimeSortieItem" },
+			{ "UIInfoTimeMonster.m_Return", "@TimeSortieItem" },
+			{ "UIInfoTimeMonster.m_SallyButtonPrefab", "@TimeHeadButton" },
+			{ "UIInfoTimeMonster.m_ReturnButtonPrefab", "@TimeHeadButton" },
+			{ "UIInfoTimeMonster.m_SallyNumberTextPrefab", "@ListRow" },
+			{ "UIInfoTimeMonster.m_SplitLine", "@ListRow" },
+			{ "UIInfoTimeMonster.m_SplitLineCreate", "@ListRow" },
+			{ "UIInfoTimeSortieListItemContainer.m_commanderSprite", "CommanderSprite:MeshRenderer" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -187,6 +197,9 @@ namespace Player
 			{ "OfficerFinishItem", new[] { "UIListItemContainer+OfficerFinishWindowItemScript" } },
 			{ "SIM/City/Prefabs/FacilityWindow", new[] { "CityFacilityWindow" } },
 			{ "CityBuildRow", new[] { "UIListItem" } },
+			{ "TimeMonsterItem", new[] { "UIListItemContainer", "Count:SpriteText", "Time:SpriteText", "Name:SystemText_Active2Script" } },
+			{ "TimeSortieItem", new[] { "UIInfoTimeSortieListItemContainer", "Position:SpriteText", "Time:SpriteText", "CancelButton:UIButton" } },
+			{ "TimeHeadButton", new[] { "UIListItemContainer", "Button:UIButton" } },
 
 			// [10] shop packs, collection, CP
 

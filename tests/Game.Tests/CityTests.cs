@@ -123,5 +123,18 @@ namespace Game.Tests
 			Assert.Equal(CityFacility.STATUS.STATUS_NORMAL, TheCity.GetComponent<CityArea>().GetFacility(22, 30).m_Status);
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void TheSideMenusTabsListTheAccountsBasesAndItsUnitsWork()
+		{
+			ToNormalCity();
+			var shown = Player.GamePlayer.Dump();
+			// The fortress being built on the player's land east of the town.
+			Assert.Contains(shown, l => l.StartsWith("SimUI/MenuR/BaseListScript/") && l.Contains("(Clone): Wood fort (13,-8) 00:"));
+			// Three monsters being made, the unit marching to Rowan's Keep.
+			Assert.Contains(shown, l => l.EndsWith("TimeMonsterItem(Clone)/Count: (3)"));
+			Assert.Contains(shown, l => l.EndsWith("TimeSortieItem(Clone)/Position: (15,-10)"));
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
