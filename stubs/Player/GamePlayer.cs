@@ -23,6 +23,7 @@ namespace Player
 		/// <summary>Finds a class of the game (or of the player, or the engine's) by name; null when it is not in the build.</summary>
 		public static Type FindGameType(string name)
 		{
+			if (string.IsNullOrEmpty(name)) return null;
 			return s_game.GetType(name, false) ?? typeof(GamePlayer).Assembly.GetType(name, false) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name, false);
 		}
 
@@ -157,7 +158,8 @@ namespace Player
 					if (!Scenes.FieldParts.TryGetValue(owner.name + "." + f.Name, out var part) && !Scenes.FieldParts.TryGetValue(target.GetType().Name + "." + f.Name, out part))
 						Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out part);
 					var ft = f.FieldType;
-					if (f.IsInitOnly) continue;
+					// "-": the scene leaves the field empty (a prefab's reference to an object of the scene it is made in).
+					if (f.IsInitOnly || part == "-") continue;
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
 					if (part != null && !ft.IsArray && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }

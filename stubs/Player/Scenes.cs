@@ -20,7 +20,7 @@ namespace Player
 		/// "Class.field" (the object's name given here, its own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
-		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
+		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it; "-" leaves the field empty.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -128,6 +128,13 @@ namespace Player
 			{ "UIInfoTimeMonster.m_SplitLine", "@ListRow" },
 			{ "UIInfoTimeMonster.m_SplitLineCreate", "@ListRow" },
 			{ "UIInfoTimeSortieListItemContainer.m_commanderSprite", "CommanderSprite:MeshRenderer" },
+			// The trade window: per resource (stone, wood, iron) a slider and a number field; the town's UI is found when it opens.
+			{ "TradeApplicationScript.m_Sliders", "StoneSlider:UISlider,WoodSlider:UISlider,IronSlider:UISlider" },
+			{ "TradeApplicationScript.m_NumInputFields", "StoneField:UITextField,WoodField:UITextField,IronField:UITextField" },
+			{ "TradeApplicationScript.m_GameObjectSliders", "StoneSliderObject,WoodSliderObject,IronSliderObject" },
+			{ "TradeApplicationScript.m_ConfirmationWindow", "ConfirmationWindow:GenericWindow" },
+			{ "TradeApplicationScript.m_SimUI", "-" },
+			{ "TradeApplicationScript.m_uiManager", "-" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -200,6 +207,7 @@ namespace Player
 			{ "TimeMonsterItem", new[] { "UIListItemContainer", "Count:SpriteText", "Time:SpriteText", "Name:SystemText_Active2Script" } },
 			{ "TimeSortieItem", new[] { "UIInfoTimeSortieListItemContainer", "Position:SpriteText", "Time:SpriteText", "CancelButton:UIButton" } },
 			{ "TimeHeadButton", new[] { "UIListItemContainer", "Button:UIButton" } },
+			{ "SIM/City/Prefabs/TradeWindow", new[] { "", "Trade:TradeApplicationScript" } },
 
 			// [10] shop packs, collection, CP
 

@@ -136,5 +136,28 @@ namespace Game.Tests
 			Assert.Contains(shown, l => l.EndsWith("TimeSortieItem(Clone)/Position: (15,-10)"));
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void TheTradingPostTradesTwoResourcesIntoAThirdAndRefusesMoreThanTheTownHas()
+		{
+			ToNormalCity();
+			// The trading post (33, 31), its window's trade button.
+			Play("touch 560 368 frames 10 tap Action frames 30");
+			Assert.Contains("SceneRoot/TradeWindow(Clone)/Trade/m_TextTradeRateValue: 80", Player.GamePlayer.Dump());
+			Assert.Equal(City.EXEC_MODE.EM_EXTERNAL_TRANSFER, TheCity.Mode);
+
+			// 300 wood and 200 iron into stone, at 80 %.
+			Play("tap TapStone text WoodField 300 text IronField 200 tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			Assert.Equal(2, m_server.Log.Count(l => l == "Trade.do 0"));
+			Assert.Equal(new[] { 1200, 1600, 600 }, new[] { AppGlobal.wood.ValueNow, AppGlobal.stone.ValueNow, AppGlobal.iron.ValueNow });
+
+			Play("text WoodField 5000 tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			Assert.Contains("Trade.do 10303", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough resources", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 5 tap TapClose frames 5");
+			Assert.Null(GameObject.Find("TradeWindow(Clone)"));
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
