@@ -29,7 +29,7 @@ public class StartSequenceReq {
 	/// <summary>
 	/// A non-zero res_code keeps the code and error message and stops there. user_id and the
 	/// server names are required; is_new_user and exist_user_name read as 0 when absent; the town's
-	/// tile types, tile levels and areas, and the CP prices (shop_item_price), go to AppGlobal. A reply
+	/// tile types, tile levels and areas, the CP prices (shop_item_price) and the fields' yields go to AppGlobal. A reply
 	/// that cannot be read becomes the unknown error code.
 	/// </summary>
 	public static void Parse_AUTH(string jstr, StSeqResponse_AUTH resp) {
@@ -51,6 +51,16 @@ public class StartSequenceReq {
 			AppGlobal.ParseCityTileLevelDataBase( dic );
 			AppGlobal.ParseCityArea( dic );
 			AppGlobal.ParseShopItemPrice( dic );
+			// What each field of the map yields: rows [level*1000+vari, wood, stone, iron].
+			List<object> rows = dic.ContainsKey( "field_material" ) ? dic["field_material"] as List<object> : null;
+			if( rows != null ) {
+				SIM_FieldMaterial material = new SIM_FieldMaterial();
+				material.array = new int[rows.Count][];
+				for( int i = 0; i < rows.Count; i++ ) {
+					material.array[i] = ((List<object>)rows[i]).ConvertAll( v => System.Convert.ToInt32( v ) ).ToArray();
+				}
+				AppGlobal.SetFieldMaterial( material );
+			}
 		} catch(System.Exception e) {
 			resp.res_code = ServerConst.GetUnknownErrorCode();
 			resp.error = (e != null) ? e.Message : string.Empty;

@@ -705,9 +705,12 @@ namespace GameServer
 					return new GenFieldInfo { Type = 1, Lev = J(n, "level", 1), Name = JS(n, "town"), UserId = J(n, "user_id"), Town = true };
 			uint h = (uint)(x * 73856093) ^ (uint)(y * 19349663);
 			h ^= h >> 13; h *= 0x5bd1e995; h ^= h >> 15;
-			var g = new GenFieldInfo { Type = 10 + (int)(h % 4), Lev = 1 + (int)((h >> 4) % 5), Vari = (int)((h >> 8) % 3), SubType = (int)((h >> 12) % 3) };
-			g.Own = Math.Abs(x - t.X) <= 1 && Math.Abs(y - t.Y) <= 1; // the eight squares around the town are the player's land
-			if (g.Own) g.Lev = 1;
+			// Wilderness (0) or natural terrain (3: plain, sea, mountain, river, lake as sub_type 0..4); the eight squares around the
+			// town are the player's land (2), on its terrain.
+			var g = new GenFieldInfo { Type = h % 3 == 0 ? 0 : 3, Lev = 1 + (int)((h >> 4) % 5), Vari = (int)((h >> 8) % 3), SubType = (int)((h >> 12) % 5) };
+			g.Own = Math.Abs(x - t.X) <= 1 && Math.Abs(y - t.Y) <= 1;
+			if (g.Own) { g.Lev = 1; g.Type = 2; }
+			else if (g.Type == 0) g.SubType = 0;
 			return g;
 		}
 
@@ -812,7 +815,20 @@ namespace GameServer
 			return Ok();
 		}
 
-		// The units marching to / staying at a field: the stand-in has no marches, so the lists are the ones its state holds (none).
+		// A field added to the end of the player's bookmarks under a name.
+		[Route("FieldBookmarkRegist.do")]
+		static Dictionary<string, object> FieldBookmarkRegist(Call c)
+		{
+			var m = Master(c);
+			var t = Town(c);
+			int fid = c.Int("field_id"), fx = FieldX(fid), fy = FieldY(fid);
+			if (fid <= 0 || fx < -1200 || fx > 1200 || fy < -1200 || fy > 1200) return Error(ErrTownBadArg, "no such field");
+			if (t.Bookmarks.Any(b => (int)b["field_id"] == fid)) return Error(ErrTownCannot, "already bookmarked");
+			t.Bookmarks.Add(new Dictionary<string, object> { { "field_id", fid }, { "x", fx }, { "y", fy }, { "level", GenField(m, t, fx, fy).Lev }, { "name", c.Str("name") } });
+			return Ok();
+		}
+
+		// The units marching to a field (the player's sorties to it, or its units coming back to the player's town); no one else's.
 		[Route("FieldUnitTaskView.do")]
 		static Dictionary<string, object> FieldUnitTaskView(Call c)
 		{
@@ -821,8 +837,11 @@ namespace GameServer
 			int fid = c.Int("field_id");
 			if (fid <= 0) return Error(ErrTownBadArg, "no such field");
 			var g = GenField(m, t, FieldX(fid), FieldY(fid));
+			var marching = fid == t.FieldId ? t.Returns : t.Sorties.Where(u => FieldIdOf(u.X, u.Y) == fid);
+			var rows = marching.Select(u => (object)new Dictionary<string, object> { { "field_id", t.FieldId }, { "field_name", t.Name },
+				{ "user_id", c.Account.UserId }, { "user_name", c.Account.Name }, { "al_name", "" }, { "time", u.Tm } }).ToList();
 			return Ok().With("field_name", g.Name.Length > 0 ? g.Name : "Field " + FieldX(fid) + "," + FieldY(fid))
-				.With("sortie_array", new object[0]).With("reinforcement_sortie_array", new object[0])
+				.With("sortie_array", rows).With("reinforcement_sortie_array", new object[0])
 				.With("reinforcement_array", new object[0]).With("enemy_array", new object[0]);
 		}
 

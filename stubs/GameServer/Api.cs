@@ -133,6 +133,7 @@ namespace GameServer
 				.With("act_port", "0").With("is_new_user", isNew ? 1 : 0)
 				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0)
 				.With("tile_type", TileTypes(Master(c))).With("tile_level", TileLevels(Master(c))).With("city_area", CityAreas())
+				.With("field_material", Master(c).Seed["field_material"]?.AsArray().Select(r => (object)r.AsArray().Select(v => (int)v).ToArray()).ToList() ?? new List<object>())
 				.With("shop_item_price", Master(c).Seed["shop_item_price"]?.AsObject().ToDictionary(kv => kv.Key, kv => (object)(int)kv.Value) ?? new Dictionary<string, object>());
 		}
 

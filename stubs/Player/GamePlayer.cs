@@ -158,8 +158,9 @@ namespace Player
 					if (!Scenes.FieldParts.TryGetValue(owner.name + "." + f.Name, out var part) && !Scenes.FieldParts.TryGetValue(target.GetType().Name + "." + f.Name, out part))
 						Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out part);
 					var ft = f.FieldType;
-					// "-": the scene leaves the field empty (a prefab's reference to an object of the scene it is made in).
+					// "-": the scene leaves the field empty (a prefab's reference to an object of the scene it is made in); "=VALUE": the value the scene gives it.
 					if (f.IsInitOnly || part == "-") continue;
+					if (part != null && part.StartsWith("=")) { f.SetValue(target, Convert.ChangeType(part.Substring(1), ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
 					if (part != null && !ft.IsArray && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }

@@ -20,7 +20,8 @@ namespace Player
 		/// "Class.field" (the object's name given here, its own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
-		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it; "-" leaves the field empty.
+		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it; "-" leaves the field empty;
+		/// "=VALUE" gives a number or string field the value the scene sets.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -135,6 +136,31 @@ namespace Player
 			{ "TradeApplicationScript.m_ConfirmationWindow", "ConfirmationWindow:GenericWindow" },
 			{ "TradeApplicationScript.m_SimUI", "-" },
 			{ "TradeApplicationScript.m_uiManager", "-" },
+			// The world map (WorldControl): its camera, the chip of each kind of field, the square's status window and the bookmark's name input.
+			{ "WorldCameraControl.m_Camera", "MapCamera:Camera" },
+			{ "MapChipController.m_chips", "@MapChipPlain,@MapChipCastle,@MapChipFortress,@MapChipRuins,@MapChipDungeon" },
+			{ "MasuStatusWindow.m_sysFontSprite", "TextSprite:MeshRenderer+SimpleSprite" },
+			{ "MasuStatusWindow.m_sysFontAnchor", "Anchor0:SpriteText,Anchor1:SpriteText,Anchor2:SpriteText,Anchor3:SpriteText,Anchor4:SpriteText,Anchor5:SpriteText,Anchor6:SpriteText,Anchor7:SpriteText,Anchor8:SpriteText,Anchor9:SpriteText,Anchor10:SpriteText,Anchor11:SpriteText,Anchor12:SpriteText,Anchor13:SpriteText,Anchor14:SpriteText,Anchor15:SpriteText" },
+			{ "MasuStatusWindow.m_iconBuild", "IconBuild:MeshRenderer+PackedSprite" },
+			{ "MasuStatusWindow.m_detailButton", "DetailButton:UIButton>PushDetail" },
+			{ "MasuStatusWindow.m_closeButton", "StatusCloseButton:UIButton>PushClose" },
+			{ "MasuStatusWindow.m_coordButton", "BookmarkButton:UIButton>PushBookmark" },
+			{ "MasuStatusWindow.m_dispatchButton", "DispatchButton:UIButton>PushDispatch" },
+			{ "BookmarkInput.m_okButton", "BookmarkOkButton:UIButton>OkButton_cb" },
+			{ "BookmarkInput.m_cancelButton", "BookmarkCancelButton:UIButton>CancelButton_cb" },
+			{ "BookmarkInput.m_sprite", "BookmarkSprite:MeshRenderer+SimpleSprite" },
+			// The right menu's move points: the tab's panel makes its body, the bookmarks one row each; the minimap switch.
+			{ "m_MovePointTab.panel", "MovePointPanel:UIPanel+UIInfoMovePointProxy" },
+			{ "UIInfoMovePointProxy.m_UICommon", "-" },
+			{ "UIInfoMovePoint.m_UICommon", "-" },
+			{ "UIInfoMovePoint.m_BookmarkItemPrefab", "@MovePointItem" },
+			{ "UIInfoMovePointListItemContainer.m_DeleteButton", "DeleteButton:UIButton>PushDeleteButton" },
+			{ "UIMenuR.m_MiniMapSw", "m_MiniMapSw:UIStateToggleBtn>PushMinimapButton" },
+			// The units at a field (DispatchDetail): ten rows a page, the row template, one tab (three where the field's attribute asks).
+			{ "DispatchDetail.num_list_item_max", "=10" },
+			{ "DispatchDetail.list_item", "ListItem:DispatchListItem+UIListItemContainer" },
+			{ "DispatchDetail.list_tabs", "Tab0:UIPanelTab,Tab1:UIPanelTab,Tab2:UIPanelTab" },
+			{ "DispatchDetail.field_name_text", "FieldName:SystemText_Active2Script" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -208,6 +234,13 @@ namespace Player
 			{ "TimeSortieItem", new[] { "UIInfoTimeSortieListItemContainer", "Position:SpriteText", "Time:SpriteText", "CancelButton:UIButton" } },
 			{ "TimeHeadButton", new[] { "UIListItemContainer", "Button:UIButton" } },
 			{ "SIM/City/Prefabs/TradeWindow", new[] { "", "Trade:TradeApplicationScript" } },
+			{ "MapChipPlain", new[] { "" } },
+			{ "MapChipCastle", new[] { "" } },
+			{ "MapChipFortress", new[] { "" } },
+			{ "MapChipRuins", new[] { "" } },
+			{ "MapChipDungeon", new[] { "" } },
+			{ "SIM/UI/MenuR_MovePointPanel", new[] { "UIInfoMovePoint" } },
+			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer" } },
 
 			// [10] shop packs, collection, CP
 
@@ -233,6 +266,8 @@ namespace Player
 			// [9] city, world map, area select, trade
 			// Straight above the open areas, a chip 32 pixels wide: the screen's centre (480, 320) is the castle's corner (31, 30).
 			{ "TownCamera", "31,17.32,30/90,0,0/MainCamera" },
+			// Straight above the map's centre field (the code moves it there), a field 64 pixels wide.
+			{ "MapCamera", "0,8.66,0/90,0,0/MainCamera" },
 
 			// [10] shop packs, collection, CP
 
@@ -310,6 +345,8 @@ namespace Player
 
 			// [9] city, world map, area select, trade
 			{ "CityBuild", new[] { "CityBuild" } },
+			{ "Map", new[] { "WorldCameraControl+MapChipController" } },
+			{ "DispatchDetail", new[] { "DispatchDetail" } },
 
 			// [10] shop packs, collection, CP
 
