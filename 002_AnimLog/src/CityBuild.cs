@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Root of the "CityBuild" scene, loaded over the town when the player chooses a facility to
 /// build: it lists the tile types the town may build now (castle and university levels reached,
-/// fewer standing than allowed), one row a type showing its name. Choosing one (its row, or the
+/// fewer standing than allowed), one row a type showing its name. Over a field's detail it lists
+/// the fortresses the field may still take, and the chosen one is built there. Choosing one (its row, or the
 /// build button of its facility window) puts the town in put mode; closing goes back to normal.
 /// Either way the list removes itself and the town's menus take input again.
 /// </summary>
@@ -21,8 +22,23 @@ public class CityBuild : MonoBehaviour
 	{
 		gameObject.name = "CityBuild";
 		m_List.Clear();
+		FieldMapDetail field = FindObjectOfType(typeof(FieldMapDetail)) as FieldMapDetail;
 		CityTileDataBase.Type[] types = AppGlobal.GetCityTileType();
-		if (types != null)
+		if (field != null)
+		{
+			transform.parent = field.transform;
+			if (field.Detail != null && field.Detail.fortress_build != null)
+			{
+				foreach (TileTypeCount count in field.Detail.fortress_build)
+				{
+					if (count.count < count.count_max && AppGlobal.GetCityTileType(count.id) != null)
+					{
+						m_List.Add(AppGlobal.GetCityTileType(count.id));
+					}
+				}
+			}
+		}
+		else if (types != null)
 		{
 			foreach (CityTileDataBase.Type type in types)
 			{
@@ -68,6 +84,13 @@ public class CityBuild : MonoBehaviour
 	public void Build(string tile_name)
 	{
 		CityTileDataBase.Type type = AppGlobal.GetCityTileType(tile_name);
+		FieldMapDetail field = GetComponentInParent<FieldMapDetail>();
+		if (type != null && field != null)
+		{
+			field.BuildFortress(type.id);
+			Destroy(gameObject);
+			return;
+		}
 		City city = FindObjectOfType(typeof(City)) as City;
 		if (type == null || city == null)
 		{
@@ -84,8 +107,8 @@ public class CityBuild : MonoBehaviour
 		if (city != null)
 		{
 			city.FrameUI.SetInvalidInputSecondAll(0f);
+			City.SetNormalMode();
 		}
-		City.SetNormalMode();
 		Destroy(gameObject);
 	}
 }

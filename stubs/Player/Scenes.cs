@@ -161,6 +161,8 @@ namespace Player
 			{ "DispatchDetail.list_item", "ListItem:DispatchListItem+UIListItemContainer" },
 			{ "DispatchDetail.list_tabs", "Tab0:UIPanelTab,Tab1:UIPanelTab,Tab2:UIPanelTab" },
 			{ "DispatchDetail.field_name_text", "FieldName:SystemText_Active2Script" },
+			// The field detail's right menu: sortie, build (or detail), the town, destroy, back to the map.
+			{ "UIMenuR_FieldMapDetail.m_Button", "SortieButton:UIButton,BuildButton:UIButton,OperateButton:UIButton>PushOperateButton,DestroyButton:UIButton,ReturnButton:UIButton>PushBackButton" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -241,6 +243,8 @@ namespace Player
 			{ "MapChipDungeon", new[] { "" } },
 			{ "SIM/UI/MenuR_MovePointPanel", new[] { "UIInfoMovePoint" } },
 			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer" } },
+			{ "SIM/UI/MenuR_FieldMapDetail", new[] { "UIMenuR_FieldMapDetail" } },
+			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
 
 			// [10] shop packs, collection, CP
 
@@ -287,7 +291,7 @@ namespace Player
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
-			{ "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
+			{ "compose", "CompositionEffectPrefabLoadScript" },
 			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
 			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
@@ -347,6 +351,7 @@ namespace Player
 			{ "CityBuild", new[] { "CityBuild" } },
 			{ "Map", new[] { "WorldCameraControl+MapChipController" } },
 			{ "DispatchDetail", new[] { "DispatchDetail" } },
+			{ "FieldMapDetail", new[] { "FieldMapDetail" } },
 
 			// [10] shop packs, collection, CP
 

@@ -23,6 +23,22 @@ namespace Game.Tests
 			Player.GamePlayer.Frames(20);
 		}
 
+		// The map, from the footer of the town in its normal mode, once the fields around the town came.
+		void ToMap()
+		{
+			ToNormalCity();
+			Player.GamePlayer.Tap("PushMapButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Map" && GameObject.Find("Field_12_-8") != null, 200));
+			Player.GamePlayer.Frames(5);
+		}
+
+		// The map's right menu takes its switch's click sound from SEManager, whose effects nothing loads yet: that one
+		// exception aside, the map runs clean.
+		static void AssertNoExceptionsButTheSwitchSound()
+		{
+			Assert.All(Engine.Exceptions, e => Assert.Contains("UIMenuR.Start", e.StackTrace));
+		}
+
 		[Fact]
 		public void TheCityShowsItsFeedWhichOkDismissesAndReachesItsNormalMode()
 		{
@@ -135,6 +151,48 @@ namespace Game.Tests
 			Assert.Contains(shown, l => l.EndsWith("TimeMonsterItem(Clone)/Count: (3)"));
 			Assert.Contains(shown, l => l.EndsWith("TimeSortieItem(Clone)/Position: (15,-10)"));
 			Assert.Empty(Engine.Exceptions);
+
+			// On the map: the move points list the bookmarks; the minimap switch keeps the choice of the simple map.
+			Play("tap PushMapButton");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.Contains("MovePointItem(Clone)/m_SystemFontObject: Rowan's Keep")), 200));
+			Assert.Equal(0, ServerComWork.UserPrefs.GetDispSimpleMap());
+			Play("tap m_MiniMapSw frames 5");
+			Assert.Equal(1, ServerComWork.UserPrefs.GetDispSimpleMap());
+			Assert.False(GameObject.Find("WorldControl").transform.Find("Chips").gameObject.activeSelf);
+			AssertNoExceptionsButTheSwitchSound();
+		}
+
+		[Fact]
+		public void TheMapShowsATouchedFieldsStatusFromWhichItIsBookmarkedDispatchedToAndBuiltOn()
+		{
+			ToMap();
+			// Rowan's Keep (15, -10), three fields east and two south of the town at the screen's centre.
+			Play("touch 672 192 frames 20");
+			Assert.Contains("FieldMapDetail.do 0", m_server.Log);
+			var shown = Player.GamePlayer.Dump();
+			Assert.Contains(shown, l => l.StartsWith("WorldControl/m_StatusWindow/") && l.Contains("LV.3\nRowan's Keep\n (15,-10) [3.61]"));
+			Assert.Contains("SimUI/MenuL/m_TerritoryInfoObject/m_UserName: Rowan", shown);
+
+			// The player's land west of the town: bookmarked under a typed name, then that bookmark deleted in the move points.
+			Play("tap StatusCloseButton frames 5 touch 416 320 frames 20 tap BookmarkButton frames 5 type West frames 5 tap BookmarkOkButton frames 30");
+			Assert.Contains("FieldBookmarkRegist.do 0", m_server.Log);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("MovePointItem(Clone)/m_SystemFontObject: West"));
+			Play("tap West/DeleteButton frames 5 tap OkButton frames 30");
+			Assert.Contains("FieldBookmarkDelete.do 0", m_server.Log);
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("MovePointItem(Clone)/m_SystemFontObject: West"));
+
+			// Its detail: a wood fort built there.
+			Play("tap DetailButton");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("SimUI/MenuL/MenuL_FieldMapDetail(Clone)/m_FieldName: Field 11,-8"), 200));
+			Play("tap BuildButton frames 10 tap \"Wood fort/\" frames 30");
+			Assert.Contains("FortressBuild.do 0", m_server.Log);
+
+			// Back on the map, the units marching to Rowan's Keep.
+			Play("tap ReturnButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Map" && GameObject.Find("Field_15_-10") != null, 200));
+			Play("frames 5 touch 736 192 frames 20 tap DispatchButton");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("DispatchDetail/list_base/Mover/ListItem(Clone)/coordinates_b_text: Rowan's Keep"), 200));
+			AssertNoExceptionsButTheSwitchSound();
 		}
 
 		[Fact]
