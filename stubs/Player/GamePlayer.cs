@@ -196,6 +196,7 @@ namespace Player
 						// A field named for a prefab holds an asset that the code instantiates, not a part of the scene.
 						// "@." is the object itself (a prefab that keeps a reference to itself).
 						if (part == "@.") { f.SetValue(target, owner.gameObject); continue; }
+						if (part == "@..") { f.SetValue(target, owner.transform.parent.gameObject); continue; }
 						if (part != null && part.StartsWith("@")) { f.SetValue(target, BuildPrefab(part.Substring(1))); continue; }
 						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);

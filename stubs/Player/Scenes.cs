@@ -24,7 +24,7 @@ namespace Player
 		/// "=VALUE" gives a number or string field the value the scene sets.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
-		/// prefab NAME of the prefab list, "@." the object itself.
+		/// prefab NAME of the prefab list, "@." the object itself, "@.." the object above it.
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
@@ -107,8 +107,8 @@ namespace Player
 			{ "TabWarLog.panel", "WarLogPanel:UIPanel+AllianceWarLog_TopBBSScript" },
 			// The alliance top's panel of related alliances: a list under its base object.
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
-			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
-			{ "EnterAreaScript.ApplicationObj", "HomeSelect:HomeSelectApplicationScript+AreaNumManager" },
+			// The area select: the scene's root that EnterAreaScript (under it) reads the chosen area and the mode from.
+			{ "EnterAreaScript.ApplicationObj", "@.." },
 
 			// [9] city, world map, area select, trade
 			// The town camera: the object that a scroll moves carries the camera, which looks down on the town.
@@ -163,6 +163,8 @@ namespace Player
 			{ "DispatchDetail.field_name_text", "FieldName:SystemText_Active2Script" },
 			// The field detail's right menu: sortie, build (or detail), the town, destroy, back to the map.
 			{ "UIMenuR_FieldMapDetail.m_Button", "SortieButton:UIButton,BuildButton:UIButton,OperateButton:UIButton>PushOperateButton,DestroyButton:UIButton,ReturnButton:UIButton>PushBackButton" },
+			// The area select's rows, one an area.
+			{ "HomeSelectApplicationScript.m_ItemPrefab", "@CityBuildRow" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
@@ -245,6 +247,8 @@ namespace Player
 			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer" } },
 			{ "SIM/UI/MenuR_FieldMapDetail", new[] { "UIMenuR_FieldMapDetail" } },
 			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
+			// Leaving the alliance's area: a window that asks, its buttons the window's own (TapOK, TapCancel).
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Estrangement", new[] { "AllianceWindowBaseScript", "Window:GenericWindow" } },
 
 			// [10] shop packs, collection, CP
 
@@ -314,7 +318,7 @@ namespace Player
 			{ "WorldSelect", new[] { "Player.WorldSelectRoot" } },
 			{ "UserNameEntry", new[] { "Player.UserNameEntryRoot" } },
 			{ "AccountTop", new[] { "UserInfoApplicationScirpt" } },
-			{ "HomeSelect", new[] { "EnterAreaScript" } },
+			{ "HomeSelect", new[] { "HomeSelectApplicationScript+AreaNumManager>EnterArea:EnterAreaScript" } },
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
 			{ "City", new[] { "City+CityArea+CityFacility+CityMoveChip" } },
 			{ "UICommon", new[] { "SimUI" } },

@@ -217,5 +217,33 @@ namespace Game.Tests
 			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void LeavingTheAlliancesAreaListsTheAreasAndEntersTheOneChosen()
+		{
+			OpenFromCity("PushAllianceButton", "AllianceTOP");
+			// Alliance management, and what its leave window's OK calls.
+			Play("frames 100 tap TapManagement");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceManage", 200));
+			Play("frames 100 tap Estrangement");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("HomeSelectApplicationScript/m_ScrollList/Mover/CityBuildRow(Clone): Southern Realm"), 200));
+
+			// Another area than the castle's: the server takes the player there, with no castle yet; the alliance follows.
+			Play("tap \"Southern Realm/\" frames 30");
+			Assert.Contains("AllianceBreakaway.do 10313", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: your castle does not stand in that area yet", Player.GamePlayer.Dump());
+			Play("tap OkButton");
+			Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Count(s => s == "AllianceBoot") == 2, 200));
+
+			// Entering it again: the castle stands there now, and the town opens.
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceManage", 200));
+			Play("frames 100 tap Estrangement");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "HomeSelect", 200));
+			Play("frames 30 tap \"Southern Realm/\"");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 200));
+			Assert.Contains("AllianceBreakaway.do 0", m_server.Log);
+			// The management panel's list stops on its own fault (its request rows), elsewhere.
+			Assert.All(Engine.Exceptions, e => Assert.Contains("AllianceManagePanelAllianceRootScript.AddListItem", e.StackTrace));
+		}
 	}
 }
