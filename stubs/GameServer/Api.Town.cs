@@ -70,9 +70,12 @@ namespace GameServer
 
 		sealed class Tile { public int X, Y, Id, Lev, Item; public long Uniq, T1 = -1, T2 = -1; }
 
-		sealed class BuildTask { public long Id; public int X, Y, Tile, Lev, Kind, Wood, Stone, Iron; public long Tm; } // Kind: 0 level up, 1 rebuild, 2 clear
+		sealed class BuildTask { public long Id; public int X, Y, Tile, Lev, Kind, Wood, Stone, Iron; public long Tm; } // Kind: 0 level up, 1 rebuild, 2 clear, 3 new facility
 
 		sealed class FieldWork { public int Type; public int Fortresses; public long BuildTm, RemoveTm, LandTm; public int[] Paid; }
+
+		// A unit's work: monsters made for it, or its march to (X, Y) and back.
+		sealed class UnitTask { public long Id; public int UnitIdx, MonsId, Num, CommanderId, X, Y, Travel; public long Tm; }
 
 		sealed class TownState
 		{
@@ -94,6 +97,7 @@ namespace GameServer
 			public HashSet<long> RuinsTaken = new HashSet<long>();
 			public Dictionary<int, FieldWork> Fields = new Dictionary<int, FieldWork>();
 			public HashSet<int> Cleared = new HashSet<int>();
+			public List<UnitTask> Creates = new List<UnitTask>(), Sorties = new List<UnitTask>(), Returns = new List<UnitTask>();
 		}
 
 		static int J(JsonNode n, string k, int d = 0) { var v = n?[k]; return v == null ? d : (int)v; }
@@ -175,6 +179,16 @@ namespace GameServer
 				foreach (var p in m.Seed["popups"]?.AsArray() ?? new JsonArray())
 					s.Popups.Add(new Dictionary<string, object> { { "msg1", JS(p, "msg1") }, { "msg2", JS(p, "msg2") }, { "msg3", JS(p, "msg3") } });
 				foreach (var r in m.Ruins) s.RuinStatus[(long)r["ruins_id"]] = J(r, "status", 1);
+				// Work under way when the account starts: monsters being made, units marching, fortresses on its land.
+				var tasks = m.Seed["tasks"];
+				foreach (var n in tasks?["create"]?.AsArray() ?? new JsonArray())
+					s.Creates.Add(new UnitTask { Id = s.NextId++, UnitIdx = J(n, "unit_idx"), MonsId = J(n, "mons_id"), Num = J(n, "num", 1), Tm = c.State.Now + J(n, "time") });
+				foreach (var n in tasks?["sortie"]?.AsArray() ?? new JsonArray())
+					s.Sorties.Add(new UnitTask { Id = s.NextId++, UnitIdx = J(n, "unit_idx"), CommanderId = J(n, "commander_id"), X = s.X + J(n, "dx"), Y = s.Y + J(n, "dy"),
+						Travel = J(n, "time"), Tm = c.State.Now + J(n, "time") });
+				foreach (var n in tasks?["bases"]?.AsArray() ?? new JsonArray())
+					s.Fields[FieldIdOf(s.X + J(n, "dx"), s.Y + J(n, "dy"))] = new FieldWork { Type = J(n, "type"), Fortresses = J(n, "fortresses"),
+						BuildTm = J(n, "build") > 0 ? c.State.Now + J(n, "build") : 0, Paid = m.FortressCost };
 				return s;
 			});
 			Advance(c, m, t);
@@ -215,6 +229,7 @@ namespace GameServer
 			foreach (var b in t.Builds.Where(b => b.Tm <= now).ToList())
 			{
 				t.Builds.Remove(b);
+				if (b.Kind == 3) t.Tiles.Add(new Tile { X = b.X, Y = b.Y, Id = b.Tile, Uniq = t.NextId++ });
 				var tile = TileAt(t, b.X, b.Y);
 				if (tile == null) continue;
 				if (b.Kind == 1) { tile.Id = m.Type(tile.Id)?.RebuildAfter ?? tile.Id; tile.Lev = 1; }
@@ -236,6 +251,14 @@ namespace GameServer
 			foreach (var kv in t.Fields.Where(kv => kv.Value.LandTm > 0 && kv.Value.LandTm <= now).ToList())
 			{
 				kv.Value.LandTm = 0; t.Cleared.Add(kv.Key);
+			}
+			// Made monsters join their unit; a unit that arrived comes back the way it went.
+			t.Creates.RemoveAll(u => u.Tm <= now);
+			t.Returns.RemoveAll(u => u.Tm <= now);
+			foreach (var u in t.Sorties.Where(u => u.Tm <= now).ToList())
+			{
+				t.Sorties.Remove(u);
+				t.Returns.Add(new UnitTask { Id = t.NextId++, UnitIdx = u.UnitIdx, CommanderId = u.CommanderId, X = u.X, Y = u.Y, Travel = u.Travel, Tm = u.Tm + u.Travel });
 			}
 		}
 
@@ -271,7 +294,7 @@ namespace GameServer
 			return new Dictionary<string, object> {
 				{ "wood", sh(t.Wood, inc[0]) }, { "stone", sh(t.Stone, inc[1]) }, { "iron", sh(t.Iron, inc[2]) },
 				{ "shigen_max", ShigenMax(m, t) }, { "crystal", crystal }, { "cp", 0 }, { "cp_buy", 0 }, { "cp_free", 0 },
-				{ "dp", J(m.Seed["resource"], "dp") }, { "client_wait", 60 } };
+				{ "dp", J(m.Seed["resource"], "dp") }, { "client_wait", 0 } };
 		}
 
 		static bool Pay(TownState t, int wood, int stone, int iron)
@@ -296,8 +319,8 @@ namespace GameServer
 			var castle = t.Tiles.FirstOrDefault(x => m.Type(x.Id)?.Category == 3);
 			var univ = t.Tiles.FirstOrDefault(x => x.Id == 2100);
 			int castleLev = castle?.Lev ?? 1;
-			var counts = t.Tiles.Where(x => x.Id != EmptyTile && m.Type(x.Id) != null && m.Type(x.Id).Category != 0)
-				.GroupBy(x => x.Id).Select(g => (object)new object[] { g.Key, g.Count(), m.Type(g.Key).Category == 3 ? 1 : Math.Max(g.Count(), castleLev) }).ToList();
+			// Every kind with how many stand (new builds running count) and how many may.
+			var counts = m.Types.Select(tt => (object)new object[] { tt.Id, t.Tiles.Count(x => x.Id == tt.Id) + t.Builds.Count(b => b.Kind == 3 && b.Tile == tt.Id), MayStand(m, tt, castleLev) }).ToList();
 			var roads = new ulong[64];
 			foreach (var r in m.Seed["roads"]?.AsArray() ?? new JsonArray())
 			{
@@ -327,7 +350,9 @@ namespace GameServer
 				.With("task_build", running.Select(b => (object)new Dictionary<string, object> {
 					{ "id", b.Id }, { "tile", b.Tile }, { "lev", b.Lev }, { "tx", b.X }, { "ty", b.Y }, { "tm", b.Tm }, { "is_exec", 1 }, { "cancel", 1 } }).ToList())
 				.With("task_destroy", t.Destroys.Select(d => (object)new Dictionary<string, object> { { "tx", d.X }, { "ty", d.Y } }).ToList())
-				.With("task_create", new object[0]).With("task_sortie", new object[0]).With("task_return", new object[0]).With("other_town_task", new object[0])
+				.With("task_create", t.Creates.Select(u => (object)new Dictionary<string, object> { { "unit_idx", u.UnitIdx }, { "mons_id", u.MonsId },
+					{ "mons_awake_level", 0 }, { "mons_edition_type", 0 }, { "num", u.Num }, { "tm", u.Tm } }).ToList())
+				.With("task_sortie", Sorties(t)).With("task_return", Returns(t)).With("other_town_task", OtherTownTasks(m, t))
 				.With("feed", t.Feeds.ToList());
 			if (t.Popups.Count > 0) { reply.With("popup_message_list", t.Popups.ToList()); t.Popups.Clear(); }
 			if (opening)
@@ -337,6 +362,44 @@ namespace GameServer
 				reply.With("tile_type", TileTypes(m)).With("city_area", CityAreas());
 			}
 			return reply;
+		}
+
+		// How many facilities of a kind a town may have: one castle, resource tiles two a castle level, other facilities one;
+		// field tiles, field fortresses and roads are not built in the town.
+		static int MayStand(TownMaster m, TileType tt, int castleLev)
+		{
+			switch (tt.Category)
+			{
+				case 0: case 6: case 7: return 0;
+				case 3: return 1;
+				case 1: return 2 * castleLev;
+				default: return castleLev;
+			}
+		}
+
+		static List<object> Sorties(TownState t)
+		{
+			return t.Sorties.Select(u => (object)new Dictionary<string, object> { { "id", u.Id }, { "from_field_id", t.FieldId }, { "unit_idx", u.UnitIdx },
+				{ "commander_id", u.CommanderId }, { "x", u.X }, { "y", u.Y }, { "tm", u.Tm }, { "cancel", 0 } }).ToList();
+		}
+
+		static List<object> Returns(TownState t)
+		{
+			return t.Returns.Select(u => (object)new Dictionary<string, object> { { "id", u.Id }, { "from_field_id", t.FieldId }, { "unit_idx", u.UnitIdx },
+				{ "commander_id", u.CommanderId }, { "x", u.X }, { "y", u.Y }, { "tm", u.Tm }, { "immediate", 0 } }).ToList();
+		}
+
+		// The work under way at the player's other bases (its land around the town): fortresses being built or removed, land being cleared.
+		static List<object> OtherTownTasks(TownMaster m, TownState t)
+		{
+			var list = new List<object>();
+			foreach (var kv in t.Fields.OrderBy(kv => kv.Key))
+			{
+				string fort = m.Type(6000 + kv.Value.Type * 100)?.Name ?? "", land = "Field " + FieldX(kv.Key) + "," + FieldY(kv.Key);
+				foreach (var (tm, name) in new[] { (kv.Value.BuildTm, fort), (kv.Value.RemoveTm, fort), (kv.Value.LandTm, land) })
+					if (tm > 0) list.Add(new Dictionary<string, object> { { "field_id", kv.Key }, { "lx", FieldX(kv.Key) }, { "ly", FieldY(kv.Key) }, { "name", name }, { "tm", tm } });
+			}
+			return list;
 		}
 
 		static List<object> TileTypes(TownMaster m)
@@ -409,6 +472,7 @@ namespace GameServer
 			if (c.Int("cp") > 0) return Error(ErrTownNoCp, "not enough CP");
 			int x = c.Int("x"), y = c.Int("y");
 			var tile = TileAt(t, x, y);
+			if (tile == null && kind == 0 && c.Form.ContainsKey("tile")) return StartNewBuild(c, m, t, x, y, m.Type(c.Int("tile")));
 			if (tile == null) return Error(ErrTownNoTile, "no facility there");
 			var tt = m.Type(tile.Id);
 			if (tt == null) return Error(ErrTownCannot, "unknown facility");
@@ -443,13 +507,34 @@ namespace GameServer
 			return Ok();
 		}
 
+		// A new facility (level 1) on a free square of an open area: the castle's level and the number allowed permitting, paid now.
+		static Dictionary<string, object> StartNewBuild(Call c, TownMaster m, TownState t, int x, int y, TileType tt)
+		{
+			if (tt == null) return Error(ErrTownCannot, "unknown facility");
+			if (x < 0 || x >= 64 || y < 0 || y >= 64) return Error(ErrTownBadArg, "off the town");
+			if (t.Tiles.Any(a => x >= a.X && x < a.X + (m.Type(a.Id)?.SizeW ?? 1) && y >= a.Y && y < a.Y + (m.Type(a.Id)?.SizeW ?? 1))
+				|| t.Builds.Any(b => b.X == x && b.Y == y)) return Error(ErrTownBusy, "the square is taken");
+			if (!CityAreaEx_IsOpen(t, x, y)) return Error(ErrTownCannot, "the area is not open");
+			if (t.Builds.Count >= m.BuildSametime) return Error(ErrTownBusy, "every build slot is in use");
+			var castle = t.Tiles.FirstOrDefault(a => m.Type(a.Id)?.Category == 3);
+			int castleLev = castle?.Lev ?? 1, standing = t.Tiles.Count(a => a.Id == tt.Id) + t.Builds.Count(b => b.Kind == 3 && b.Tile == tt.Id);
+			if (castleLev < tt.CastleLev || standing >= MayStand(m, tt, castleLev)) return Error(ErrTownCannot, "no more of this facility may be built");
+			var cost = m.Level(tt.Id, 1);
+			if (cost == null) return Error(ErrTownCannot, "unknown facility");
+			if (!Pay(t, cost.Wood, cost.Stone, cost.Iron)) return Error(ErrTownResources, "not enough resources");
+			t.Builds.Add(new BuildTask { Id = t.NextId++, X = x, Y = y, Tile = tt.Id, Lev = 1, Kind = 3, Tm = c.State.Now + cost.Time,
+				Wood = cost.Wood, Stone = cost.Stone, Iron = cost.Iron });
+			return Ok();
+		}
+
 		static bool CityAreaEx_IsOpen(TownState t, int x, int y)
 		{
 			int a = AreaAt(x, y);
 			return a >= 0 && t.Areas[a] != 0;
 		}
 
-		// Level up (ex_build 0) or rebuild at the highest level (ex_build 1); a CP slot is never granted.
+		// Level up (ex_build 0) or rebuild at the highest level (ex_build 1); on a free square, a new facility of the posted tile.
+		// A CP slot is never granted.
 		[Route("CityTileBuild.do")]
 		static Dictionary<string, object> CityTileBuild(Call c) { return StartBuild(c, c.Int("ex_build") != 0 ? 1 : 0); }
 
@@ -621,9 +706,12 @@ namespace GameServer
 					return new GenFieldInfo { Type = 1, Lev = J(n, "level", 1), Name = JS(n, "town"), UserId = J(n, "user_id"), Town = true };
 			uint h = (uint)(x * 73856093) ^ (uint)(y * 19349663);
 			h ^= h >> 13; h *= 0x5bd1e995; h ^= h >> 15;
-			var g = new GenFieldInfo { Type = 10 + (int)(h % 4), Lev = 1 + (int)((h >> 4) % 5), Vari = (int)((h >> 8) % 3), SubType = (int)((h >> 12) % 3) };
-			g.Own = Math.Abs(x - t.X) <= 1 && Math.Abs(y - t.Y) <= 1; // the eight squares around the town are the player's land
-			if (g.Own) g.Lev = 1;
+			// Wilderness (0) or natural terrain (3: plain, sea, mountain, river, lake as sub_type 0..4); the eight squares around the
+			// town are the player's land (2), on its terrain.
+			var g = new GenFieldInfo { Type = h % 3 == 0 ? 0 : 3, Lev = 1 + (int)((h >> 4) % 5), Vari = (int)((h >> 8) % 3), SubType = (int)((h >> 12) % 5) };
+			g.Own = Math.Abs(x - t.X) <= 1 && Math.Abs(y - t.Y) <= 1;
+			if (g.Own) { g.Lev = 1; g.Type = 2; }
+			else if (g.Type == 0) g.SubType = 0;
 			return g;
 		}
 
@@ -672,8 +760,8 @@ namespace GameServer
 				.With("fields", fields).With("users", users.Values.Cast<object>().ToList()).With("alliances", new object[0])
 				.With("friendly_message", "").With("inviolability_message", "")
 				.With("march", new Dictionary<string, object> { { "sortie", new object[0] }, { "return", new object[0] }, { "reinforcement", new object[0] }, { "enemy", new object[0] }, { "ruins", new object[0] } })
-				.With("task_sortie", new object[0]).With("sortie_count", 0).With("sortie_unit", 0).With("task_return", new object[0]).With("return_unit", 0)
-				.With("other_town_task", new object[0]).With("quest", new Dictionary<string, object>())
+				.With("task_sortie", Sorties(t)).With("sortie_count", 0).With("sortie_unit", 0).With("task_return", Returns(t)).With("return_unit", 0)
+				.With("other_town_task", OtherTownTasks(m, t)).With("quest", new Dictionary<string, object>())
 				.With("support", new Dictionary<string, object> { { "supports", new object[0] } }).With("skit", new Dictionary<string, object>())
 				.With("bookmarks", t.Bookmarks.ToList())
 				.With("base_build", BaseList(t, w => w.BuildTm)).With("base_remove", BaseList(t, w => w.RemoveTm)).With("land_remove", BaseList(t, w => w.LandTm))
@@ -728,7 +816,20 @@ namespace GameServer
 			return Ok();
 		}
 
-		// The units marching to / staying at a field: the stand-in has no marches, so the lists are the ones its state holds (none).
+		// A field added to the end of the player's bookmarks under a name.
+		[Route("FieldBookmarkRegist.do")]
+		static Dictionary<string, object> FieldBookmarkRegist(Call c)
+		{
+			var m = Master(c);
+			var t = Town(c);
+			int fid = c.Int("field_id"), fx = FieldX(fid), fy = FieldY(fid);
+			if (fid <= 0 || fx < -1200 || fx > 1200 || fy < -1200 || fy > 1200) return Error(ErrTownBadArg, "no such field");
+			if (t.Bookmarks.Any(b => (int)b["field_id"] == fid)) return Error(ErrTownCannot, "already bookmarked");
+			t.Bookmarks.Add(new Dictionary<string, object> { { "field_id", fid }, { "x", fx }, { "y", fy }, { "level", GenField(m, t, fx, fy).Lev }, { "name", c.Str("name") } });
+			return Ok();
+		}
+
+		// The units marching to a field (the player's sorties to it, or its units coming back to the player's town); no one else's.
 		[Route("FieldUnitTaskView.do")]
 		static Dictionary<string, object> FieldUnitTaskView(Call c)
 		{
@@ -737,8 +838,11 @@ namespace GameServer
 			int fid = c.Int("field_id");
 			if (fid <= 0) return Error(ErrTownBadArg, "no such field");
 			var g = GenField(m, t, FieldX(fid), FieldY(fid));
+			var marching = fid == t.FieldId ? t.Returns : t.Sorties.Where(u => FieldIdOf(u.X, u.Y) == fid);
+			var rows = marching.Select(u => (object)new Dictionary<string, object> { { "field_id", t.FieldId }, { "field_name", t.Name },
+				{ "user_id", c.Account.UserId }, { "user_name", c.Account.Name }, { "al_name", "" }, { "time", u.Tm } }).ToList();
 			return Ok().With("field_name", g.Name.Length > 0 ? g.Name : "Field " + FieldX(fid) + "," + FieldY(fid))
-				.With("sortie_array", new object[0]).With("reinforcement_sortie_array", new object[0])
+				.With("sortie_array", rows).With("reinforcement_sortie_array", new object[0])
 				.With("reinforcement_array", new object[0]).With("enemy_array", new object[0]);
 		}
 

@@ -23,6 +23,7 @@ namespace Player
 		/// <summary>Finds a class of the game (or of the player, or the engine's) by name; null when it is not in the build.</summary>
 		public static Type FindGameType(string name)
 		{
+			if (string.IsNullOrEmpty(name)) return null;
 			return s_game.GetType(name, false) ?? typeof(GamePlayer).Assembly.GetType(name, false) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name, false);
 		}
 
@@ -171,10 +172,12 @@ namespace Player
 					if (!Scenes.FieldParts.TryGetValue(owner.name + "." + f.Name, out var part) && !Scenes.FieldParts.TryGetValue(target.GetType().Name + "." + f.Name, out part))
 						Scenes.FieldParts.TryGetValue(t.Name + "." + f.Name, out part);
 					var ft = f.FieldType;
-					if (f.IsInitOnly) continue;
+					// "-": the scene leaves the field empty (a prefab's reference to an object of the scene it is made in); "=VALUE": the value the scene gives it.
+					if (f.IsInitOnly || part == "-") continue;
+					if (part != null && part.StartsWith("=")) { f.SetValue(target, Convert.ChangeType(part.Substring(1), ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
-					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
+					if (part != null && !ft.IsArray && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
 					// "!part": the scene keeps the object hidden (a dialog that the code shows when it opens it).
 					bool hidden = part != null && part.StartsWith("!");
 					if (hidden) part = part.Substring(1);
@@ -188,8 +191,8 @@ namespace Player
 					}
 					if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && part != null)
 					{
-						// One object a component, in the order the scene list gives.
-						var items = part.Split(',').Select(p => Placeholder(owner, ObjectName(p), ComponentNames(p), depth)).ToArray();
+						// One object a component, in the order the scene list gives; "...>Method" wires each control as above.
+						var items = part.Split(',').Select(p => p.Split('>')).Select(p => Wire(Placeholder(owner, ObjectName(p[0]), ComponentNames(p[0]), depth), owner, p.Length > 1 ? p[1] : null)).ToArray();
 						var array = Array.CreateInstance(ft.GetElementType(), items.Length);
 						for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
 						f.SetValue(target, array);
@@ -202,8 +205,6 @@ namespace Player
 						if (inner != null) { f.SetValue(target, inner); if (depth < MaxDepth) FillFields(inner, owner, depth + 1); }
 						continue;
 					}
-					// A value that the scene sets ("true", a number).
-					if (part != null && ft.IsPrimitive) { f.SetValue(target, Convert.ChangeType(part, ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
 					if (cur is UnityEngine.Object uo ? (bool)uo : cur != null) continue;
 					// The scene's serialized strings, arrays and lists are never null: empty ones.
 					if (ft == typeof(string)) { f.SetValue(target, string.Empty); continue; }
@@ -214,6 +215,7 @@ namespace Player
 						// A field named for a prefab holds an asset that the code instantiates, not a part of the scene.
 						// "@." is the object itself (a prefab that keeps a reference to itself).
 						if (part == "@.") { f.SetValue(target, owner.gameObject); continue; }
+						if (part == "@..") { f.SetValue(target, owner.transform.parent.gameObject); continue; }
 						if (part != null && part.StartsWith("@")) { f.SetValue(target, BuildPrefab(part.Substring(1))); continue; }
 						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);
@@ -221,6 +223,7 @@ namespace Player
 						if (hidden) child.SetActive(false);
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
+						Wire(child.GetComponent<AutoSpriteControlBase>(), owner, invoke);
 						f.SetValue(target, child);
 					}
 					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));
@@ -234,13 +237,19 @@ namespace Player
 						var type = names.Length > 0 && FindGameType(names[0]) != null ? FindGameType(names[0]) : ft;
 						if (type.IsAbstract) continue;
 						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
-						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
-						if (invoke != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = invoke; }
 						if (hidden) made.gameObject.SetActive(false);
-						f.SetValue(target, made);
+						f.SetValue(target, Wire(made, owner, invoke));
 					}
 				}
 			}
+		}
+
+		// A control that sends Method to the field's owner when used, as the scene wires it (no method: left as it is).
+		static Component Wire(Component made, Component owner, string method)
+		{
+			if (method != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = method; }
+			if (method != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = method; }
+			return made;
 		}
 
 		// The class a prefab field is named for: m_ArrowSliderPrefab holds an ArrowSliderScript (or an ArrowSlider).

@@ -20,11 +20,12 @@ namespace Player
 		/// "Class.field" (the object's name given here, its own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
-		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
+		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it; "-" leaves the field empty;
+		/// "=VALUE" gives a number or string field the value the scene sets.
 		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
-		/// prefab NAME of the prefab list, "@." the object itself. A field of a plain value gets the value given ("true", a number).
+		/// prefab NAME of the prefab list, "@." the object itself, "@.." the object above it.
 		/// </summary>
 		public static readonly Dictionary<string, string> FieldParts = new Dictionary<string, string>
 		{
@@ -42,7 +43,7 @@ namespace Player
 			// The side menu's small windows: list rows made from prefabs.
 			{ "UIInfoRoot.m_ScrollListLineSpacePrefab", "@ListRow" },
 			{ "UIInfoRoot.m_TitleNamePrefab", "@ListRow" },
-			{ "UIInfoTimeFacility.m_CompBuildButton", "UIButton" },
+			{ "UIInfoTimeFacility.m_CompBuildButton", "CompBuildButton:UIButton>PushCompBuildButton" },
 			{ "UIInfoTimeFacility.m_TimeTab", "UIPanelTab" },
 			{ "UIInfoTimeFacility.m_SplitLine", "@ListRow" },
 			{ "UIInfoTimeFacility.m_BuildPrefab", "@TimeBuildItem" },
@@ -107,10 +108,65 @@ namespace Player
 			{ "TabWarLog.panel", "WarLogPanel:UIPanel+AllianceWarLog_TopBBSScript" },
 			// The alliance top's panel of related alliances: a list under its base object.
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
-			// The area select: the scene's root that EnterAreaScript reads the chosen area and the mode from.
-			{ "EnterAreaScript.ApplicationObj", "HomeSelect:HomeSelectApplicationScript+AreaNumManager" },
+			// The area select: the scene's root that EnterAreaScript (under it) reads the chosen area and the mode from.
+			{ "EnterAreaScript.ApplicationObj", "@.." },
 
 			// [9] city, world map, area select, trade
+			// The town camera: the object that a scroll moves carries the camera, which looks down on the town.
+			{ "CityCamera.m_TranslateObject", "TownCamera:Camera" },
+			// A facility's window: level up (or rebuild / remove, as the code sets it), pull down, the facility's own action (the code names it), a spare.
+			{ "CityFacilityWindowBase.m_Button", "LevelUp:UIButton>PushLevelUp,Break:UIButton>PushBreak,Action:UIButton>,Other:UIButton" },
+			{ "CityFacilityWindow.m_CloseButton", "CloseButton:UIButton>PushClose" },
+			// The side menu's build button lists the facilities the town may build (CityBuild), one row a kind.
+			{ "UIMenuR.m_BuildButton", "m_BuildButton:UIButton>PushBuildButton" },
+			{ "CityBuild.m_ItemPrefab", "@CityBuildRow" },
+			// The monster timers' rows: a monster being made, a unit marching out or back (its commander's picture), the headings' buttons.
+			{ "UIInfoTimeMonster.m_MonsterPrefab", "@TimeMonsterItem" },
+			{ "UIInfoTimeMonster.m_Sally", "@TimeSortieItem" },
+			{ "UIInfoTimeMonster.m_Return", "@TimeSortieItem" },
+			{ "UIInfoTimeMonster.m_SallyButtonPrefab", "@TimeHeadButton" },
+			{ "UIInfoTimeMonster.m_ReturnButtonPrefab", "@TimeHeadButton" },
+			{ "UIInfoTimeMonster.m_SallyNumberTextPrefab", "@ListRow" },
+			{ "UIInfoTimeMonster.m_SplitLine", "@ListRow" },
+			{ "UIInfoTimeMonster.m_SplitLineCreate", "@ListRow" },
+			{ "UIInfoTimeSortieListItemContainer.m_commanderSprite", "CommanderSprite:MeshRenderer" },
+			// The trade window: per resource (stone, wood, iron) a slider and a number field; the town's UI is found when it opens.
+			{ "TradeApplicationScript.m_Sliders", "StoneSlider:UISlider,WoodSlider:UISlider,IronSlider:UISlider" },
+			{ "TradeApplicationScript.m_NumInputFields", "StoneField:UITextField,WoodField:UITextField,IronField:UITextField" },
+			{ "TradeApplicationScript.m_GameObjectSliders", "StoneSliderObject,WoodSliderObject,IronSliderObject" },
+			{ "TradeApplicationScript.m_ConfirmationWindow", "ConfirmationWindow:GenericWindow" },
+			{ "TradeApplicationScript.m_SimUI", "-" },
+			{ "TradeApplicationScript.m_uiManager", "-" },
+			// The world map (WorldControl): its camera, the chip of each kind of field, the square's status window and the bookmark's name input.
+			{ "WorldCameraControl.m_Camera", "MapCamera:Camera" },
+			{ "MapChipController.m_chips", "@MapChipPlain,@MapChipCastle,@MapChipFortress,@MapChipRuins,@MapChipDungeon" },
+			{ "MasuStatusWindow.m_sysFontSprite", "TextSprite:MeshRenderer+SimpleSprite" },
+			{ "MasuStatusWindow.m_sysFontAnchor", "Anchor0:SpriteText,Anchor1:SpriteText,Anchor2:SpriteText,Anchor3:SpriteText,Anchor4:SpriteText,Anchor5:SpriteText,Anchor6:SpriteText,Anchor7:SpriteText,Anchor8:SpriteText,Anchor9:SpriteText,Anchor10:SpriteText,Anchor11:SpriteText,Anchor12:SpriteText,Anchor13:SpriteText,Anchor14:SpriteText,Anchor15:SpriteText" },
+			{ "MasuStatusWindow.m_iconBuild", "IconBuild:MeshRenderer+PackedSprite" },
+			{ "MasuStatusWindow.m_detailButton", "DetailButton:UIButton>PushDetail" },
+			{ "MasuStatusWindow.m_closeButton", "StatusCloseButton:UIButton>PushClose" },
+			{ "MasuStatusWindow.m_coordButton", "BookmarkButton:UIButton>PushBookmark" },
+			{ "MasuStatusWindow.m_dispatchButton", "DispatchButton:UIButton>PushDispatch" },
+			{ "BookmarkInput.m_okButton", "BookmarkOkButton:UIButton>OkButton_cb" },
+			{ "BookmarkInput.m_cancelButton", "BookmarkCancelButton:UIButton>CancelButton_cb" },
+			{ "BookmarkInput.m_sprite", "BookmarkSprite:MeshRenderer+SimpleSprite" },
+			// The right menu's move points: the tab's panel makes its body, the bookmarks one row each; the minimap switch.
+			{ "m_MovePointTab.panel", "MovePointPanel:UIPanel+UIInfoMovePointProxy" },
+			{ "UIInfoMovePointProxy.m_UICommon", "-" },
+			{ "UIInfoMovePoint.m_UICommon", "-" },
+			{ "UIInfoMovePoint.m_BookmarkItemPrefab", "@MovePointItem" },
+			{ "UIInfoMovePointListItemContainer.m_DeleteButton", "DeleteButton:UIButton>PushDeleteButton" },
+			{ "UIMenuR.m_MiniMapSw", "m_MiniMapSw:UIStateToggleBtn>PushMinimapButton" },
+			// The units at a field (DispatchDetail): ten rows a page, the row template, one tab (three where the field's attribute asks).
+			{ "DispatchDetail.num_list_item_max", "=10" },
+			{ "DispatchDetail.list_item", "ListItem:DispatchListItem+UIListItemContainer" },
+			{ "DispatchDetail.list_tabs", "Tab0:UIPanelTab,Tab1:UIPanelTab,Tab2:UIPanelTab" },
+			{ "DispatchDetail.field_name_text", "FieldName:SystemText_Active2Script" },
+			// The field detail's right menu: sortie, build (or detail), the town, destroy, back to the map.
+			{ "UIMenuR_FieldMapDetail.m_Button", "SortieButton:UIButton,BuildButton:UIButton,OperateButton:UIButton>PushOperateButton,DestroyButton:UIButton,ReturnButton:UIButton>PushBackButton" },
+			// The area select's rows, one an area.
+			{ "HomeSelectApplicationScript.m_ItemPrefab", "@CityBuildRow" },
+			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
 
@@ -179,7 +235,7 @@ namespace Player
 
 			// [16] sound, start-up screens
 			// A pop-up window (made when it opens) sounds as it opens.
-			{ "prefabGenericWindow.m_WindowOpenSE", "true" },
+			{ "prefabGenericWindow.m_WindowOpenSE", "=true" },
 			// The account and name fields of the start-up screens.
 			{ "KCIDEntry.m_kcid", "KCID:UITextField" },
 			{ "KCIDEntry.m_password", "Password:UITextField" },
@@ -231,6 +287,30 @@ namespace Player
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 
 			// [9] city, world map, area select, trade
+			// The town's start-up windows, each closed as its code says (the feed window's OK, the others' close).
+			{ "SIM/City/Prefabs/RecommendAlliance", new[] { "RecommendAllianceApp" } },
+			{ "SIM/City/Prefabs/InvitationAlliance", new[] { "InvitationAllianceApp" } },
+			{ "SIM/City/Prefabs/DebrisCommander", new[] { "DebrisCommanderApp" } },
+			{ "SIM/City/Prefabs/FeedWindow", new[] { "PoleGenericWindowScript+FeedWindowScript" } },
+			{ "SIM/City/Prefabs/OfficerFinishWindow", new[] { "OfficerFinishWindowScript" } },
+			{ "OfficerFinishItem", new[] { "UIListItemContainer+OfficerFinishWindowItemScript" } },
+			{ "SIM/City/Prefabs/FacilityWindow", new[] { "CityFacilityWindow" } },
+			{ "CityBuildRow", new[] { "UIListItem" } },
+			{ "TimeMonsterItem", new[] { "UIListItemContainer", "Count:SpriteText", "Time:SpriteText", "Name:SystemText_Active2Script" } },
+			{ "TimeSortieItem", new[] { "UIInfoTimeSortieListItemContainer", "Position:SpriteText", "Time:SpriteText", "CancelButton:UIButton" } },
+			{ "TimeHeadButton", new[] { "UIListItemContainer", "Button:UIButton" } },
+			{ "SIM/City/Prefabs/TradeWindow", new[] { "", "Trade:TradeApplicationScript" } },
+			{ "MapChipPlain", new[] { "" } },
+			{ "MapChipCastle", new[] { "" } },
+			{ "MapChipFortress", new[] { "" } },
+			{ "MapChipRuins", new[] { "" } },
+			{ "MapChipDungeon", new[] { "" } },
+			{ "SIM/UI/MenuR_MovePointPanel", new[] { "UIInfoMovePoint" } },
+			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer" } },
+			{ "SIM/UI/MenuR_FieldMapDetail", new[] { "UIMenuR_FieldMapDetail" } },
+			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
+			// Leaving the alliance's area: a window that asks, its buttons the window's own (TapOK, TapCancel).
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Estrangement", new[] { "AllianceWindowBaseScript", "Window:GenericWindow" } },
 
 			// [10] shop packs, collection, CP
 
@@ -275,29 +355,18 @@ namespace Player
 		/// </summary>
 		public static readonly Dictionary<string, string> Placed = new Dictionary<string, string>
 		{
-			// [9] city, world map, area select, trade
-
-			// [10] shop packs, collection, CP
-
-			// [11] arena
-
-			// [12] reports, replay viewer, alliance, boards, profile
-
-			// [13] mail, presents, auction, ruins
-
-			// [14] unit edit, status
-
-			// [15] action game
-			// The stage's camera, the main one.
+			// The city: straight above the open areas, a chip 32 pixels wide: the screen's centre (480, 320) is the castle's corner (31, 30).
+			{ "TownCamera", "31,17.32,30/90,0,0/MainCamera" },
+			// The world map: straight above the map's centre field (the code moves it there), a field 64 pixels wide.
+			{ "MapCamera", "0,8.66,0/90,0,0/MainCamera" },
+			// The action game's stage camera, the main one.
 			{ "ActMainCamera", "0,0,0/0,0,0/MainCamera" },
-
-			// [16] sound, start-up screens
 		};
 
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
-			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
+			{ "compose", "CompositionEffectPrefabLoadScript" },
 			{ "StatusItemSell", "StatusItemSellApplicationScript" },
 			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
@@ -320,7 +389,7 @@ namespace Player
 			{ "WorldSelect", new[] { "WorldSelect" } },
 			{ "UserNameEntry", new[] { "UserNameEntry" } },
 			{ "AccountTop", new[] { "UserInfoApplicationScirpt" } },
-			{ "HomeSelect", new[] { "EnterAreaScript" } },
+			{ "HomeSelect", new[] { "HomeSelectApplicationScript+AreaNumManager>EnterArea:EnterAreaScript" } },
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
 			{ "City", new[] { "City+CityArea+CityFacility+CityMoveChip" } },
 			{ "UICommon", new[] { "SimUI" } },
@@ -354,6 +423,10 @@ namespace Player
 			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript", "UnitEditAwakeMenuScript" } },
 
 			// [9] city, world map, area select, trade
+			{ "CityBuild", new[] { "CityBuild" } },
+			{ "Map", new[] { "WorldCameraControl+MapChipController" } },
+			{ "DispatchDetail", new[] { "DispatchDetail" } },
+			{ "FieldMapDetail", new[] { "FieldMapDetail" } },
 
 			// [10] shop packs, collection, CP
 

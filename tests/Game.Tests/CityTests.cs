@@ -1,0 +1,249 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The city hub, the world map, the area select and trade, as the README's steps take them.
+	public class CityTests : ThroughServer
+	{
+		static City TheCity { get { return UnityEngine.Object.FindObjectOfType<City>(); } }
+
+		// The city, its notice and its feed closed with OK: the town in its normal mode.
+		void ToNormalCity()
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<InfoWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<FeedWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => TheCity.Mode == City.EXEC_MODE.EM_NORMAL, 100));
+			// The town takes no touch for half a second after its mode changed.
+			Player.GamePlayer.Frames(20);
+		}
+
+		// The map, from the footer of the town in its normal mode, once the fields around the town came.
+		void ToMap()
+		{
+			ToNormalCity();
+			Player.GamePlayer.Tap("PushMapButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Map" && GameObject.Find("Field_12_-8") != null, 200));
+			Player.GamePlayer.Frames(5);
+		}
+
+		// The map's right menu takes its switch's click sound from SEManager, whose effects nothing loads yet: that one
+		// exception aside, the map runs clean.
+		static void AssertNoExceptionsButTheSwitchSound()
+		{
+			Assert.All(Engine.Exceptions, e => Assert.Contains("UIMenuR.Start", e.StackTrace));
+		}
+
+		[Fact]
+		public void TheCityShowsItsFeedWhichOkDismissesAndReachesItsNormalMode()
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<InfoWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<FeedWindowScript>() != null, 100));
+			Player.GamePlayer.Frames(1);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("FeedWindow(Clone)") && l.EndsWith("Your lumber camp reached level 1.\nA ruin was captured."));
+			Assert.NotEqual(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => TheCity.Mode == City.EXEC_MODE.EM_NORMAL, 100));
+			Assert.True(TheCity.enabled);
+			Assert.Contains("SendFeed.do 0", m_server.Log);
+			// Dismissed: the town's next reply brings no feed.
+			City.Reload();
+			Assert.True(Engine.RunUntil(() => m_server.Log.Count(l => l == "Town.do 0") == 2 && TheCity.Mode == City.EXEC_MODE.EM_NORMAL, 100));
+			Assert.Null(TheCity.TownData.feed);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ATouchedFacilityOpensItsWindowWhereItLevelsUpOrTheServerRefusesWhatTheTownCannotPay()
+		{
+			ToNormalCity();
+			// The warehouse (22, 30): its window with the next level's cost.
+			Play("touch 208 336 frames 5");
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("FacilityWindow(Clone)/m_TextArea: Warehouse\n2\n300\n300\n100\n   00:05:00"));
+			Play("tap LevelUp frames 30");
+			Assert.Contains("CityTileBuild.do 0", m_server.Log);
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse")), 60));
+
+			// The castle: the first touch gathers its stock, the next opens its window; level 2 costs more iron than the town has.
+			Play("touch 480 320 frames 30 touch 480 320 frames 5");
+			Assert.Contains("CityTileTouch.do 0", m_server.Log);
+			var levelUp = GameObject.Find("LevelUp").GetComponent<UIButton>();
+			Assert.Equal(UIButton.CONTROL_STATE.DISABLED, levelUp.controlState);
+			Play("tap LevelUp frames 5");
+			Assert.DoesNotContain("CityTileBuild.do 10303", m_server.Log);
+			// Its handler called anyway: the server refuses, and its message shows.
+			Play("tap PushLevelUp frames 30");
+			Assert.Contains("CityTileBuild.do 10303", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough resources", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 5");
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ANewFacilityChosenFromTheBuildListIsPutOnAFreeSquareAndItsBuildStarts()
+		{
+			ToNormalCity();
+			Play("tap m_BuildButton frames 10");
+			Assert.Contains("CityBuild", Engine.LoadedScenes);
+			// Only what the town may still build: a second of each resource tile.
+			var rows = Player.GamePlayer.Dump().Where(l => l.StartsWith("CityBuild/") && l.Contains("(Clone): "));
+			Assert.Equal(new[] { "Lumber camp", "Quarry", "Iron mine" }, rows.Select(l => l.Substring(l.IndexOf(": ") + 2)));
+
+			// The square (32, 32), free in an open area.
+			Play("tap \"Lumber camp/\" frames 5 touch 528 400 frames 30");
+			Assert.Contains("CityTileBuild.do 0", m_server.Log);
+			var placed = TheCity.GetComponent<CityArea>().GetFacility(32, 32);
+			Assert.Equal(1000, placed.m_Id);
+			Assert.Equal(CityFacility.STATUS.STATUS_LEVEL_UP, placed.m_Status);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Lumber camp"));
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void FinishingABuildAtOnceAsksItsCpPriceAndTheServerRefusesForWantOfCp()
+		{
+			ToNormalCity();
+			Play("touch 208 336 frames 10 tap LevelUp frames 30 tap CompBuildButton frames 5");
+			// The price AUTH brought.
+			Assert.Equal(30, AppGlobal.ItemPrice.build_finish_immediate);
+			Assert.Contains("SimUI/m_SimWindow/m_Window/CancelButton: ", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 30");
+			Assert.Contains("CityBuildImmediate.do 10307", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough CP", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 5");
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ACancelledBuildLeavesTheTimersListAsTheTownReloads()
+		{
+			ToNormalCity();
+			Play("touch 208 336 frames 10 tap LevelUp frames 30");
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("TimeBuildItem(Clone)/Name: Warehouse"));
+			Play("tap Warehouse/PushBuildCancelButton frames 5 tap OkButton frames 30");
+			Assert.Contains("CityTileBuildCancel.do 0", m_server.Log);
+			Assert.Equal(3, m_server.Log.Count(l => l == "Town.do 0"));
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("TimeBuildItem(Clone)"));
+			Assert.Equal(CityFacility.STATUS.STATUS_NORMAL, TheCity.GetComponent<CityArea>().GetFacility(22, 30).m_Status);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheSideMenusTabsListTheAccountsBasesAndItsUnitsWork()
+		{
+			ToNormalCity();
+			var shown = Player.GamePlayer.Dump();
+			// The fortress being built on the player's land east of the town.
+			Assert.Contains(shown, l => l.StartsWith("SimUI/MenuR/BaseListScript/") && l.Contains("(Clone): Wood fort (13,-8) 00:"));
+			// Three monsters being made, the unit marching to Rowan's Keep.
+			Assert.Contains(shown, l => l.EndsWith("TimeMonsterItem(Clone)/Count: (3)"));
+			Assert.Contains(shown, l => l.EndsWith("TimeSortieItem(Clone)/Position: (15,-10)"));
+			Assert.Empty(Engine.Exceptions);
+
+			// On the map: the move points list the bookmarks; the minimap switch keeps the choice of the simple map.
+			Play("tap PushMapButton");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.Contains("MovePointItem(Clone)/m_SystemFontObject: Rowan's Keep")), 200));
+			Assert.Equal(0, ServerComWork.UserPrefs.GetDispSimpleMap());
+			Play("tap m_MiniMapSw frames 5");
+			Assert.Equal(1, ServerComWork.UserPrefs.GetDispSimpleMap());
+			Assert.False(GameObject.Find("WorldControl").transform.Find("Chips").gameObject.activeSelf);
+			AssertNoExceptionsButTheSwitchSound();
+		}
+
+		[Fact]
+		public void TheMapShowsATouchedFieldsStatusFromWhichItIsBookmarkedDispatchedToAndBuiltOn()
+		{
+			ToMap();
+			// Rowan's Keep (15, -10), three fields east and two south of the town at the screen's centre.
+			Play("touch 672 192 frames 20");
+			Assert.Contains("FieldMapDetail.do 0", m_server.Log);
+			var shown = Player.GamePlayer.Dump();
+			Assert.Contains(shown, l => l.StartsWith("WorldControl/m_StatusWindow/") && l.Contains("LV.3\nRowan's Keep\n (15,-10) [3.61]"));
+			Assert.Contains("SimUI/MenuL/m_TerritoryInfoObject/m_UserName: Rowan", shown);
+
+			// The player's land west of the town: bookmarked under a typed name, then that bookmark deleted in the move points.
+			Play("tap StatusCloseButton frames 5 touch 416 320 frames 20 tap BookmarkButton frames 5 type West frames 5 tap BookmarkOkButton frames 30");
+			Assert.Contains("FieldBookmarkRegist.do 0", m_server.Log);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("MovePointItem(Clone)/m_SystemFontObject: West"));
+			Play("tap West/DeleteButton frames 5 tap OkButton frames 30");
+			Assert.Contains("FieldBookmarkDelete.do 0", m_server.Log);
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("MovePointItem(Clone)/m_SystemFontObject: West"));
+
+			// Its detail: a wood fort built there.
+			Play("tap DetailButton");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("SimUI/MenuL/MenuL_FieldMapDetail(Clone)/m_FieldName: Field 11,-8"), 200));
+			Play("tap BuildButton frames 10 tap \"Wood fort/\" frames 30");
+			Assert.Contains("FortressBuild.do 0", m_server.Log);
+
+			// Back on the map, the units marching to Rowan's Keep.
+			Play("tap ReturnButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Map" && GameObject.Find("Field_15_-10") != null, 200));
+			Play("frames 5 touch 736 192 frames 20 tap DispatchButton");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("DispatchDetail/list_base/Mover/ListItem(Clone)/coordinates_b_text: Rowan's Keep"), 200));
+			AssertNoExceptionsButTheSwitchSound();
+		}
+
+		[Fact]
+		public void TheTradingPostTradesTwoResourcesIntoAThirdAndRefusesMoreThanTheTownHas()
+		{
+			ToNormalCity();
+			// The trading post (33, 31), its window's trade button.
+			Play("touch 560 368 frames 10 tap Action frames 30");
+			Assert.Contains("SceneRoot/TradeWindow(Clone)/Trade/m_TextTradeRateValue: 80", Player.GamePlayer.Dump());
+			Assert.Equal(City.EXEC_MODE.EM_EXTERNAL_TRANSFER, TheCity.Mode);
+
+			// 300 wood and 200 iron into stone, at 80 %.
+			Play("tap TapStone text WoodField 300 text IronField 200 tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			Assert.Equal(2, m_server.Log.Count(l => l == "Trade.do 0"));
+			Assert.Equal(new[] { 1200, 1600, 600 }, new[] { AppGlobal.wood.ValueNow, AppGlobal.stone.ValueNow, AppGlobal.iron.ValueNow });
+
+			Play("text WoodField 5000 tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			Assert.Contains("Trade.do 10303", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough resources", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 5 tap TapClose frames 5");
+			Assert.Null(GameObject.Find("TradeWindow(Clone)"));
+			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void LeavingTheAlliancesAreaListsTheAreasAndEntersTheOneChosen()
+		{
+			OpenFromCity("PushAllianceButton", "AllianceTOP");
+			// Alliance management, and what its leave window's OK calls.
+			Play("frames 100 tap TapManagement");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceManage", 200));
+			Play("frames 100 tap Estrangement");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("HomeSelectApplicationScript/m_ScrollList/Mover/CityBuildRow(Clone): Southern Realm"), 200));
+
+			// Another area than the castle's: the server takes the player there, with no castle yet; the alliance follows.
+			Play("tap \"Southern Realm/\" frames 30");
+			Assert.Contains("AllianceBreakaway.do 10313", m_server.Log);
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: your castle does not stand in that area yet", Player.GamePlayer.Dump());
+			Play("tap OkButton");
+			Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Count(s => s == "AllianceBoot") == 2, 200));
+
+			// Entering it again: the castle stands there now, and the town opens.
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceManage", 200));
+			Play("frames 100 tap Estrangement");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "HomeSelect", 200));
+			Play("frames 30 tap \"Southern Realm/\"");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 200));
+			Assert.Contains("AllianceBreakaway.do 0", m_server.Log);
+			// The management panel's list stops on its own fault (its request rows), elsewhere.
+			Assert.All(Engine.Exceptions, e => Assert.Contains("AllianceManagePanelAllianceRootScript.AddListItem", e.StackTrace));
+		}
+	}
+}
