@@ -32,13 +32,6 @@ namespace Game.Tests
 			Player.GamePlayer.Frames(5);
 		}
 
-		// The map's right menu takes its switch's click sound from SEManager, whose effects nothing loads yet: that one
-		// exception aside, the map runs clean.
-		static void AssertNoExceptionsButTheSwitchSound()
-		{
-			Assert.All(Engine.Exceptions, e => Assert.Contains("UIMenuR.Start", e.StackTrace));
-		}
-
 		[Fact]
 		public void TheCityShowsItsFeedWhichOkDismissesAndReachesItsNormalMode()
 		{
@@ -159,7 +152,7 @@ namespace Game.Tests
 			Play("tap m_MiniMapSw frames 5");
 			Assert.Equal(1, ServerComWork.UserPrefs.GetDispSimpleMap());
 			Assert.False(GameObject.Find("WorldControl").transform.Find("Chips").gameObject.activeSelf);
-			AssertNoExceptionsButTheSwitchSound();
+			Assert.Empty(Engine.Exceptions);
 		}
 
 		[Fact]
@@ -192,7 +185,7 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Map" && GameObject.Find("Field_15_-10") != null, 200));
 			Play("frames 5 touch 736 192 frames 20 tap DispatchButton");
 			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("DispatchDetail/list_base/Mover/ListItem(Clone)/coordinates_b_text: Rowan's Keep"), 200));
-			AssertNoExceptionsButTheSwitchSound();
+			Assert.Empty(Engine.Exceptions);
 		}
 
 		[Fact]
