@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using ReportNS;
 
 /// <summary>
-/// Prefetch of the first page of the alliance report list for the Report scene
-/// (ReportSelectWindowScript): the list type and page in ReportContextScript, with its filters.
+/// Prefetch of the first page of the report list for the Report scene: the player's own reports,
+/// or the alliance's in ReportContextScript's alliance mode, with its list type, page and filters.
 /// </summary>
 public static class CReportPrefetch
 {
@@ -27,7 +27,7 @@ public static class CReportPrefetch
 		}
 
 		s_Result = new CNetUserListRequest();
-		s_Result.Mode = CNetUserListRequest.MODE.ALLIANCE;
+		s_Result.Mode = ReportContextScript.GetAllianceMode() ? CNetUserListRequest.MODE.ALLIANCE : CNetUserListRequest.MODE.USER;
 		s_Result.Init(type, ReportContextScript.Page
 			, ReportContextScript.m_FilterNameType
 			, ReportContextScript.m_FilterName

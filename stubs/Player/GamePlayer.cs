@@ -148,6 +148,9 @@ namespace Player
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
 					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
+					// "~part": the object starts hidden, as a scene keeps a note that the code shows when needed.
+					bool hidden = part != null && part.StartsWith("~");
+					if (hidden) part = part.Substring(1);
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
@@ -200,6 +203,7 @@ namespace Player
 						if (type.IsAbstract) continue;
 						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
 						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
+						if (hidden) made.gameObject.SetActive(false);
 						f.SetValue(target, made);
 					}
 				}

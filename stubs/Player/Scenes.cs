@@ -21,6 +21,7 @@ namespace Player
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
+		/// "~..." hides the object at the start (a note or dialog that the code shows when needed).
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -116,6 +117,13 @@ namespace Player
 			// [11] arena
 
 			// [12] reports, replay viewer, alliance, boards, profile
+			// The report list's rows: a row that makes its body (the report's texts and buttons) once shown.
+			{ "ReportApplicationScript.m_PrefabListItem", "UIListItemContainer+ReportListItemProxyScript" },
+			{ "ReportListItemProxyScript.m_PrefabBody", "ReportListItemScript" },
+			{ "ReportListItemScript.m_SearchBtn", "SearchBtn:UIButton>TapSearch" },
+			{ "ReportListItemScript.m_LocationBtn", "LocationBtn:UIButton>TapLocation" },
+			// The report search's error note, hidden until a search is refused.
+			{ "ReportSearchWindowScript.m_ErrorDialog", "~ErrorDialog:NinePartsWindow" },
 
 			// [13] mail, presents, auction, ruins
 
@@ -175,6 +183,8 @@ namespace Player
 			// [11] arena
 
 			// [12] reports, replay viewer, alliance, boards, profile
+			{ "SIM/UI/ReportSearchWindow", new[] { "ReportSearchWindowScript" } },
+			{ "SIM/Report/Prefabs/ReportSelectSearchWindow", new[] { "ReportSelectSearchWindowScript" } },
 
 			// [13] mail, presents, auction, ruins
 
@@ -251,6 +261,7 @@ namespace Player
 			// [11] arena
 
 			// [12] reports, replay viewer, alliance, boards, profile
+			{ "Report", new[] { "ReportApplicationScript+UICommon" } },
 
 			// [13] mail, presents, auction, ruins
 
