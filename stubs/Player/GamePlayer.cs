@@ -189,6 +189,7 @@ namespace Player
 						if (!prefab) child.transform.parent = owner.transform;
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
+						if (hidden) child.SetActive(false);
 						f.SetValue(target, child);
 					}
 					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));

@@ -21,7 +21,7 @@ namespace Player
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
-		/// "~..." hides the object at the start (a note or dialog that the code shows when needed).
+		/// "~..." hides the object at the start (a note that the code shows when needed, a row that it copies).
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -122,6 +122,17 @@ namespace Player
 			{ "ReportListItemProxyScript.m_PrefabBody", "ReportListItemScript" },
 			{ "ReportListItemScript.m_SearchBtn", "SearchBtn:UIButton>TapSearch" },
 			{ "ReportListItemScript.m_LocationBtn", "LocationBtn:UIButton>TapLocation" },
+			{ "ReportSelectWindowScript.m_PrefabReport", "UIListItemContainer+ReportListItemScript" },
+			// A board thread's posts: a row each, with its buttons; the whole post's window.
+			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem", "~MessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
+			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem_alliance", "~JoinMessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
+			{ "AllianceBBS_ContentItemScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
+			{ "AllianceBBS_ContentItemScript.m_DeleteButton", "DeleteButton:UIButton>TapDelete" },
+			{ "AllianceBBS_ContentItemScript.m_AllianceButton", "AllianceButton:CommonButton>TapAlliance" },
+			{ "AllianceBBS_ContentItemScript.m_LogShow", "LogShow:UIButton>TapLogShow" },
+			{ "AllianceBBS_ContentAppScript.m_WindowTextAll", "@BBSResWindow" },
+			{ "AllianceBBS_ResWindowScript.dialogCheck", "~dialogCheck:GenericWindow" },
+			{ "AllianceBBS_ResWindowScript.dialogResult", "~dialogResult:GenericWindow" },
 			// The report search's error note, hidden until a search is refused.
 			{ "ReportSearchWindowScript.m_ErrorDialog", "~ErrorDialog:NinePartsWindow" },
 
@@ -185,6 +196,9 @@ namespace Player
 			// [12] reports, replay viewer, alliance, boards, profile
 			{ "SIM/UI/ReportSearchWindow", new[] { "ReportSearchWindowScript" } },
 			{ "SIM/Report/Prefabs/ReportSelectSearchWindow", new[] { "ReportSelectSearchWindowScript" } },
+			{ "BBSResWindow", new[] { "AllianceBBS_ResWindowScript" } },
+			// The board's report choice: the alliance's reports in rows, with their tabs and pages.
+			{ "SIM/Alliance/AllianceBBS/Prefabs/ReportSelectWindow", new[] { "ReportSelectWindowScript" } },
 
 			// [13] mail, presents, auction, ruins
 

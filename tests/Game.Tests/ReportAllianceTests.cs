@@ -57,5 +57,51 @@ namespace Game.Tests
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabBody(Clone)/m_OtherName: Corvin"));
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void AReportChosenForANewThreadIsPostedWithItAndOpensFromThePost()
+		{
+			City();
+			Play(Duel + " tap TapReportList frames 200 tap PushAllianceButton frames 100 tap TapBBS frames 200 tap TapNewBoard frames 100 "
+				+ "text m_Title Raid tap TapWrite frames 20 type \"See this\" frames 5 tap TapLogAdd frames 100");
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("ReportSelectWindow(Clone)/m_NormalScrollList/Mover/m_PrefabReport(Clone)/m_OtherName: Corvin"));
+			// The report chosen is shown, then taken back to the thread, which goes with it.
+			Play("tap 1/TapReport frames 200 tap TapLogAdd frames 200");
+			Assert.Equal("AllianceBBS_New", Application.loadedLevelName);
+			Assert.True(Shows("AllianceBBS_NewAppScript/m_Title: Raid"));
+			Play("tap TapSubmit frames 200 tap Raid/Tapped frames 200 tap 1/LogShow frames 200");
+			Assert.Contains("AllianceBbsNewThread.do 0", m_server.Log);
+			Assert.Equal("ReportBattle", Application.loadedLevelName);
+			Assert.True(Shows("ReportBattleApplicationScript/m_DefenseNameText: Corvin(Red Dawn)"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ABoardsThreadIsReadPostByPostAndTakesAReply()
+		{
+			City();
+			Play("tap OkButton frames 1 tap PushAllianceButton frames 100 tap TapBBS frames 200 tap \"Plans for this week/Tapped\" frames 200 tap 1/DetailButton frames 30");
+			Assert.True(Shows("SceneRoot/BBSResWindow(Clone)/m_WebText: Let's gather wood first."));
+			Play("back frames 30 tap TapWrite frames 100 tap TapWrite frames 20 type \"Sounds good\" frames 5 tap TapSubmit frames 200");
+			Assert.Equal("AllianceBBS_Content", Application.loadedLevelName);
+			Assert.Contains("AllianceBbsRes.do 0", m_server.Log);
+			Play("tap 2/DetailButton frames 30");
+			Assert.True(Shows("SceneRoot/BBSResWindow(Clone)/m_WebText: Sounds good"));
+			Assert.True(Shows("SceneRoot/BBSResWindow(Clone)/m_PlayerName: Demo"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ANewThreadWithoutABodyIsRefusedAndStaysToBeWritten()
+		{
+			City();
+			Play("tap OkButton frames 1 tap PushAllianceButton frames 100 tap TapBBS frames 200 tap TapNewBoard frames 100 text m_Title Plans tap TapSubmit frames 100");
+			Assert.Contains("AllianceBbsNewThread.do " + GameServer.Api.ErrAllianceBadText, m_server.Log);
+			Assert.Equal("AllianceBBS_New", Application.loadedLevelName);
+			Assert.Equal(ErrorDialog.EndStatus.DISPLAY, ErrorDialog.GetLastStatus());
+			Play("tap OkButton frames 5 tap TapWrite frames 20 type \"Meet at dawn\" frames 5 tap TapSubmit frames 200");
+			Assert.Equal("AllianceBBS_TOP", Application.loadedLevelName);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("ThreadRow(Clone)/m_Title: Plans"));
+		}
 	}
 }
