@@ -148,8 +148,8 @@ namespace Player
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
 					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
-					// "~part": the object starts hidden, as a scene keeps a note that the code shows when needed.
-					bool hidden = part != null && part.StartsWith("~");
+					// "!part": the scene keeps the object hidden (a dialog that the code shows when it opens it).
+					bool hidden = part != null && part.StartsWith("!");
 					if (hidden) part = part.Substring(1);
 					if (ft == typeof(GameObject[]) && part != null)
 					{
@@ -518,7 +518,7 @@ namespace Player
 			return lines;
 		}
 
-		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, frames N, dump.</summary>
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, scene NAME, frames N, dump.</summary>
 		public static void Run(IList<string> steps)
 		{
 			for (int i = 0; i < steps.Count; i++)
@@ -533,6 +533,8 @@ namespace Player
 						Touch(steps[i + 1], point ? steps[i + 2] : null); i += point ? 2 : 1; break;
 					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
 					case "back": Back(); break;
+					// A scene that no scene of the game opens (the replay viewer), loaded where the run has got to.
+					case "scene": Application.LoadLevel(steps[++i]); Frames(1); break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
 					default: Console.WriteLine("unknown step " + steps[i]); break;

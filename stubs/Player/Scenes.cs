@@ -21,7 +21,7 @@ namespace Player
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
-		/// "~..." hides the object at the start (a note that the code shows when needed, a row that it copies).
+		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -124,17 +124,21 @@ namespace Player
 			{ "ReportListItemScript.m_LocationBtn", "LocationBtn:UIButton>TapLocation" },
 			{ "ReportSelectWindowScript.m_PrefabReport", "UIListItemContainer+ReportListItemScript" },
 			// A board thread's posts: a row each, with its buttons; the whole post's window.
-			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem", "~MessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
-			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem_alliance", "~JoinMessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
+			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem", "!MessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
+			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem_alliance", "!JoinMessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
 			{ "AllianceBBS_ContentItemScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
 			{ "AllianceBBS_ContentItemScript.m_DeleteButton", "DeleteButton:UIButton>TapDelete" },
 			{ "AllianceBBS_ContentItemScript.m_AllianceButton", "AllianceButton:CommonButton>TapAlliance" },
 			{ "AllianceBBS_ContentItemScript.m_LogShow", "LogShow:UIButton>TapLogShow" },
 			{ "AllianceBBS_ContentAppScript.m_WindowTextAll", "@BBSResWindow" },
-			{ "AllianceBBS_ResWindowScript.dialogCheck", "~dialogCheck:GenericWindow" },
-			{ "AllianceBBS_ResWindowScript.dialogResult", "~dialogResult:GenericWindow" },
+			{ "AllianceBBS_ResWindowScript.dialogCheck", "!dialogCheck:GenericWindow" },
+			{ "AllianceBBS_ResWindowScript.dialogResult", "!dialogResult:GenericWindow" },
+			// The replay viewer's battle: two commanders and two monsters, and its commands in order (their values the scene's defaults).
+			{ "AnimLogViewerApplicationScript.m_ViewerFolder", "ViewerFolder:AnimLogViewerContextScript+AnimLogViewerCommanderScript+AnimLogViewerCommanderScript+AnimLogViewerMonsterScript+AnimLogViewerMonsterScript" },
+			{ "AnimLogViewerContextScript.m_Commands", "Start:AnimLogViewerCmdSTARTScript,Turn:AnimLogViewerCmdTURNScript,Damage:AnimLogViewerCmdM_DMGScript,"
+				+ "Kill:AnimLogViewerCmdM_KILLScript,End:AnimLogViewerCmdBTL_ENDScript" },
 			// The report search's error note, hidden until a search is refused.
-			{ "ReportSearchWindowScript.m_ErrorDialog", "~ErrorDialog:NinePartsWindow" },
+			{ "ReportSearchWindowScript.m_ErrorDialog", "!ErrorDialog:NinePartsWindow" },
 
 			// [13] mail, presents, auction, ruins
 
@@ -276,6 +280,8 @@ namespace Player
 
 			// [12] reports, replay viewer, alliance, boards, profile
 			{ "Report", new[] { "ReportApplicationScript+UICommon" } },
+			// The replay viewer (a tool of the developers: no scene opens it; the player's step "scene").
+			{ "AnimLogViewer", new[] { "AnimLogViewerApplicationScript" } },
 
 			// [13] mail, presents, auction, ruins
 

@@ -40,6 +40,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheReplayViewerTakesItsBundlesFromThisMachineAndPlaysItsCommands()
+		{
+			TestSetup.Start("preboot");
+			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
+			Play("scene AnimLogViewer frames 600");
+			Assert.Equal("AnimLogViewer", Application.loadedLevelName);
+			// The address the viewer writes stays unused: the bundles come from the start-up check's.
+			Assert.StartsWith("http://127.0.0.1:" + m_server.Port + "/", ServerComWork.stBundleURLFull);
+			Assert.Contains("contents/version_ext_assets.xml 200", m_server.Log);
+			Assert.True(Shows("AnimLogViewerApplicationScript/m_Components/m_TextAttack: ATK(ATK)"));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_Subtitles/m_TextArea/m_ScrollList/Mover/TextColumns(Clone)/Column1: (100)"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void TheReportSearchRefusesAnEmptyNameAndListsTheReportsOfTheNameTyped()
 		{
 			City();
