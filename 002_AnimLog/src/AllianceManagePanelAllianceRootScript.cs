@@ -162,6 +162,8 @@ public class AllianceManagePanelAllianceRootScript : AllianceManagePanelSelectBa
 			proxy.OnDisable();
 			
 			m_ScrollList.AddItem( item );
+			// Started again in the list, so that it makes its body there.
+			proxy.OnEnable();
 		}
 		m_Slider.AdjustSlider();
 	}

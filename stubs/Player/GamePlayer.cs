@@ -100,9 +100,13 @@ namespace Player
 				var added = new List<Component>();
 				for (int i = 0; i < parts.Length; i++)
 				{
-					var holder = i == 0 ? go : new GameObject(ObjectName(parts[i]));
+					var part = parts[i].Split('>');
+					var holder = i == 0 ? go : new GameObject(ObjectName(part[0]));
 					if (i > 0) holder.transform.parent = go.transform;
-					foreach (var t in ComponentNames(parts[i]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					// "Name:A>Method": the control sends Method to the prefab's own script, as the prefab wires it.
+					if (part.Length > 1 && holder.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase control)
+					{ control.scriptWithMethodToInvoke = go.GetComponent<MonoBehaviour>(); control.methodToInvoke = part[1]; }
 				}
 				foreach (var c in added) FillFields(c);
 				return go;
@@ -189,6 +193,7 @@ namespace Player
 						if (!prefab) child.transform.parent = owner.transform;
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
+						if (invoke != null && child.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase button) { button.scriptWithMethodToInvoke = (MonoBehaviour)owner; button.methodToInvoke = invoke; }
 						if (hidden) child.SetActive(false);
 						f.SetValue(target, child);
 					}

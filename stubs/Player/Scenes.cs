@@ -36,9 +36,9 @@ namespace Player
 			{ "NinePartsWindow.m_WindowParts", "UL:PackedSprite,UC:PackedSprite,UR:PackedSprite,CL:PackedSprite,CC:PackedSprite,CR:PackedSprite,DL:PackedSprite,DC:PackedSprite,DR:PackedSprite" },
 			{ "NinePartsWindow.m_BgPlate", "BgPlate:UIButton" },
 			{ "PoleGenericWindowScript.prefabGenericWindow", "GenericWindow" },
-			{ "GenericWindow.m_OkButton", "OkButton:UIButton" },
-			{ "GenericWindow.m_CancelButton", "CancelButton:UIButton" },
-			{ "GenericWindow.m_CloseButtonObject", "CloseButton:UIButton" },
+			{ "GenericWindow.m_OkButton", "OkButton:UIButton>TapOK" },
+			{ "GenericWindow.m_CancelButton", "CancelButton:UIButton>TapCancel" },
+			{ "GenericWindow.m_CloseButtonObject", "CloseButton:UIButton>TapClose" },
 			// The side menu's small windows: list rows made from prefabs.
 			{ "UIInfoRoot.m_ScrollListLineSpacePrefab", "@ListRow" },
 			{ "UIInfoRoot.m_TitleNamePrefab", "@ListRow" },
@@ -137,6 +137,14 @@ namespace Player
 			{ "AnimLogViewerApplicationScript.m_ViewerFolder", "ViewerFolder:AnimLogViewerContextScript+AnimLogViewerCommanderScript+AnimLogViewerCommanderScript+AnimLogViewerMonsterScript+AnimLogViewerMonsterScript" },
 			{ "AnimLogViewerContextScript.m_Commands", "Start:AnimLogViewerCmdSTARTScript,Turn:AnimLogViewerCmdTURNScript,Damage:AnimLogViewerCmdM_DMGScript,"
 				+ "Kill:AnimLogViewerCmdM_KILLScript,End:AnimLogViewerCmdBTL_ENDScript" },
+			// The alliance's requests on the manage page: a row that makes its body once shown; its buttons.
+			{ "AllianceManagePanelAllianceRootScript.m_PrefabRequest", "UIListItemContainer+AllianceManageItemAllianceProxyScript+UIButton" },
+			{ "AllianceManageItemAllianceProxyScript.m_PrefabBody", "AllianceManageItemAllianceScript+NinePartsWindow" },
+			{ "AllianceManageItemAllianceScript.m_ButtonYesRed", "ButtonYesRed:UIButton+BoxCollider>TapYes" },
+			{ "AllianceManageItemAllianceScript.m_ButtonYesYellow", "ButtonYesYellow:UIButton+BoxCollider>TapYes" },
+			{ "AllianceManageItemAllianceScript.m_ButtonNo", "ButtonNo:UIButton>TapNo" },
+			// The manage page's member choice: one row a member.
+			{ "AllianceManageWindowMemberSelectScript.m_PrefabItem", "UIListItemContainer+AllianceManageItemMemberScript" },
 			// The report search's error note, hidden until a search is refused.
 			{ "ReportSearchWindowScript.m_ErrorDialog", "!ErrorDialog:NinePartsWindow" },
 
@@ -159,7 +167,8 @@ namespace Player
 
 		/// <summary>
 		/// Resources path → the prefab that the code loads from it: the components of its object ("A+B"), then one
-		/// child object a further entry ("Name:A+B" names the object). A path not listed loads a blank object.
+		/// child object a further entry ("Name:A+B" names the object; "...>Method" makes its control send Method to the
+		/// prefab's own script). A path not listed loads a blank object.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
@@ -201,6 +210,18 @@ namespace Player
 			{ "SIM/UI/ReportSearchWindow", new[] { "ReportSearchWindowScript" } },
 			{ "SIM/Report/Prefabs/ReportSelectSearchWindow", new[] { "ReportSelectSearchWindowScript" } },
 			{ "BBSResWindow", new[] { "AllianceBBS_ResWindowScript" } },
+			// The alliance top's donation and renaming.
+			{ "SIM/Alliance/AllianceTop/Prefabs/Window_Donation", new[] { "AllianceDonationWindowScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceTop/Prefabs/AlcWindow_AlcNameChange", new[] { "AllianceNameChangeWindowEditScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			// The manage page's windows: a question (its generic window's buttons answer it), a member to choose, the recruiting state.
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Confirm", new[] { "AllianceWindowBaseScript+GenericWindow" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Withdrawal", new[] { "AllianceWindowBaseScript+GenericWindow" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Estrangement", new[] { "AllianceWindowBaseScript+GenericWindow" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_ChangeLeader", new[] { "AllianceManageWindowMemberSelectScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_ChangeSubleader", new[] { "AllianceManageWindowMemberSelectScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_BanishMember", new[] { "AllianceManageWindowMemberSelectScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_StateRecruitment", new[] { "AllianceManageWindowRecruitmentScript", "RecruitmentButton:UIButton>TapRecruitment",
+				"RejectionButton:UIButton>TapRejection", "WaitButton:UIButton>TapWait", "CloseButton:UIButton>TapClose" } },
 			// The board's report choice: the alliance's reports in rows, with their tabs and pages.
 			{ "SIM/Alliance/AllianceBBS/Prefabs/ReportSelectWindow", new[] { "ReportSelectWindowScript" } },
 

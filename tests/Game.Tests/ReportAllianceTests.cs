@@ -92,6 +92,67 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		const string Alliance = "tap OkButton frames 1 tap PushAllianceButton frames 200";
+
+		[Fact]
+		public void TheAllianceTakesADonationOfTheTownsResourcesAndANewName()
+		{
+			City();
+			Play(Alliance + " tap TapDonate frames 5");
+			Assert.True(Shows("SceneRoot/Window_Donation(Clone)/m_TextWood: 1500"));
+			Play("text m_EditWood 500 tap OkButton frames 100");
+			Assert.Contains("AllianceDonation.do 0", m_server.Log);
+			Assert.True(Shows("AllianceTopAppScript/m_TextContribution: 700/1000"));
+			Play("tap TapAllianceNameChange frames 5 tap Open type \"Dusk Order\" frames 2 tap OkButton frames 100");
+			Assert.Contains("AllianceNameChange.do 0", m_server.Log);
+			Assert.True(Shows("AllianceTopAppScript/m_TextAllianceName: Dusk Order"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ADonationBeyondTheTownsResourcesIsRefusedAndTheWindowStays()
+		{
+			City();
+			Play(Alliance + " tap TapDonate frames 5 text m_EditIron 5000 tap OkButton frames 100");
+			Assert.Contains("AllianceDonation.do " + GameServer.Api.ErrAllianceShortResources, m_server.Log);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<AllianceDonationWindowScript>());
+			Assert.True(Shows("SceneRoot/Window_Donation(Clone)/m_TextIron: 800"));
+		}
+
+		[Fact]
+		public void TheManagePageListsAJoinRequestAndAcceptingItMakesAMember()
+		{
+			City();
+			Play(Alliance + " tap TapManagement frames 200");
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabRequest(Clone)/m_PrefabBody(Clone)/m_TextUserName: Eri"));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabBody(Clone)/m_TextComment: May I join?"));
+			Play("tap 1/TapYes frames 10");
+			Assert.True(Shows("SceneRoot/AlcWindow_Confirm(Clone)/m_SystemFontSprite: Accept Eri into the alliance?"));
+			Play("tap OkButton frames 100");
+			Assert.Contains("AllianceJoinReqAccept.do 0", m_server.Log);
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("m_TextUserName: Eri"));
+			Play("tap TapReturn frames 200");
+			Assert.True(Shows("AllianceTopAppScript/m_TextMember: 3/10"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheLeaderNamesASubleaderHandsOverTheLeadershipAndThenAsksToLeave()
+		{
+			City();
+			Play(Alliance + " tap TapManagement frames 200 tap m_Leader/m_Button2 frames 30");
+			Assert.True(Shows("SceneRoot/AlcWindow_ChangeSubleader(Clone)/m_List/Mover/m_PrefabItem(Clone)/m_TextName: Aki"));
+			Play("tap OkButton frames 100 tap m_Leader/m_Button1 frames 30 tap OkButton frames 100");
+			Assert.Contains("AllianceSubleaderSet.do 0", m_server.Log);
+			Assert.Contains("AllianceLeaderChangeReq.do 0", m_server.Log);
+			// Now a member: the member's buttons, whose first asks to leave.
+			Play("tap TapReturn frames 200");
+			Assert.True(Shows("AllianceTopAppScript/m_TextLeaderName: Aki"));
+			Play("tap TapManagement frames 200 tap m_Member/m_Button1 frames 30 tap OkButton frames 100");
+			Assert.Contains("AllianceLeaveReq.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		[Fact]
 		public void ABoardsThreadIsReadPostByPostAndTakesAReply()
 		{
