@@ -302,6 +302,26 @@ namespace GameServer
 		}
 
 
+		/// <summary>A player's alliance and castle for the profile, as the alliance data has them; the town is shown to the player and the allies.</summary>
+		static Dictionary<string, object> AlProfileFields(Call c, int userId)
+		{
+			var w = AlW(c);
+			var me = AlMe(c);
+			w.Users.TryGetValue(userId, out var u);
+			int alliance = u != null && w.Find(u.AllianceId) != null ? u.AllianceId : 0;
+			return new Dictionary<string, object> { { "alliance_id", alliance }, { "castle_field_id", u != null ? AlFieldId(u.Lx, u.Ly) : 0 },
+				{ "town_visible", userId == me.Id || (alliance != 0 && alliance == me.AllianceId) ? 1 : 0 } };
+		}
+
+		/// <summary>An arena player's alliance as the alliance data has it: the arena, its reports and rankings name the same one.</summary>
+		static void AlArenaAlliance(State s, ArenaPlayer p)
+		{
+			var w = s.Part("alliance", n => AlWorld.Load(n, s.Now));
+			var a = w.Users.TryGetValue(p.UserId, out var u) ? w.Find(u.AllianceId) : null;
+			p.AllianceId = a?.Id ?? 0;
+			p.AllianceName = a?.Name ?? string.Empty;
+		}
+
 		static bool AlIsStaff(Alli a, AlUser u) { return a.LeaderId == u.Id || (a.SubleaderId != 0 && a.SubleaderId == u.Id); }
 
 		static int AlFieldId(int lx, int ly) { return (ly + 1200) * 2401 + (lx + 1200) + 1; }

@@ -229,6 +229,7 @@ namespace GameServer
 				return np;
 			});
 			p.Name = a.Name.Length > 0 ? a.Name : "Player" + a.UserId;
+			AlArenaAlliance(s, p);
 			long day = s.Now / 86400;
 			if (p.UsedDay != day) { p.UsedDay = day; p.Used.Clear(); }
 			return p;
@@ -237,6 +238,7 @@ namespace GameServer
 		static List<ArenaPlayer> ArenaPlayers(State s)
 		{
 			var list = s.Accounts.Select(a => ArenaPlayerOf(s, a)).ToList();
+			foreach (var r in ArenaWorldOf(s).Rivals) AlArenaAlliance(s, r);
 			list.AddRange(ArenaWorldOf(s).Rivals);
 			return list;
 		}

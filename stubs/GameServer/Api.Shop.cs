@@ -859,14 +859,14 @@ namespace GameServer
 				: c.State.Accounts.FirstOrDefault(x => x.Name == c.Str("user_name"));
 			if (who == null) return Error(ShopErrNoPlayer, "no such player");
 			var sa = ShopOf(c, who);
-			var r = Ok().With("user_id", who.UserId).With("user_name", who.Name).With("alliance_id", 0).With("castle_field_id", 0)
-				.With("town_visible", 1).With("comment", sa.Comment)
+			var r = Ok().With("user_id", who.UserId).With("user_name", who.Name).With("comment", sa.Comment)
 				.With("history_books", w.HistoryBooks.Select(b => (object)new Dictionary<string, object>
 				{
 					{ "world_id", (int?)b["world_id"] ?? 0 }, { "world", (string)b["world"] ?? string.Empty },
 					{ "season_id", (int?)b["season_id"] ?? 0 }, { "season", (string)b["season"] ?? string.Empty },
 				}).ToList());
 			if (who == me) r["resource"] = ShopResource(sa);
+			foreach (var f in AlProfileFields(c, who.UserId)) r[f.Key] = f.Value;
 			return r;
 		}
 

@@ -145,6 +145,12 @@ namespace Player
 			{ "AllianceManageItemAllianceScript.m_ButtonNo", "ButtonNo:UIButton>TapNo" },
 			// The manage page's member choice: one row a member.
 			{ "AllianceManageWindowMemberSelectScript.m_PrefabItem", "UIListItemContainer+AllianceManageItemMemberScript" },
+			// Another alliance's request page: the towers' and subordinates' tabs load when shown, hidden at first.
+			{ "AllianceRequestAppScript.m_PanelManageTower", "!m_PanelManageTower:AllianceRequestPanelTowerScript" },
+			{ "AllianceRequestAppScript.m_PanelManageSlave", "!m_PanelManageSlave:AllianceRequestPanelSlaveScript" },
+			{ "AllianceRequestPanelRequestScript.m_ButtonState", "m_ButtonState:UIButton>TapState" },
+			{ "AllianceRequestPanelRequestScript.m_ButtonState2", "m_ButtonState2:UIButton>TapState2" },
+			{ "AllianceRequestPanelRequestScript.m_ButtonBbsState", "m_ButtonBbsState:UIButton>TapBbsState" },
 			// The report search's error note, hidden until a search is refused.
 			{ "ReportSearchWindowScript.m_ErrorDialog", "!ErrorDialog:NinePartsWindow" },
 

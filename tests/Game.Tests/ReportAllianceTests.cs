@@ -154,6 +154,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnotherAllianceOpensFromTheAlliancesReportAndTakesTheMembersJoinRequest()
+		{
+			City();
+			// A duel, then the leadership handed over, so that the player may ask to join another alliance.
+			Play(Duel + " tap TapReportList frames 200 tap PushAllianceButton frames 200 tap TapManagement frames 200 tap m_Leader/m_Button1 frames 30 "
+				+ "tap OkButton frames 100 tap TapReturn frames 200 tap TapLog frames 200");
+			// The duel is the alliance's report: the arena and the alliances know the player in the same alliance.
+			Assert.Contains("AllianceReportList.do 0", m_server.Log);
+			Play("tap 1/TapReport frames 200");
+			Assert.True(Shows("ReportBattleApplicationScript/m_AttackNameText: Demo(Dawn Order)"));
+			Play("tap TapDefenseAlliance frames 300");
+			Assert.Equal("AllianceTOPOthers", Application.loadedLevelName);
+			Assert.True(Shows("AllianceTopOthersAppScript/m_TextAllianceName: Red Dawn"));
+			Play("tap TapRequest frames 200 tap m_ButtonState2 frames 10 tap OkButton frames 100");
+			Assert.Contains("AllianceJoinReq.do 0", m_server.Log);
+			Assert.True(Shows("AllianceRequestAppScript/m_PanelManageRequest/m_TextState2: Your join request is pending."));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void ABoardsThreadIsReadPostByPostAndTakesAReply()
 		{
 			City();
