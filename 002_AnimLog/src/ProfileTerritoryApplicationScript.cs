@@ -1,16 +1,62 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
-/// The territory screen of a profile: whose territories are shown, and the window that a
-/// territory row's change button opens for the territory chosen (view it on the map, or move to
-/// that town).
+/// The territory screen of a profile: whose territories are shown, one row each, and the window
+/// that a territory row's change button opens for the territory chosen (view it on the map, or
+/// move to that town).
 /// </summary>
 [AddComponentMenu("")]
 public class ProfileTerritoryApplicationScript : MonoBehaviour {
 
+	/// <summary>
+	/// The territories of the profile's player: field id, kind, name and resources.
+	/// </summary>
+	public class CNetTerritoryRequest : Profile.INetAccessRequest
+	{
+		protected CIResponse m_Response = new CIResponse();
+		protected int m_UserID;
+		public List<SIM_ProfileTerriory.SIM_ProfileTerrioryField> m_Fields = new List<SIM_ProfileTerriory.SIM_ProfileTerrioryField>();
+
+		public void Init(int user_id) { m_UserID = user_id; }
+
+		public override CIResponse GetCIResponse() { return m_Response; }
+
+		public override ServerWebRequest CreateRequest(ServerWebRequest.ResponseDelegate dlgt)
+		{
+			return SimProfileTerritory.callDelegate(true, dlgt, m_UserID);
+		}
+
+		public override void Parse(Dictionary<string, object> dict)
+		{
+			m_Fields.Clear();
+			object list;
+			if (!dict.TryGetValue("territories", out list) || !(list is List<object>)) return;
+			foreach (object item in (List<object>)list)
+			{
+				Dictionary<string, object> src = item as Dictionary<string, object>;
+				if (src == null) continue;
+				SIM_ProfileTerriory.SIM_ProfileTerrioryField field = new SIM_ProfileTerriory.SIM_ProfileTerrioryField();
+				field.id	= ServerUtility.ToInt32(src, "id", 0);
+				field.type	= ServerUtility.ToInt32(src, "type", 0);
+				field.name	= ServerUtility.ToString(src, "name", string.Empty);
+				field.wood	= ServerUtility.ToString(src, "wood", string.Empty);
+				field.stone	= ServerUtility.ToString(src, "stone", string.Empty);
+				field.iron	= ServerUtility.ToString(src, "iron", string.Empty);
+				m_Fields.Add(field);
+			}
+		}
+	}
+
 	// 表示しているプロフィールのユーザーID
 	public int m_UserID = -1;
+
+	public ProfileNetAccessScript	m_NetAccess;
+	public UIScrollList				m_ScrollList;
+	public GameObject				m_ListItem;		// 領地の行 (ProfileTerritoryResourseList)
+
+	protected CNetTerritoryRequest	m_NetTerritoryRequest = new CNetTerritoryRequest();
 
 	// 選択した領地
 	protected int		m_TerritoryId;
@@ -20,6 +66,33 @@ public class ProfileTerritoryApplicationScript : MonoBehaviour {
 	{
 		// Handed over by the profile screen through AppGlobal before the scene change.
 		AppGlobal.RecvUserIDForProfile(ref m_UserID);
+	}
+
+	private IEnumerator Start()
+	{
+		m_NetTerritoryRequest.Init(m_UserID);
+		yield return StartCoroutine(m_NetAccess.Access(m_NetTerritoryRequest));
+		if (m_NetTerritoryRequest.IsError())
+		{
+			yield break;
+		}
+		foreach (SIM_ProfileTerriory.SIM_ProfileTerrioryField field in m_NetTerritoryRequest.m_Fields)
+		{
+			GameObject item = Instantiate(m_ListItem) as GameObject;
+			item.SetActive(true);
+			ProfileTerritoryResourseList row = item.GetComponent<ProfileTerritoryResourseList>();
+			row.Set(field, TapTerritory);
+			row.SetButton(field.type);
+			m_ScrollList.AddItem(item);
+		}
+	}
+
+	// A row's change button: that territory's window.
+	private void TapTerritory(SIM_ProfileTerriory.SIM_ProfileTerrioryField field)
+	{
+		SetId(field.id);
+		SetText(field.name);
+		OpenWindow();
 	}
 
 	public void SetId(int id)

@@ -20,12 +20,16 @@ public class ProfileTopWindowItemScript : MonoBehaviour
 	public GameObject	m_ButtonProfileSettings;
 
 	/// <summary>
-	/// Shows the profile's player name.
+	/// Shows the profile's player name, and its comment in the comment input.
 	/// </summary>
 	public void Set(SIM_UserProfile profile)
 	{
 		if (m_UserName != null) {
 			m_UserName.Text = profile.user_name;
+		}
+		SystemTextFieldScript comment = (m_InputComment != null) ? m_InputComment.GetComponentInChildren<SystemTextFieldScript>(true) : null;
+		if (comment != null) {
+			comment.Text = profile.comment;
 		}
 	}
 }

@@ -20,6 +20,7 @@ public class SIM_UserProfile
 	public int					alliance_id;		// 同盟ID
 	public int					castle_field_id;	// 城のフィールドID
 	public int					town_visible;		// 街を見せるか (0:見せない)
+	public string				comment;			// コメント
 	public SIM_ResourceData		resource;			// 資源
 	public string				ban_comment;		// 利用停止の説明 (無いときnull)
 	public SIM_History[]		history_books;		// ヒストリカ

@@ -50,9 +50,9 @@ public class SimHistoryBookDetailResponse : CIResponse
         book.population = System.Convert.ToInt32(dict["population"]);
         book.text = System.Convert.ToString(dict["text"]);
         var jobs = dict["jobs"] as List<object>;
-        // A missing jobs key throws at the indexer above, but a null or empty jobs list leaves
-        // book.jobs null.
-        if (jobs != null && jobs.Count > 0)
+        // A missing jobs key throws at the indexer above; a season without jobs gives an empty
+        // list, which the history shows as no job (only a null value leaves book.jobs null).
+        if (jobs != null)
         {
             book.jobs = new SIM_HistoryBookDetail.HistoryBook.Job[jobs.Count];
             for (int i = 0; i < jobs.Count; ++i)

@@ -15,8 +15,8 @@ public class SimUserProfileResponse : CIResponse
 	}
 
 	/// <summary>
-	/// Reads the profile reply. A missing number reads as 0 and a missing name as an empty
-	/// string; ban_comment stays null when the reply has none (no ban notice); a missing resource
+	/// Reads the profile reply. A missing number reads as 0 and a missing name or comment as an
+	/// empty string; ban_comment stays null when the reply has none (no ban notice); a missing resource
 	/// gives an empty one and missing history_books an empty list. On an error code m_data is
 	/// left as it was.
 	/// </summary>
@@ -33,6 +33,7 @@ public class SimUserProfileResponse : CIResponse
 		data.alliance_id		= ServerUtility.ToInt32(dict, "alliance_id", 0);
 		data.castle_field_id	= ServerUtility.ToInt32(dict, "castle_field_id", 0);
 		data.town_visible		= ServerUtility.ToInt32(dict, "town_visible", 0);
+		data.comment			= ServerUtility.ToString(dict, "comment", string.Empty);
 		data.ban_comment		= ServerUtility.ToString(dict, "ban_comment", null);
 
 		object obj;

@@ -892,6 +892,21 @@ namespace GameServer
 			return r;
 		}
 
+		// The territories of user_id's profile: the account's town (its field, name and the resources it holds), the own one brought up to now.
+		[Route("ProfileTerritory.do")]
+		static Dictionary<string, object> ShopProfileTerritory(Call c)
+		{
+			var who = c.State.Accounts.FirstOrDefault(x => x.UserId == c.Int("user_id"));
+			if (who == null) return Error(ShopErrNoPlayer, "no such player");
+			if (who == c.Account) Advance(c, Master(c), Town(c));
+			var towns = who.Parts.TryGetValue("town", out var t) ? new[] { (TownState)t } : new TownState[0];
+			return Ok().With("territories", towns.Select(x => (object)new Dictionary<string, object>
+			{
+				{ "id", x.FieldId }, { "type", 1 }, { "name", x.Name },
+				{ "wood", ((long)x.Wood).ToString() }, { "stone", ((long)x.Stone).ToString() }, { "iron", ((long)x.Iron).ToString() },
+			}).ToList());
+		}
+
 		// ================================================================ commander awakening (DP only)
 
 		static Dictionary<string, object> ShopCommanderJson(ShopCommander cm)

@@ -199,6 +199,8 @@ namespace Player
 					}
 					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));
 					else if (part == null && s_rootParts.FirstOrDefault(ft.IsInstanceOfType) is Component root) f.SetValue(target, root);
+					// "=Name": the object of that name made already under the owner, where the scene gives two fields one object.
+					else if (part != null && part.StartsWith("=") && owner.GetComponentsInChildren(ft, true).FirstOrDefault(x => x.name == part.Substring(1)) is Component same) f.SetValue(target, same);
 					// A part refers to the object above it that carries that component, as in the scene.
 					else if (part == null && typeof(Component).IsAssignableFrom(ft) && owner.transform.parent != null
 						&& owner.transform.parent.GetComponentInParent(ft) is Component above) f.SetValue(target, above);

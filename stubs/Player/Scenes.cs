@@ -22,6 +22,7 @@ namespace Player
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
 		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
+		/// "=Name" gives the field the object of that name made already under the owner (one object that two fields name).
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -151,6 +152,12 @@ namespace Player
 			{ "AllianceRequestPanelRequestScript.m_ButtonState", "m_ButtonState:UIButton>TapState" },
 			{ "AllianceRequestPanelRequestScript.m_ButtonState2", "m_ButtonState2:UIButton>TapState2" },
 			{ "AllianceRequestPanelRequestScript.m_ButtonBbsState", "m_ButtonBbsState:UIButton>TapBbsState" },
+			// The profile's comment input: the panel's, which the screen edits.
+			{ "ProfileTopWindowItemScript.m_InputComment", "InputComment:SystemTextFieldScript" },
+			{ "ProfileTopApplicationScript.m_EditComment", "=InputComment" },
+			// The profile's territories: a row each (its template hidden in the scene), whose change button opens the territory's window.
+			{ "ProfileTerritoryApplicationScript.m_ListItem", "!TerritoryRow:UIListItemContainer+ProfileTerritoryResourseList" },
+			{ "ProfileTerritoryResourseList.changeButtonObj", "ChangeButton:UIButton>Tap" },
 			// The report search's error note, hidden until a search is refused.
 			{ "ReportSearchWindowScript.m_ErrorDialog", "!ErrorDialog:NinePartsWindow" },
 
@@ -245,7 +252,6 @@ namespace Player
 		{
 			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
 			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
-			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
 
 		/// <summary>
@@ -307,6 +313,7 @@ namespace Player
 
 			// [12] reports, replay viewer, alliance, boards, profile
 			{ "Report", new[] { "ReportApplicationScript+UICommon" } },
+			{ "ProfileTerritory", new[] { "ProfileTerritoryApplicationScript" } },
 			// The replay viewer (a tool of the developers: no scene opens it; the player's step "scene").
 			{ "AnimLogViewer", new[] { "AnimLogViewerApplicationScript" } },
 

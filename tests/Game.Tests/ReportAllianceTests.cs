@@ -173,6 +173,46 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		const string Profile = "tap OkButton frames 1 tap PushProfileButton frames 200";
+
+		[Fact]
+		public void TheProfilesCommentIsShownWhenTheProfileOpensAgain()
+		{
+			City();
+			Play(Profile + " tap Open type \"Hello there\" frames 60 tap TapHistorica frames 60 tap Tap frames 200 tap TapReturn frames 200");
+			Assert.Contains("UserProfileCommentSet.do 0", m_server.Log);
+			Assert.Equal(2, m_server.Log.Count(l => l == "UserProfile.do 0"));
+			Assert.True(Shows("ProfileTopApplicationScript/m_ItemScript/InputComment: Hello there"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ASeasonWithoutJobsShowsItsHistoryWithoutJobs()
+		{
+			City();
+			Play(Profile + " tap TapHistorica frames 60 tap Tap frames 200");
+			Assert.True(Shows("ProfileHistoryApplicationScript/m_TextScript/JobLevel0: 10"));
+			Play("tap TapNext frames 200");
+			Assert.True(Shows("ProfileHistoryApplicationScript/m_TextScript/m_Season: Season 2"));
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("/JobLevel"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheProfilesTerritoriesAreListedAndTheTownIsEnteredFromItsWindow()
+		{
+			City();
+			Play(Profile + " tap TapProfielTerritory frames 200");
+			Assert.Equal("ProfileTerritory", Application.loadedLevelName);
+			Assert.True(Shows("ProfileTerritoryApplicationScript/m_ScrollList/Mover/TerritoryRow(Clone)/territoyName: Demo Town"));
+			Assert.True(Shows("ProfileTerritoryApplicationScript/m_ScrollList/Mover/TerritoryRow(Clone)/wood: 1500"));
+			Play("tap 1/ChangeButton frames 10");
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ProfileTerritorySelectWindowScript>());
+			Play("tap TapMove frames 100");
+			Assert.Equal("City", Application.loadedLevelName);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		[Fact]
 		public void ABoardsThreadIsReadPostByPostAndTakesAReply()
 		{
