@@ -100,13 +100,20 @@ namespace Player
 				var added = new List<Component>();
 				for (int i = 0; i < parts.Length; i++)
 				{
+					// "part>Method": the child's control, when used, sends Method to the prefab's component that has it.
 					var part = parts[i].Split('>');
 					var holder = i == 0 ? go : new GameObject(ObjectName(part[0]));
 					if (i > 0) holder.transform.parent = go.transform;
-					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
-					// "Name:A>Method": the control sends Method to the prefab's own script, as the prefab wires it.
-					if (part.Length > 1 && holder.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase control)
-					{ control.scriptWithMethodToInvoke = go.GetComponent<MonoBehaviour>(); control.methodToInvoke = part[1]; }
+					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null))
+					{
+						var c = Add(holder, t);
+						added.Add(c);
+						if (part.Length > 1 && c is AutoSpriteControlBase control)
+						{
+							control.scriptWithMethodToInvoke = go.GetComponents<MonoBehaviour>().First(m => HasMethod(m, part[1]));
+							control.methodToInvoke = part[1];
+						}
+					}
 				}
 				foreach (var c in added) FillFields(c);
 				return go;
@@ -191,10 +198,10 @@ namespace Player
 						bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 						var child = prefab ? Engine.CreateAsset(f.Name) : new GameObject(part != null ? ObjectName(part) : f.Name);
 						if (!prefab) child.transform.parent = owner.transform;
+						if (hidden) child.SetActive(false);
 						var named = part != null ? ComponentNames(part).Select(FindGameType).Where(x => x != null).ToArray() : prefab ? PrefabClass(f.Name) : new Type[0];
 						foreach (var pt in named) FillFields(Add(child, pt), depth + 1);
 						if (invoke != null && child.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase button) { button.scriptWithMethodToInvoke = (MonoBehaviour)owner; button.methodToInvoke = invoke; }
-						if (hidden) child.SetActive(false);
 						f.SetValue(target, child);
 					}
 					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));
@@ -279,9 +286,12 @@ namespace Player
 			return all.Where(c => Shown(c.gameObject)).OrderBy(c => c.gameObject.GetInstanceID());
 		}
 
+		// Its own or a base class's (a private one too, as a message finds it).
 		static bool HasMethod(Component c, string method)
 		{
-			return c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+			for (var t = c.GetType(); t != null; t = t.BaseType)
+				if (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null) return true;
+			return false;
 		}
 
 		static void Call(MonoBehaviour c, string method)

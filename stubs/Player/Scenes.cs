@@ -19,10 +19,10 @@ namespace Player
 		/// <summary>
 		/// "Class.field" (the object's name given here, its own class, or the class declaring the field) → the component that the field's object carries in the scene, where the code reads that
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
+		/// "=Name" gives the field the object of that name made already under the owner (one object that two fields name).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it.
 		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
-		/// "=Name" gives the field the object of that name made already under the owner (one object that two fields name).
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself.
@@ -180,8 +180,7 @@ namespace Player
 
 		/// <summary>
 		/// Resources path → the prefab that the code loads from it: the components of its object ("A+B"), then one
-		/// child object a further entry ("Name:A+B" names the object; "...>Method" makes its control send Method to the
-		/// prefab's own script). A path not listed loads a blank object.
+		/// child object a further entry ("Name:A+B" names the object). A path not listed loads a blank object.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Prefabs = new Dictionary<string, string[]>
 		{
