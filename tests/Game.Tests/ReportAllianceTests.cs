@@ -127,7 +127,7 @@ namespace Game.Tests
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabRequest(Clone)/m_PrefabBody(Clone)/m_TextUserName: Eri"));
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabBody(Clone)/m_TextComment: May I join?"));
 			Play("tap 1/TapYes frames 10");
-			Assert.True(Shows("SceneRoot/AlcWindow_Confirm(Clone)/m_SystemFontSprite: Accept Eri into the alliance?"));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.StartsWith("SceneRoot/AlcWindow_Confirm(Clone)/") && l.EndsWith(": Accept Eri into the alliance?"));
 			Play("tap OkButton frames 100");
 			Assert.Contains("AllianceJoinReqAccept.do 0", m_server.Log);
 			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("m_TextUserName: Eri"));
