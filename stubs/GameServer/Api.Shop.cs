@@ -879,14 +879,14 @@ namespace GameServer
 				: c.State.Accounts.FirstOrDefault(x => x.Name == c.Str("user_name"));
 			if (who == null) return Error(ShopErrNoPlayer, "no such player");
 			var sa = ShopOf(c, who);
-			var r = Ok().With("user_id", who.UserId).With("user_name", who.Name).With("alliance_id", 0).With("castle_field_id", 0)
-				.With("town_visible", 1).With("comment", sa.Comment)
+			var r = Ok().With("user_id", who.UserId).With("user_name", who.Name).With("comment", sa.Comment)
 				.With("history_books", w.HistoryBooks.Select(b => (object)new Dictionary<string, object>
 				{
 					{ "world_id", (int?)b["world_id"] ?? 0 }, { "world", (string)b["world"] ?? string.Empty },
 					{ "season_id", (int?)b["season_id"] ?? 0 }, { "season", (string)b["season"] ?? string.Empty },
 				}).ToList());
 			if (who == me) r["resource"] = ShopResource(sa);
+			foreach (var f in AlProfileFields(c, who.UserId)) r[f.Key] = f.Value;
 			return r;
 		}
 
@@ -910,6 +910,21 @@ namespace GameServer
 			if (i > 0) r.With("prev_world_id", (int)books[i - 1]["world_id"]).With("prev_season_id", (int)books[i - 1]["season_id"]);
 			if (i + 1 < books.Count) r.With("next_world_id", (int)books[i + 1]["world_id"]).With("next_season_id", (int)books[i + 1]["season_id"]);
 			return r;
+		}
+
+		// The territories of user_id's profile: the account's town (its field, name and the resources it holds), the own one brought up to now.
+		[Route("ProfileTerritory.do")]
+		static Dictionary<string, object> ShopProfileTerritory(Call c)
+		{
+			var who = c.State.Accounts.FirstOrDefault(x => x.UserId == c.Int("user_id"));
+			if (who == null) return Error(ShopErrNoPlayer, "no such player");
+			if (who == c.Account) Advance(c, Master(c), Town(c));
+			var towns = who.Parts.TryGetValue("town", out var t) ? new[] { (TownState)t } : new TownState[0];
+			return Ok().With("territories", towns.Select(x => (object)new Dictionary<string, object>
+			{
+				{ "id", x.FieldId }, { "type", 1 }, { "name", x.Name },
+				{ "wood", ((long)x.Wood).ToString() }, { "stone", ((long)x.Stone).ToString() }, { "iron", ((long)x.Iron).ToString() },
+			}).ToList());
 		}
 
 		// ================================================================ commander awakening (DP only)

@@ -174,7 +174,7 @@ namespace Player
 					var ft = f.FieldType;
 					// "-": the scene leaves the field empty (a prefab's reference to an object of the scene it is made in); "=VALUE": the value the scene gives it.
 					if (f.IsInitOnly || part == "-") continue;
-					if (part != null && part.StartsWith("=")) { f.SetValue(target, Convert.ChangeType(part.Substring(1), ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+					if (part != null && part.StartsWith("=") && (ft.IsPrimitive || ft == typeof(string))) { f.SetValue(target, Convert.ChangeType(part.Substring(1), ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
 					if (part != null && !ft.IsArray && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
@@ -228,6 +228,8 @@ namespace Player
 					}
 					else if (ft == typeof(Transform)) f.SetValue(target, Placeholder(owner, f.Name, new Type[0], depth));
 					else if (part == null && s_rootParts.FirstOrDefault(ft.IsInstanceOfType) is Component root) f.SetValue(target, root);
+					// "=Name": the object of that name made already under the owner, where the scene gives two fields one object.
+					else if (part != null && part.StartsWith("=") && owner.GetComponentsInChildren(ft, true).FirstOrDefault(x => x.name == part.Substring(1)) is Component same) f.SetValue(target, same);
 					// A part refers to the object above it that carries that component, as in the scene.
 					else if (part == null && typeof(Component).IsAssignableFrom(ft) && owner.transform.parent != null
 						&& owner.transform.parent.GetComponentInParent(ft) is Component above) f.SetValue(target, above);
@@ -313,9 +315,12 @@ namespace Player
 			return all.Where(c => Shown(c.gameObject)).OrderBy(c => c.gameObject.GetInstanceID());
 		}
 
+		// Its own or a base class's (a private one too, as a message finds it).
 		static bool HasMethod(Component c, string method)
 		{
-			return c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+			for (var t = c.GetType(); t != null; t = t.BaseType)
+				if (t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null) return true;
+			return false;
 		}
 
 		static void Call(MonoBehaviour c, string method)
@@ -580,7 +585,7 @@ namespace Player
 			return lines;
 		}
 
-		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, key NAME N, frames N, dump.</summary>
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, key NAME N, scene NAME, frames N, dump.</summary>
 		public static void Run(IList<string> steps)
 		{
 			for (int i = 0; i < steps.Count; i++)
@@ -596,6 +601,8 @@ namespace Player
 					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
 					case "back": Back(); break;
 					case "key": Key(steps[i + 1], int.Parse(steps[i + 2])); i += 2; break;
+					// A scene that no scene of the game opens (the replay viewer), loaded where the run has got to.
+					case "scene": Application.LoadLevel(steps[++i]); Frames(1); break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
 					default: Console.WriteLine("unknown step " + steps[i]); break;

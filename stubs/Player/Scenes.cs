@@ -21,7 +21,8 @@ namespace Player
 		/// component from it (for a component field: the subclass; for an array of objects: one a component).
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it; "-" leaves the field empty;
-		/// "=VALUE" gives a number or string field the value the scene sets.
+		/// "=VALUE" gives a number or string field the value the scene sets, and a component field the object of that name made
+		/// already under the owner (one object that two fields name).
 		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
@@ -37,9 +38,9 @@ namespace Player
 			{ "NinePartsWindow.m_WindowParts", "UL:PackedSprite,UC:PackedSprite,UR:PackedSprite,CL:PackedSprite,CC:PackedSprite,CR:PackedSprite,DL:PackedSprite,DC:PackedSprite,DR:PackedSprite" },
 			{ "NinePartsWindow.m_BgPlate", "BgPlate:UIButton" },
 			{ "PoleGenericWindowScript.prefabGenericWindow", "GenericWindow" },
-			{ "GenericWindow.m_OkButton", "OkButton:UIButton" },
-			{ "GenericWindow.m_CancelButton", "CancelButton:UIButton" },
-			{ "GenericWindow.m_CloseButtonObject", "CloseButton:UIButton" },
+			{ "GenericWindow.m_OkButton", "OkButton:UIButton>TapOK" },
+			{ "GenericWindow.m_CancelButton", "CancelButton:UIButton>TapCancel" },
+			{ "GenericWindow.m_CloseButtonObject", "CloseButton:UIButton>TapClose" },
 			// The side menu's small windows: list rows made from prefabs.
 			{ "UIInfoRoot.m_ScrollListLineSpacePrefab", "@ListRow" },
 			{ "UIInfoRoot.m_TitleNamePrefab", "@ListRow" },
@@ -193,6 +194,48 @@ namespace Player
 			{ "RankingViewManager.m_BGNormalTitle2", "BGNormalTitle2:SimpleSpriteSystemFont" },
 
 			// [12] reports, replay viewer, alliance, boards, profile
+			// The report list's rows: a row that makes its body (the report's texts and buttons) once shown.
+			{ "ReportApplicationScript.m_PrefabListItem", "UIListItemContainer+ReportListItemProxyScript" },
+			{ "ReportListItemProxyScript.m_PrefabBody", "ReportListItemScript" },
+			{ "ReportListItemScript.m_SearchBtn", "SearchBtn:UIButton>TapSearch" },
+			{ "ReportListItemScript.m_LocationBtn", "LocationBtn:UIButton>TapLocation" },
+			{ "ReportSelectWindowScript.m_PrefabReport", "UIListItemContainer+ReportListItemScript" },
+			// A board thread's posts: a row each, with its buttons; the whole post's window.
+			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem", "!MessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
+			{ "AllianceBBS_ContentAppScript.m_BBSMessageItem_alliance", "!JoinMessageRow:UIListItemContainer+AllianceBBS_ContentItemScript" },
+			{ "AllianceBBS_ContentItemScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
+			{ "AllianceBBS_ContentItemScript.m_DeleteButton", "DeleteButton:UIButton>TapDelete" },
+			{ "AllianceBBS_ContentItemScript.m_AllianceButton", "AllianceButton:CommonButton>TapAlliance" },
+			{ "AllianceBBS_ContentItemScript.m_LogShow", "LogShow:UIButton>TapLogShow" },
+			{ "AllianceBBS_ContentAppScript.m_WindowTextAll", "@BBSResWindow" },
+			{ "AllianceBBS_ResWindowScript.dialogCheck", "!dialogCheck:GenericWindow" },
+			{ "AllianceBBS_ResWindowScript.dialogResult", "!dialogResult:GenericWindow" },
+			// The replay viewer's battle: two commanders and two monsters, and its commands in order (their values the scene's defaults).
+			{ "AnimLogViewerApplicationScript.m_ViewerFolder", "ViewerFolder:AnimLogViewerContextScript+AnimLogViewerCommanderScript+AnimLogViewerCommanderScript+AnimLogViewerMonsterScript+AnimLogViewerMonsterScript" },
+			{ "AnimLogViewerContextScript.m_Commands", "Start:AnimLogViewerCmdSTARTScript,Turn:AnimLogViewerCmdTURNScript,Damage:AnimLogViewerCmdM_DMGScript,"
+				+ "Kill:AnimLogViewerCmdM_KILLScript,End:AnimLogViewerCmdBTL_ENDScript" },
+			// The alliance's requests on the manage page: a row that makes its body once shown; its buttons.
+			{ "AllianceManagePanelAllianceRootScript.m_PrefabRequest", "UIListItemContainer+AllianceManageItemAllianceProxyScript+UIButton" },
+			{ "AllianceManageItemAllianceProxyScript.m_PrefabBody", "AllianceManageItemAllianceScript+NinePartsWindow" },
+			{ "AllianceManageItemAllianceScript.m_ButtonYesRed", "ButtonYesRed:UIButton+BoxCollider>TapYes" },
+			{ "AllianceManageItemAllianceScript.m_ButtonYesYellow", "ButtonYesYellow:UIButton+BoxCollider>TapYes" },
+			{ "AllianceManageItemAllianceScript.m_ButtonNo", "ButtonNo:UIButton>TapNo" },
+			// The manage page's member choice: one row a member.
+			{ "AllianceManageWindowMemberSelectScript.m_PrefabItem", "UIListItemContainer+AllianceManageItemMemberScript" },
+			// Another alliance's request page: the towers' and subordinates' tabs load when shown, hidden at first.
+			{ "AllianceRequestAppScript.m_PanelManageTower", "!m_PanelManageTower:AllianceRequestPanelTowerScript" },
+			{ "AllianceRequestAppScript.m_PanelManageSlave", "!m_PanelManageSlave:AllianceRequestPanelSlaveScript" },
+			{ "AllianceRequestPanelRequestScript.m_ButtonState", "m_ButtonState:UIButton>TapState" },
+			{ "AllianceRequestPanelRequestScript.m_ButtonState2", "m_ButtonState2:UIButton>TapState2" },
+			{ "AllianceRequestPanelRequestScript.m_ButtonBbsState", "m_ButtonBbsState:UIButton>TapBbsState" },
+			// The profile's comment input: the panel's, which the screen edits.
+			{ "ProfileTopWindowItemScript.m_InputComment", "InputComment:SystemTextFieldScript" },
+			{ "ProfileTopApplicationScript.m_EditComment", "=InputComment" },
+			// The profile's territories: a row each (its template hidden in the scene), whose change button opens the territory's window.
+			{ "ProfileTerritoryApplicationScript.m_ListItem", "!TerritoryRow:UIListItemContainer+ProfileTerritoryResourseList" },
+			{ "ProfileTerritoryResourseList.changeButtonObj", "ChangeButton:UIButton>Tap" },
+			// The report search's error note, hidden until a search is refused.
+			{ "ReportSearchWindowScript.m_ErrorDialog", "!ErrorDialog:NinePartsWindow" },
 
 			// [13] mail, presents, auction, ruins
 			// The mail compose window's address book rows, and the address book window's check-box rows.
@@ -309,8 +352,6 @@ namespace Player
 			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer" } },
 			{ "SIM/UI/MenuR_FieldMapDetail", new[] { "UIMenuR_FieldMapDetail" } },
 			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
-			// Leaving the alliance's area: a window that asks, its buttons the window's own (TapOK, TapCancel).
-			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Estrangement", new[] { "AllianceWindowBaseScript", "Window:GenericWindow" } },
 
 			// [10] shop packs, collection, CP
 
@@ -325,6 +366,23 @@ namespace Player
 			{ "SIM/Arena/ExecFlow/Prefabs/ExecConfirmWindow", new[] { "PoleGenericWindowScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
+			{ "SIM/UI/ReportSearchWindow", new[] { "ReportSearchWindowScript" } },
+			{ "SIM/Report/Prefabs/ReportSelectSearchWindow", new[] { "ReportSelectSearchWindowScript" } },
+			{ "BBSResWindow", new[] { "AllianceBBS_ResWindowScript" } },
+			// The alliance top's donation and renaming.
+			{ "SIM/Alliance/AllianceTop/Prefabs/Window_Donation", new[] { "AllianceDonationWindowScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceTop/Prefabs/AlcWindow_AlcNameChange", new[] { "AllianceNameChangeWindowEditScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			// The manage page's windows: a question (its generic window's buttons answer it), a member to choose, the recruiting state.
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Confirm", new[] { "AllianceWindowBaseScript+GenericWindow" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Withdrawal", new[] { "AllianceWindowBaseScript+GenericWindow" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_Estrangement", new[] { "AllianceWindowBaseScript+GenericWindow" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_ChangeLeader", new[] { "AllianceManageWindowMemberSelectScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_ChangeSubleader", new[] { "AllianceManageWindowMemberSelectScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_BanishMember", new[] { "AllianceManageWindowMemberSelectScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/Alliance/AllianceManage/Prefabs/AlcWindow_StateRecruitment", new[] { "AllianceManageWindowRecruitmentScript", "RecruitmentButton:UIButton>TapRecruitment",
+				"RejectionButton:UIButton>TapRejection", "WaitButton:UIButton>TapWait", "CloseButton:UIButton>TapClose" } },
+			// The board's report choice: the alliance's reports in rows, with their tabs and pages.
+			{ "SIM/Alliance/AllianceBBS/Prefabs/ReportSelectWindow", new[] { "ReportSelectWindowScript" } },
 
 			// [13] mail, presents, auction, ruins
 			{ "SIM/Mail/MailNewWindowPrefab", new[] { "MailNewWindowScript" } },
@@ -368,7 +426,6 @@ namespace Player
 		{
 			{ "compose", "CompositionEffectPrefabLoadScript" },
 			{ "StatusItemSell", "StatusItemSellApplicationScript" },
-			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
 
 		/// <summary>
@@ -436,6 +493,10 @@ namespace Player
 			{ "DebrisRaidList", new[] { "DebrisRaidListApplicationScript" } },
 
 			// [12] reports, replay viewer, alliance, boards, profile
+			{ "Report", new[] { "ReportApplicationScript+UICommon" } },
+			{ "ProfileTerritory", new[] { "ProfileTerritoryApplicationScript" } },
+			// The replay viewer (a tool of the developers: no scene opens it; the player's step "scene").
+			{ "AnimLogViewer", new[] { "AnimLogViewerApplicationScript" } },
 
 			// [13] mail, presents, auction, ruins
 			{ "Present", new[] { "PresentApplicationScript" } },
