@@ -2,11 +2,22 @@ using UnityEngine;
 
 /// <summary>
 /// A scroll list that snaps to its items: the item nearest the snap point is the one selected.
-/// The snap point is the start of the viewable area, where ScrollToItem brings an item.
+/// The snap point is the start of the viewable area, where ScrollToItem brings an item. When the
+/// list comes to rest at another item, methodToInvoke is sent to scriptWithMethodToInvoke, as the
+/// scene wires it, with that row's pack (a row of the shop's pack list), else the item itself.
 /// </summary>
 [AddComponentMenu("")]
 public class ShopUIScrollList : UIScrollList
 {
+	public MonoBehaviour	scriptWithMethodToInvoke;
+	public string			methodToInvoke = string.Empty;
+
+	// How long the list takes to snap to the nearest item once let go.
+	public float			snapTime = 0.2f;
+
+	protected IUIListObject	m_Snapped;
+	protected bool			m_Held;
+
 	/// <summary>
 	/// The item whose start is nearest the start of the viewable area at the current scroll
 	/// position (the first of equally near ones), or null when the list is empty.
@@ -31,5 +42,42 @@ public class ShopUIScrollList : UIScrollList
 			}
 		}
 		return nearest;
+	}
+
+	/// <summary>Let go, the list slides to the item nearest the snap point.</summary>
+	public override void ListDragged(POINTER_INFO ptr)
+	{
+		base.ListDragged(ptr);
+		m_Held = (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS || ptr.evt == POINTER_INFO.INPUT_EVENT.DRAG);
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE)
+		{
+			IUIListObject nearest = GetNearestItem();
+			if (nearest != null)
+			{
+				ScrollToItem(nearest, snapTime);
+			}
+		}
+	}
+
+	protected override void Update()
+	{
+		base.Update();
+		// Only a list at rest has stopped at an item.
+		if (m_Held || IsScrolling)
+		{
+			return;
+		}
+		IUIListObject item = GetNearestItem();
+		if (item == m_Snapped)
+		{
+			return;
+		}
+		m_Snapped = item;
+		if (item == null || scriptWithMethodToInvoke == null || string.IsNullOrEmpty(methodToInvoke))
+		{
+			return;
+		}
+		ShopPackScript row = item.gameObject.GetComponent<ShopPackScript>();
+		scriptWithMethodToInvoke.SendMessage(methodToInvoke, row != null ? (object)row.data : item, SendMessageOptions.DontRequireReceiver);
 	}
 }

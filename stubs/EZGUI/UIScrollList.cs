@@ -1,4 +1,4 @@
-// Stand-in for the EZ GUI toolkit: UIScrollList, a list of items laid out one after another under it and scrolled through a viewable area; items are added, counted, fetched, selected and removed.
+// Stand-in for the EZ GUI toolkit: UIScrollList, a list of items laid out one after another under it and scrolled through a viewable area (or by a finger on it); items are added, counted, fetched, selected and removed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -279,6 +279,19 @@ public class UIScrollList : MonoBehaviour
 		SetScrollPos(scrollFrom + (scrollTo - scrollFrom) * eased);
 		if (t >= 1f)
 			autoScrolling = false;
+	}
+
+	/// <summary>
+	/// A finger on the list (on one of its items): DRAG moves the items with it along the list, PRESS and RELEASE take
+	/// hold of the list and let it go.
+	/// </summary>
+	public virtual void ListDragged(POINTER_INFO ptr)
+	{
+		autoScrolling = false;
+		if (ptr.evt != POINTER_INFO.INPUT_EVENT.DRAG || UnviewableArea <= 0f)
+			return;
+		float along = orientation == ORIENTATION.VERTICAL ? ptr.inputDelta.y : -ptr.inputDelta.x;
+		SetScrollPos(scrollPos + along / UnviewableArea);
 	}
 
 	// The slider's value-changed delegate: the list follows the slider.

@@ -248,10 +248,13 @@ namespace GameServer
 		static int ShopTickets(ShopAccount a, int type) { return a.Tickets.TryGetValue(type, out var n) ? n : 0; }
 		static bool ShopIsTicket(int type) { return type == 1 || type == 4 || type == 5 || type == 6; }
 
-		/// <summary>Takes the button's price from the account, or throws the shortfall's error. CP never pays.</summary>
+		/// <summary>
+		/// Takes the button's price, once for each of its draws (multi_num), from the account, or throws the shortfall's
+		/// error. CP never pays.
+		/// </summary>
 		static void ShopPay(ShopAccount a, JsonObject b)
 		{
-			int type = (int?)b["type"] ?? 0, point = (int?)b["point"] ?? 0, tt = ShopTicketType(b);
+			int type = (int?)b["type"] ?? 0, point = ((int?)b["point"] ?? 0) * Math.Max(1, (int?)b["multi_num"] ?? 1), tt = ShopTicketType(b);
 			if (ShopIsTicket(type) || (type == 8 && ShopTickets(a, tt) >= point))
 			{
 				if (ShopTickets(a, tt) < point) throw new ApiError(ShopErrNotEnoughTicket, "not enough tickets");
@@ -318,14 +321,17 @@ namespace GameServer
 			a.History.Insert(0, new ShopHistory { MId = mId, PackId = (int)pack["id"], PackName = (string)pack["name"] ?? string.Empty, Ms = ShopNowMs() });
 		}
 
-		/// <summary>One pack in the shape SimShopPack.Parse reads, with the account's own ticket counts.</summary>
+		/// <summary>
+		/// One pack in the shape SimShopPack.Parse reads, with the account's own ticket counts. Its status as the client
+		/// reads it: 1 on sale, 2 above the player's level (0, a pack not on sale, gets no row).
+		/// </summary>
 		static Dictionary<string, object> ShopPackJson(ShopAccount a, JsonObject p)
 		{
 			var buttons = (p["buttons"] as JsonArray) ?? new JsonArray();
 			int level = (int?)p["level"] ?? 0;
 			var d = new Dictionary<string, object>
 			{
-				{ "id", (int)p["id"] }, { "level", level }, { "status", a.ActplayLevel < level ? 2 : 0 },
+				{ "id", (int)p["id"] }, { "level", level }, { "status", a.ActplayLevel < level ? 2 : 1 },
 				{ "message", (string)p["message"] ?? string.Empty }, { "name", (string)p["name"] ?? string.Empty },
 				{ "image", (string)p["image"] ?? string.Empty }, { "term_message", (string)p["term_message"] ?? string.Empty },
 				{ "is_box", (int?)p["is_box"] ?? 0 }, { "is_boss", 0 }, { "is_selection", (int?)p["is_selection"] ?? 0 },

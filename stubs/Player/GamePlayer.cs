@@ -103,6 +103,8 @@ namespace Player
 					var holder = i == 0 ? go : new GameObject(ObjectName(parts[i]));
 					if (i > 0) holder.transform.parent = go.transform;
 					foreach (var t in ComponentNames(parts[i]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					// An animation's clip is not here either: a blank one-second clip stands for it.
+					foreach (var a in holder.GetComponents<Animation>()) if (a.clip == null) a.clip = new AnimationClip { name = "Blank", length = 1f };
 				}
 				foreach (var c in added) FillFields(c);
 				return go;
@@ -147,17 +149,18 @@ namespace Player
 					if (f.IsInitOnly) continue;
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
-					if (part != null && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
+					bool parts = ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType());
+					if (part != null && part.Contains('>') && !parts) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
 						f.SetValue(target, part.Split(',').Select(p => p.StartsWith("@") ? BuildPrefab(p.Substring(1)) : Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
 						continue;
 					}
-					if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && part != null)
+					if (parts && part != null)
 					{
-						// One object a component, in the order the scene list gives.
-						var items = part.Split(',').Select(p => Placeholder(owner, ObjectName(p), ComponentNames(p), depth)).ToArray();
+						// One object a component, in the order the scene list gives; "...>Method" wires that one's control.
+						var items = part.Split(',').Select(p => p.Split('>')).Select(p => Wire(Placeholder(owner, ObjectName(p[0]), ComponentNames(p[0]), depth), owner, p.Length > 1 ? p[1] : null)).ToArray();
 						var array = Array.CreateInstance(ft.GetElementType(), items.Length);
 						for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
 						f.SetValue(target, array);
@@ -199,11 +202,20 @@ namespace Player
 						var type = names.Length > 0 && FindGameType(names[0]) != null ? FindGameType(names[0]) : ft;
 						if (type.IsAbstract) continue;
 						var made = Placeholder(owner, part != null ? ObjectName(part) : f.Name, new[] { type }.Concat(names.Skip(1).Select(FindGameType)).ToArray(), depth);
-						if (invoke != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = invoke; }
-						f.SetValue(target, made);
+						f.SetValue(target, Wire(made, owner, invoke));
 					}
 				}
 			}
+		}
+
+		// A control (or a list) that, when used, sends the method to the owner, as the scene wires it.
+		static Component Wire(Component made, Component owner, string invoke)
+		{
+			var control = made.GetComponent<AutoSpriteControlBase>() ?? (Component)(made as UIScrollList);
+			if (invoke == null || control == null) return made;
+			control.GetType().GetField("scriptWithMethodToInvoke")?.SetValue(control, owner);
+			control.GetType().GetField("methodToInvoke")?.SetValue(control, invoke);
+			return made;
 		}
 
 		// The class a prefab field is named for: m_ArrowSliderPrefab holds an ArrowSliderScript (or an ArrowSlider).
@@ -424,6 +436,18 @@ namespace Player
 		{
 			var control = FindObject(from)?.GetComponent<AutoSpriteControlBase>();
 			var target = FindObject(to);
+			var list = control == null ? FindObject(from)?.GetComponentInParent<UIScrollList>() : null;
+			if (list != null && target != null)
+			{
+				// A finger on a list's row moves the list with it, and lets it go where TO is.
+				var by = target.transform.position - FindObject(from).transform.position;
+				list.ListDragged(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS });
+				list.ListDragged(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.DRAG, inputDelta = new Vector3(by.x, by.y, 0f) });
+				Frames(1);
+				list.ListDragged(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.RELEASE });
+				Frames(1);
+				return true;
+			}
 			if (control == null || target == null) { Debug.Log("drag: no " + (control == null ? "control " + from : "object " + to)); return false; }
 			var ui = UIManager.instance;
 			int pressed = AllComponents().Max(c => c.gameObject.GetInstanceID());

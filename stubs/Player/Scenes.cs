@@ -112,6 +112,27 @@ namespace Player
 			// [9] city, world map, area select, trade
 
 			// [10] shop packs, collection, CP
+			// The shop's pack list: where it comes to rest, that pack is chosen; the chosen pack's draw buttons, each its own handler.
+			{ "ShopPackAppScript.PackScrollList", "PackScrollList:ShopUIScrollList>OnSelectPack" },
+			{ "ShopPackBuyButtonsScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
+			{ "ShopBuyPackButtonScript.m_CenterText", "CenterText:SpriteText+MeshRenderer" },
+			// A draw's card window: its buttons, and the monster's card window it opens inside.
+			{ "ShopPackCardWindowScript.OKButton", "OKButton:UIButton>TapOK" },
+			{ "ShopPackCardWindowScript.RepeatButton", "RepeatButton:UIButton>TapRepeat" },
+			{ "ShopPackCardWindowScript.SellButton", "SellButton:UIButton>TapSell" },
+			{ "ShopPackCardWindowScript.DungeonButton", "DungeonButton:UIButton>TapDungeon" },
+			{ "ShopPackCardWindowScript.PrefabMonsterWindow", "MonsterCardWindowScript" },
+			{ "PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
+			{ "MonsterCardWindowSkillScript.m_DetailButton", "DetailButton:UIButton+BoxCollider" },
+			// Ten draws' window: its buttons, and its cards a page at a time.
+			{ "ShopPackMultipleCardWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
+			{ "ShopPackMultipleCardWindowScript.m_ButtonRepeat", "RepeatButton:UIButton>TapRepeat" },
+			{ "ShopPackMultipleCardWindowScript.m_ButtonDungeon", "DungeonButton:UIButton>TapDungeon" },
+			{ "ShopPackMultipleCardWindowListScript.m_PrefabCard", "ShopPackLineupCardScript" },
+			{ "ShopPackMultipleCardWindowListScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5" },
+			{ "ShopPackMultipleCardWindowListScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "ShopPackMultipleCardWindowListScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
+			{ "ShopPackLineupCardScript.m_PrefabCard", "CardMonsterInitializeScript+CardSpriteSizeScript" },
 
 			// [11] arena
 
@@ -171,6 +192,16 @@ namespace Player
 			// [9] city, world map, area select, trade
 
 			// [10] shop packs, collection, CP
+			{ "SIM/Shop/Prefabs/ShopPackCardWindow", new[] { "ShopPackCardWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackMultipleCardWindow", new[] { "ShopPackMultipleCardWindowScript" } },
+			// The ten draws' effect: it plays, then the cards are shown.
+			{ "GachaEffect/Prefabs/GachaMultiple", new[] { "GachaMultipleCard+Animation" } },
+			// A monster's card window: the card with its stats, and its skills as rows.
+			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeLSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardLevelUpSpritePrefab2", new[] { "PackedSprite" } },
+			{ "SIM/MonsterCardWindow/MonsterCardWindowSkillPrefab", new[] { "UIListItemContainer+MonsterCardWindowSkillScript" } },
 
 			// [11] arena
 

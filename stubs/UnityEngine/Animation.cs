@@ -119,6 +119,8 @@ namespace UnityEngine
 		public AnimationClip clip { get; set; }
 		public WrapMode wrapMode { get; set; } = WrapMode.Default;
 		public Bounds localBounds { get; set; }
+		// Plays the default clip once the object is made (see Engine.ComponentAdded).
+		public bool playAutomatically { get; set; } = true;
 
 		AnimationState Find(string name, bool create)
 		{

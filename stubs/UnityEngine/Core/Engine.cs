@@ -145,6 +145,7 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
+			if (c is Animation anim && anim.playAutomatically && c.gameObject.IsLive) anim.Play();
 			if (!(c is MonoBehaviour mb) || !c.gameObject.IsLive) return;
 			if (s_building > 0) s_deferredAwake.Add(mb);
 			else Wake(mb);
