@@ -84,7 +84,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheOtherMenusShopButtonOpensTheShopWithThePlayersMonstersAndItsNotice()
+		public void TheOtherMenusShopButtonOpensTheShopWhereAPackIsListedAndDrawn()
 		{
 			OpenFromCity("PushOtherButton", "City");
 			Player.GamePlayer.Frames(5);
@@ -96,6 +96,23 @@ namespace Game.Tests
 			Assert.Contains("ShopPackAppScript/MaxMonster: 50", shown);
 			Assert.Contains(shown, l => l.Contains("InfoWindowScript: Welcome to the shop"));
 			Assert.Contains("Gacha.do 0", m_server.Log);
+
+			// The notice closed, the packs are listed and the first, where the list rests, is chosen.
+			Player.GamePlayer.Tap("OkButton");
+			Player.GamePlayer.Frames(30);
+			shown = Player.GamePlayer.Dump();
+			Assert.Equal(3, shown.Count(l => l.Contains("PackRow(Clone)/m_InfoText1: ")));
+			Assert.Contains("ShopPackAppScript/m_PackName: Standard Pack", shown);
+			Assert.Contains("ShopPackAppScript/PackBuyButtons/BuyButton1/m_NameText: Ticket x1", shown);
+
+			// One draw with a ticket: confirmed, drawn, its card shown; the box holds one more.
+			Player.GamePlayer.Tap("BuyButton1");
+			Player.GamePlayer.Frames(30);
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<ShopPackCardWindowScript>() != null, 300));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ShopPackAppScript/OwnMonster: 3"), 100));
+			Assert.Contains("GachaExec.do 0", m_server.Log);
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("ShopPackCardWindow(Clone)/PrefabMonsterWindow(Clone)/m_AttackValueText: "));
 			Assert.Empty(Engine.Exceptions);
 		}
 
