@@ -335,7 +335,7 @@ namespace GameServer
 				{ "message", (string)p["message"] ?? string.Empty }, { "name", (string)p["name"] ?? string.Empty },
 				{ "image", (string)p["image"] ?? string.Empty }, { "term_message", (string)p["term_message"] ?? string.Empty },
 				{ "is_box", (int?)p["is_box"] ?? 0 }, { "is_boss", 0 }, { "is_selection", (int?)p["is_selection"] ?? 0 },
-				{ "is_rate_view", 0 }, { "mode_tm", 0 },
+				{ "is_rate_view", (int?)p["is_rate_view"] ?? 0 }, { "mode_tm", 0 },
 			};
 			bool ticketOnly = buttons.Count > 0;
 			for (int i = 0; i < 3; i++)

@@ -116,6 +116,23 @@ namespace Player
 			{ "ShopPackAppScript.PackScrollList", "PackScrollList:ShopUIScrollList>OnSelectPack" },
 			{ "ShopPackBuyButtonsScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
 			{ "ShopBuyPackButtonScript.m_CenterText", "CenterText:SpriteText+MeshRenderer" },
+			// The pack page's buttons.
+			{ "ShopPackAppScript.m_LineupButton", "LineupButton:UIButton>TapLineup" },
+			{ "ShopPackAppScript.m_DropRateButton", "DropRateButton:UIButton>TapRate" },
+			{ "ShopPackAppScript.PackHistoryButton", "PackHistoryButton:UIButton>TapPackHistory" },
+			{ "ShopPackAppScript.CollectionButton", "CollectionButton:UIButton>TapCollection" },
+			{ "ShopPackAppScript.m_BtnCancel", "SkipButton:UIButton>TapCancel" },
+			// A pack's lineup: its cards a page at a time, a card's window paging through them; the draws' history as rows.
+			{ "ShopPackLineupWindowScript.m_PrefabCard", "ShopPackLineupCardScript" },
+			{ "ShopPackLineupWindowScript.m_PrefabCardWindow", "ShopPackLineupCardWindowScript" },
+			{ "ShopPackLineupWindowScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5,Point6,Point7,Point8" },
+			{ "ShopPackLineupWindowScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "ShopPackLineupWindowScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
+			{ "ShopPackLineupCardWindowScript.m_PrefabMonsterWindow", "MonsterCardWindowScript" },
+			{ "ShopPackLineupCardWindowScript.m_BtnBefore", "BeforeButton:UIButton>TapBefore" },
+			{ "ShopPackLineupCardWindowScript.m_BtnNext", "NextButton:UIButton>TapNext" },
+			{ "m_PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
+			{ "ShopPackHistoryWindowScript.PrefabHistoryItem", "UIListItemContainer+ShopPackHistoryItemScript" },
 			// A draw's card window: its buttons, and the monster's card window it opens inside.
 			{ "ShopPackCardWindowScript.OKButton", "OKButton:UIButton>TapOK" },
 			{ "ShopPackCardWindowScript.RepeatButton", "RepeatButton:UIButton>TapRepeat" },
@@ -196,6 +213,9 @@ namespace Player
 			{ "SIM/Shop/Prefabs/ShopPackMultipleCardWindow", new[] { "ShopPackMultipleCardWindowScript" } },
 			// The ten draws' effect: it plays, then the cards are shown.
 			{ "GachaEffect/Prefabs/GachaMultiple", new[] { "GachaMultipleCard+Animation" } },
+			{ "SIM/Shop/Prefabs/ShopPackLineupWindow", new[] { "ShopPackLineupWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackHistoryWindow", new[] { "ShopPackHistoryWindowScript+ShopGenericWindowScript", "Window:GenericWindow" } },
+			{ "SIM/Shop/Prefabs/ShopPackRateWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow", "RateView:ShopPackRateView" } },
 			// A monster's card window: the card with its stats, and its skills as rows.
 			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
 			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
