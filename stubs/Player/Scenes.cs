@@ -133,6 +133,10 @@ namespace Player
 			{ "ShopPackLineupCardWindowScript.m_BtnNext", "NextButton:UIButton>TapNext" },
 			{ "m_PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
 			{ "ShopPackHistoryWindowScript.PrefabHistoryItem", "UIListItemContainer+ShopPackHistoryItemScript" },
+			// A box pack's window: what is left in the box, a row a card with its counts, and the box's draw buttons.
+			{ "ShopPackBoxGachaWindowScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
+			{ "ShopPackBoxGachaWindowScript.m_ButtonRefresh", "RefreshButton:UIButton>TapRefresh" },
+			{ "ShopPackBoxGachaWindowScript.m_PrefabMonsterItem", "UIListItemContainer+SpriteText+ShopPackLineupCardScript" },
 			// A draw's card window: its buttons, and the monster's card window it opens inside.
 			{ "ShopPackCardWindowScript.OKButton", "OKButton:UIButton>TapOK" },
 			{ "ShopPackCardWindowScript.RepeatButton", "RepeatButton:UIButton>TapRepeat" },
@@ -209,11 +213,15 @@ namespace Player
 			// [9] city, world map, area select, trade
 
 			// [10] shop packs, collection, CP
+			// The shop's dialogs that ask or tell, and call back the button tapped.
+			{ "SIM/Shop/Prefabs/ShopConfirmWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
+			{ "SIM/Shop/Prefabs/ShopMessageWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopPackCardWindow", new[] { "ShopPackCardWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPackMultipleCardWindow", new[] { "ShopPackMultipleCardWindowScript" } },
 			// The ten draws' effect: it plays, then the cards are shown.
 			{ "GachaEffect/Prefabs/GachaMultiple", new[] { "GachaMultipleCard+Animation" } },
 			{ "SIM/Shop/Prefabs/ShopPackLineupWindow", new[] { "ShopPackLineupWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopBoxGachaWindow", new[] { "PoleGenericWindowScript", "Box:ShopPackBoxGachaWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPackHistoryWindow", new[] { "ShopPackHistoryWindowScript+ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopPackRateWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow", "RateView:ShopPackRateView" } },
 			// A monster's card window: the card with its stats, and its skills as rows.
