@@ -40,17 +40,19 @@ public class MonsterCardSystemFontServerScript : MonoBehaviour
 		return sharedSystemFont;
 	}
 	
+	/// <summary>
+	/// One texture holds both layouts' texts: the monster's name and the five skill names of
+	/// each, a rect and a queued content apiece, that Setup fills and writes.
+	/// </summary>
 	private void Awake()
 	{
-		// One texture holds both layouts: each layout's monster name, then its five skill names,
-		// all empty until Setup gives them the monster's texts.
 		m_SharedSystemFont = createSharedSystemFont(512, 512);
 		for (int i = 0; i < 2; i++)
 		{
-			MonsterCardCreateSystemFontObject.PrepareTextWriter(out m_MonsterNameRectArray[i], out m_MonsterNameContentArray[i], 512, 48, string.Empty, r_FontSizeArray[i], r_FontAlignArray[i], m_SharedSystemFont, m_TextWriter);
+			MonsterCardCreateSystemFontObject.PrepareTextWriter(out m_MonsterNameRectArray[i], out m_MonsterNameContentArray[i], 320.0f, 48.0f, string.Empty, r_FontSizeArray[i], r_FontAlignArray[i], m_SharedSystemFont, m_TextWriter);
 			for (int j = 0; j < 5; j++)
 			{
-				MonsterCardCreateSystemFontObject.PrepareTextWriter(out m_SkillNameRectArray[i, j], out m_SkillNameContentArray[i, j], 256, 40, string.Empty, r_FontSizeArray[1], r_FontAlignArray[1], m_SharedSystemFont, m_TextWriter);
+				MonsterCardCreateSystemFontObject.PrepareTextWriter(out m_SkillNameRectArray[i, j], out m_SkillNameContentArray[i, j], 256.0f, 40.0f, string.Empty, r_FontSizeArray[1], r_FontAlignArray[1], m_SharedSystemFont, m_TextWriter);
 			}
 		}
 	}

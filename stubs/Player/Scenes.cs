@@ -144,7 +144,6 @@ namespace Player
 			{ "ShopPackCardWindowScript.DungeonButton", "DungeonButton:UIButton>TapDungeon" },
 			{ "ShopPackCardWindowScript.PrefabMonsterWindow", "MonsterCardWindowScript" },
 			{ "PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
-			{ "MonsterCardWindowSkillScript.m_DetailButton", "DetailButton:UIButton+BoxCollider" },
 			// Ten draws' window: its buttons, and its cards a page at a time.
 			{ "ShopPackMultipleCardWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
 			{ "ShopPackMultipleCardWindowScript.m_ButtonRepeat", "RepeatButton:UIButton>TapRepeat" },
@@ -224,12 +223,6 @@ namespace Player
 			{ "SIM/Shop/Prefabs/ShopBoxGachaWindow", new[] { "PoleGenericWindowScript", "Box:ShopPackBoxGachaWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPackHistoryWindow", new[] { "ShopPackHistoryWindowScript+ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopPackRateWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow", "RateView:ShopPackRateView" } },
-			// A monster's card window: the card with its stats, and its skills as rows.
-			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
-			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
-			{ "SIM/MonsterCardWindow/MonsterCardFullSizeLSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
-			{ "SIM/MonsterCardWindow/MonsterCardLevelUpSpritePrefab2", new[] { "PackedSprite" } },
-			{ "SIM/MonsterCardWindow/MonsterCardWindowSkillPrefab", new[] { "UIListItemContainer+MonsterCardWindowSkillScript" } },
 
 			// [11] arena
 
@@ -238,6 +231,12 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
+			// A monster card's window: the card inside its list (the card's face, its level-up mark) and a skill's row.
+			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeLSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardLevelUpSpritePrefab2", new[] { "PackedSprite" } },
+			{ "SIM/MonsterCardWindow/MonsterCardWindowSkillPrefab", new[] { "UIListItemContainer+MonsterCardWindowSkillScript" } },
 
 			// [15] action game
 

@@ -77,7 +77,7 @@ namespace UnityEngine
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
 				return copy;
 			}
-			// Primitives, and arrays of more than one dimension (of values): copied as they are.
+			// A value array, or one of several dimensions (a table of rects or texts, not of objects): copied as it is.
 			if (value is Array prim) return prim.Clone();
 			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
 			{
