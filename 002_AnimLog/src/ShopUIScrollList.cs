@@ -3,20 +3,28 @@ using UnityEngine;
 /// <summary>
 /// A scroll list that snaps to its items: the item nearest the snap point is the one selected.
 /// The snap point is the start of the viewable area, where ScrollToItem brings an item. When the
-/// list comes to rest at another item, methodToInvoke is sent to scriptWithMethodToInvoke, as the
-/// scene wires it, with that row's pack (a row of the shop's pack list), else the item itself.
+/// list comes to rest at another item, the method the scene wires to the list is sent with that
+/// row's pack (a row of the shop's pack list), else with the item itself.
 /// </summary>
 [AddComponentMenu("")]
 public class ShopUIScrollList : UIScrollList
 {
-	public MonoBehaviour	scriptWithMethodToInvoke;
-	public string			methodToInvoke = string.Empty;
-
 	// How long the list takes to snap to the nearest item once let go.
 	public float			snapTime = 0.2f;
 
+	protected MonoBehaviour	m_SnapScript;
+	protected string		m_SnapMethod;
 	protected IUIListObject	m_Snapped;
 	protected bool			m_Held;
+
+	private void Start()
+	{
+		// The list sends the scene's method itself, with the item it rests at, rather than at the
+		// end of each scroll without one.
+		m_SnapScript = scriptWithMethodToInvoke;
+		m_SnapMethod = methodToInvoke;
+		scriptWithMethodToInvoke = null;
+	}
 
 	/// <summary>
 	/// The item whose start is nearest the start of the viewable area at the current scroll
@@ -73,11 +81,11 @@ public class ShopUIScrollList : UIScrollList
 			return;
 		}
 		m_Snapped = item;
-		if (item == null || scriptWithMethodToInvoke == null || string.IsNullOrEmpty(methodToInvoke))
+		if (item == null || m_SnapScript == null || string.IsNullOrEmpty(m_SnapMethod))
 		{
 			return;
 		}
 		ShopPackScript row = item.gameObject.GetComponent<ShopPackScript>();
-		scriptWithMethodToInvoke.SendMessage(methodToInvoke, row != null ? (object)row.data : item, SendMessageOptions.DontRequireReceiver);
+		m_SnapScript.SendMessage(m_SnapMethod, row != null ? (object)row.data : item, SendMessageOptions.DontRequireReceiver);
 	}
 }

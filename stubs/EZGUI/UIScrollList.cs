@@ -1,4 +1,4 @@
-// Stand-in for the EZ GUI toolkit: UIScrollList, a list of items laid out one after another under it and scrolled through a viewable area (or by a finger on it); items are added, counted, fetched, selected and removed.
+// Stand-in for the EZ GUI toolkit: UIScrollList, a list of items laid out one after another under it and scrolled through a viewable area; items are added, counted, fetched, selected and removed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,6 +19,9 @@ public class UIScrollList : MonoBehaviour
 	public UISlider slider;
 	// How an animated scroll to an item eases in.
 	public EZAnimation.EASING_TYPE snapEasing = EZAnimation.EASING_TYPE.ExponentialOut;
+	// Sent methodToInvoke (by SendMessage) when an animated scroll stops on its item.
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = string.Empty;
 
 	protected List<IUIListObject> items = new List<IUIListObject>();
 	protected IUIListObject selectedItem;
@@ -226,6 +229,19 @@ public class UIScrollList : MonoBehaviour
 		SetScrollPos(pos);
 	}
 
+	/// <summary>
+	/// A finger on the list (on one of its items): DRAG moves the items with it along the list, PRESS and RELEASE take
+	/// hold of the list and let it go.
+	/// </summary>
+	public virtual void ListDragged(POINTER_INFO ptr)
+	{
+		autoScrolling = false;
+		if (ptr.evt != POINTER_INFO.INPUT_EVENT.DRAG || UnviewableArea <= 0f)
+			return;
+		float along = orientation == ORIENTATION.VERTICAL ? ptr.inputDelta.y : -ptr.inputDelta.x;
+		SetScrollPos(scrollPos + along / UnviewableArea);
+	}
+
 	protected void SetScrollPos(float pos)
 	{
 		scrollPos = Mathf.Clamp01(pos);
@@ -277,21 +293,11 @@ public class UIScrollList : MonoBehaviour
 		float t = Mathf.Clamp01(scrollElapsed / scrollDuration);
 		float eased = scrollEasing == EZAnimation.EASING_TYPE.ExponentialOut && t < 1f ? 1f - Mathf.Pow(2f, -10f * t) : t;
 		SetScrollPos(scrollFrom + (scrollTo - scrollFrom) * eased);
-		if (t >= 1f)
-			autoScrolling = false;
-	}
-
-	/// <summary>
-	/// A finger on the list (on one of its items): DRAG moves the items with it along the list, PRESS and RELEASE take
-	/// hold of the list and let it go.
-	/// </summary>
-	public virtual void ListDragged(POINTER_INFO ptr)
-	{
-		autoScrolling = false;
-		if (ptr.evt != POINTER_INFO.INPUT_EVENT.DRAG || UnviewableArea <= 0f)
+		if (t < 1f)
 			return;
-		float along = orientation == ORIENTATION.VERTICAL ? ptr.inputDelta.y : -ptr.inputDelta.x;
-		SetScrollPos(scrollPos + along / UnviewableArea);
+		autoScrolling = false;
+		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+			scriptWithMethodToInvoke.SendMessage(methodToInvoke, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// The slider's value-changed delegate: the list follows the slider.

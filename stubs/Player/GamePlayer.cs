@@ -149,17 +149,16 @@ namespace Player
 					if (f.IsInitOnly) continue;
 					// "part>Method": the control, when used, sends Method to the field's owner.
 					string invoke = null;
-					bool parts = ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType());
-					if (part != null && part.Contains('>') && !parts) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
+					if (part != null && !ft.IsArray && part.Contains('>')) { invoke = part.Substring(part.IndexOf('>') + 1); part = part.Substring(0, part.IndexOf('>')); }
 					if (ft == typeof(GameObject[]) && part != null)
 					{
 						// One object a named component, in the order the scene list gives.
 						f.SetValue(target, part.Split(',').Select(p => p.StartsWith("@") ? BuildPrefab(p.Substring(1)) : Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
 						continue;
 					}
-					if (parts && part != null)
+					if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && part != null)
 					{
-						// One object a component, in the order the scene list gives; "...>Method" wires that one's control.
+						// One object a component, in the order the scene list gives; "...>Method" wires each control as above.
 						var items = part.Split(',').Select(p => p.Split('>')).Select(p => Wire(Placeholder(owner, ObjectName(p[0]), ComponentNames(p[0]), depth), owner, p.Length > 1 ? p[1] : null)).ToArray();
 						var array = Array.CreateInstance(ft.GetElementType(), items.Length);
 						for (int i = 0; i < items.Length; i++) array.SetValue(items[i], i);
@@ -208,13 +207,11 @@ namespace Player
 			}
 		}
 
-		// A control (or a list) that, when used, sends the method to the owner, as the scene wires it.
-		static Component Wire(Component made, Component owner, string invoke)
+		// A control (its object's) or a list that sends Method to the field's owner when used, as the scene wires it (no method: left as it is).
+		static Component Wire(Component made, Component owner, string method)
 		{
-			var control = made.GetComponent<AutoSpriteControlBase>() ?? (Component)(made as UIScrollList);
-			if (invoke == null || control == null) return made;
-			control.GetType().GetField("scriptWithMethodToInvoke")?.SetValue(control, owner);
-			control.GetType().GetField("methodToInvoke")?.SetValue(control, invoke);
+			if (method != null && made.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = method; }
+			if (method != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = method; }
 			return made;
 		}
 

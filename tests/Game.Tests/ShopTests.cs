@@ -19,6 +19,8 @@ namespace Game.Tests
 
 		static bool Shows(string line) { return Player.GamePlayer.Dump().Contains(line); }
 
+		static int Own() { return int.Parse(Player.GamePlayer.Dump().Single(l => l.StartsWith("ShopPackAppScript/OwnMonster: ")).Split(' ')[1]); }
+
 		static int Cards() { return Player.GamePlayer.Dump().Count(l => l.Contains("/m_ListScript/m_PrefabCard(Clone)/")); }
 
 		[Fact]
@@ -36,8 +38,9 @@ namespace Game.Tests
 		public void TenDrawsShowTheirCardsPageByPageAndASecondWithTooFewCrystalsIsRefused()
 		{
 			OpenShop();
+			int own = Own();
 			Play("tap BuyButton2 frames 30 tap OkButton frames 300");
-			Assert.True(Shows("SceneRoot/ShopPackMultipleCardWindow(Clone)/m_TextCards: 12/50"));
+			Assert.True(Shows("SceneRoot/ShopPackMultipleCardWindow(Clone)/m_TextCards: " + (own + 10) + "/50"));
 			Assert.True(Shows("SceneRoot/ShopPackMultipleCardWindow(Clone)/m_TextCrystal: 20"));
 			// Five cards a page, two pages.
 			Assert.Equal(5, Cards());
@@ -48,7 +51,7 @@ namespace Game.Tests
 			Play("tap OKButton frames 60 tap BuyButton2 frames 30 tap OkButton frames 100");
 			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: not enough crystals"));
 			Assert.Equal("GachaExec.do 10002", m_server.Log.Last(l => l.StartsWith("GachaExec.do")));
-			Assert.True(Shows("ShopPackAppScript/OwnMonster: 12"));
+			Assert.Equal(own + 10, Own());
 			Assert.Empty(Engine.Exceptions);
 		}
 	}

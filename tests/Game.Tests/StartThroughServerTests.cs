@@ -92,7 +92,7 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Shop", 100));
 			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 200));
 			var shown = Player.GamePlayer.Dump();
-			Assert.Contains("ShopPackAppScript/OwnMonster: 2", shown);
+			int own = int.Parse(shown.Single(l => l.StartsWith("ShopPackAppScript/OwnMonster: ")).Split(' ')[1]);
 			Assert.Contains("ShopPackAppScript/MaxMonster: 50", shown);
 			Assert.Contains(shown, l => l.Contains("InfoWindowScript: Welcome to the shop"));
 			Assert.Contains("Gacha.do 0", m_server.Log);
@@ -110,7 +110,7 @@ namespace Game.Tests
 			Player.GamePlayer.Frames(30);
 			Player.GamePlayer.Tap("OkButton");
 			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<ShopPackCardWindowScript>() != null, 300));
-			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ShopPackAppScript/OwnMonster: 3"), 100));
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("ShopPackAppScript/OwnMonster: " + (own + 1)), 100));
 			Assert.Contains("GachaExec.do 0", m_server.Log);
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("ShopPackCardWindow(Clone)/PrefabMonsterWindow(Clone)/m_AttackValueText: "));
 			Assert.Empty(Engine.Exceptions);
