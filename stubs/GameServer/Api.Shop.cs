@@ -90,6 +90,8 @@ namespace GameServer
 			public List<ShopHistory> History = new List<ShopHistory>();
 			public HashSet<int> Obtained = new HashSet<int>();
 			public Dictionary<int, Dictionary<int, int>> Boxes = new Dictionary<int, Dictionary<int, int>>();
+			// High-low packs: the wins in a row and the last card drawn; interceptor packs: the boss's HP left.
+			public Dictionary<int, int> HighLowWins = new Dictionary<int, int>(), HighLowLast = new Dictionary<int, int>(), BossHp = new Dictionary<int, int>();
 			public ShopSelection Selection;
 			public List<ShopPresent> Presents = new List<ShopPresent>();
 			public int NextPresentId = 1;
@@ -334,7 +336,7 @@ namespace GameServer
 				{ "id", (int)p["id"] }, { "level", level }, { "status", a.ActplayLevel < level ? 2 : 1 },
 				{ "message", (string)p["message"] ?? string.Empty }, { "name", (string)p["name"] ?? string.Empty },
 				{ "image", (string)p["image"] ?? string.Empty }, { "term_message", (string)p["term_message"] ?? string.Empty },
-				{ "is_box", (int?)p["is_box"] ?? 0 }, { "is_boss", 0 }, { "is_selection", (int?)p["is_selection"] ?? 0 },
+				{ "is_box", (int?)p["is_box"] ?? 0 }, { "is_boss", p["boss"] != null ? 1 : 0 }, { "is_selection", (int?)p["is_selection"] ?? 0 },
 				{ "is_rate_view", (int?)p["is_rate_view"] ?? 0 }, { "mode_tm", 0 },
 			};
 			bool ticketOnly = buttons.Count > 0;
@@ -351,9 +353,57 @@ namespace GameServer
 				d[g + "button_name"] = name; d[g + "ticket_name"] = (string)b?["ticket_name"] ?? name;
 				d[g + "ticket_num"] = b == null ? 0 : ShopTickets(a, tt);
 			}
+			if (p["high_low"] != null)
+			{
+				int wins = ShopHighLowWins(a, p);
+				d["high_low"] = new Dictionary<string, object>
+				{
+					{ "win_num", wins }, { "base_cost", (int?)p["high_low"]["base_cost"] ?? 0 }, { "next_prize_num", wins + 1 },
+					{ "t_bonus_tm", 0 }, { "t_over_cp", 0 }, { "t_over_button_name", string.Empty },
+				};
+			}
 			d["ticket_num"] = buttons.Count > 0 ? ShopTickets(a, ShopTicketType((JsonObject)buttons[0])) : 0;
 			d["is_ticket_only"] = ticketOnly ? 1 : 0;
 			return d;
+		}
+
+		static int ShopHighLowWins(ShopAccount a, JsonObject pack) { return a.HighLowWins.TryGetValue((int)pack["id"], out var n) ? n : 0; }
+
+		static int ShopAttack(ShopWorld w, int mId) { return w.Catalog.TryGetValue(mId, out var m) ? ((int?)m["attack_m1000"] ?? 0) / 1000 : 0; }
+
+		/// <summary>
+		/// A high-low draw: its first card against the pack's last one (the seed's first at the start), by attack. A guess
+		/// of higher (call_type 0) or lower (1) that holds adds a win, and a card to the next draw; one that fails ends the run.
+		/// </summary>
+		static Dictionary<string, object> ShopHighLowDraw(ShopAccount a, ShopWorld w, JsonObject pack, List<int> drawn, int guess)
+		{
+			int id = (int)pack["id"];
+			int last = a.HighLowLast.TryGetValue(id, out var l) ? l : (int?)pack["high_low"]["first"] ?? drawn[0];
+			int was = ShopAttack(w, last), now = ShopAttack(w, drawn[0]);
+			bool won = guess == 0 ? now >= was : now <= was;
+			a.HighLowWins[id] = won ? ShopHighLowWins(a, pack) + 1 : 0;
+			a.HighLowLast[id] = drawn[drawn.Count - 1];
+			string telop = (won ? "Right: " : "Wrong: ") + now + " against " + was + ", " + a.HighLowWins[id] + " in a row";
+			return new Dictionary<string, object> { { "t_bonus_tm", 0 }, { "telop", new List<object> { telop } }, { "is_change", 0 } };
+		}
+
+		/// <summary>An interceptor draw: each card strikes the boss for its attack; a boss beaten comes back whole at the next draw.</summary>
+		static Dictionary<string, object> ShopBossHit(ShopAccount a, ShopWorld w, JsonObject pack, List<object> prizes)
+		{
+			int id = (int)pack["id"], max = (int?)pack["boss"]["hp_max"] ?? 1;
+			int hp = a.BossHp.TryGetValue(id, out var h) && h > 0 ? h : max, total = 0;
+			foreach (Dictionary<string, object> prize in prizes)
+			{
+				int damage = ShopAttack(w, (int)prize["prize_id"]);
+				prize["damage_base"] = damage; prize["effect"] = 0; prize["effect_mul"] = 1; prize["damage"] = damage;
+				total += damage;
+			}
+			a.BossHp[id] = hp = Math.Max(0, hp - total);
+			return new Dictionary<string, object>
+			{
+				{ "m_id", (int?)pack["boss"]["m_id"] ?? 0 }, { "hp", hp }, { "hp_max", max }, { "mode_exec", hp == 0 ? 1 : 0 }, { "mode_result", 0 },
+				{ "mode_tm", 0 }, { "telop", new List<object> { hp == 0 ? "The boss is beaten" : "The boss takes " + total } }, { "is_change", 0 },
+			};
 		}
 
 		static Dictionary<string, object> ShopCounts(Dictionary<string, object> d, ShopAccount a)
@@ -394,7 +444,8 @@ namespace GameServer
 			return Ok().With("monsters", ids.Select(m => { var j = ShopMonsterJson(w, m); j["obtained"] = a.Obtained.Contains(m) ? 1 : 0; return (object)j; }).ToList());
 		}
 
-		// One draw: pays the button's price (tickets or crystals; CP fails), adds the cards to the box.
+		// One draw: pays the button's price (tickets or crystals; CP fails), adds the cards to the box; a high-low pack's
+		// guess (call_type) and an interceptor pack's boss are answered with it.
 		[Route("GachaExec.do")]
 		static Dictionary<string, object> ShopGachaExec(Call c)
 		{
@@ -402,7 +453,8 @@ namespace GameServer
 			var pack = ShopPack(w, c.Int("id"));
 			ShopCheckLevel(a, pack);
 			var b = ShopButton(pack, c.Int("idx"));
-			int n = ShopCount(b);
+			bool isHighLow = pack["high_low"] != null;
+			int n = isHighLow ? ShopHighLowWins(a, pack) + 1 : ShopCount(b);
 			bool isBox = ((int?)pack["is_box"] ?? 0) != 0;
 			Dictionary<int, int> box = isBox ? ShopBox(a, pack) : null;
 			if (isBox && box.Values.Sum() < n) throw new ApiError(ShopErrBoxEmpty, "the box has too few cards left");
@@ -416,9 +468,12 @@ namespace GameServer
 				ShopRecord(a, pack, mId);
 				prizes.Add(new Dictionary<string, object> { { "prize_type", 100 }, { "prize_id", mId }, { "add_u_id", m.Uid }, { "monster", ShopMonsterJson(w, mId, m) } });
 			}
-			return Ok().With("actplay_level", a.ActplayLevel).With("id", (int)pack["id"]).With("monster_now", a.Monsters.Count)
+			var r = Ok().With("actplay_level", a.ActplayLevel).With("id", (int)pack["id"]).With("monster_now", a.Monsters.Count)
 				.With("monster_max", a.MonsterMax).With("ticket_num", ShopTickets(a, ShopTicketType(b))).With("array", prizes)
 				.With("resource", ShopResource(a)).With("next_multi_num", (int?)b["multi_num"] ?? 1);
+			if (isHighLow) r["high_low"] = ShopHighLowDraw(a, w, pack, prizes.Select(p => (int)((Dictionary<string, object>)p)["prize_id"]).ToList(), c.Int("call_type"));
+			if (pack["boss"] != null) r["boss"] = ShopBossHit(a, w, pack, prizes);
+			return r;
 		}
 
 		// A box pack: the cards left of each kind.

@@ -133,6 +133,11 @@ namespace Player
 			{ "ShopPackLineupCardWindowScript.m_BtnNext", "NextButton:UIButton>TapNext" },
 			{ "m_PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
 			{ "ShopPackHistoryWindowScript.PrefabHistoryItem", "UIListItemContainer+ShopPackHistoryItemScript" },
+			// An interceptor pack's draw: the boss's HP and the cards that struck it, as rows.
+			{ "ShopPackInterceptorWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
+			{ "ShopPackInterceptorWindowScript.m_ButtonRepeat", "RepeatButton:UIButton>TapRepeat" },
+			{ "ShopPackInterceptorWindowScript.m_CardPrefab", "UIListItemContainer+ShopPackInterceptorCardScript" },
+			{ "ShopPackInterceptorCardScript.m_PrefabCard", "CardMonsterInitializeScript+CardSpriteSizeScript" },
 			// A box pack's window: what is left in the box, a row a card with its counts, and the box's draw buttons.
 			{ "ShopPackBoxGachaWindowScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
 			{ "ShopPackBoxGachaWindowScript.m_ButtonRefresh", "RefreshButton:UIButton>TapRefresh" },
@@ -220,6 +225,8 @@ namespace Player
 			// The ten draws' effect: it plays, then the cards are shown.
 			{ "GachaEffect/Prefabs/GachaMultiple", new[] { "GachaMultipleCard+Animation" } },
 			{ "SIM/Shop/Prefabs/ShopPackLineupWindow", new[] { "ShopPackLineupWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackHighLowWindow", new[] { "ShopPackHighLowWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackInterceptorWindow", new[] { "ShopPackInterceptorWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopBoxGachaWindow", new[] { "PoleGenericWindowScript", "Box:ShopPackBoxGachaWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPackHistoryWindow", new[] { "ShopPackHistoryWindowScript+ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopPackRateWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow", "RateView:ShopPackRateView" } },
