@@ -554,23 +554,28 @@ namespace GameServer
 			return ShopSelectionReply(a, w, sel, ShopSelectionArray(w, sel));
 		}
 
-		// Selection pack: takes the candidates now shown into the box and ends the draw.
+		// Selection pack: takes the candidates held (hold_idx, 0-based; at least hold_num, each one past it paid in CP,
+		// which fails) into the box and ends the draw.
 		[Route("GachaSelectionReceive.do")]
 		static Dictionary<string, object> ShopGachaSelectionReceive(Call c)
 		{
 			var a = ShopA(c); var w = ShopW(c);
 			var sel = a.Selection ?? throw new ApiError(ShopErrNoSelection, "no selection draw in progress");
-			ShopCheckRoom(a, sel.MIds.Count);
+			var hold = ShopInts(c, "hold_idx").Where(i => i >= 0 && i < sel.MIds.Count).Distinct().OrderBy(i => i).ToList();
+			int holdNum = (int?)sel.Rule["hold_num"] ?? 1;
+			if (hold.Count < holdNum) throw new ApiError(ShopErrNoSelection, "hold " + holdNum + " cards to take them");
+			if (hold.Count > holdNum && ((int?)sel.Rule["hold_cp"] ?? 0) > 0) throw new ApiError(ShopErrNotEnoughCp, "not enough CP");
+			ShopCheckRoom(a, hold.Count);
 			var pack = ShopPack(w, sel.PackId);
 			var array = new List<object>();
-			for (int i = 0; i < sel.MIds.Count; i++)
+			foreach (int i in hold)
 			{
 				var m = ShopAddMonster(a, sel.MIds[i]);
 				ShopRecord(a, pack, sel.MIds[i]);
 				array.Add(new Dictionary<string, object> { { "prize_type", 100 }, { "prize_id", m.MId }, { "monster", ShopMonsterJson(w, m.MId, m) }, { "is_hold", sel.Held[i] ? 1 : 0 } });
 			}
 			a.Selection = null;
-			return ShopSelectionReply(a, w, null, array).With("telop", new List<object> { sel.MIds.Count + " monsters received" });
+			return ShopSelectionReply(a, w, null, array).With("telop", new List<object> { hold.Count + " monsters received" });
 		}
 
 		// The account's draws, newest first.

@@ -100,9 +100,12 @@ namespace Player
 				var added = new List<Component>();
 				for (int i = 0; i < parts.Length; i++)
 				{
-					var holder = i == 0 ? go : new GameObject(ObjectName(parts[i]));
+					// "Name:A+B>Method": the control sends Method to the prefab's own behaviour that has it.
+					var part = parts[i].Split('>');
+					var holder = i == 0 ? go : new GameObject(ObjectName(part[0]));
 					if (i > 0) holder.transform.parent = go.transform;
-					foreach (var t in ComponentNames(parts[i]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					if (part.Length > 1) Wire(holder.transform, go.GetComponents<MonoBehaviour>().FirstOrDefault(m => HasMethod(m, part[1])), part[1]);
 					// An animation's clip is not here either: a blank one-second clip stands for it.
 					foreach (var a in holder.GetComponents<Animation>()) if (a.clip == null) a.clip = new AnimationClip { name = "Blank", length = 1f };
 				}
