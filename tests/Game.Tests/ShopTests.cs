@@ -54,5 +54,77 @@ namespace Game.Tests
 			Assert.Equal(own + 10, Own());
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void ThePacksLineupHistoryAndRateOpenInTheirWindows()
+		{
+			OpenShop();
+			// The lineup: its cards, and a card's window that pages to the next card.
+			Play("tap LineupButton frames 30");
+			Assert.Contains("GachaList.do 0", m_server.Log);
+			Assert.True(Shows("SceneRoot/ShopPackLineupWindow(Clone)/m_TextPackName: Standard Pack"));
+			Assert.Equal(3, Object.FindObjectsOfType<ShopPackLineupCardScript>().Length);
+			Play("tap Tap frames 5");
+			Assert.True(Shows("SceneRoot/m_PrefabCardWindow(Clone)/m_PrefabMonsterWindow(Clone)/m_AttackValueText: 12"));
+			Play("tap NextButton frames 5");
+			Assert.True(Shows("SceneRoot/m_PrefabCardWindow(Clone)/m_PrefabMonsterWindow(Clone)/m_AttackValueText: 9"));
+			Play("tap TapClose frames 5 tap TapClose frames 5");
+
+			// A draw, then the history lists it.
+			Play("tap BuyButton1 frames 30 tap OkButton frames 300 tap OKButton frames 60 tap PackHistoryButton frames 30");
+			Assert.Contains("PackHistory.do 0", m_server.Log);
+			Assert.True(Shows("ShopPackHistoryWindow(Clone)/ScrollList/Mover/PrefabHistoryItem(Clone)/m_PackName: Standard Pack"));
+			Play("tap CloseButton frames 5");
+
+			// The rate page of the chosen pack, in a web view.
+			Play("tap DropRateButton frames 5");
+			Assert.Contains(Object.FindObjectsOfType<ShopPackRateView>(), v => v.m_url.EndsWith("/web/GachaRateView.do?gacha_id=1"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ABoxPackIsDrawnFromUntilItsWindowClosesAndADrawnCardCanBeDeleted()
+		{
+			OpenShop();
+			int own = Own();
+			Play("drag 2/ 1/ frames 30 tap BuyButton1 frames 30");
+			Assert.True(Shows("SceneRoot/ShopBoxGachaWindow(Clone)/Box/m_TextRemain: 6/6"));
+			Play("tap BuyButton1 frames 10 tap OkButton frames 300 tap OKButton frames 60");
+			Assert.True(Shows("SceneRoot/ShopBoxGachaWindow(Clone)/Box/m_TextRemain: 5/6"));
+			Assert.Equal(new[] { "GachaBoxList.do 0", "GachaExec.do 0", "GachaBoxList.do 0" }, m_server.Log.Where(l => l.StartsWith("Gacha")).Skip(1));
+			Play("tap CloseButton frames 60");
+			Assert.Equal(own + 1, Own());
+
+			// A standard draw's card deleted from the box (confirmed) gives its place back.
+			Play("drag 1/ 2/ frames 30 tap BuyButton1 frames 30 tap OkButton frames 300 tap SellButton frames 30 tap OkButton frames 60");
+			Assert.Contains("MonsterDelete.do 0", m_server.Log);
+			Assert.Equal(own + 1, Own());
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void HighLowInterceptorAndSelectionPacksDrawAsTheirKindsDo()
+		{
+			OpenShop();
+			int own = Own();
+			// High-low: the guess goes with the draw, and its result comes back with the cards.
+			Play("drag 4/ 1/ frames 30 tap BuyButton1 frames 30 tap TapHigh frames 5 tap OkButton frames 300");
+			Assert.True(Shows("SceneRoot/ShopPackMultipleCardWindow(Clone)/m_TextPackName: High-Low Pack"));
+			Play("tap OKButton frames 60");
+
+			// Interceptor: the card drawn strikes the boss. (A row dragged onto the chosen one is chosen.)
+			Play("drag 5/ 4/ frames 30 tap BuyButton1 frames 30 tap OkButton frames 300");
+			Assert.True(Shows("SceneRoot/ShopPackInterceptorWindow(Clone)/m_TextHPMAX: 30"));
+			Assert.Contains(new[] { "18", "21", "15" }, hp => Shows("SceneRoot/ShopPackInterceptorWindow(Clone)/m_TextHP: " + hp));
+			Play("tap OKButton frames 60");
+
+			// Selection: one card held, the others drawn again, the held one taken.
+			Play("drag 3/ 5/ frames 30 tap BuyButton1 frames 30 tap OkButton frames 300");
+			Assert.Equal(5, Object.FindObjectsOfType<SelectionPackCardScript>().Length);
+			Play("tap \"SelectionPackCard(Clone)/CheckBtn\" frames 2 tap RetryButton frames 5 tap OkButton frames 300 tap OKButton frames 5 tap OkButton frames 100");
+			Assert.Equal(new[] { "GachaSelectionExec.do 0", "GachaSelectionExec.do 0", "GachaSelectionReceive.do 0" }, m_server.Log.Where(l => l.StartsWith("GachaSelection")));
+			Assert.Equal(own + 3, Own());
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
