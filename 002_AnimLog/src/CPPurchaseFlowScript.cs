@@ -3,10 +3,10 @@ using System.Collections;
 
 /// <summary>
 /// What happens when the player lacks CP: Begin shows the CP lacking window and, if the player
-/// chooses to buy, the CP purchase window. There is no store here, so the flow never ends as DONE:
-/// the result is CANCEL when the player backs out and FAILED when a purchase was asked for, and
-/// the CP stays what Begin was given. GetResult is NONE while the flow runs; the Done delegate,
-/// when given, is called once at the end.
+/// chooses to buy, the CP purchase window. The result is CANCEL when the player backs out, FAILED
+/// when the store answered unpaid and DONE when it answered paid; the CP stays what Begin was
+/// given (the server grants what was bought). GetResult is NONE while the flow runs; the Done
+/// delegate, when given, is called once at the end.
 /// </summary>
 [AddComponentMenu("")]
 public class CPPurchaseFlowScript : MonoBehaviour
@@ -120,6 +120,10 @@ public class CPPurchaseFlowScript : MonoBehaviour
 					if (purchase != null && purchase.Status == CPPurchaseWindowScript.STATUS.FAILED)
 					{
 						result = RESULT.FAILED;
+					}
+					else if (purchase != null && purchase.Status == CPPurchaseWindowScript.STATUS.PAID)
+					{
+						result = RESULT.DONE;
 					}
 				}
 				Destroy(purchaseObj);

@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The CP purchase window: shows the CP the player holds and offers to buy more. There is no
-/// store here, so a purchase never goes through: tapping it ends the window as FAILED, with the CP
-/// and the resource holder unchanged. Status stays NONE until the window is closed or a purchase
-/// has failed; the owner polls it and removes the window.
+/// The CP purchase window: shows the CP the player holds and offers to buy more through the app
+/// store. A purchase the store answers unpaid ends the window as FAILED, one it answers paid as
+/// PAID; the CP and the resource holder stay as the server last gave them. Status stays NONE until
+/// the window is closed or the store has answered; the owner polls it and removes the window.
 /// </summary>
 [AddComponentMenu("")]
 public class CPPurchaseWindowScript : MonoBehaviour
@@ -16,6 +16,8 @@ public class CPPurchaseWindowScript : MonoBehaviour
 		CLOSE,
 		// A purchase was asked for and did not go through.
 		FAILED,
+		// The store answered that the purchase was paid.
+		PAID,
 	}
 
 	public SpriteText			m_TextCP = null;
@@ -68,12 +70,17 @@ public class CPPurchaseWindowScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Buying CP needs the store, which is not here: the purchase is refused and nothing is
-	/// granted.
+	/// Asks the app store for CP; the window ends with its answer.
 	/// </summary>
 	public void TapPurchase()
 	{
-		Debug.Log("CPPurchaseWindowScript: no store is available, the purchase did not go through");
-		SetStatus(STATUS.FAILED);
+		IAPStore.Purchase("cp", delegate(bool paid)
+		{
+			if (!paid)
+			{
+				Debug.Log("CPPurchaseWindowScript: the store answered unpaid, nothing was bought");
+			}
+			SetStatus(paid ? STATUS.PAID : STATUS.FAILED);
+		});
 	}
 }

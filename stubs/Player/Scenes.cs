@@ -232,6 +232,10 @@ namespace Player
 			// The shop's dialogs that ask or tell, and call back the button tapped.
 			{ "SIM/Shop/Prefabs/ShopConfirmWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopMessageWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
+			// Paid currency: the window telling the CP lacks (buy or not), the purchase window (the store answers), the CP held.
+			{ "SIM/CPPurchase/Prefabs/CPLackingWindow", new[] { "ShopGenericWindowScript+CPLackingWindowScript", "Window:GenericWindow" } },
+			{ "SIM/CPPurchase/Prefabs/CPPurchaseWindow", new[] { "CPPurchaseWindowScript", "PurchaseButton:UIButton>TapPurchase", "CloseButton:UIButton>TapClose" } },
+			{ "SIM/CPPurchase/Prefabs/CPCheckingWindow", new[] { "CPCheckingWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPackCardWindow", new[] { "ShopPackCardWindowScript" } },
 			{ "SIM/Shop/Prefabs/ShopPackMultipleCardWindow", new[] { "ShopPackMultipleCardWindowScript" } },
 			// The ten draws' effect: it plays, then the cards are shown.
