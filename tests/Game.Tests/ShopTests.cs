@@ -126,5 +126,39 @@ namespace Game.Tests
 			Assert.Equal(own + 3, Own());
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void ACpDrawGoesThroughTheCpWindowsAndTheStoreAnswersUnpaid()
+		{
+			OpenShop();
+			Play("tap BuyButton3 frames 30");
+			Assert.True(Shows("SceneRoot/CPLackingWindow(Clone)/m_CPNumber: 0"));
+			Play("tap OkButton frames 10");
+			Assert.True(Shows("SceneRoot/CPPurchaseWindow(Clone)/m_TextCP: 0"));
+			Play("tap PurchaseButton frames 10");
+			Assert.False(Shows("SceneRoot/CPPurchaseWindow(Clone)/m_TextCP: 0"));
+			Assert.DoesNotContain(m_server.Log, l => l.StartsWith("GachaExec.do"));
+			Assert.True(Shows("ShopApplicationScript/m_PurchaseCPScript/m_TextCP: 0"));
+
+			// Only a test makes the store answer paid: the flow ends bought, the server grants nothing, so CP still lacks.
+			try
+			{
+				IAPStore.AnswerPaid(true);
+				Play("tap BuyButton3 frames 30 tap OkButton frames 10 tap PurchaseButton frames 10");
+				Assert.True(Shows("SceneRoot/CPLackingWindow(Clone)/m_CPNumber: 0"));
+			}
+			finally { IAPStore.AnswerPaid(false); }
+			Assert.DoesNotContain(m_server.Log, l => l.StartsWith("GachaExec.do"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheProfilesCpCheckOpensWithTheAccountsCp()
+		{
+			OpenFromCity("PushProfileButton", "ProfileTop");
+			Play("frames 200 tap TapCPCheck frames 5");
+			Assert.NotNull(Object.FindObjectOfType<CPCheckingWindowScript>());
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
