@@ -133,6 +133,12 @@ namespace Player
 			{ "ShopPackLineupCardWindowScript.m_BtnNext", "NextButton:UIButton>TapNext" },
 			{ "m_PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
 			{ "ShopPackHistoryWindowScript.PrefabHistoryItem", "UIListItemContainer+ShopPackHistoryItemScript" },
+			// The collection: a page of its cards (ShopCollectionPage.PAGE_NUM_S places), a card's window paging through them.
+			{ "ShopCollectionCardAppScript.m_PrefabCard", "ShopPackLineupCardScript" },
+			{ "ShopCollectionCardAppScript.m_PrefabCardWindow", "ShopPackLineupCardWindowScript" },
+			{ "ShopCollectionCardAppScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5,Point6,Point7,Point8,Point9,Point10,Point11,Point12,Point13,Point14,Point15,Point16,Point17,Point18,Point19,Point20,Point21,Point22,Point23,Point24" },
+			{ "ShopCollectionCardAppScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "ShopCollectionCardAppScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
 			// A selection pack's window: the cards drawn, each held or not; keep them or draw the others again.
 			{ "SelectionPackWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
 			{ "SelectionPackWindowScript.m_ButtonRetry", "RetryButton:UIButton>TapRetry" },
