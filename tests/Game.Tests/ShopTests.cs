@@ -160,5 +160,22 @@ namespace Game.Tests
 			Assert.NotNull(Object.FindObjectOfType<CPCheckingWindowScript>());
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void TheCollectionShowsItsCardsAPageAtATimeAndACardsWindow()
+		{
+			OpenShop();
+			Play("tap CollectionButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "ShopCollection", 100));
+			Play("frames 100");
+			Assert.Contains("PackCollection.do 0", m_server.Log);
+			Assert.True(Shows("ShopCollectionApplicationScript/m_CardApp/m_TextPage: 1/1"));
+			Assert.Equal(3, Object.FindObjectOfType<ShopCollectionCardAppScript>().GetComponentsInChildren<ShopPackLineupCardScript>().Length);
+			Play("tap Tap frames 5");
+			Assert.True(Shows("SceneRoot/m_PrefabCardWindow(Clone)/m_PrefabMonsterWindow(Clone)/m_AttackValueText: 12"));
+			Play("tap NextButton frames 5");
+			Assert.True(Shows("SceneRoot/m_PrefabCardWindow(Clone)/m_PrefabMonsterWindow(Clone)/m_AttackValueText: 9"));
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
