@@ -101,7 +101,7 @@ namespace Game.Tests
 			Player.GamePlayer.Tap("OkButton");
 			Player.GamePlayer.Frames(30);
 			shown = Player.GamePlayer.Dump();
-			Assert.Equal(3, shown.Count(l => l.Contains("PackRow(Clone)/m_InfoText1: ")));
+			Assert.Equal(5, shown.Count(l => l.Contains("PackRow(Clone)/m_InfoText1: ")));
 			Assert.Contains("ShopPackAppScript/m_PackName: Standard Pack", shown);
 			Assert.Contains("ShopPackAppScript/PackBuyButtons/BuyButton1/m_NameText: Ticket x1", shown);
 
