@@ -229,6 +229,19 @@ public class UIScrollList : MonoBehaviour
 		SetScrollPos(pos);
 	}
 
+	/// <summary>
+	/// A finger on the list (on one of its items): DRAG moves the items with it along the list, PRESS and RELEASE take
+	/// hold of the list and let it go.
+	/// </summary>
+	public virtual void ListDragged(POINTER_INFO ptr)
+	{
+		autoScrolling = false;
+		if (ptr.evt != POINTER_INFO.INPUT_EVENT.DRAG || UnviewableArea <= 0f)
+			return;
+		float along = orientation == ORIENTATION.VERTICAL ? ptr.inputDelta.y : -ptr.inputDelta.x;
+		SetScrollPos(scrollPos + along / UnviewableArea);
+	}
+
 	protected void SetScrollPos(float pos)
 	{
 		scrollPos = Mathf.Clamp01(pos);

@@ -90,6 +90,8 @@ namespace GameServer
 			public List<ShopHistory> History = new List<ShopHistory>();
 			public HashSet<int> Obtained = new HashSet<int>();
 			public Dictionary<int, Dictionary<int, int>> Boxes = new Dictionary<int, Dictionary<int, int>>();
+			// High-low packs: the wins in a row and the last card drawn; interceptor packs: the boss's HP left.
+			public Dictionary<int, int> HighLowWins = new Dictionary<int, int>(), HighLowLast = new Dictionary<int, int>(), BossHp = new Dictionary<int, int>();
 			public ShopSelection Selection;
 			public List<ShopPresent> Presents = new List<ShopPresent>();
 			public int NextPresentId = 1;
@@ -248,10 +250,13 @@ namespace GameServer
 		static int ShopTickets(ShopAccount a, int type) { return a.Tickets.TryGetValue(type, out var n) ? n : 0; }
 		static bool ShopIsTicket(int type) { return type == 1 || type == 4 || type == 5 || type == 6; }
 
-		/// <summary>Takes the button's price from the account, or throws the shortfall's error. CP never pays.</summary>
+		/// <summary>
+		/// Takes the button's price, once for each of its draws (multi_num), from the account, or throws the shortfall's
+		/// error. CP never pays.
+		/// </summary>
 		static void ShopPay(ShopAccount a, JsonObject b)
 		{
-			int type = (int?)b["type"] ?? 0, point = (int?)b["point"] ?? 0, tt = ShopTicketType(b);
+			int type = (int?)b["type"] ?? 0, point = ((int?)b["point"] ?? 0) * Math.Max(1, (int?)b["multi_num"] ?? 1), tt = ShopTicketType(b);
 			if (ShopIsTicket(type) || (type == 8 && ShopTickets(a, tt) >= point))
 			{
 				if (ShopTickets(a, tt) < point) throw new ApiError(ShopErrNotEnoughTicket, "not enough tickets");
@@ -318,18 +323,21 @@ namespace GameServer
 			a.History.Insert(0, new ShopHistory { MId = mId, PackId = (int)pack["id"], PackName = (string)pack["name"] ?? string.Empty, Ms = ShopNowMs() });
 		}
 
-		/// <summary>One pack in the shape SimShopPack.Parse reads, with the account's own ticket counts.</summary>
+		/// <summary>
+		/// One pack in the shape SimShopPack.Parse reads, with the account's own ticket counts. Its status as the client
+		/// reads it: 1 on sale, 2 above the player's level (0, a pack not on sale, gets no row).
+		/// </summary>
 		static Dictionary<string, object> ShopPackJson(ShopAccount a, JsonObject p)
 		{
 			var buttons = (p["buttons"] as JsonArray) ?? new JsonArray();
 			int level = (int?)p["level"] ?? 0;
 			var d = new Dictionary<string, object>
 			{
-				{ "id", (int)p["id"] }, { "level", level }, { "status", a.ActplayLevel < level ? 2 : 0 },
+				{ "id", (int)p["id"] }, { "level", level }, { "status", a.ActplayLevel < level ? 2 : 1 },
 				{ "message", (string)p["message"] ?? string.Empty }, { "name", (string)p["name"] ?? string.Empty },
 				{ "image", (string)p["image"] ?? string.Empty }, { "term_message", (string)p["term_message"] ?? string.Empty },
-				{ "is_box", (int?)p["is_box"] ?? 0 }, { "is_boss", 0 }, { "is_selection", (int?)p["is_selection"] ?? 0 },
-				{ "is_rate_view", 0 }, { "mode_tm", 0 },
+				{ "is_box", (int?)p["is_box"] ?? 0 }, { "is_boss", p["boss"] != null ? 1 : 0 }, { "is_selection", (int?)p["is_selection"] ?? 0 },
+				{ "is_rate_view", (int?)p["is_rate_view"] ?? 0 }, { "mode_tm", 0 },
 			};
 			bool ticketOnly = buttons.Count > 0;
 			for (int i = 0; i < 3; i++)
@@ -345,9 +353,57 @@ namespace GameServer
 				d[g + "button_name"] = name; d[g + "ticket_name"] = (string)b?["ticket_name"] ?? name;
 				d[g + "ticket_num"] = b == null ? 0 : ShopTickets(a, tt);
 			}
+			if (p["high_low"] != null)
+			{
+				int wins = ShopHighLowWins(a, p);
+				d["high_low"] = new Dictionary<string, object>
+				{
+					{ "win_num", wins }, { "base_cost", (int?)p["high_low"]["base_cost"] ?? 0 }, { "next_prize_num", wins + 1 },
+					{ "t_bonus_tm", 0 }, { "t_over_cp", 0 }, { "t_over_button_name", string.Empty },
+				};
+			}
 			d["ticket_num"] = buttons.Count > 0 ? ShopTickets(a, ShopTicketType((JsonObject)buttons[0])) : 0;
 			d["is_ticket_only"] = ticketOnly ? 1 : 0;
 			return d;
+		}
+
+		static int ShopHighLowWins(ShopAccount a, JsonObject pack) { return a.HighLowWins.TryGetValue((int)pack["id"], out var n) ? n : 0; }
+
+		static int ShopAttack(ShopWorld w, int mId) { return w.Catalog.TryGetValue(mId, out var m) ? ((int?)m["attack_m1000"] ?? 0) / 1000 : 0; }
+
+		/// <summary>
+		/// A high-low draw: its first card against the pack's last one (the seed's first at the start), by attack. A guess
+		/// of higher (call_type 0) or lower (1) that holds adds a win, and a card to the next draw; one that fails ends the run.
+		/// </summary>
+		static Dictionary<string, object> ShopHighLowDraw(ShopAccount a, ShopWorld w, JsonObject pack, List<int> drawn, int guess)
+		{
+			int id = (int)pack["id"];
+			int last = a.HighLowLast.TryGetValue(id, out var l) ? l : (int?)pack["high_low"]["first"] ?? drawn[0];
+			int was = ShopAttack(w, last), now = ShopAttack(w, drawn[0]);
+			bool won = guess == 0 ? now >= was : now <= was;
+			a.HighLowWins[id] = won ? ShopHighLowWins(a, pack) + 1 : 0;
+			a.HighLowLast[id] = drawn[drawn.Count - 1];
+			string telop = (won ? "Right: " : "Wrong: ") + now + " against " + was + ", " + a.HighLowWins[id] + " in a row";
+			return new Dictionary<string, object> { { "t_bonus_tm", 0 }, { "telop", new List<object> { telop } }, { "is_change", 0 } };
+		}
+
+		/// <summary>An interceptor draw: each card strikes the boss for its attack; a boss beaten comes back whole at the next draw.</summary>
+		static Dictionary<string, object> ShopBossHit(ShopAccount a, ShopWorld w, JsonObject pack, List<object> prizes)
+		{
+			int id = (int)pack["id"], max = (int?)pack["boss"]["hp_max"] ?? 1;
+			int hp = a.BossHp.TryGetValue(id, out var h) && h > 0 ? h : max, total = 0;
+			foreach (Dictionary<string, object> prize in prizes)
+			{
+				int damage = ShopAttack(w, (int)prize["prize_id"]);
+				prize["damage_base"] = damage; prize["effect"] = 0; prize["effect_mul"] = 1; prize["damage"] = damage;
+				total += damage;
+			}
+			a.BossHp[id] = hp = Math.Max(0, hp - total);
+			return new Dictionary<string, object>
+			{
+				{ "m_id", (int?)pack["boss"]["m_id"] ?? 0 }, { "hp", hp }, { "hp_max", max }, { "mode_exec", hp == 0 ? 1 : 0 }, { "mode_result", 0 },
+				{ "mode_tm", 0 }, { "telop", new List<object> { hp == 0 ? "The boss is beaten" : "The boss takes " + total } }, { "is_change", 0 },
+			};
 		}
 
 		static Dictionary<string, object> ShopCounts(Dictionary<string, object> d, ShopAccount a)
@@ -388,7 +444,8 @@ namespace GameServer
 			return Ok().With("monsters", ids.Select(m => { var j = ShopMonsterJson(w, m); j["obtained"] = a.Obtained.Contains(m) ? 1 : 0; return (object)j; }).ToList());
 		}
 
-		// One draw: pays the button's price (tickets or crystals; CP fails), adds the cards to the box.
+		// One draw: pays the button's price (tickets or crystals; CP fails), adds the cards to the box; a high-low pack's
+		// guess (call_type) and an interceptor pack's boss are answered with it.
 		[Route("GachaExec.do")]
 		static Dictionary<string, object> ShopGachaExec(Call c)
 		{
@@ -396,7 +453,8 @@ namespace GameServer
 			var pack = ShopPack(w, c.Int("id"));
 			ShopCheckLevel(a, pack);
 			var b = ShopButton(pack, c.Int("idx"));
-			int n = ShopCount(b);
+			bool isHighLow = pack["high_low"] != null;
+			int n = isHighLow ? ShopHighLowWins(a, pack) + 1 : ShopCount(b);
 			bool isBox = ((int?)pack["is_box"] ?? 0) != 0;
 			Dictionary<int, int> box = isBox ? ShopBox(a, pack) : null;
 			if (isBox && box.Values.Sum() < n) throw new ApiError(ShopErrBoxEmpty, "the box has too few cards left");
@@ -410,9 +468,12 @@ namespace GameServer
 				ShopRecord(a, pack, mId);
 				prizes.Add(new Dictionary<string, object> { { "prize_type", 100 }, { "prize_id", mId }, { "add_u_id", m.Uid }, { "monster", ShopMonsterJson(w, mId, m) } });
 			}
-			return Ok().With("actplay_level", a.ActplayLevel).With("id", (int)pack["id"]).With("monster_now", a.Monsters.Count)
+			var r = Ok().With("actplay_level", a.ActplayLevel).With("id", (int)pack["id"]).With("monster_now", a.Monsters.Count)
 				.With("monster_max", a.MonsterMax).With("ticket_num", ShopTickets(a, ShopTicketType(b))).With("array", prizes)
 				.With("resource", ShopResource(a)).With("next_multi_num", (int?)b["multi_num"] ?? 1);
+			if (isHighLow) r["high_low"] = ShopHighLowDraw(a, w, pack, prizes.Select(p => (int)((Dictionary<string, object>)p)["prize_id"]).ToList(), c.Int("call_type"));
+			if (pack["boss"] != null) r["boss"] = ShopBossHit(a, w, pack, prizes);
+			return r;
 		}
 
 		// A box pack: the cards left of each kind.
@@ -493,23 +554,28 @@ namespace GameServer
 			return ShopSelectionReply(a, w, sel, ShopSelectionArray(w, sel));
 		}
 
-		// Selection pack: takes the candidates now shown into the box and ends the draw.
+		// Selection pack: takes the candidates held (hold_idx, 0-based; at least hold_num, each one past it paid in CP,
+		// which fails) into the box and ends the draw.
 		[Route("GachaSelectionReceive.do")]
 		static Dictionary<string, object> ShopGachaSelectionReceive(Call c)
 		{
 			var a = ShopA(c); var w = ShopW(c);
 			var sel = a.Selection ?? throw new ApiError(ShopErrNoSelection, "no selection draw in progress");
-			ShopCheckRoom(a, sel.MIds.Count);
+			var hold = ShopInts(c, "hold_idx").Where(i => i >= 0 && i < sel.MIds.Count).Distinct().OrderBy(i => i).ToList();
+			int holdNum = (int?)sel.Rule["hold_num"] ?? 1;
+			if (hold.Count < holdNum) throw new ApiError(ShopErrNoSelection, "hold " + holdNum + " cards to take them");
+			if (hold.Count > holdNum && ((int?)sel.Rule["hold_cp"] ?? 0) > 0) throw new ApiError(ShopErrNotEnoughCp, "not enough CP");
+			ShopCheckRoom(a, hold.Count);
 			var pack = ShopPack(w, sel.PackId);
 			var array = new List<object>();
-			for (int i = 0; i < sel.MIds.Count; i++)
+			foreach (int i in hold)
 			{
 				var m = ShopAddMonster(a, sel.MIds[i]);
 				ShopRecord(a, pack, sel.MIds[i]);
 				array.Add(new Dictionary<string, object> { { "prize_type", 100 }, { "prize_id", m.MId }, { "monster", ShopMonsterJson(w, m.MId, m) }, { "is_hold", sel.Held[i] ? 1 : 0 } });
 			}
 			a.Selection = null;
-			return ShopSelectionReply(a, w, null, array).With("telop", new List<object> { sel.MIds.Count + " monsters received" });
+			return ShopSelectionReply(a, w, null, array).With("telop", new List<object> { hold.Count + " monsters received" });
 		}
 
 		// The account's draws, newest first.

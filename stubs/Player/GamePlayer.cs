@@ -104,20 +104,14 @@ namespace Player
 				var added = new List<Component>();
 				for (int i = 0; i < parts.Length; i++)
 				{
-					// "part>Method": the child's control, when used, sends Method to the prefab's component that has it.
+					// "Name:A+B>Method": the control sends Method to the prefab's own behaviour that has it.
 					var part = parts[i].Split('>');
 					var holder = i == 0 ? go : new GameObject(ObjectName(part[0]));
 					if (i > 0) holder.transform.parent = go.transform;
-					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null))
-					{
-						var c = Add(holder, t);
-						added.Add(c);
-						if (part.Length > 1 && c is AutoSpriteControlBase control)
-						{
-							control.scriptWithMethodToInvoke = go.GetComponents<MonoBehaviour>().First(m => HasMethod(m, part[1]));
-							control.methodToInvoke = part[1];
-						}
-					}
+					foreach (var t in ComponentNames(part[0]).Select(FindGameType).Where(t => t != null)) added.Add(Add(holder, t));
+					if (part.Length > 1) Wire(holder.transform, go.GetComponents<MonoBehaviour>().FirstOrDefault(m => HasMethod(m, part[1])), part[1]);
+					// An animation's clip is not here either: a blank one-second clip stands for it.
+					foreach (var a in holder.GetComponents<Animation>()) if (a.clip == null) a.clip = new AnimationClip { name = "Blank", length = 1f };
 				}
 				// A sound's clip is not here either: it is a blank (silent) one named for its prefab.
 				foreach (var source in added.OfType<AudioSource>().Where(a => a.clip == null)) source.clip = AudioClip.Create(go.name, 0, 2, 44100, false);
@@ -246,10 +240,10 @@ namespace Player
 			}
 		}
 
-		// A control that sends Method to the field's owner when used, as the scene wires it (no method: left as it is).
+		// A control (its object's) or a list that sends Method to the field's owner when used, as the scene wires it (no method: left as it is).
 		static Component Wire(Component made, Component owner, string method)
 		{
-			if (method != null && made is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = method; }
+			if (method != null && made.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = method; }
 			if (method != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = method; }
 			return made;
 		}
@@ -484,6 +478,18 @@ namespace Player
 		{
 			var control = FindObject(from)?.GetComponent<AutoSpriteControlBase>();
 			var target = FindObject(to);
+			var list = control == null ? FindObject(from)?.GetComponentInParent<UIScrollList>() : null;
+			if (list != null && target != null)
+			{
+				// A finger on a list's row moves the list with it, and lets it go where TO is.
+				var by = target.transform.position - FindObject(from).transform.position;
+				list.ListDragged(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.PRESS });
+				list.ListDragged(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.DRAG, inputDelta = new Vector3(by.x, by.y, 0f) });
+				Frames(1);
+				list.ListDragged(new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.RELEASE });
+				Frames(1);
+				return true;
+			}
 			if (control == null || target == null) { Debug.Log("drag: no " + (control == null ? "control " + from : "object " + to)); return false; }
 			var ui = UIManager.instance;
 			int pressed = AllComponents().Max(c => c.gameObject.GetInstanceID());

@@ -170,6 +170,70 @@ namespace Player
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
 			// [10] shop packs, collection, CP
+			// The shop's pack list: where it comes to rest, that pack is chosen; the chosen pack's draw buttons, each its own handler.
+			{ "ShopPackAppScript.PackScrollList", "PackScrollList:ShopUIScrollList>OnSelectPack" },
+			{ "ShopPackBuyButtonsScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
+			{ "ShopBuyPackButtonScript.m_CenterText", "CenterText:SpriteText+MeshRenderer" },
+			// The pack page's buttons.
+			{ "ShopPackAppScript.m_LineupButton", "LineupButton:UIButton>TapLineup" },
+			{ "ShopPackAppScript.m_DropRateButton", "DropRateButton:UIButton>TapRate" },
+			{ "ShopPackAppScript.PackHistoryButton", "PackHistoryButton:UIButton>TapPackHistory" },
+			{ "ShopPackAppScript.CollectionButton", "CollectionButton:UIButton>TapCollection" },
+			{ "ShopPackAppScript.m_BtnCancel", "SkipButton:UIButton>TapCancel" },
+			// A pack's lineup: its cards a page at a time, a card's window paging through them; the draws' history as rows.
+			{ "ShopPackLineupWindowScript.m_PrefabCard", "ShopPackLineupCardScript" },
+			{ "ShopPackLineupWindowScript.m_PrefabCardWindow", "ShopPackLineupCardWindowScript" },
+			{ "ShopPackLineupWindowScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5,Point6,Point7,Point8" },
+			{ "ShopPackLineupWindowScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "ShopPackLineupWindowScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
+			{ "ShopPackLineupCardWindowScript.m_PrefabMonsterWindow", "MonsterCardWindowScript" },
+			{ "ShopPackLineupCardWindowScript.m_BtnBefore", "BeforeButton:UIButton>TapBefore" },
+			{ "ShopPackLineupCardWindowScript.m_BtnNext", "NextButton:UIButton>TapNext" },
+			{ "m_PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
+			{ "ShopPackHistoryWindowScript.PrefabHistoryItem", "UIListItemContainer+ShopPackHistoryItemScript" },
+			// The collection: a page of its cards (ShopCollectionPage.PAGE_NUM_S places), a card's window paging through them.
+			{ "ShopCollectionCardAppScript.m_PrefabCard", "ShopPackLineupCardScript" },
+			{ "ShopCollectionCardAppScript.m_PrefabCardWindow", "ShopPackLineupCardWindowScript" },
+			{ "ShopCollectionCardAppScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5,Point6,Point7,Point8,Point9,Point10,Point11,Point12,Point13,Point14,Point15,Point16,Point17,Point18,Point19,Point20,Point21,Point22,Point23,Point24" },
+			{ "ShopCollectionCardAppScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "ShopCollectionCardAppScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
+			// A selection pack's window: the cards drawn, each held or not; keep them or draw the others again.
+			{ "SelectionPackWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
+			{ "SelectionPackWindowScript.m_ButtonRetry", "RetryButton:UIButton>TapRetry" },
+			{ "SelectionPackWindowScript.m_DropRateButton", "DropRateButton:UIButton>TapRate" },
+			{ "SelectionPackWindowScript.m_CpPurchaseFlowPrefab", "CPPurchaseFlowScript" },
+			{ "SelectionPackWindowListScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5,Point6,Point7,Point8,Point9,Point10" },
+			{ "SelectionPackWindowListScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "SelectionPackWindowListScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
+			{ "SelectionPackCardScript.m_CheckBtn", "CheckBtn:UIStateToggleBtn>TapCheck" },
+			{ "SelectionPackCardScript.m_HoldBG", "HoldBG:PackedSprite" },
+			{ "SelectionPackCardScript.m_PrefabCard", "CardMonsterInitializeScript+CardSpriteSizeScript" },
+			{ "SelectionPackHoldListScript.PrefabHistoryItem", "UIListItemContainer+SelectionPackHoldItemScript" },
+			// An interceptor pack's draw: the boss's HP and the cards that struck it, as rows.
+			{ "ShopPackInterceptorWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
+			{ "ShopPackInterceptorWindowScript.m_ButtonRepeat", "RepeatButton:UIButton>TapRepeat" },
+			{ "ShopPackInterceptorWindowScript.m_CardPrefab", "UIListItemContainer+ShopPackInterceptorCardScript" },
+			{ "ShopPackInterceptorCardScript.m_PrefabCard", "CardMonsterInitializeScript+CardSpriteSizeScript" },
+			// A box pack's window: what is left in the box, a row a card with its counts, and the box's draw buttons.
+			{ "ShopPackBoxGachaWindowScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
+			{ "ShopPackBoxGachaWindowScript.m_ButtonRefresh", "RefreshButton:UIButton>TapRefresh" },
+			{ "ShopPackBoxGachaWindowScript.m_PrefabMonsterItem", "UIListItemContainer+SpriteText+ShopPackLineupCardScript" },
+			// A draw's card window: its buttons, and the monster's card window it opens inside.
+			{ "ShopPackCardWindowScript.OKButton", "OKButton:UIButton>TapOK" },
+			{ "ShopPackCardWindowScript.RepeatButton", "RepeatButton:UIButton>TapRepeat" },
+			{ "ShopPackCardWindowScript.SellButton", "SellButton:UIButton>TapSell" },
+			{ "ShopPackCardWindowScript.DungeonButton", "DungeonButton:UIButton>TapDungeon" },
+			{ "ShopPackCardWindowScript.PrefabMonsterWindow", "MonsterCardWindowScript" },
+			{ "PrefabMonsterWindow.m_ArrowArray", "ArrowRight,ArrowLeft" },
+			// Ten draws' window: its buttons, and its cards a page at a time.
+			{ "ShopPackMultipleCardWindowScript.m_ButtonOK", "OKButton:UIButton>TapOK" },
+			{ "ShopPackMultipleCardWindowScript.m_ButtonRepeat", "RepeatButton:UIButton>TapRepeat" },
+			{ "ShopPackMultipleCardWindowScript.m_ButtonDungeon", "DungeonButton:UIButton>TapDungeon" },
+			{ "ShopPackMultipleCardWindowListScript.m_PrefabCard", "ShopPackLineupCardScript" },
+			{ "ShopPackMultipleCardWindowListScript.m_AttachPoints", "Point1,Point2,Point3,Point4,Point5" },
+			{ "ShopPackMultipleCardWindowListScript.m_PageLeft", "PageLeft:UIButton>PageScrollLeft" },
+			{ "ShopPackMultipleCardWindowListScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
+			{ "ShopPackLineupCardScript.m_PrefabCard", "CardMonsterInitializeScript+CardSpriteSizeScript" },
 
 			// [11] arena
 			// The mode list tells the arena top which mode it stopped on.
@@ -354,6 +418,30 @@ namespace Player
 			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
 
 			// [10] shop packs, collection, CP
+			// The shop's dialogs that ask or tell, and call back the button tapped.
+			{ "SIM/Shop/Prefabs/ShopConfirmWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
+			{ "SIM/Shop/Prefabs/ShopMessageWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
+			// Paid currency: the window telling the CP lacks (buy or not), the purchase window (the store answers), the CP held.
+			{ "SIM/CPPurchase/Prefabs/CPLackingWindow", new[] { "ShopGenericWindowScript+CPLackingWindowScript", "Window:GenericWindow" } },
+			{ "SIM/CPPurchase/Prefabs/CPPurchaseWindow", new[] { "CPPurchaseWindowScript", "PurchaseButton:UIButton>TapPurchase", "CloseButton:UIButton>TapClose" } },
+			{ "SIM/CPPurchase/Prefabs/CPCheckingWindow", new[] { "CPCheckingWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackCardWindow", new[] { "ShopPackCardWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackMultipleCardWindow", new[] { "ShopPackMultipleCardWindowScript" } },
+			// The ten draws' effect: it plays, then the cards are shown.
+			{ "GachaEffect/Prefabs/GachaMultiple", new[] { "GachaMultipleCard+Animation" } },
+			{ "SIM/Shop/Prefabs/ShopPackLineupWindow", new[] { "ShopPackLineupWindowScript" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackWindow", new[] { "SelectionPackWindowScript" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackCard", new[] { "SelectionPackCardScript" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackConfirmWindow", new[] { "SelectionPackConfirmWindowScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackConfirmWindowS", new[] { "SelectionPackConfirmWindowScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackConfirmWindowM", new[] { "SelectionPackConfirmWindowScript", "OkButton:UIButton>TapOK", "CancelButton:UIButton>TapCancel" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackMessage", new[] { "SimpleSpriteSystemFont" } },
+			{ "SIM/SelectionPack/Prefabs/SelectionPackHoldList", new[] { "SelectionPackHoldListScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackHighLowWindow", new[] { "ShopPackHighLowWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackInterceptorWindow", new[] { "ShopPackInterceptorWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopBoxGachaWindow", new[] { "PoleGenericWindowScript", "Box:ShopPackBoxGachaWindowScript" } },
+			{ "SIM/Shop/Prefabs/ShopPackHistoryWindow", new[] { "ShopPackHistoryWindowScript+ShopGenericWindowScript", "Window:GenericWindow" } },
+			{ "SIM/Shop/Prefabs/ShopPackRateWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow", "RateView:ShopPackRateView" } },
 
 			// [11] arena
 			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
@@ -394,6 +482,12 @@ namespace Player
 			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
 			// [14] unit edit, status
+			// A monster card's window: the card inside its list (the card's face, its level-up mark) and a skill's row.
+			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeLSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardLevelUpSpritePrefab2", new[] { "PackedSprite" } },
+			{ "SIM/MonsterCardWindow/MonsterCardWindowSkillPrefab", new[] { "UIListItemContainer+MonsterCardWindowSkillScript" } },
 
 			// [15] action game
 			// The stage's screen: the touch controls on their own camera, and the signs shown over the stage.
