@@ -40,6 +40,23 @@ public class MonsterCardSystemFontServerScript : MonoBehaviour
 		return sharedSystemFont;
 	}
 	
+	/// <summary>
+	/// One texture holds both layouts' texts: the monster's name and the five skill names of
+	/// each, a rect and a queued content apiece, that Setup fills and writes.
+	/// </summary>
+	private void Awake()
+	{
+		m_SharedSystemFont = createSharedSystemFont(512, 512);
+		for (int i = 0; i < 2; i++)
+		{
+			MonsterCardCreateSystemFontObject.PrepareTextWriter(out m_MonsterNameRectArray[i], out m_MonsterNameContentArray[i], 320.0f, 48.0f, string.Empty, r_FontSizeArray[i], r_FontAlignArray[i], m_SharedSystemFont, m_TextWriter);
+			for (int j = 0; j < 5; j++)
+			{
+				MonsterCardCreateSystemFontObject.PrepareTextWriter(out m_SkillNameRectArray[i, j], out m_SkillNameContentArray[i, j], 256.0f, 40.0f, string.Empty, r_FontSizeArray[1], r_FontAlignArray[1], m_SharedSystemFont, m_TextWriter);
+			}
+		}
+	}
+
 	public void Setup(SIM_Monster monster, bool bShowLevel = false)
 	{
 		// Fills the texts for both layouts, then writes them all at once, so WriteText runs after

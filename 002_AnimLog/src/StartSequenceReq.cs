@@ -29,7 +29,7 @@ public class StartSequenceReq {
 	/// <summary>
 	/// A non-zero res_code keeps the code and error message and stops there. user_id and the
 	/// server names are required; is_new_user and exist_user_name read as 0 when absent; the town's
-	/// tile types, tile levels and areas go to AppGlobal. A reply
+	/// tile types, tile levels and areas, and the monster, commander and skill masters go to AppGlobal. A reply
 	/// that cannot be read becomes the unknown error code.
 	/// </summary>
 	public static void Parse_AUTH(string jstr, StSeqResponse_AUTH resp) {
@@ -50,6 +50,10 @@ public class StartSequenceReq {
 			AppGlobal.ParseCityTileTypeDataBase( dic );
 			AppGlobal.ParseCityTileLevelDataBase( dic );
 			AppGlobal.ParseCityArea( dic );
+			// So do the masters of the monsters, commanders and monster skills.
+			AppGlobal.ParseMonsterDataBase( dic );
+			AppGlobal.ParseCommanderDataBase( dic );
+			AppGlobal.ParseMonsterSkillDataBase( dic );
 		} catch(System.Exception e) {
 			resp.res_code = ServerConst.GetUnknownErrorCode();
 			resp.error = (e != null) ? e.Message : string.Empty;

@@ -55,6 +55,9 @@ public abstract class AutoSpriteControlBase : SpriteRoot, IUIObject
 
 	public virtual void Start()
 	{
+		// A control is touched through its collider: one is added when it has none.
+		if (GetComponent<Collider>() == null)
+			gameObject.AddComponent<BoxCollider>();
 		if (spriteText != null && m_text.Length > 0)
 			spriteText.Text = m_text;
 	}

@@ -894,11 +894,13 @@ namespace GameServer
 
 		// ================================================================ commander awakening (DP only)
 
-		static Dictionary<string, object> ShopCommanderJson(ShopCommander cm)
+		static Dictionary<string, object> ShopCommanderJson(Call c, ShopCommander cm)
 		{
+			var master = UnitEditCommanderMaster(c, cm.CId);
 			return new Dictionary<string, object>
 			{
-				{ "c_id", cm.CId }, { "uniqData", new Dictionary<string, object>
+				{ "c_id", cm.CId }, { "name", (string)master?["name"] ?? string.Empty }, { "layouts", master?["layouts"]?.DeepClone() ?? new JsonArray() },
+				{ "uniqData", new Dictionary<string, object>
 				{
 					{ "u_id", cm.Uid }, { "state", 0 }, { "level", cm.Level }, { "exp", 0 }, { "exp_next", 100 * cm.Level },
 					{ "awake", cm.Awake }, { "awake_hc", cm.Awake * 10 }, { "awake_stamina", cm.Awake * 5 },
@@ -930,7 +932,7 @@ namespace GameServer
 				r.With("commanders_awake", a.Commanders.Select(x => (object)new Dictionary<string, object>
 				{
 					{ "u_id", x.Uid }, { "cp", 0 }, { "dp", a.AwakeDp }, { "rate_cp", 0 }, { "rate_dp", a.AwakeRate }, { "can_retry_cp", 0 }, { "retry_cp", 0 },
-				}).ToList()).With("commanders", a.Commanders.Select(x => (object)ShopCommanderJson(x)).ToList());
+				}).ToList()).With("commanders", a.Commanders.Select(x => (object)ShopCommanderJson(c, x)).ToList());
 			return r;
 		}
 

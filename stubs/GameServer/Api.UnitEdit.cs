@@ -92,11 +92,27 @@ namespace GameServer
 			return j;
 		}
 
-		static object UnitEditCommanderJson(UnitEditAccount u, ShopCommander cm)
+		static object UnitEditCommanderJson(Call c, UnitEditAccount u, ShopCommander cm)
 		{
-			var j = ShopCommanderJson(cm);
+			var j = ShopCommanderJson(c, cm);
 			((Dictionary<string, object>)j["uniqData"])["state"] = u.Decks.Any(d => d.CommanderUid == cm.Uid) ? 1 : 0;
 			return j;
+		}
+
+		// The masters of the monsters (names, kinds, card art), the commanders (post, rarity, card art,
+		// name and the positions they can lead from) and the monster skills (names, level caps by
+		// awake experience): the seed's unit_edit "master", which AUTH brings.
+		static Dictionary<string, object> UnitEditMasters(Call c, Dictionary<string, object> reply)
+		{
+			foreach (var kv in UnitEditMaster(c)) reply[kv.Key] = kv.Value?.DeepClone();
+			return reply;
+		}
+
+		static JsonObject UnitEditMaster(Call c) { return (c.State.Seed["unit_edit"] as JsonObject)?["master"] as JsonObject ?? new JsonObject(); }
+
+		static JsonObject UnitEditCommanderMaster(Call c, int cId)
+		{
+			return ((UnitEditMaster(c)["commanders"] as JsonArray) ?? new JsonArray()).OfType<JsonObject>().FirstOrDefault(x => (int?)x["id"] == cId);
 		}
 
 		static List<object> UnitEditUnitsJson(UnitEditAccount u)
@@ -126,7 +142,7 @@ namespace GameServer
 			return Ok().With("to_field_id", c.Int("to_field_id")).With("from_field_id", t.FieldId)
 				.With("reinforcement", c.Int("reinforcement")).With("monster_lair", c.Int("monster_lair"))
 				.With("monsters", a.Monsters.Select(m => UnitEditMonsterJson(c, u, m)).ToList())
-				.With("commanders", a.Commanders.Select(cm => UnitEditCommanderJson(u, cm)).ToList())
+				.With("commanders", a.Commanders.Select(cm => UnitEditCommanderJson(c, u, cm)).ToList())
 				.With("units", UnitEditUnitsJson(u))
 				.With("towns", new List<object> { new Dictionary<string, object>
 					{ { "field_id", t.FieldId }, { "field_name", t.Name }, { "headcount_now", headcount }, { "headcount_max", u.HeadcountMax } } })
@@ -156,7 +172,7 @@ namespace GameServer
 		{
 			return Ok().With("units", UnitEditUnitsJson(u))
 				.With("monsters", a.Monsters.Select(m => UnitEditMonsterJson(c, u, m)).ToList())
-				.With("commanders", a.Commanders.Select(cm => UnitEditCommanderJson(u, cm)).ToList());
+				.With("commanders", a.Commanders.Select(cm => UnitEditCommanderJson(c, u, cm)).ToList());
 		}
 
 		static UnitEditDeck UnitEditDeckOf(UnitEditAccount u, Call c)
@@ -323,7 +339,7 @@ namespace GameServer
 				{
 					{ "u_id", x.Uid }, { "cp", 0 }, { "dp", a.AwakeDp }, { "rate_cp", 0 }, { "rate_dp", a.AwakeRate }, { "can_retry_cp", 0 }, { "retry_cp", 0 },
 				}).ToList())
-				.With("commanders", a.Commanders.Select(x => (object)ShopCommanderJson(x)).ToList());
+				.With("commanders", a.Commanders.Select(x => (object)ShopCommanderJson(c, x)).ToList());
 		}
 	}
 }

@@ -118,7 +118,8 @@ namespace GameServer
 			return Ok().With("world_id", (int)w["world_id"]).With("name", (string)w["name"]);
 		}
 
-		// AUTH: the account's ids and servers, with the town's master data (tile types and levels, the areas).
+		// AUTH: the account's ids and servers, with the town's master data (tile types and levels, the areas) and
+		// the masters of the monsters, commanders and monster skills (Api.UnitEdit.cs).
 		// An account's first AUTH makes its player, who starts at the opening.
 		[Route("Auth.do")]
 		static Dictionary<string, object> Auth(Call c)
@@ -129,7 +130,7 @@ namespace GameServer
 			if (isNew) { a.UserId = c.State.Accounts.Max(x => x.UserId) + 1; a.StartSeq = OpeningActionBefore; }
 			a.WorldId = c.Int("world_id");
 			c.Session.Account = a;
-			return Ok().With("user_id", a.UserId).With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1")
+			return UnitEditMasters(c, Ok()).With("user_id", a.UserId).With("sim_fqdn", c.State.Host).With("act_fqdn", "127.0.0.1")
 				.With("act_port", "0").With("is_new_user", isNew ? 1 : 0)
 				.With("exist_user_name", a.Name.Length > 0 ? 1 : 0)
 				.With("tile_type", TileTypes(Master(c))).With("tile_level", TileLevels(Master(c))).With("city_area", CityAreas());
@@ -156,7 +157,7 @@ namespace GameServer
 			string name = c.Str("name").Trim();
 			if (name.Length == 0 || c.State.Accounts.Any(x => x != a && x.Name == name)) return Error(ErrNameRefused, "that name can't be used");
 			a.Name = name;
-			return Ok().With("user_id", a.UserId);
+			return UnitEditMasters(c, Ok()).With("user_id", a.UserId);
 		}
 
 		[Route("Playbit.do")]

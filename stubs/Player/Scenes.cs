@@ -120,6 +120,13 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
+			// A monster card's window: its scroll arrows (forward, back).
+			// A commander card's window: the holder that pages through the commanders, around the card's window.
+			{ "UnitEditApplicationScript.m_CommanderCardWindowPrefab", "UnitEditCommanderCardWindowScript" },
+			{ "CommanderCardWindowScript.m_BaseWindowPrefab", "@Window/GenericWindow" },
+			{ "CommanderCardWindowScript.m_CardSprite", "CardSprite:CommanderCardWindowCardSpriteScript+SimpleSprite" },
+			{ "MonsterCardWindowScript.m_ArrowArray", "ArrowForward,ArrowBack" },
+			{ "MonsterCardWindowSkillScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
 
 			// [15] action game
 
@@ -179,6 +186,12 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
+			// A monster card's window: the card inside its list (the card's face, its level-up mark) and a skill's row.
+			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardFullSizeLSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
+			{ "SIM/MonsterCardWindow/MonsterCardLevelUpSpritePrefab2", new[] { "PackedSprite" } },
+			{ "SIM/MonsterCardWindow/MonsterCardWindowSkillPrefab", new[] { "UIListItemContainer+MonsterCardWindowSkillScript" } },
 
 			// [15] action game
 

@@ -71,12 +71,13 @@ namespace UnityEngine
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o) return map.TryGetValue(o, out var m) ? m : o;
-			if (value is Array a && !a.GetType().GetElementType().IsPrimitive)
+			if (value is Array a && a.Rank == 1 && !a.GetType().GetElementType().IsPrimitive)
 			{
 				var copy = (Array)a.Clone();
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
 				return copy;
 			}
+			// A value array, or one of several dimensions (a table of rects or texts, not of objects): copied as it is.
 			if (value is Array prim) return prim.Clone();
 			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
 			{
