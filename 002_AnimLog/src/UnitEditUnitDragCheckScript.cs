@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UnitEditUnitDragCheckScript : MonoBehaviour
 {
-	public Transform m_UnitRootTransform;		// "Unit N" の親
-
 	private int m_UnitIndex = 0;
 	private int m_SkipIndex = -1;
 	private int m_UnitNum = 0;
@@ -30,15 +28,12 @@ public class UnitEditUnitDragCheckScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Counts the unit objects ("Unit 0", "Unit 1", ...) and goes to the first.
+	/// Takes the town's units (the column makes one object each, UnitEditUnits.InstantiateUnit)
+	/// and goes to the first.
 	/// </summary>
 	public void Setup()
 	{
-		m_UnitNum = 0;
-		while (m_UnitRootTransform != null && m_UnitRootTransform.FindChild("Unit " + m_UnitNum) != null)
-		{
-			m_UnitNum++;
-		}
+		m_UnitNum = GameDef.TOWN_DECK_MAX;
 		m_UnitIndex = 0;
 		m_SkipIndex = -1;
 	}

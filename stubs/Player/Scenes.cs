@@ -121,6 +121,8 @@ namespace Player
 
 			// [14] unit edit, status
 			// A monster card's window: its scroll arrows (forward, back).
+			// The generic window's text is its SimpleSpriteSystemFont child (the confirmations find it by that name).
+			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 			// A commander card's window: the holder that pages through the commanders, around the card's window.
 			{ "UnitEditApplicationScript.m_CommanderCardWindowPrefab", "UnitEditCommanderCardWindowScript" },
 			{ "CommanderCardWindowScript.m_BaseWindowPrefab", "@Window/GenericWindow" },
