@@ -27,6 +27,8 @@ public class UnitEditApplicationScript : MonoBehaviour
 	public GameObject m_TownSelectorPrefab;			// フィールドの選択 (UnitEditTownSelectorScript)
 	public GameObject m_SkillLayoutSelectorPrefab;	// 合成の選択 (UnitEditSkillLayoutSelectorScript)
 	public Camera m_Camera2D;						// UIを映すカメラ
+	public UIScrollList m_CardsFileCommanderList;	// カード置き場 (将軍)
+	public UIScrollList m_CardsFileMonsterList;		// カード置き場 (モンスター)
 
 	private static bool s_TouchMask;
 	private static bool s_DragMode;
@@ -46,9 +48,11 @@ public class UnitEditApplicationScript : MonoBehaviour
 	private static long s_RaidId;
 	private static SIM_ArenaDebrisRaidList s_DebrisRaidList;
 	private static long s_DebrisRaidId;
+	// The card file's order: two keys, then the larger monsters first (UnitEditSort).
 	private static UnitEditCommonDefine.SortInfo[] s_SortInfoArray =
 	{
 		new UnitEditCommonDefine.SortInfo(UnitEditCommonDefine.SortKey.Rarity, UnitEditCommonDefine.SortOrder.Lower),
+		new UnitEditCommonDefine.SortInfo(UnitEditCommonDefine.SortKey.HeadCount, UnitEditCommonDefine.SortOrder.Upper),
 	};
 	private UnitEditLayoutBase m_Layout;		// 表示中のレイアウト
 
@@ -212,6 +216,114 @@ public class UnitEditApplicationScript : MonoBehaviour
 		layout.transform.position = transform.position;
 		m_Layout = layout.GetComponent<UnitEditLayoutBase>();
 		m_Layout.Setup(m_DataBase);
+		refreshCardsFile();
+	}
+
+	// ================================================================ カード置き場
+
+	// The card file: a page of the monsters' rows along the bottom of the screen, under the units
+	// (cards are dropped back there), and the commanders' row along the top.
+	private const float CARDS_FILE_Y = -256.0f;
+	private const float CARDS_FILE_HEIGHT = 128.0f;
+	private const float CARDS_FILE_WIDTH = 972.0f;
+
+	/// <summary>
+	/// Shows every commander and monster card beside the units (the unit layout), the monsters in
+	/// the chosen order; a card is dragged from it into a unit, or from its unit back onto it.
+	/// Other layouts show their own lists, and the card file is empty then.
+	/// </summary>
+	private void refreshCardsFile()
+	{
+		m_CardsFileCommanderList.ClearList(true);
+		m_CardsFileMonsterList.ClearList(true);
+		UnitEditLayoutViewUUScript units = m_Layout as UnitEditLayoutViewUUScript;
+		if (units == null)
+		{
+			return;
+		}
+		m_CardsFileMonsterList.viewableArea = new Vector2(CARDS_FILE_WIDTH, CARDS_FILE_HEIGHT);
+		m_CardsFileMonsterList.transform.position = transform.position + new Vector3(0.0f, CARDS_FILE_Y, 0.0f);
+		m_CardsFileCommanderList.viewableArea = new Vector2(CARDS_FILE_WIDTH, CARDS_FILE_HEIGHT);
+		m_CardsFileCommanderList.transform.position = transform.position + new Vector3(0.0f, -CARDS_FILE_Y, 0.0f);
+
+		List<UnitEditCommonDefine.CardData> monsters = m_DataBase.GetMonsterList();
+		UnitEditSort sort = new UnitEditSort(s_SortInfoArray);
+		monsters.Sort((_a, _b) => sort.Compare(toSortMonster(_a), toSortMonster(_b)));
+		List<UnitEditCommonDefine.CardData> commanders = m_DataBase.GetCommanderList();
+
+		int pageNum = 0;
+		int page = 0;
+		int start = 0;
+		int num = 0;
+		UnitEditCardsFile.CalcPageInfo(ref pageNum, ref page, ref start, ref num, monsters, 0, false);
+		Action<GameObject> setOption = _card => setCardOptionOfCardsFile(_card, units);
+		UnitEditCardsFile.SetScrollListLong(m_CardsFileCommanderList, m_CardsFileMonsterList, commanders, monsters,
+			(_prefab, _data) => null, UnitEditInstantiateCard.InstantiateCardButtonOfCardsFile, setOption, 0, commanders.Count, start, num);
+	}
+
+	private static Unit_SIM_Monster toSortMonster(UnitEditCommonDefine.CardData cardData)
+	{
+		Unit_SIM_Monster monster = new Unit_SIM_Monster();
+		monster.m_Monster = cardData.MonsterData.GetSimMonster();
+		monster.m_Database = AppGlobal.GetMonster(monster.m_Monster.m_id);
+		return monster;
+	}
+
+	// A card of the file shows its unit, and goes into a unit of either column or back onto the file.
+	private void setCardOptionOfCardsFile(GameObject card, UnitEditLayoutViewUUScript units)
+	{
+		UnitEditInstantiateCard.SetLevelUp(card);
+		UnitEditInstantiateCard.SetState(card, true, true, false);
+		UnitEditCardDragDropDelegateHolderScript holder = card.GetComponent<UnitEditCardDragDropDelegateHolderScript>();
+		holder.cardsFileFuncSetList.Clear();
+		holder.unitsFuncSetList.Clear();
+		holder.targetCardFuncSetList.Clear();
+		holder.cardsFileFuncSetList.Add(new UnitEditCardDragDropDelegateHolderScript.FuncSet(calcDropTargetPositionOfCardsFile, getDroppedFormDataOfCardsFile));
+		holder.unitsFuncSetList.Add(new UnitEditCardDragDropDelegateHolderScript.FuncSet(
+			() => UnitEditUnits.CalcDropTargetPosition(units.m_UnitRootLTransform, units.m_UnitLDragCheckScript.UnitIndex),
+			(_position, _area, _data) => UnitEditUnits.GetDroppedFormData(_position, _area, units.m_UnitRootLTransform, units.m_UnitLDragCheckScript.UnitIndex, _data)));
+		holder.unitsFuncSetList.Add(new UnitEditCardDragDropDelegateHolderScript.FuncSet(
+			() => UnitEditUnits.CalcDropTargetPosition(units.m_UnitRootRTransform, units.m_UnitRDragCheckScript.UnitIndex),
+			(_position, _area, _data) => UnitEditUnits.GetDroppedFormData(_position, _area, units.m_UnitRootRTransform, units.m_UnitRDragCheckScript.UnitIndex, _data)));
+		GameObjectUtility.SetLayerRecursively(card.transform, LayerMask.NameToLayer("Character"));
+	}
+
+	// The corners (lower left, upper right) of the card file's monsters.
+	private Vector3[] calcDropTargetPositionOfCardsFile()
+	{
+		Vector3 center = m_CardsFileMonsterList.transform.position;
+		return new Vector3[] {
+			new Vector3(center.x - CARDS_FILE_WIDTH * 0.5f, center.y - CARDS_FILE_HEIGHT * 0.5f, center.z),
+			new Vector3(center.x + CARDS_FILE_WIDTH * 0.5f, center.y + CARDS_FILE_HEIGHT * 0.5f, center.z),
+		};
+	}
+
+	// A card of a unit dropped on the file leaves its unit; one in no unit stays where it was.
+	private UnitEditCommonDefine.UnitFormData getDroppedFormDataOfCardsFile(Vector3 cardPosition, Vector3[] screenPositionArray, UnitEditCommonDefine.CardData cardData)
+	{
+		UnitEditCommonDefine.UnitFormData formData = new UnitEditCommonDefine.UnitFormData();
+		formData.networkType = UnitEditCommonDefine.NetworkType.Unit;
+		formData.isMonster = (cardData.MonsterData != null);
+		formData.cardDataArray = new UnitEditCommonDefine.CardData[] { cardData };
+		if (formData.isMonster)
+		{
+			if (cardData.MonsterData.GetState() != UnitEditCommonDefine.MonsterState.Unit)
+			{
+				return null;
+			}
+			formData.fieldId = cardData.MonsterData.GetFieldId();
+			formData.unitIndex = cardData.MonsterData.GetUnitIndex();
+		}
+		else
+		{
+			if (cardData.CommanderData.GetState() != UnitEditCommonDefine.CommanderState.Unit)
+			{
+				return null;
+			}
+			formData.fieldId = cardData.CommanderData.GetFieldId();
+			formData.unitIndex = cardData.CommanderData.GetUnitIndex();
+		}
+		return formData;
 	}
 
 	/// <summary>
@@ -266,15 +378,18 @@ public class UnitEditApplicationScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the shown layout again from the data (after a change of the units, another field,
-	/// another order).
+	/// Builds the shown layout and the card file again from the data (after a change of the units,
+	/// another field, another order).
 	/// </summary>
 	public static void RefreshLayout()
 	{
 		if (s_Instance != null && s_Instance.m_Layout != null)
 		{
 			s_Instance.m_Layout.Setup(s_Instance.m_DataBase);
+			s_Instance.refreshCardsFile();
 		}
+		// A dropped card's request is answered: the touches held back come again.
+		TouchMask = false;
 	}
 
 	/// <summary>

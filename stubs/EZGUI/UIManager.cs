@@ -62,10 +62,19 @@ public class UIManager : MonoBehaviour
 		set { m_pointerTarget = value; }
 	}
 
-	/// <summary>Copies the live pointer on a control into ptr; false when no finger is held on it.</summary>
+	/// <summary>
+	/// Copies the live pointer on a control into ptr; false when no finger is held on it. For no control
+	/// (null) it is a pointer that is on none: the device has more pointers than fingers, so there always is one.
+	/// </summary>
 	public bool GetPointer(IUIObject obj, ref POINTER_INFO ptr)
 	{
-		if (obj == null || m_pointerTarget != obj)
+		if (obj == null)
+		{
+			ptr.id = 1;
+			ptr.targetObj = null;
+			return true;
+		}
+		if (m_pointerTarget != obj)
 			return false;
 		ptr.id = 0;
 		ptr.targetObj = obj;

@@ -243,8 +243,8 @@ namespace Player
 		// Shown: active, and not a template that the code copies its rows from.
 		static bool Shown(GameObject go) { return go.activeInHierarchy && !Engine.IsTemplate(go); }
 		static bool IsUnder(Transform t, Transform scope) { for (; t != null; t = t.parent) if (t == scope) return true; return false; }
-		// A window or dialog (a window's frame, NinePartsWindow, is a part of one, not one).
-		static bool IsWindow(Component c) { var n = c.GetType().Name; return !(c is NinePartsWindow) && (n.Contains("Window") || n.Contains("Dialog")); }
+		// A window, dialog or selector (a window's frame, NinePartsWindow, is a part of one, not one).
+		static bool IsWindow(Component c) { var n = c.GetType().Name; return !(c is NinePartsWindow) && (n.Contains("Window") || n.Contains("Dialog") || n.Contains("Selector")); }
 
 		/// <summary>
 		/// The window shown on top, or null: the newest shown object made after the scene that carries a window or

@@ -121,6 +121,20 @@ namespace Player
 
 			// [14] unit edit, status
 			// A monster card's window: its scroll arrows (forward, back).
+			// Unit edit's cameras, of the cards and of the UI: both see the screen one unit a pixel (a dropped card is placed by them).
+			{ "UnitEditApplicationScript.m_Camera3D", "Camera3D:Camera+Player.UICamera" },
+			{ "UnitEditApplicationScript.m_Camera2D", "Camera2D:Camera+Player.UICamera" },
+			// Unit edit's selectors: the card order (two keys), the synthesis and the town whose units are shown (a button a town).
+			{ "UnitEditApplicationScript.m_SortSelectorPrefab", "UnitEditSortSelectorScript" },
+			{ "UnitEditSortSelectorScript.m_SortKeyTextArray", "SortKey1:SpriteText,SortKey2:SpriteText" },
+			{ "UnitEditSortSelectorScript.m_SortOrderTextArray", "SortOrder1:SpriteText,SortOrder2:SpriteText" },
+			{ "UnitEditApplicationScript.m_SkillLayoutSelectorPrefab", "UnitEditSkillLayoutSelectorScript" },
+			{ "UnitEditApplicationScript.m_TownSelectorPrefab", "UnitEditTownSelectorScript" },
+			{ "UnitEditTownSelectorScript.m_ButtonTownArray", "Town0,Town1,Town2,Town3,Town4,Town5,Town6" },
+			// A card's state label (in a unit, on another field) over the card of the card file.
+			{ "UnitEditApplicationScript.m_CardStateResource", "@UnitEditCardState" },
+			// The synthesis layouts, in the order of UnitEditCommonDefine.UnitLayout.
+			{ "UnitEditApplicationScript.m_LayoutPrefabArray", "@UnitEditLayoutSkillUp,@UnitEditLayoutSkillLearn,@UnitEditLayoutMonsterAwake,@UnitEditLayoutCommanderAwake" },
 			// The generic window's text is its SimpleSpriteSystemFont child (the confirmations find it by that name).
 			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 			// A commander card's window: the holder that pages through the commanders, around the card's window.
@@ -170,8 +184,8 @@ namespace Player
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
 			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
-			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
-			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
+			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript+UnitEditCardDraggedScript" } },
+			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript+UnitEditCardDraggedScript" } },
 			{ "TextColumns", new[] { "UIListItemContainer+SystemText_Active_ContainerScript" } },
 			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
@@ -188,6 +202,14 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
+			// Unit edit's sort key selector and its rows; the synthesis layouts that are not in the repo show nothing.
+			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorPrefab", new[] { "UnitEditSortKeySelectorScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorListItemPrefab", new[] { "UIListItemContainer+UnitEditSortKeySelectorListItemScript" } },
+			{ "UnitEditCardState", new[] { "SimpleSprite", "Text:SpriteText" } },
+			{ "UnitEditLayoutSkillUp", new[] { "UnitEditLayoutBase" } },
+			{ "UnitEditLayoutSkillLearn", new[] { "UnitEditLayoutBase" } },
+			{ "UnitEditLayoutMonsterAwake", new[] { "UnitEditLayoutBase" } },
+			{ "UnitEditLayoutCommanderAwake", new[] { "UnitEditLayoutViewCAScript+UnitEditScrollListArrowScript" } },
 			// A monster card's window: the card inside its list (the card's face, its level-up mark) and a skill's row.
 			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
 			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
@@ -257,7 +279,7 @@ namespace Player
 			{ "ProfileTop", new[] { "ProfileTopApplicationScript" } },
 			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
 			{ "Mail", new[] { "MailBoxScript" } },
-			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript" } },
+			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript", "UnitEditMenuBarScript+UICommon" } },
 
 			// [9] city, world map, area select, trade
 

@@ -48,5 +48,51 @@ namespace Game.Tests
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("m_SharedSystemFont2Prefab(Clone): 1\n30 (22/200)"));
 			Assert.Empty(Engine.Exceptions);
 		}
+		// The monsters' head counts in the card file, in its order.
+		static string[] CardsFile()
+		{
+			return Player.GamePlayer.Dump().Where(l => l.Contains("m_CardsFileMonsterList/") && l.Contains("m_StatusSpriteText: ")).Select(l => l.Substring(l.LastIndexOf(' ') + 1)).ToArray();
+		}
+
+		[Fact]
+		public void TheMenuBarsSortLayoutAndCompositionOpenTheirSelectorsOverTheCardFile()
+		{
+			OpenUnitEdit();
+			// Rarer first, then the smaller head count: 103 and 102 (rarity 1), then 101.
+			Assert.Equal(new[] { "8", "12", "10" }, CardsFile());
+			Play("tap TapSort frames 5");
+			Assert.True(Shows("m_SortSelectorPrefab(Clone)/SortKey2: "));
+			Play("tap OkButton frames 5 tap TapLayout frames 5");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_SortSelectorPrefab"));
+			Assert.Equal(new[] { "8", "12", "10" }, CardsFile());
+			Assert.True(Shows("m_TownSelectorPrefab(Clone)/m_SharedSystemFont2Prefab(Clone): Demo Town"));
+			Play("tap TapButtonTown0 frames 5 tap TapComposition frames 5");
+			Assert.True(Shows("m_SkillLayoutSelectorPrefab(Clone)/GenericWindow(Clone)/CloseButton: "));
+			// The skill-up layout is not in the repo: the units and the card file go, and the menu bar comes back to them.
+			Play("tap TapButtonLayoutSU frames 5");
+			Assert.Empty(CardsFile());
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_UnitLayoutPrefab"));
+			Play("tap TapReturnSkill frames 5");
+			Assert.Equal(new[] { "8", "12", "10" }, CardsFile());
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void ACardDraggedFromTheCardFileIntoAUnitJoinsItAndDraggedBackOntoTheFileLeavesIt()
+		{
+			OpenUnitEdit();
+			// The card file's last card is 101, of the first unit (the left column, "Unit 0"); the right column shows the second ("Unit 1").
+			Play("drag 1/MonsterCard(Clone) \"m_UnitRootRTransform/Unit 1/Position 1\"");
+			Assert.True(Engine.RunUntil(() => Shows("m_UnitRootRTransform/Unit 1/Position 1/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 10"), 200));
+			Assert.Contains("MonsterUnitSet.do 0", m_server.Log);
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_UnitRootLTransform/Unit 0/Position 0/MonsterCard(Clone)"));
+			// Each unit's head count, the left's then the right's.
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("m_SharedSystemFont2Prefab(Clone): 1\n12 (22/200)\n2\n10 (22/200)"));
+			Play("drag 1/MonsterCard(Clone) m_CardsFileMonsterList");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.Contains("m_SharedSystemFont2Prefab(Clone): 1\n12 (22/200)\n2\n0 (22/200)")), 200));
+			Assert.Contains("MonsterUnitClear.do 0", m_server.Log);
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_UnitRootRTransform/Unit 1/Position 1/MonsterCard(Clone)"));
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
