@@ -899,7 +899,7 @@ namespace GameServer
 			var master = UnitEditCommanderMaster(c, cm.CId);
 			return new Dictionary<string, object>
 			{
-				{ "c_id", cm.CId }, { "name", (string)master?["name"] ?? string.Empty }, { "layouts", master?["layouts"]?.DeepClone() ?? new JsonArray() },
+				{ "c_id", cm.CId }, { "name", (string)master?["name"] ?? string.Empty }, { "layouts", master?["layouts"]?.DeepClone() ?? new JsonArray() }, { "awake_point", cm.Awake },
 				{ "uniqData", new Dictionary<string, object>
 				{
 					{ "u_id", cm.Uid }, { "state", 0 }, { "level", cm.Level }, { "exp", 0 }, { "exp_next", 100 * cm.Level },

@@ -61,8 +61,8 @@ namespace Player
 				else Debug.Log("Scene '" + scene + "' has no root in the repo; it stays empty");
 				return false;
 			}
-			// "A+B>Name:C,Name:D": a root object with the components A and B, and children under it.
-			var objects = roots.Select(r => r.Split('>')).Select(r => new { types = r[0].Split('+').Select(FindGameType).Where(t => t != null).ToList(),
+			// "A+B>Name:C,Name:D": a root object with the components A and B, and children under it ("Name:A+B" names it).
+			var objects = roots.Select(r => r.Split('>')).Select(r => new { name = r[0].Contains(':') ? ObjectName(r[0]) : null, types = ComponentNames(r[0]).Select(FindGameType).Where(t => t != null).ToList(),
 				children = r.Length > 1 ? r[1].Split(',') : new string[0] }).Where(o => o.types.Count > 0).ToList();
 			if (objects.Count == 0) { Debug.Log("Scene '" + scene + "': its root classes are not in the build; it stays empty"); return false; }
 			Engine.BeginBuild();
@@ -72,7 +72,7 @@ namespace Player
 				var parts = new List<Component>();
 				foreach (var o in objects)
 				{
-					var go = new GameObject(o.types[0].Name);
+					var go = new GameObject(o.name ?? o.types[0].Name);
 					s_rootParts.AddRange(o.types.Select(t => Add(go, t)));
 					foreach (var child in o.children)
 					{

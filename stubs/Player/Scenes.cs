@@ -135,6 +135,21 @@ namespace Player
 			{ "UnitEditApplicationScript.m_CardStateResource", "@UnitEditCardState" },
 			// The synthesis layouts, in the order of UnitEditCommonDefine.UnitLayout.
 			{ "UnitEditApplicationScript.m_LayoutPrefabArray", "@UnitEditLayoutSkillUp,@UnitEditLayoutSkillLearn,@UnitEditLayoutMonsterAwake,@UnitEditLayoutCommanderAwake" },
+			// The commander awakening: each awake item's count (C, UC, R, SR), the dialogs (each sized by its collider, with the places of its buttons and
+			// message), the result marks.
+			{ "UnitEditLayoutViewCAScript.objectAwakeItem", "AwakeItemC,AwakeItemUC,AwakeItemR,AwakeItemSR" },
+			{ "UnitEditLayoutViewCAScript.textNumAwakeItem", "NumC:SpriteText,NumUC:SpriteText,NumR:SpriteText,NumSR:SpriteText" },
+			{ "UnitEditLayoutViewCAScript.dialogTryNormal", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogTryWarning", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogRetry", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogSuccess", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogFailure", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.topDialogMessage", "DialogMessage:SimpleSpriteSystemFont" },
+			{ "UnitEditLayoutViewCAScript.objectSuccess", "Success:UnitEditCounterScript" },
+			{ "UnitEditLayoutViewCAScript.objectFailed", "Failed:UnitEditCounterScript" },
+			// The synthesis effect's card places: the card's front and back.
+			{ "CompositionEffectCardHolderScript.m_FrontCardArray", "FrontCard" },
+			{ "CompositionEffectCardHolderScript.m_BackCardArray", "BackCard" },
 			// The generic window's text is its SimpleSpriteSystemFont child (the confirmations find it by that name).
 			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 			// A commander card's window: the holder that pages through the commanders, around the card's window.
@@ -202,11 +217,21 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
-			// Unit edit's sort key selector and its rows; the synthesis layouts that are not in the repo show nothing.
+			// Unit edit's sort key selector and its rows; the synthesis layouts (those that are not in the repo show nothing).
 			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorPrefab", new[] { "UnitEditSortKeySelectorScript" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorListItemPrefab", new[] { "UIListItemContainer+UnitEditSortKeySelectorListItemScript" } },
 			{ "UnitEditCardState", new[] { "SimpleSprite", "Text:SpriteText" } },
-			{ "UnitEditLayoutSkillUp", new[] { "UnitEditLayoutBase" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditCpButtonBig", new[] { "UnitEditCpButtonBig+CommonButton" } },
+			{ "UnitEditAwakeDialog", new[] { "BoxCollider2D", "Buttons link", "Message link:BoxCollider2D" } },
+			// The commander awakening's effect: the card and the awake item, the light that plays (one second, no art); the other parts are blank.
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_card", new[] { "CompositionEffectCardHolderScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_kyouka_card_01", new[] { "CompositionEffectCardHolderScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_kyouka_ripple", new[] { "Animation+Player.EffectAnimation" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card_commander", new[] { "CardCommanderInitializeScript+CardSpriteSizeScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card_stigma", new[] { "PackedSprite" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditScrollListShortPrefab", new[] { "UIScrollList" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditCardSynthesisEffectPrefab", new[] { "UnitEditCardSynthesisEffectScript" } },
+			{ "UnitEditLayoutSkillUp", new[] { "UnitEditLayoutViewSUScript" } },
 			{ "UnitEditLayoutSkillLearn", new[] { "UnitEditLayoutBase" } },
 			{ "UnitEditLayoutMonsterAwake", new[] { "UnitEditLayoutBase" } },
 			{ "UnitEditLayoutCommanderAwake", new[] { "UnitEditLayoutViewCAScript+UnitEditScrollListArrowScript" } },
@@ -225,14 +250,14 @@ namespace Player
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
-			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" }, { "compose", "CompositionEffectPrefabLoadScript" },
+			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" },
 			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
 			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
 
 		/// <summary>
 		/// Scene name → its root objects, one GameObject each: "A+B" puts the components A and B on one object
-		/// (the first names it), as scripts that GetComponent their neighbours need; "A>Name:C,Name:D" puts
+		/// (the first names it, or "Name:A+B"), as scripts that GetComponent their neighbours need; "A>Name:C,Name:D" puts
 		/// children under it, as scripts that look for their parts below them need.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
@@ -292,6 +317,8 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
+			// The synthesis effect, loaded over unit edit: its root, which the effect finds by name.
+			{ "compose", new[] { "_EffectRoot:CompositionEffectPrefabLoadScript" } },
 
 			// [15] action game
 

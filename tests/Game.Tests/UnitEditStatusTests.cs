@@ -94,5 +94,28 @@ namespace Game.Tests
 			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_UnitRootRTransform/Unit 1/Position 1/MonsterCard(Clone)"));
 			Assert.Empty(Engine.Exceptions);
 		}
+		[Fact]
+		public void ACommanderDroppedOnTheAwakeningIsAwakenedThroughTheComposeEffectTillTheDpRunsOut()
+		{
+			OpenUnitEdit();
+			// The synthesis, its skill up layout, and that layout's tab of the commanders: their awakening (CommanderAwakeList.do).
+			Play("tap TapComposition frames 5 tap TapButtonLayoutSU frames 5 tap TapTabCommander");
+			Assert.True(Engine.RunUntil(() => Shows("UnitEditLayoutCommanderAwake(Clone)/textListPage: 1/1"), 200));
+			Play("frames 30 drag \"transListCommander/UnitEditScrollListShortPrefab(Clone)/Mover/List Item Container/CommanderCard(Clone)\" spriteDropTarget frames 30");
+			// The commander's one C awake item.
+			Assert.True(Shows("UnitEditLayoutCommanderAwake(Clone)/NumC: 1"));
+			Play("tap TapButtonDp frames 10 tap TapAwakeExecute");
+			Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("compose"), 200));
+			Assert.True(Engine.RunUntil(() => Shows("UnitEditLayoutCommanderAwake(Clone)/NumC: 0"), 400));
+			Play("frames 100 tap \"spriteDropTarget/CommanderCard(Clone)\" frames 20");
+			Assert.True(Shows("m_CommanderCardWindowPrefab(Clone)/m_Awake: 1"));
+			// 300 DP pays for three awakenings of 100; the fourth is refused.
+			Play("tap CloseButton frames 5");
+			for (int i = 0; i < 3; i++)
+				Play("tap TapButtonDp frames 10 tap TapAwakeExecute frames 250");
+			Assert.Contains("CommanderAwakeExec.do 10019", m_server.Log);
+			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: not enough DP"));
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Part of the player: what a scene file sets on a camera that no script sets.
+// Part of the player: what a scene file or an art asset sets on an object that no script sets.
 using UnityEngine;
 
 namespace Player
@@ -14,6 +14,19 @@ namespace Player
 			Camera camera = GetComponent<Camera>();
 			camera.orthographic = true;
 			camera.orthographicSize = AppGlobal.GetStandardOrthographicSize();
+		}
+	}
+
+	/// <summary>
+	/// An effect's animation (its art is not here): a clip of one second, which plays as the effect is made.
+	/// </summary>
+	public class EffectAnimation : MonoBehaviour
+	{
+		private void Awake()
+		{
+			Animation animation = GetComponent<Animation>();
+			animation.clip = new AnimationClip { name = name, length = 1.0f };
+			animation.Play();
 		}
 	}
 }
