@@ -149,6 +149,8 @@ public class ServerUtility
 	public static void Parse_SIM_TreasureData<T>(object src, out T data)		{ data = fill<T>(pick(src, "treasure")); }
 	public static void Parse_ShopItemPrice<T>(object src, out T data)			{ data = fill<T>(pick(src, "shop_item_price")); }
 	public static void Parse_BBSTemplate<T>(object src, out T data)				{ data = fill<T>(pick(src, "bbs_template")); }
+	public static void Parse_SIM_ItemLists<T>(object src, out T data)			{ data = fill<T>(pick(src, "items")); }
+	public static void Parse_SIM_ItemListBase<T>(object src, out T data)		{ data = fill<T>(pick(src, "base")); }
 
 	//================================================ 変換本体
 

@@ -39,6 +39,8 @@ namespace GameServer
 		public const int ShopErrAwakeMax = 10020;
 		public const int ShopErrLocked = 10021;				// pack above the player's level
 		public const int ShopErrBadPrice = 10022;
+		public const int ShopErrNoMaterial = 10023;			// strengthening without a material
+		public const int ShopErrNotEnoughGold = 10024;
 
 		const int ShopPresentPage = 10;
 		const int ShopMailBoxIn = 1, ShopMailBoxSent = 2;
@@ -940,7 +942,11 @@ namespace GameServer
 
 		static Dictionary<string, object> ShopItemJson(ShopItem i)
 		{
-			return new Dictionary<string, object> { { "uniq_id", i.Uid }, { "item_id", i.ItemId }, { "category_id", i.Category }, { "level", i.Level }, { "price", i.Price } };
+			return new Dictionary<string, object>
+			{
+				{ "uniq_id", i.Uid }, { "item_id", i.ItemId }, { "category_id", i.Category }, { "level", i.Level }, { "price", i.Price },
+				{ "max_level", ShopItemMaxLevel }, { "exp", 0 }, { "next_exp", 100 * i.Level }, { "is_set", 1 }, { "equip_flg", 0 },
+			};
 		}
 
 		// The items of one category (0 = all).
@@ -952,7 +958,11 @@ namespace GameServer
 				.With("items", a.Items.Where(i => cat == 0 || i.Category == cat).Select(i => (object)ShopItemJson(i)).ToList());
 		}
 
-		// What combining the materials (0 = empty slot) into the base item would give and cost.
+		const int ShopItemMaxLevel = 10;
+
+		// Combines the materials (0 = empty slot) into the base item: the base goes up a level a material
+		// (to its maximum), the materials are used up and the gold paid; without a material or the gold it
+		// is refused.
 		[Route("ActplayItemCombineMenu.do")]
 		static Dictionary<string, object> ShopActplayItemCombineMenu(Call c)
 		{
@@ -964,9 +974,14 @@ namespace GameServer
 				if (id == b.Uid) throw new ApiError(ShopErrNoMonster, "the base cannot be a material");
 				mats.Add(a.Items.FirstOrDefault(i => i.Uid == id) ?? throw new ApiError(ShopErrNoMonster, "no such item"));
 			}
+			if (mats.Count == 0) return Error(ShopErrNoMaterial, "no material");
 			int cost = mats.Sum(m => 10 * m.Level) * b.Level;
+			if (a.Gold < cost) return Error(ShopErrNotEnoughGold, "not enough gold");
+			a.Gold -= cost;
+			b.Level = Math.Min(ShopItemMaxLevel, b.Level + mats.Count);
+			foreach (var m in mats) a.Items.Remove(m);
 			return Ok().With("base", ShopItemJson(b)).With("materials", mats.Select(m => (object)ShopItemJson(m)).ToList())
-				.With("next_level", b.Level + mats.Count).With("cost", cost).With("gold", a.Gold).With("can_combine", mats.Count > 0 && a.Gold >= cost ? 1 : 0);
+				.With("next_level", b.Level).With("cost", cost).With("gold", a.Gold);
 		}
 
 		// Sells the listed items (0 = empty slot) for their price in gold.

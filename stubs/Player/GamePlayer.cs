@@ -513,7 +513,7 @@ namespace Player
 			return lines;
 		}
 
-		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, frames N, dump.</summary>
+		/// <summary>Runs the steps: tap NAME, text FIELD VALUE, type VALUE, touch X Y / touch NAME, drag FROM TO, back, scene NAME, frames N, dump.</summary>
 		public static void Run(IList<string> steps)
 		{
 			for (int i = 0; i < steps.Count; i++)
@@ -528,6 +528,8 @@ namespace Player
 						Touch(steps[i + 1], point ? steps[i + 2] : null); i += point ? 2 : 1; break;
 					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
 					case "back": Back(); break;
+					// A scene opened from where the player is, as the screen would that opens it (one not in the repo).
+					case "scene": Application.LoadLevel(steps[++i]); Frames(1); break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;
 					default: Console.WriteLine("unknown step " + steps[i]); break;

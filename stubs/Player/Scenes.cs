@@ -150,6 +150,30 @@ namespace Player
 			// The synthesis effect's card places: the card's front and back.
 			{ "CompositionEffectCardHolderScript.m_FrontCardArray", "FrontCard" },
 			{ "CompositionEffectCardHolderScript.m_BackCardArray", "BackCard" },
+			// The item storage (its own requests beside the sell screen's): a row an item (its check box marks it for sale, its name shows the
+			// detail), the detail, the sale window.
+			{ "StatusWareApplicationScript.m_NetAccess", "WareNetAccess:StatusNetAccessScript" },
+			{ "StatusWareApplicationScript.m_ListItemPrefab", "@StatusWareListItem" },
+			{ "StatusWareApplicationScript.m_DetailPrefab", "UIListItemContainer+DetailWareListScript" },
+			{ "StatusWareApplicationScript.m_SellWindowPrefab", "@StatusSellWindow" },
+			{ "WareListScripts.m_EnableButton", "CheckButton:UIStateToggleBtn>ButtonTap" },
+			{ "WareListScripts.m_ButtonName", "NameButton:UIButton>Tap" },
+			{ "DetailWareListScript.m_ExpGaugeObj", "ExpGauge:StatusExpGaugeScript" },
+			{ "DetailWareListScript.m_EffectTextPrefab", "SpriteText" },
+			// The equipment strengthening: the slot the base is dropped on (its collider is the area), the rows' template (a row is pressed
+			// on its drag button and dropped on the slot, its check box marks a material), the detail, the result window.
+			{ "StatusEquipStrengthApplicartionScript.m_PowerupList", "PowerupList:BoxCollider" },
+			{ "StatusEquipStrengthApplicartionScript.m_ListItem", "ListItem:UIListItemContainer+StrengthListScripts+StatusStrengthItemSetDraggedScript" },
+			{ "StatusEquipStrengthApplicartionScript.m_PowerupWindowPrefab", "@StatusPowerupWindow" },
+			{ "StatusEquipStrengthApplicartionScript.m_ResultWindowPrefab", "StatusEquipStrengthResultWindowScript" },
+			{ "StatusStrengthItemSetDraggedScript.m_button", "DragButton:UIButton" },
+			{ "StatusStrengthItemSetDraggedScript.m_Container", "@." },
+			{ "StrengthListScripts.m_EnableButton", "CheckButton:UIStateToggleBtn>TapCheck" },
+			{ "StrengthListScripts.m_DetailObj", "Detail:UIListItemContainer+ActUIDetailItem" },
+			{ "StatusEquipStrengthResultWindowScript.m_GenericWindow", "GenericWindow:GenericWindow" },
+			{ "StatusExpGaugeScript.m_GageBarLeft", "GageBarLeft:SimpleSprite" },
+			{ "StatusExpGaugeScript.m_GageBarCenter", "GageBarCenter:SimpleSprite" },
+			{ "StatusExpGaugeScript.m_GageBarRight", "GageBarRight:SimpleSprite" },
 			// The generic window's text is its SimpleSpriteSystemFont child (the confirmations find it by that name).
 			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 			// A commander card's window: the holder that pages through the commanders, around the card's window.
@@ -223,6 +247,10 @@ namespace Player
 			{ "UnitEditCardState", new[] { "SimpleSprite", "Text:SpriteText" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditCpButtonBig", new[] { "UnitEditCpButtonBig+CommonButton" } },
 			{ "UnitEditAwakeDialog", new[] { "BoxCollider2D", "Buttons link", "Message link:BoxCollider2D" } },
+			{ "StatusWareListItem", new[] { "UIListItemContainer+WareListScripts" } },
+			// The sale and power-up windows: their buttons (TapOK, TapCancel, TapClose).
+			{ "StatusSellWindow", new[] { "WareSellWindowScript", "OkButton:UIButton", "CancelButton:UIButton" } },
+			{ "StatusPowerupWindow", new[] { "PowerupWindowScript", "OkButton:UIButton", "CancelButton:UIButton" } },
 			// The commander awakening's effect: the card and the awake item, the light that plays (one second, no art); the other parts are blank.
 			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_card", new[] { "CompositionEffectCardHolderScript" } },
 			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_kyouka_card_01", new[] { "CompositionEffectCardHolderScript" } },
@@ -251,7 +279,7 @@ namespace Player
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
 			{ "CityBuild", "CityBuild" }, { "FieldMapDetail", "FieldMapDetail" },
-			{ "StatusItemSell", "StatusItemSellApplicationScript" }, { "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
+			{ "ActStgTest", "ActStgTest" }, { "ActStgBase", "ActMain" },
 			{ "ProfileTerritory", "ProfileTerritoryApplicationScript" },
 		};
 
@@ -317,6 +345,10 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
+			// The status screens (StatusTop, which opens them, is not in the repo): the item sell screen with the item storage, and the
+			// equipment strengthening; their requests find the screen as the object "Application".
+			{ "StatusItemSell", new[] { "Application:StatusItemSellApplicationScript+StatusWareApplicationScript+StatusNetAccessScript+UICommon" } },
+			{ "StatusEquipStrength", new[] { "Application:StatusEquipStrengthApplicartionScript+StatusNetAccessScript+UICommon" } },
 			// The synthesis effect, loaded over unit edit: its root, which the effect finds by name.
 			{ "compose", new[] { "_EffectRoot:CompositionEffectPrefabLoadScript" } },
 

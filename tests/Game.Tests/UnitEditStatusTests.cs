@@ -117,5 +117,55 @@ namespace Game.Tests
 			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: not enough DP"));
 			Assert.Empty(Engine.Exceptions);
 		}
+		// A status screen from the city, as StatusTop (not in the repo) would open it; its equipment listed.
+		void OpenStatus(string scene)
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
+			Play("tap OkButton frames 1 scene " + scene);
+			Assert.True(Engine.RunUntil(() => Shows("Application/m_GoldText: 100"), 200));
+			// The screen fades in (its input locked meanwhile).
+			Player.GamePlayer.Frames(30);
+		}
+
+		// The rows of the equipment list (each shows its level).
+		static int Rows() { return Player.GamePlayer.Dump().Count(l => System.Text.RegularExpressions.Regex.IsMatch(l, "m_ItemScrollList/Mover/[^/]+/m_LvText: ")); }
+
+		[Fact]
+		public void TheItemSellScreenListsTheItemsShowsOnesDetailAndSellsTheCheckedOnes()
+		{
+			OpenStatus("StatusItemSell");
+			Assert.Equal(3, Rows());
+			Play("tap 3/NameButton frames 5");
+			// The third item is at level 2.
+			Assert.True(Shows("m_DetailScrollList/Mover/m_DetailPrefab(Clone)/m_ExpText: 0/200"));
+			// Nothing checked, nothing sold.
+			Play("tap TapSell frames 5");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_SellWindowPrefab"));
+			Play("tap 2/CheckButton tap 3/CheckButton tap TapSell frames 5 tap TapOK");
+			Assert.True(Engine.RunUntil(() => Shows("Application/m_GoldText: 145"), 200));
+			Assert.Equal(1, Rows());
+			Play("tap 1/CheckButton tap TapSell frames 5 tap TapOK");
+			Assert.True(Engine.RunUntil(() => Shows("Application/m_GoldText: 155"), 200));
+			Assert.Equal(0, Rows());
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void AnItemDroppedOnTheSlotIsStrengthenedWithTheCheckedMaterialAndTheResultWindowShowsIt()
+		{
+			OpenStatus("StatusEquipStrength");
+			Play("drag 1/DragButton PowerupList frames 5");
+			Assert.True(Shows("Application/m_PowerupItem/m_ExpText: [#000000FF]0/100"));
+			// Without a material the server refuses.
+			Play("tap TapStrength frames 5 tap TapOK");
+			Assert.True(Engine.RunUntil(() => Shows("ErrorDialog/ErrorDialogWindow/Message: no material"), 200));
+			Play("tap OkButton frames 5 drag 1/DragButton PowerupList frames 5 tap 2/CheckButton tap TapStrength frames 5 tap TapOK");
+			Assert.True(Engine.RunUntil(() => Shows("Application/m_GoldText: 90"), 200));
+			Assert.Equal(2, Rows());
+			Assert.True(Shows("m_ResultWindowPrefab(Clone)/m_AfterText:  [#FF3F3FFF]2[#FFFFFFFF]     [#FFFFFFFF]0[#FFFFFFFF]/[#FF3F3FFF]200[#FFFFFFFF]"));
+			Assert.Contains("ActplayItemCombineMenu.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }
