@@ -36,18 +36,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AutoSetAfterTheConfirmationFillsTheUnitsEmptyPlacesWithTheFreeMonster()
+		public void AutoSetAfterTheConfirmationPutsTheFreeMonsterBackInTheUnit()
 		{
 			OpenUnitEdit();
+			// 101, the card file's last, taken out of the unit: the unit keeps 102 (12).
+			Play("drag 1/MonsterCard(Clone) m_CardsFileMonsterList");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.Contains("m_SharedSystemFont2Prefab(Clone): 1\n12 (22/200)")), 200));
 			Play("tap \"m_InfoRootLTransform/InfoPlate/AutoSetButton\" frames 30");
 			Assert.DoesNotContain("MonsterUnitAutoSet.do 0", m_server.Log);
 			Play("tap OkButton");
-			Assert.True(Engine.RunUntil(() => Shows("m_UnitRootLTransform/Unit 0/Position 2/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 8"), 200));
+			Assert.True(Engine.RunUntil(() => Shows("m_UnitRootLTransform/Unit 0/Position 0/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 10"), 200));
 			Assert.Contains("MonsterUnitAutoSet.do 0", m_server.Log);
-			// The unit's head count: 10 and 12, and now 8.
-			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("m_SharedSystemFont2Prefab(Clone): 1\n30 (22/200)"));
+			// The unit's head count: 12 and 10 again.
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("m_SharedSystemFont2Prefab(Clone): 1\n22 (22/200)"));
 			Assert.Empty(Engine.Exceptions);
 		}
+
 		// The monsters' head counts in the card file, in its order.
 		static string[] CardsFile()
 		{
@@ -58,13 +62,13 @@ namespace Game.Tests
 		public void TheMenuBarsSortLayoutAndCompositionOpenTheirSelectorsOverTheCardFile()
 		{
 			OpenUnitEdit();
-			// Rarer first, then the smaller head count: 103 and 102 (rarity 1), then 101.
-			Assert.Equal(new[] { "8", "12", "10" }, CardsFile());
+			// Rarer first: 102 (rarity 1), then 101.
+			Assert.Equal(new[] { "12", "10" }, CardsFile());
 			Play("tap TapSort frames 5");
 			Assert.True(Shows("m_SortSelectorPrefab(Clone)/SortKey2: "));
 			Play("tap OkButton frames 5 tap TapLayout frames 5");
 			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_SortSelectorPrefab"));
-			Assert.Equal(new[] { "8", "12", "10" }, CardsFile());
+			Assert.Equal(new[] { "12", "10" }, CardsFile());
 			Assert.True(Shows("m_TownSelectorPrefab(Clone)/m_SharedSystemFont2Prefab(Clone): Demo Town"));
 			Play("tap TapButtonTown0 frames 5 tap TapComposition frames 5");
 			Assert.True(Shows("m_SkillLayoutSelectorPrefab(Clone)/GenericWindow(Clone)/CloseButton: "));
@@ -73,7 +77,7 @@ namespace Game.Tests
 			Assert.Empty(CardsFile());
 			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_UnitLayoutPrefab"));
 			Play("tap TapReturnSkill frames 5");
-			Assert.Equal(new[] { "8", "12", "10" }, CardsFile());
+			Assert.Equal(new[] { "12", "10" }, CardsFile());
 			Assert.Empty(Engine.Exceptions);
 		}
 
