@@ -120,7 +120,6 @@ namespace Player
 			// [13] mail, presents, auction, ruins
 
 			// [14] unit edit, status
-			// A monster card's window: its scroll arrows (forward, back).
 			// Unit edit's cameras, of the cards and of the UI: both see the screen one unit a pixel (a dropped card is placed by them).
 			{ "UnitEditApplicationScript.m_Camera3D", "Camera3D:Camera+Player.UICamera" },
 			{ "UnitEditApplicationScript.m_Camera2D", "Camera2D:Camera+Player.UICamera" },
@@ -180,6 +179,7 @@ namespace Player
 			{ "UnitEditApplicationScript.m_CommanderCardWindowPrefab", "UnitEditCommanderCardWindowScript" },
 			{ "CommanderCardWindowScript.m_BaseWindowPrefab", "@Window/GenericWindow" },
 			{ "CommanderCardWindowScript.m_CardSprite", "CardSprite:CommanderCardWindowCardSpriteScript+SimpleSprite" },
+			// A monster card's window: its scroll arrows (forward, back), a skill row's detail button.
 			{ "MonsterCardWindowScript.m_ArrowArray", "ArrowForward,ArrowBack" },
 			{ "MonsterCardWindowSkillScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
 
