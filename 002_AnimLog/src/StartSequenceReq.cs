@@ -29,7 +29,8 @@ public class StartSequenceReq {
 	/// <summary>
 	/// A non-zero res_code keeps the code and error message and stops there. user_id and the
 	/// server names are required; is_new_user and exist_user_name read as 0 when absent; the town's
-	/// tile types, tile levels and areas, the CP prices (shop_item_price) and the fields' yields go to AppGlobal. A reply
+	/// tile types, tile levels and areas, the CP prices (shop_item_price), the fields' yields, and the monster, commander and
+	/// skill masters go to AppGlobal. A reply
 	/// that cannot be read becomes the unknown error code.
 	/// </summary>
 	public static void Parse_AUTH(string jstr, StSeqResponse_AUTH resp) {
@@ -61,6 +62,10 @@ public class StartSequenceReq {
 				}
 				AppGlobal.SetFieldMaterial( material );
 			}
+			// So do the masters of the monsters, commanders and monster skills.
+			AppGlobal.ParseMonsterDataBase( dic );
+			AppGlobal.ParseCommanderDataBase( dic );
+			AppGlobal.ParseMonsterSkillDataBase( dic );
 		} catch(System.Exception e) {
 			resp.res_code = ServerConst.GetUnknownErrorCode();
 			resp.error = (e != null) ? e.Message : string.Empty;

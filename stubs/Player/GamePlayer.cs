@@ -62,8 +62,8 @@ namespace Player
 				else Debug.Log("Scene '" + scene + "' has no root in the repo; it stays empty");
 				return false;
 			}
-			// "A+B>Name:C,Name:D": a root object with the components A and B, and children under it.
-			var objects = roots.Select(r => r.Split('>')).Select(r => new { types = r[0].Split('+').Select(FindGameType).Where(t => t != null).ToList(),
+			// "A+B>Name:C,Name:D": a root object with the components A and B, and children under it ("Name:A+B" names it).
+			var objects = roots.Select(r => r.Split('>')).Select(r => new { name = r[0].Contains(':') ? ObjectName(r[0]) : null, types = ComponentNames(r[0]).Select(FindGameType).Where(t => t != null).ToList(),
 				children = r.Length > 1 ? r[1].Split(',') : new string[0] }).Where(o => o.types.Count > 0).ToList();
 			if (objects.Count == 0) { Debug.Log("Scene '" + scene + "': its root classes are not in the build; it stays empty"); return false; }
 			Engine.BeginBuild();
@@ -74,7 +74,7 @@ namespace Player
 				var parts = new List<Component>();
 				foreach (var o in objects)
 				{
-					var go = new GameObject(o.types[0].Name);
+					var go = new GameObject(o.name ?? o.types[0].Name);
 					s_rootParts.AddRange(o.types.Select(t => Add(go, t)));
 					foreach (var child in o.children)
 					{
@@ -285,8 +285,8 @@ namespace Player
 		// Shown: active, and not a template that the code copies its rows from.
 		static bool Shown(GameObject go) { return go.activeInHierarchy && !Engine.IsTemplate(go); }
 		static bool IsUnder(Transform t, Transform scope) { for (; t != null; t = t.parent) if (t == scope) return true; return false; }
-		// A window or dialog (a window's frame, NinePartsWindow, is a part of one, not one).
-		static bool IsWindow(Component c) { var n = c.GetType().Name; return !(c is NinePartsWindow) && (n.Contains("Window") || n.Contains("Dialog")); }
+		// A window, dialog or selector (a window's frame, NinePartsWindow, is a part of one, not one).
+		static bool IsWindow(Component c) { var n = c.GetType().Name; return !(c is NinePartsWindow) && (n.Contains("Window") || n.Contains("Dialog") || n.Contains("Selector")); }
 
 		/// <summary>
 		/// The window shown on top, or null: the newest shown object made after the scene that carries a window or
@@ -607,7 +607,7 @@ namespace Player
 					case "drag": Drag(steps[i + 1], steps[i + 2]); i += 2; break;
 					case "back": Back(); break;
 					case "key": Key(steps[i + 1], int.Parse(steps[i + 2])); i += 2; break;
-					// A scene that no scene of the game opens (the replay viewer), loaded where the run has got to.
+					// A scene opened from where the player is, as the screen would that opens it (one not in the repo, or none: the replay viewer).
 					case "scene": Application.LoadLevel(steps[++i]); Frames(1); break;
 					case "frames": Frames(int.Parse(steps[++i])); break;
 					case "dump": foreach (var l in Dump()) Console.WriteLine(l); break;

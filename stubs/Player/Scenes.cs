@@ -328,6 +328,66 @@ namespace Player
 			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 
 			// [14] unit edit, status
+			// Unit edit's cameras, of the cards and of the UI: both see the screen one unit a pixel (a dropped card is placed by them).
+			{ "UnitEditApplicationScript.m_Camera3D", "Camera3D:Camera+Player.UICamera" },
+			{ "UnitEditApplicationScript.m_Camera2D", "Camera2D:Camera+Player.UICamera" },
+			// Unit edit's selectors: the card order (two keys), the synthesis and the town whose units are shown (a button a town).
+			{ "UnitEditApplicationScript.m_SortSelectorPrefab", "UnitEditSortSelectorScript" },
+			{ "UnitEditSortSelectorScript.m_SortKeyTextArray", "SortKey1:SpriteText,SortKey2:SpriteText" },
+			{ "UnitEditSortSelectorScript.m_SortOrderTextArray", "SortOrder1:SpriteText,SortOrder2:SpriteText" },
+			{ "UnitEditApplicationScript.m_SkillLayoutSelectorPrefab", "UnitEditSkillLayoutSelectorScript" },
+			{ "UnitEditApplicationScript.m_TownSelectorPrefab", "UnitEditTownSelectorScript" },
+			{ "UnitEditTownSelectorScript.m_ButtonTownArray", "Town0,Town1,Town2,Town3,Town4,Town5,Town6" },
+			// A card's state label (in a unit, on another field) over the card of the card file.
+			{ "UnitEditApplicationScript.m_CardStateResource", "@UnitEditCardState" },
+			// The synthesis layouts, in the order of UnitEditCommonDefine.UnitLayout.
+			{ "UnitEditApplicationScript.m_LayoutPrefabArray", "@UnitEditLayoutSkillUp,@UnitEditLayoutSkillLearn,@UnitEditLayoutMonsterAwake,@UnitEditLayoutCommanderAwake" },
+			// The commander awakening: each awake item's count (C, UC, R, SR), the dialogs (each sized by its collider, with the places of its buttons and
+			// message), the result marks.
+			{ "UnitEditLayoutViewCAScript.objectAwakeItem", "AwakeItemC,AwakeItemUC,AwakeItemR,AwakeItemSR" },
+			{ "UnitEditLayoutViewCAScript.textNumAwakeItem", "NumC:SpriteText,NumUC:SpriteText,NumR:SpriteText,NumSR:SpriteText" },
+			{ "UnitEditLayoutViewCAScript.dialogTryNormal", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogTryWarning", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogRetry", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogSuccess", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.dialogFailure", "@UnitEditAwakeDialog" },
+			{ "UnitEditLayoutViewCAScript.topDialogMessage", "DialogMessage:SimpleSpriteSystemFont" },
+			{ "UnitEditLayoutViewCAScript.objectSuccess", "Success:UnitEditCounterScript" },
+			{ "UnitEditLayoutViewCAScript.objectFailed", "Failed:UnitEditCounterScript" },
+			// The synthesis effect's card places: the card's front and back.
+			{ "CompositionEffectCardHolderScript.m_FrontCardArray", "FrontCard" },
+			{ "CompositionEffectCardHolderScript.m_BackCardArray", "BackCard" },
+			// The item storage (its own requests beside the sell screen's): a row an item (its check box marks it for sale, its name shows the
+			// detail), the detail, the sale window.
+			{ "StatusWareApplicationScript.m_NetAccess", "WareNetAccess:StatusNetAccessScript" },
+			{ "StatusWareApplicationScript.m_ListItemPrefab", "@StatusWareListItem" },
+			{ "StatusWareApplicationScript.m_DetailPrefab", "UIListItemContainer+DetailWareListScript" },
+			{ "StatusWareApplicationScript.m_SellWindowPrefab", "@StatusSellWindow" },
+			{ "WareListScripts.m_EnableButton", "CheckButton:UIStateToggleBtn>ButtonTap" },
+			{ "WareListScripts.m_ButtonName", "NameButton:UIButton>Tap" },
+			{ "DetailWareListScript.m_ExpGaugeObj", "ExpGauge:StatusExpGaugeScript" },
+			{ "DetailWareListScript.m_EffectTextPrefab", "SpriteText" },
+			// The equipment strengthening: the slot the base is dropped on (its collider is the area), the rows' template (a row is pressed
+			// on its drag button and dropped on the slot, its check box marks a material), the detail, the result window.
+			{ "StatusEquipStrengthApplicartionScript.m_PowerupList", "PowerupList:BoxCollider" },
+			{ "StatusEquipStrengthApplicartionScript.m_ListItem", "ListItem:UIListItemContainer+StrengthListScripts+StatusStrengthItemSetDraggedScript" },
+			{ "StatusEquipStrengthApplicartionScript.m_PowerupWindowPrefab", "@StatusPowerupWindow" },
+			{ "StatusEquipStrengthApplicartionScript.m_ResultWindowPrefab", "StatusEquipStrengthResultWindowScript" },
+			{ "StatusStrengthItemSetDraggedScript.m_button", "DragButton:UIButton" },
+			{ "StatusStrengthItemSetDraggedScript.m_Container", "@." },
+			{ "StrengthListScripts.m_EnableButton", "CheckButton:UIStateToggleBtn>TapCheck" },
+			{ "StrengthListScripts.m_DetailObj", "Detail:UIListItemContainer+ActUIDetailItem" },
+			{ "StatusEquipStrengthResultWindowScript.m_GenericWindow", "GenericWindow:GenericWindow" },
+			{ "StatusExpGaugeScript.m_GageBarLeft", "GageBarLeft:SimpleSprite" },
+			{ "StatusExpGaugeScript.m_GageBarCenter", "GageBarCenter:SimpleSprite" },
+			{ "StatusExpGaugeScript.m_GageBarRight", "GageBarRight:SimpleSprite" },
+			// A commander card's window: the holder that pages through the commanders, around the card's window.
+			{ "UnitEditApplicationScript.m_CommanderCardWindowPrefab", "UnitEditCommanderCardWindowScript" },
+			{ "CommanderCardWindowScript.m_BaseWindowPrefab", "@Window/GenericWindow" },
+			{ "CommanderCardWindowScript.m_CardSprite", "CardSprite:CommanderCardWindowCardSpriteScript+SimpleSprite" },
+			// A monster card's window: its scroll arrows (forward, back), a skill row's detail button.
+			{ "MonsterCardWindowScript.m_ArrowArray", "ArrowForward,ArrowBack" },
+			{ "MonsterCardWindowSkillScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
 
 			// [15] action game
 			// The touch controls' attack buttons (places on the screen), the players' markers and chat balloons, one a player.
@@ -386,8 +446,8 @@ namespace Player
 			{ "SIM/Ruin/RuinUnderCaptureListItemPrefab", new[] { "UIListItemContainer+RuinUnderCaptureListItemScript" } },
 			{ "SIM/Ruin/RuinCaptureListItemPrefab", new[] { "UIListItemContainer+RuinCaptureListItemScript", "ExaminationButton:UIButton>TapExamination" } },
 			{ "SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", new[] { "AnimLogTrapScript" } },
-			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
-			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript" } },
+			{ "MonsterCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditMonsterDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript+UnitEditCardDraggedScript" } },
+			{ "CommanderCard", new[] { "UnitEditUIButtonScript+UnitEditThisPrefabScript+UnitEditCardDragDropDelegateHolderScript+UnitEditCommanderDataHolderScript+UnitEditCardStateScript+UnitEditCardOnListScript+UnitEditCardLinkScript+UnitEditCounterScript+UnitEditCardDraggedScript" } },
 			{ "TextColumns", new[] { "UIListItemContainer+SystemText_Active_ContainerScript" } },
 			{ "TextLine", new[] { "UIListItemContainer", "Text:SystemText_Active_ItemScript" } },
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
@@ -446,7 +506,7 @@ namespace Player
 			// [11] arena
 			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
 			{ "SIM/Arena/Prefabs/ArenaUnitWindow", new[] { "ArenaUnitWindowScript" } },
-			{ "SIM/UnitEdit/Prefabs/UnitEditMenuBarPrefab", new[] { "UnitEditMenuBarScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditMenuBarPrefab", new[] { "UnitEditMenuBarScript+UICommon" } },
 			// The arena's battle flows, started from unit edit's menu bar, and their confirmation.
 			{ "SIM/Arena/ExecFlow/Prefabs/TrialExecFlow", new[] { "TrialExecFlowImpScript" } },
 			{ "SIM/Arena/ExecFlow/Prefabs/RaidExecFlow", new[] { "RaidExecFlowImpScript" } },
@@ -482,6 +542,28 @@ namespace Player
 			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
 			// [14] unit edit, status
+			// Unit edit's sort key selector and its rows; the synthesis layouts (those that are not in the repo show nothing).
+			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorPrefab", new[] { "UnitEditSortKeySelectorScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorListItemPrefab", new[] { "UIListItemContainer+UnitEditSortKeySelectorListItemScript" } },
+			{ "UnitEditCardState", new[] { "SimpleSprite", "Text:SpriteText" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditCpButtonBig", new[] { "UnitEditCpButtonBig+CommonButton" } },
+			{ "UnitEditAwakeDialog", new[] { "BoxCollider2D", "Buttons link", "Message link:BoxCollider2D" } },
+			{ "StatusWareListItem", new[] { "UIListItemContainer+WareListScripts" } },
+			// The sale and power-up windows: their buttons (TapOK, TapCancel, TapClose).
+			{ "StatusSellWindow", new[] { "WareSellWindowScript", "OkButton:UIButton", "CancelButton:UIButton" } },
+			{ "StatusPowerupWindow", new[] { "PowerupWindowScript", "OkButton:UIButton", "CancelButton:UIButton" } },
+			// The commander awakening's effect: the card and the awake item, the light that plays (one second, no art); the other parts are blank.
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_card", new[] { "CompositionEffectCardHolderScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_kyouka_card_01", new[] { "CompositionEffectCardHolderScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_kyouka_ripple", new[] { "Animation+Player.EffectAnimation" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card_commander", new[] { "CardCommanderInitializeScript+CardSpriteSizeScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card_stigma", new[] { "PackedSprite" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditScrollListShortPrefab", new[] { "UIScrollList" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditCardSynthesisEffectPrefab", new[] { "UnitEditCardSynthesisEffectScript" } },
+			{ "UnitEditLayoutSkillUp", new[] { "UnitEditLayoutViewSUScript" } },
+			{ "UnitEditLayoutSkillLearn", new[] { "UnitEditLayoutBase" } },
+			{ "UnitEditLayoutMonsterAwake", new[] { "UnitEditLayoutBase" } },
+			{ "UnitEditLayoutCommanderAwake", new[] { "UnitEditLayoutViewCAScript+UnitEditScrollListArrowScript" } },
 			// A monster card's window: the card inside its list (the card's face, its level-up mark) and a skill's row.
 			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
 			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },
@@ -518,13 +600,11 @@ namespace Player
 		/// <summary>Scenes whose root class is in the repo but that are not in the scene list yet (they load empty): scene → that class.</summary>
 		public static readonly Dictionary<string, string> Unlisted = new Dictionary<string, string>
 		{
-			{ "compose", "CompositionEffectPrefabLoadScript" },
-			{ "StatusItemSell", "StatusItemSellApplicationScript" },
 		};
 
 		/// <summary>
 		/// Scene name → its root objects, one GameObject each: "A+B" puts the components A and B on one object
-		/// (the first names it), as scripts that GetComponent their neighbours need; "A>Name:C,Name:D" puts
+		/// (the first names it, or "Name:A+B"), as scripts that GetComponent their neighbours need; "A>Name:C,Name:D" puts
 		/// children under it, as scripts that look for their parts below them need.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
@@ -597,6 +677,12 @@ namespace Player
 			{ "AuctionTop", new[] { "AuctionApplicationScript" } },
 
 			// [14] unit edit, status
+			// The status screens (StatusTop, which opens them, is not in the repo): the item sell screen with the item storage, and the
+			// equipment strengthening; their requests find the screen as the object "Application".
+			{ "StatusItemSell", new[] { "Application:StatusItemSellApplicationScript+StatusWareApplicationScript+StatusNetAccessScript+UICommon" } },
+			{ "StatusEquipStrength", new[] { "Application:StatusEquipStrengthApplicartionScript+StatusNetAccessScript+UICommon" } },
+			// The synthesis effect, loaded over unit edit: its root, which the effect finds by name.
+			{ "compose", new[] { "_EffectRoot:CompositionEffectPrefabLoadScript" } },
 
 			// [15] action game
 			// The test start, its inspector left as it is (the first tower, the warrior): the start-up check, the assets, then the stage.
