@@ -158,6 +158,9 @@ namespace Game.Tests
 			OpenFromCity("PushProfileButton", "ProfileTop");
 			Play("frames 200 tap TapCPCheck frames 5");
 			Assert.NotNull(Object.FindObjectOfType<CPCheckingWindowScript>());
+			// Bought and free CP, both none: paid currency is never granted here.
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("CPCheckingWindow(Clone)/m_CPBuyNumber: 0"));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("CPCheckingWindow(Clone)/m_CPFreeNumber: 0"));
 			Assert.Empty(Engine.Exceptions);
 		}
 
