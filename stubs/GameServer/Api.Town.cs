@@ -61,7 +61,9 @@ namespace GameServer
 			public List<TileType> Types = new List<TileType>();
 			public List<TileLevel> Levels = new List<TileLevel>();
 			public List<JsonNode> Ruins = new List<JsonNode>();
-			public int TradeRate, BuildSametime, ShigenMax, TouchWait, AreasOpen, HomeX, HomeY, FortressMax;
+			public int TradeRate, BuildSametime, ShigenMax, TouchWait, AreasOpen, FortressMax;
+			// Where a castle built in each area stands: [area, x, y].
+			public List<int[]> Homes = new List<int[]>();
 			public int[] AreaCost, FortressCost;
 			public int FortressTime, LandRemoveTime, DestroyTime;
 			public TileType Type(int id) { return Types.FirstOrDefault(t => t.Id == id); }
@@ -79,7 +81,7 @@ namespace GameServer
 
 		sealed class TownState
 		{
-			public int FieldId, X, Y;
+			public int FieldId, X, Y, Area;
 			public string Name;
 			public double Wood, Stone, Iron;
 			public long ResTime;
@@ -132,7 +134,7 @@ namespace GameServer
 				m.ShigenMax = J(seed, "shigen_max", 10000);
 				m.TouchWait = J(seed, "touch_wait", 600);
 				m.AreasOpen = J(seed, "areas_open", 9);
-				m.HomeX = J(seed["home"], "x"); m.HomeY = J(seed["home"], "y");
+				foreach (var h in seed["homes"]?.AsArray() ?? new JsonArray()) m.Homes.Add(new[] { J(h, "area"), J(h, "x"), J(h, "y") });
 				m.FortressMax = J(seed, "fortress_max", 3);
 				m.AreaCost = (seed["area_cost"]?.AsArray() ?? new JsonArray(500, 500, 500)).Select(x => (int)x).ToArray();
 				m.FortressCost = (seed["fortress_cost"]?.AsArray() ?? new JsonArray(300, 300, 300)).Select(x => (int)x).ToArray();
@@ -147,14 +149,16 @@ namespace GameServer
 		static int FieldX(int id) { return (id - 1) % 2401 - 1200; }
 		static int FieldY(int id) { return (id - 1) / 2401 - 1200; }
 
-		/// <summary>The account's town, made from the seed on first use (each account's town stands a few squares apart).</summary>
-		static TownState Town(Call c)
+		/// <summary>The account's town, made from the seed on first use in the area given (else the first), at that area's
+		/// place (each account's town stands a few squares apart).</summary>
+		static TownState Town(Call c, int area = 0)
 		{
 			var a = c.Account;
 			var m = Master(c);
 			var t = a.Part("town", () =>
 			{
-				var s = new TownState { X = m.HomeX + (a.UserId - 1) * 6, Y = m.HomeY };
+				var home = m.Homes.FirstOrDefault(h => h[0] == area) ?? m.Homes.FirstOrDefault() ?? new int[3];
+				var s = new TownState { Area = home[0], X = home[1] + (a.UserId - 1) * 6, Y = home[2] };
 				s.FieldId = FieldIdOf(s.X, s.Y);
 				s.Name = JS(m.Seed, "field_name", "Town");
 				var res = m.Seed["resource"];
@@ -939,43 +943,41 @@ namespace GameServer
 		/// <summary>The start steps around the area select.</summary>
 		const int StartSeqAreaSelect = 3, StartSeqJobSelect = 4;
 
-		sealed class HomeArea { public int Area; }
-
-		static JsonArray Areas(Call c) { return c.State.Seed["alliance"]?["regions"]?.AsArray() ?? new JsonArray(); }
-
-		// The areas a castle can stand in are the regions of the seed's alliance section.
-		static bool IsArea(Call c, int area) { return Areas(c).Any(r => J(r, "id") == area); }
-
-		// The area of the account's castle: the first one until the player chooses.
-		static HomeArea Home(Call c)
+		// The areas a castle can stand in are the alliances' regions (AllianceNationRegionList.do lists them).
+		static JsonObject AreaOf(Call c, int area)
 		{
-			return c.Account.Part("home_area", () => new HomeArea { Area = Areas(c).Select(r => J(r, "id")).FirstOrDefault() });
+			var r = AlW(c).Regions.FirstOrDefault(x => J(x, "id") == area);
+			if (r == null) throw new ApiError(ErrTownBadArg, "no such area");
+			return r;
 		}
 
-		// The first area of a new player (start step: area select); the next step is the job select.
+		// A new player's castle is built in the area chosen (start step: area select), at that area's place: its town,
+		// which the client asks for after the title (Town.do with no field yet) from then on. The next step is the job
+		// select. A player whose castle already stands is refused (the client goes back to the title).
 		[Route("CastleBuildAreaSelect.do")]
 		static Dictionary<string, object> CastleBuildAreaSelect(Call c)
 		{
 			var a = c.Account;
 			if (a.StartSeq != StartSeqAreaSelect) return Error(ErrTownCannot, "not at the area select");
 			int area = c.Int("area");
-			if (!IsArea(c, area)) return Error(ErrTownBadArg, "no such area");
-			Home(c).Area = area;
+			AreaOf(c, area);
+			if (a.Parts.ContainsKey("town")) return Error(ErrTownCannot, "your castle is already built");
+			Town(c, area);
 			a.StartSeq = StartSeqJobSelect;
 			return Ok();
 		}
 
-		// Leaving the alliance's area for another: 0 when the castle already stands in the area entered;
-		// otherwise the player is now in that area, with no castle there yet.
+		// Leaving the alliance for the area chosen (alliance management's leave): only where the castle stands, so the
+		// town stays as it is, and the client, going back to it, asks for the field it knows. The player is no longer in
+		// the alliance. Another area is refused (the client goes back to the alliance's management).
 		[Route("AllianceBreakaway.do")]
 		static Dictionary<string, object> AllianceBreakaway(Call c)
 		{
-			int area = c.Int("area");
-			if (!IsArea(c, area)) return Error(ErrTownBadArg, "no such area");
-			var h = Home(c);
-			if (h.Area == area) return Ok();
-			h.Area = area;
-			return Error(ErrTownOtherArea, "your castle does not stand in that area yet");
+			var t = Town(c);
+			var r = AreaOf(c, c.Int("area"));
+			if (J(r, "id") != t.Area) return Error(ErrTownOtherArea, "your castle does not stand in " + JS(r, "name"));
+			AlW(c).MoveUser(AlMe(c), 0);
+			return Ok();
 		}
 
 		//================================================ feeds

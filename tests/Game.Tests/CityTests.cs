@@ -212,31 +212,33 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void LeavingTheAlliancesAreaListsTheAreasAndEntersTheOneChosen()
+		public void LeavingTheAllianceListsTheAreasEntersTheCastlesAndRefusesAnother()
 		{
 			OpenFromCity("PushAllianceButton", "AllianceTOP");
-			// Alliance management, and what its leave window's OK calls.
+			int field = AppGlobal.fieldID;
 			Play("frames 100 tap TapManagement");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceManage", 200));
-			Play("frames 100 tap Estrangement");
+			// The leader leaves only alone: the leave button answers once the other member is banished.
+			Play("frames 200 tap m_Leader/m_Button4 frames 30");
+			Assert.Null(GameObject.Find("AlcWindow_Estrangement(Clone)"));
+			Play("tap m_Leader/m_Button3 frames 30 tap OkButton frames 100 tap m_Leader/m_Button4 frames 30 tap OkButton");
 			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("HomeSelectApplicationScript/m_ScrollList/Mover/CityBuildRow(Clone): Southern Realm"), 200));
 
-			// Another area than the castle's: the server takes the player there, with no castle yet; the alliance follows.
+			// Another area than the castle's: refused, and back to the alliance's management.
 			Play("tap \"Southern Realm/\" frames 30");
 			Assert.Contains("AllianceBreakaway.do 10313", m_server.Log);
-			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: your castle does not stand in that area yet", Player.GamePlayer.Dump());
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: your castle does not stand in Southern Realm", Player.GamePlayer.Dump());
 			Play("tap OkButton");
-			Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Count(s => s == "AllianceBoot") == 2, 200));
-
-			// Entering it again: the castle stands there now, and the town opens.
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "AllianceManage", 200));
-			Play("frames 100 tap Estrangement");
+
+			// The castle's area: the town, where it stands, asked by the field the client knows.
+			Play("frames 200 tap m_Leader/m_Button4 frames 30 tap OkButton");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "HomeSelect", 200));
-			Play("frames 30 tap \"Southern Realm/\"");
-			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 200));
+			Play("frames 30 tap \"Northern Realm/\"");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City" && TheCity.TownData != null, 200));
 			Assert.Contains("AllianceBreakaway.do 0", m_server.Log);
-			// The management panel's list stops on its own fault (its request rows), elsewhere.
-			Assert.All(Engine.Exceptions, e => Assert.Contains("AllianceManagePanelAllianceRootScript.AddListItem", e.StackTrace));
+			Assert.Equal(field, TheCity.TownData.field_id);
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 }
