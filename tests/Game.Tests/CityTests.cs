@@ -10,19 +10,6 @@ namespace Game.Tests
 	{
 		static City TheCity { get { return UnityEngine.Object.FindObjectOfType<City>(); } }
 
-		// The city, its notice and its feed closed with OK: the town in its normal mode.
-		void ToNormalCity()
-		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<InfoWindowScript>() != null, 100));
-			Player.GamePlayer.Tap("OkButton");
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<FeedWindowScript>() != null, 100));
-			Player.GamePlayer.Tap("OkButton");
-			Assert.True(Engine.RunUntil(() => TheCity.Mode == City.EXEC_MODE.EM_NORMAL, 100));
-			// The town takes no touch for half a second after its mode changed.
-			Player.GamePlayer.Frames(20);
-		}
-
 		// The map, from the footer of the town in its normal mode, once the fields around the town came.
 		void ToMap()
 		{

@@ -30,8 +30,6 @@ namespace Game.Tests
 			Play("frames 30 back frames 100");
 			Assert.Equal("City", Application.loadedLevelName);
 			Assert.Null(DeviceDialog.Shown);
-			// The town's feed, not yet dismissed, shows again: its OK closes it.
-			Play("frames 30 tap OkButton frames 30");
 
 			// The city is a top scene: the device's own dialog asks, and its Cancel leaves the game as it was.
 			Play("back frames 5");

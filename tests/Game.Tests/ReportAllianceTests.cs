@@ -8,17 +8,13 @@ namespace Game.Tests
 	/// <summary>The report list, the replay viewer, the alliance's management and boards, and the profile, through the server stand-in.</summary>
 	public class ReportAllianceTests : ThroughServer
 	{
-		const string Duel = "tap OkButton frames 1 tap PushOtherButton frames 5 tap ArenaTop frames 200 tap TapList frames 200 tap OkButton frames 10 "
+		const string Duel = "tap PushOtherButton frames 5 tap ArenaTop frames 200 tap TapList frames 200 tap OkButton frames 10 "
 			+ "tap DuelButton frames 30 tap OkButton frames 600";
 
 		static bool Shows(string line) { return Player.GamePlayer.Dump().Contains(line); }
 
-		// The city with its notice shown, as the README's steps find it.
-		void City()
-		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
-		}
+		// The city with its notice and feed closed.
+		void City() { ToNormalCity(); }
 
 		[Fact]
 		public void TheReportListShowsTheArenasReportsWhoseBattleAndReplayOpenFromARow()
@@ -92,7 +88,7 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
-		const string Alliance = "tap OkButton frames 1 tap PushAllianceButton frames 200";
+		const string Alliance = "tap PushAllianceButton frames 200";
 
 		[Fact]
 		public void TheAllianceTakesADonationOfTheTownsResourcesAndANewName()
@@ -173,7 +169,7 @@ namespace Game.Tests
 			Assert.Empty(Engine.Exceptions);
 		}
 
-		const string Profile = "tap OkButton frames 1 tap PushProfileButton frames 200";
+		const string Profile = "tap PushProfileButton frames 200";
 
 		[Fact]
 		public void TheProfilesCommentIsShownWhenTheProfileOpensAgain()
@@ -217,7 +213,7 @@ namespace Game.Tests
 		public void ABoardsThreadIsReadPostByPostAndTakesAReply()
 		{
 			City();
-			Play("tap OkButton frames 1 tap PushAllianceButton frames 100 tap TapBBS frames 200 tap \"Plans for this week/Tapped\" frames 200 tap 1/DetailButton frames 30");
+			Play("tap PushAllianceButton frames 100 tap TapBBS frames 200 tap \"Plans for this week/Tapped\" frames 200 tap 1/DetailButton frames 30");
 			Assert.True(Shows("SceneRoot/BBSResWindow(Clone)/m_WebText: Let's gather wood first."));
 			Play("back frames 30 tap TapWrite frames 100 tap TapWrite frames 20 type \"Sounds good\" frames 5 tap TapSubmit frames 200");
 			Assert.Equal("AllianceBBS_Content", Application.loadedLevelName);
@@ -232,7 +228,7 @@ namespace Game.Tests
 		public void ANewThreadWithoutABodyIsRefusedAndStaysToBeWritten()
 		{
 			City();
-			Play("tap OkButton frames 1 tap PushAllianceButton frames 100 tap TapBBS frames 200 tap TapNewBoard frames 100 text m_Title Plans tap TapSubmit frames 100");
+			Play("tap PushAllianceButton frames 100 tap TapBBS frames 200 tap TapNewBoard frames 100 text m_Title Plans tap TapSubmit frames 100");
 			Assert.Contains("AllianceBbsNewThread.do " + GameServer.Api.ErrAllianceBadText, m_server.Log);
 			Assert.Equal("AllianceBBS_New", Application.loadedLevelName);
 			Assert.Equal(ErrorDialog.EndStatus.DISPLAY, ErrorDialog.GetLastStatus());

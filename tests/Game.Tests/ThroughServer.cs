@@ -38,15 +38,25 @@ namespace Game.Tests
 			Player.GamePlayer.Run(list);
 		}
 
-		// From the city, once its notice is closed, a menu's button opens that scene.
+		// From the city, once its notice and its feed are closed, a menu's button opens that scene.
 		protected void OpenFromCity(string button, string scene)
 		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
-			Player.GamePlayer.Tap("OkButton");
-			Player.GamePlayer.Frames(1);
+			ToNormalCity();
 			Player.GamePlayer.Tap(button);
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == scene, 100));
+		}
+
+		// The city, its notice and its feed closed with OK: the town in its normal mode.
+		protected void ToNormalCity()
+		{
+			GoToCity();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<InfoWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<FeedWindowScript>() != null, 100));
+			Player.GamePlayer.Tap("OkButton");
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<City>().Mode == City.EXEC_MODE.EM_NORMAL, 100));
+			// The town takes no touch for half a second after its mode changed.
+			Player.GamePlayer.Frames(20);
 		}
 
 		protected void GoToCity()

@@ -124,9 +124,8 @@ namespace Game.Tests
 		// A status screen from the city, as StatusTop (not in the repo) would open it; its equipment listed.
 		void OpenStatus(string scene)
 		{
-			GoToCity();
-			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
-			Play("tap OkButton frames 1 scene " + scene);
+			ToNormalCity();
+			Play("scene " + scene);
 			Assert.True(Engine.RunUntil(() => Shows("Application/m_GoldText: 100"), 200));
 			// The screen fades in (its input locked meanwhile).
 			Player.GamePlayer.Frames(30);
