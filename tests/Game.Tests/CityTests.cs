@@ -227,5 +227,28 @@ namespace Game.Tests
 			Assert.Equal(field, TheCity.TownData.field_id);
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void ANewPlayersAreaSelectBuildsTheCastleInTheAreaChosen()
+		{
+			// The seed's settler stands at the area select (start step 3): its castle is not built yet.
+			TestSetup.Start("preboot");
+			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
+			PlayerPrefs.SetString(UserPreferences.KEY_KCID, "settler01");
+			PlayerPrefs.SetString(UserPreferences.KEY_PASSWORD, "settler-pass");
+			PlayerPrefs.SetInt(UserPreferences.KEY_WORLD_ID, 1);
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
+			Play("tap StartButton_cb");
+			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Contains("HomeSelectApplicationScript/m_ScrollList/Mover/CityBuildRow(Clone): Southern Realm"), 300));
+			Play("tap \"Southern Realm/\"");
+			// Built there, the next step is the job select (whose scene is not in the repo).
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "JobSelect", 200));
+			Assert.Contains("CastleBuildAreaSelect.do 0", m_server.Log);
+			var town = m_server.State.Accounts.Single(a => a.Kcid == "settler01").Parts["town"];
+			Func<string, int> field = name => (int)town.GetType().GetField(name).GetValue(town);
+			// At the area's place (-26, 18), each account's town six squares from the one before.
+			Assert.Equal(new[] { 2, -20, 18 }, new[] { field("Area"), field("X"), field("Y") });
+			Assert.Empty(Engine.Exceptions);
+		}
 	}
 }

@@ -62,7 +62,7 @@ namespace Game.Tests
 			Player.GamePlayer.Tap("StartButton_cb");
 			// Known now, but without a name yet.
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "UserNameEntry", 100));
-			Assert.Equal(2, ServerComWork.userID);
+			Assert.Equal(3, ServerComWork.userID);
 			Player.GamePlayer.Text("Name", "Newcomer");
 			Player.GamePlayer.Tap("Regist");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "OpeningStart", 100));
@@ -197,7 +197,7 @@ namespace Game.Tests
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Ranking", 100));
 			Assert.True(Engine.RunUntil(() => Player.GamePlayer.Dump().Any(l => l.EndsWith("m_RankingButtonName: Demo")), 200));
 			var names = Player.GamePlayer.Dump().Where(l => l.Contains("PersonalAll/m_ScrollList/Mover/") && l.Contains("m_RankingButtonName: ")).Select(l => l.Substring(l.LastIndexOf(' ') + 1));
-			Assert.Equal(new[] { "Dasha", "Demo", "Brenna", "Corvin" }, names);
+			Assert.Equal(new[] { "Dasha", "Demo", "Settler", "Brenna", "Corvin" }, names);
 			Assert.Contains("Ranking.do 0", m_server.Log);
 			Assert.Empty(Engine.Exceptions);
 		}
