@@ -542,9 +542,10 @@ namespace Player
 			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
 			// [14] unit edit, status
-			// Unit edit's sort key selector and its rows; the synthesis layouts (those that are not in the repo show nothing).
+			// Unit edit's sort key selector and its rows (each on its plate, which gives the row its height); the synthesis layouts (those
+			// that are not in the repo show nothing).
 			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorPrefab", new[] { "UnitEditSortKeySelectorScript" } },
-			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorListItemPrefab", new[] { "UIListItemContainer+UnitEditSortKeySelectorListItemScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorListItemPrefab", new[] { "UIListItemContainer+UnitEditSortKeySelectorListItemScript+SimpleSprite" } },
 			{ "UnitEditCardState", new[] { "SimpleSprite", "Text:SpriteText" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditCpButtonBig", new[] { "UnitEditCpButtonBig+CommonButton" } },
 			{ "UnitEditAwakeDialog", new[] { "BoxCollider2D", "Buttons link", "Message link:BoxCollider2D" } },

@@ -82,6 +82,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnotherSortKeyScrolledToInTheKeySelectorReordersTheCardFile()
+		{
+			// The card order is kept for the next screen: it is put back after the test.
+			var field = typeof(UnitEditApplicationScript).GetField("s_SortInfoArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			var saved = ((UnitEditCommonDefine.SortInfo[])field.GetValue(null)).Select(s => new UnitEditCommonDefine.SortInfo(s.Key, s.Order)).ToArray();
+			try
+			{
+				OpenUnitEdit();
+				Assert.Equal(new[] { "12", "10" }, CardsFile());
+				// The first key's list rests on its key (rarity, the second row): the fifth (attack) is brought there, larger first.
+				Play("tap TapSort frames 5 tap TapEditSort1 frames 5 drag 5/ 2/ frames 30 tap OkButton frames 5 tap OkButton frames 10");
+				// 101 (attack 12, head count 10) before 102 (attack 9).
+				Assert.Equal(new[] { "10", "12" }, CardsFile());
+				Assert.Empty(Engine.Exceptions);
+			}
+			finally { field.SetValue(null, saved); }
+		}
+
+		[Fact]
 		public void ACardDraggedFromTheCardFileIntoAUnitJoinsItAndDraggedBackOntoTheFileLeavesIt()
 		{
 			OpenUnitEdit();
