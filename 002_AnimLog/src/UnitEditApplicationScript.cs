@@ -26,6 +26,7 @@ public class UnitEditApplicationScript : MonoBehaviour
 	public GameObject m_SortSelectorPrefab;			// ソートの選択 (UnitEditSortSelectorScript)
 	public GameObject m_TownSelectorPrefab;			// フィールドの選択 (UnitEditTownSelectorScript)
 	public GameObject m_SkillLayoutSelectorPrefab;	// 合成の選択 (UnitEditSkillLayoutSelectorScript)
+	public GameObject m_StatusPointWindowPrefab;	// ステータスポイントの割り振り (UnitEditStatusPointWindowScript)
 	public Camera m_Camera2D;						// UIを映すカメラ
 	public UIScrollList m_CardsFileCommanderList;	// カード置き場 (将軍)
 	public UIScrollList m_CardsFileMonsterList;		// カード置き場 (モンスター)
@@ -421,6 +422,25 @@ public class UnitEditApplicationScript : MonoBehaviour
 		}
 		openWindow<UnitEditSkillLayoutSelectorScript>(s_Instance.m_SkillLayoutSelectorPrefab).OpenWindow(
 			_layout => CreateLayoutObjectDirect((UnitEditCommonDefine.UnitLayout)_layout, action, true), null, s_TutorialInfo);
+	}
+
+	/// <summary>
+	/// Opens the status point window of a monster (the level-up mark of its card): the points
+	/// shared out in it are sent (MonsterStatusUp.do) and its telop shown; the window gives them
+	/// all back itself (MonsterStatusReset.do).
+	/// </summary>
+	public static void OpenStatusPointWindow(UnitEditMonsterData monsterData)
+	{
+		if (s_Instance == null)
+		{
+			return;
+		}
+		SIM_Monster monster = monsterData.GetSimMonster();
+		openWindow<UnitEditStatusPointWindowScript>(s_Instance.m_StatusPointWindowPrefab).OpenWindow(monster,
+			(_attack, _defense, _intelli, _agility) => new UnitEditUpdater.MonsterStatusUp(null,
+				() => InformationBarGlobalScript.pushTelop(DataBase.GetSimTelop()), null,
+				monster.uniqData.u_id, _attack, _defense, _intelli, _agility),
+			null);
 	}
 
 	/// <summary>

@@ -15,6 +15,7 @@ namespace GameServer
 	{
 		public const int UnitEditErrBadUnit = 1201;			// fatal: no unit / slot of that index
 		public const int UnitEditErrNotFormed = 10201;		// the unit has no commander or no monster
+		public const int UnitEditErrNoPoints = 10202;		// no status points given, or more than the monster has left
 		const int UnitEditPositions = 6;					// positions in a unit (GameDef.DECK_POSITION_MAX)
 
 		// A unit: its commander and its monsters, each with the positions (bit mask of 0-5, front row
@@ -164,6 +165,22 @@ namespace GameServer
 			p.Attack = p.Defense = p.Intelli = p.Agility = 0;
 			return Ok().With("monsters", new List<object> { UnitEditMonsterJson(c, u, m) }).With("user_cp", 0)
 				.With("telop", UnitEditTelop("Status points reset"));
+		}
+
+		// Puts status points of a monster into its attack, defense, intelligence and agility; together
+		// they must be some, and no more than it has left.
+		[Route("MonsterStatusUp.do")]
+		static Dictionary<string, object> UnitEditMonsterStatusUp(Call c)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			var m = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			var p = UnitEditPointsOf(u, m.Uid);
+			int[] add = { c.Int("attack"), c.Int("defense"), c.Int("intelli"), c.Int("agility") };
+			if (add.Any(x => x < 0) || add.Sum() <= 0 || add.Sum() > p.Remain) return Error(UnitEditErrNoPoints, "not enough status points");
+			p.Remain -= add.Sum();
+			p.Attack += add[0]; p.Defense += add[1]; p.Intelli += add[2]; p.Agility += add[3];
+			return Ok().With("monsters", new List<object> { UnitEditMonsterJson(c, u, m) })
+				.With("telop", UnitEditTelop("Status points shared out"));
 		}
 
 		// What a unit request changes: the units, and every owned monster and commander with its

@@ -388,6 +388,15 @@ namespace Player
 			// A monster card's window: its scroll arrows (forward, back), a skill row's detail button.
 			{ "MonsterCardWindowScript.m_ArrowArray", "ArrowForward,ArrowBack" },
 			{ "MonsterCardWindowSkillScript.m_DetailButton", "DetailButton:UIButton>TapDetail" },
+			// A monster card's level-up mark (its monster has status points left), which opens the status point window; the window's buttons
+			// (share out, undo, give all back) and its rows' plus and minus.
+			{ "UnitEditApplicationScript.m_CardLevelUpResource", "@UnitEditCardLevelUp" },
+			{ "UnitEditApplicationScript.m_StatusPointWindowPrefab", "UnitEditStatusPointWindowScript" },
+			{ "UnitEditStatusPointWindowScript.m_StatusUpButton", "StatusUpButton:UIButton>TapButtonOk" },
+			{ "UnitEditStatusPointWindowScript.m_StatusResetButton", "StatusResetButton:UIButton>TapButtonReset" },
+			{ "UnitEditStatusPointWindowScript.m_AllResetButton", "AllResetButton:UIButton>TapStatusReset" },
+			{ "UnitEditStatusPointButtonScript.m_ButtonPlus", "PlusButton:UIButton>TapPlus" },
+			{ "UnitEditStatusPointButtonScript.m_ButtonMinus", "MinusButton:UIButton>TapMinus" },
 
 			// [15] action game
 			// The touch controls' attack buttons (places on the screen), the players' markers and chat balloons, one a player.
@@ -565,6 +574,10 @@ namespace Player
 			{ "UnitEditLayoutSkillLearn", new[] { "UnitEditLayoutBase" } },
 			{ "UnitEditLayoutMonsterAwake", new[] { "UnitEditLayoutBase" } },
 			{ "UnitEditLayoutCommanderAwake", new[] { "UnitEditLayoutViewCAScript+UnitEditScrollListArrowScript" } },
+			// A card's level-up mark (a button) and the status point window's rows (the siege's has no plus and minus).
+			{ "UnitEditCardLevelUp", new[] { "UIButton+UnitEditCardLevelUpScript>TapLevelUp" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditStatusPointButtonPrefab", new[] { "UnitEditStatusPointButtonScript" } },
+			{ "SIM/UnitEdit/Prefabs/UnitEditStatusPointButtonSiegePrefab", new[] { "UnitEditStatusPointButtonScript" } },
 			// A monster card's window: the card inside its list (the card's face, its level-up mark) and a skill's row.
 			{ "SIM/MonsterCardWindow/MonsterCardWindowInnerPrefab", new[] { "MonsterCardWindowInnerScript" } },
 			{ "SIM/MonsterCardWindow/MonsterCardFullSizeSSpritePrefab", new[] { "SimpleSprite+MonsterCardWindowCardSpriteScript+MonsterCardWindowCardParamScript" } },

@@ -101,6 +101,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheLevelUpMarkOpensTheStatusPointWindowWhosePointsAreSharedOutAndAllGivenBack()
+		{
+			OpenUnitEdit();
+			// The mark of a card whose monster has status points left (the seed's three); the agility row is the last with a plus.
+			const string mark = "tap \"Unit 0/Position 0/MonsterCard(Clone)/UnitEditCardLevelUp\" frames 10 ";
+			const string plus = "tap \"UnitEditStatusPointButtonPrefab(Clone)/PlusButton\" ";
+			Play(mark);
+			Assert.True(Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 3"));
+			// Nothing shared out yet: the window's OK takes no tap. A plus with no point left does nothing.
+			Play("tap StatusUpButton frames 5 " + plus + plus + plus + plus + "frames 2");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("UnitEditOkCancelWindow"));
+			Assert.True(Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 0"));
+			Play("tap \"UnitEditStatusPointButtonPrefab(Clone)/MinusButton\" tap StatusUpButton frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("MonsterStatusUp.do 0"), 200));
+			Play("frames 10 " + mark);
+			Assert.True(Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 1"));
+			Assert.True(Shows("UnitEditStatusPointButtonPrefab(Clone)/m_StatusValueText: 2"));
+			// Every point given back (the seed's reset costs no CP).
+			Play("tap AllResetButton frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 3"), 200));
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("m_StatusValueText: 2"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void ACardDraggedFromTheCardFileIntoAUnitJoinsItAndDraggedBackOntoTheFileLeavesIt()
 		{
 			OpenUnitEdit();
