@@ -548,11 +548,12 @@ public class UnitEditApplicationScript : MonoBehaviour
 	// ================================================================ 合成の編集 (DataBase)
 
 	/// <summary>
-	/// The base of the synthesis was taken back.
+	/// The base of the synthesis was taken back; the layout shows it.
 	/// </summary>
 	public static void UpdateDataBase_ResetBaseMonster()
 	{
 		DataBase.ResetBaseMonster();
+		RefreshLayout();
 	}
 
 	/// <summary>
@@ -563,17 +564,29 @@ public class UnitEditApplicationScript : MonoBehaviour
 		DataBase.SetMonsterPage(uniqId);
 	}
 
-	// The dropped card is put on the base as a material of that kind, or taken back from it.
-	public static void UpdateDataBase_AppendSkillUpList(UnitEditCommonDefine.UserData userData)				{ DataBase.AppendSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_AppendSkillUpPresentList(UnitEditCommonDefine.UserData userData)		{ DataBase.AppendSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp_Present, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_AppendSkillLearnList(UnitEditCommonDefine.UserData userData)			{ DataBase.AppendSynthesisList(UnitEditCommonDefine.NetworkType.SkillLearn, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_AppendMonsterAwakeList(UnitEditCommonDefine.UserData userData)			{ DataBase.AppendSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_AppendMonsterAwakePresentList(UnitEditCommonDefine.UserData userData)	{ DataBase.AppendSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake_Present, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_DeleteSkillUpList(UnitEditCommonDefine.UserData userData)				{ DataBase.DeleteSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_DeleteSkillUpPresentList(UnitEditCommonDefine.UserData userData)		{ DataBase.DeleteSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp_Present, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_DeleteSkillLearnList(UnitEditCommonDefine.UserData userData)			{ DataBase.DeleteSynthesisList(UnitEditCommonDefine.NetworkType.SkillLearn, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_DeleteMonsterAwakeList(UnitEditCommonDefine.UserData userData)			{ DataBase.DeleteSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake, userData.cardData.GetUniqId()); }
-	public static void UpdateDataBase_DeleteMonsterAwakePresentList(UnitEditCommonDefine.UserData userData)	{ DataBase.DeleteSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake_Present, userData.cardData.GetUniqId()); }
+	// The dropped card is put on the base as a material of that kind, or taken back from it; the layout shows it.
+	public static void UpdateDataBase_AppendSkillUpList(UnitEditCommonDefine.UserData userData)				{ appendSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp, userData); }
+	public static void UpdateDataBase_AppendSkillUpPresentList(UnitEditCommonDefine.UserData userData)		{ appendSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp_Present, userData); }
+	public static void UpdateDataBase_AppendSkillLearnList(UnitEditCommonDefine.UserData userData)			{ appendSynthesisList(UnitEditCommonDefine.NetworkType.SkillLearn, userData); }
+	public static void UpdateDataBase_AppendMonsterAwakeList(UnitEditCommonDefine.UserData userData)			{ appendSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake, userData); }
+	public static void UpdateDataBase_AppendMonsterAwakePresentList(UnitEditCommonDefine.UserData userData)	{ appendSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake_Present, userData); }
+	public static void UpdateDataBase_DeleteSkillUpList(UnitEditCommonDefine.UserData userData)				{ deleteSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp, userData); }
+	public static void UpdateDataBase_DeleteSkillUpPresentList(UnitEditCommonDefine.UserData userData)		{ deleteSynthesisList(UnitEditCommonDefine.NetworkType.SkillUp_Present, userData); }
+	public static void UpdateDataBase_DeleteSkillLearnList(UnitEditCommonDefine.UserData userData)			{ deleteSynthesisList(UnitEditCommonDefine.NetworkType.SkillLearn, userData); }
+	public static void UpdateDataBase_DeleteMonsterAwakeList(UnitEditCommonDefine.UserData userData)			{ deleteSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake, userData); }
+	public static void UpdateDataBase_DeleteMonsterAwakePresentList(UnitEditCommonDefine.UserData userData)	{ deleteSynthesisList(UnitEditCommonDefine.NetworkType.MonsterAwake_Present, userData); }
+
+	private static void appendSynthesisList(UnitEditCommonDefine.NetworkType networkType, UnitEditCommonDefine.UserData userData)
+	{
+		DataBase.AppendSynthesisList(networkType, userData.cardData.GetUniqId());
+		RefreshLayout();
+	}
+
+	private static void deleteSynthesisList(UnitEditCommonDefine.NetworkType networkType, UnitEditCommonDefine.UserData userData)
+	{
+		DataBase.DeleteSynthesisList(networkType, userData.cardData.GetUniqId());
+		RefreshLayout();
+	}
 
 	/// <summary>
 	/// Puts a tutorial arrow (a "TutorialArrow" child, see UpdateTutorial) on the card, on the

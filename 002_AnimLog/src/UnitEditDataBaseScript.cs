@@ -30,6 +30,8 @@ public class UnitEditDataBaseScript : MonoBehaviour
 	private int m_MonsterDeleteGetCrystal;
 	private int m_StatusResetUseCp;
 	private int m_MaxAwakeExp;
+	private int m_SynthesisCp;		// 合成の価格 (CP)
+	private int m_SynthesisDp;		// 合成の価格 (DP)
 
 	/// <summary>
 	/// Takes over the MonsterView.do reply; a null one leaves everything empty.
@@ -65,6 +67,9 @@ public class UnitEditDataBaseScript : MonoBehaviour
 	public int GetStatusResetUseCp()		{ return m_StatusResetUseCp; }
 	public int GetMaxAwakeExp()				{ return m_MaxAwakeExp; }
 	public SIM_Telop GetSimTelop()			{ return m_Telop; }
+	public int GetSynthesisCp()				{ return m_SynthesisCp; }
+	public int GetSynthesisDp()				{ return m_SynthesisDp; }
+	public UnitEditCommonDefine.UnitEditUniqId GetBaseMonsterUniqId()	{ return m_BaseMonsterUniqId; }
 
 	public List<SIM_MonsterUnit> GetSimMonsterUnit()
 	{
@@ -174,6 +179,14 @@ public class UnitEditDataBaseScript : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The monster of that id is no longer the player's (used up in a synthesis).
+	/// </summary>
+	public void DeleteMonster(UnitEditCommonDefine.UnitEditUniqId uniqId)
+	{
+		m_MonsterList.RemoveAll(_monster => UnitEditCommonDefine.UnitEditUniqId.Equals(uniqId, new UnitEditCommonDefine.UnitEditUniqId(_monster)));
+	}
+
+	/// <summary>
 	/// Takes over the units a reply sends (the whole list).
 	/// </summary>
 	public void updateUnitList(SIM_MonsterUnit[] units)
@@ -244,6 +257,8 @@ public class UnitEditDataBaseScript : MonoBehaviour
 		m_MonsterDeleteGetCrystal = ServerUtility.ToInt32(dict, "monster_delete_get_crystal", m_MonsterDeleteGetCrystal);
 		m_StatusResetUseCp = ServerUtility.ToInt32(dict, "status_reset_use_cp", m_StatusResetUseCp);
 		m_MaxAwakeExp = ServerUtility.ToInt32(dict, "max_awake_exp", m_MaxAwakeExp);
+		m_SynthesisCp = ServerUtility.ToInt32(dict, "synthesis_cp", m_SynthesisCp);
+		m_SynthesisDp = ServerUtility.ToInt32(dict, "synthesis_dp", m_SynthesisDp);
 
 		m_Telop = null;
 		if (dict.ContainsKey("telop"))

@@ -70,7 +70,8 @@ namespace GameServer
 			public HashSet<int> Bidders = new HashSet<int>();
 		}
 
-		sealed class ShopMonster { public long Uid; public int MId; public int Level = 1; public int AuctionId = -1; }
+		// Skills: the monster's own once a synthesis changed them (unit edit), else null for its kind's.
+		sealed class ShopMonster { public long Uid; public int MId; public int Level = 1; public int AuctionId = -1; public JsonArray Skills; }
 		sealed class ShopHistory { public int MId, PackId; public string PackName; public long Ms; }
 		sealed class ShopPresent { public int Id; public string Kind, Title, Desc; public int MId, Num, TicketType; }
 		sealed class ShopMail
@@ -213,6 +214,7 @@ namespace GameServer
 			var j = w.Catalog.TryGetValue(mId, out var cat) ? (JsonObject)cat.DeepClone() : new JsonObject { ["m_id"] = mId };
 			int hc = (int?)j["hc"] ?? 10;
 			j.Remove("hc"); j.Remove("rarity");
+			if (owned?.Skills != null) j["skills"] = owned.Skills.DeepClone();
 			if (owned != null)
 				j["uniqData"] = new JsonObject
 				{

@@ -16,6 +16,7 @@ namespace GameServer
 		public const int UnitEditErrBadUnit = 1201;			// fatal: no unit / slot of that index
 		public const int UnitEditErrNotFormed = 10201;		// the unit has no commander or no monster
 		public const int UnitEditErrNoPoints = 10202;		// no status points given, or more than the monster has left
+		public const int UnitEditErrSkill = 10203;			// the skill is at its highest level, learnt already, or no slot is free
 		const int UnitEditPositions = 6;					// positions in a unit (GameDef.DECK_POSITION_MAX)
 
 		// A unit: its commander and its monsters, each with the positions (bit mask of 0-5, front row
@@ -28,6 +29,7 @@ namespace GameServer
 			public List<UnitEditDeck> Decks = new List<UnitEditDeck>();
 			public Dictionary<long, UnitEditPoints> Points = new Dictionary<long, UnitEditPoints>();
 			public int StatusRemain, DeleteGetCrystal, StatusResetUseCp, MaxAwakeExp, AwakeAddExp, HeadcountMax;
+			public int SkillUpCp, SkillUpDp, SkillLearnCp, SkillLearnDp;
 		}
 
 		static UnitEditAccount UnitEditA(Call c)
@@ -41,6 +43,8 @@ namespace GameServer
 					StatusRemain = (int?)s["status_remain"] ?? 0, DeleteGetCrystal = (int?)s["monster_delete_get_crystal"] ?? 0,
 					StatusResetUseCp = (int?)s["status_reset_use_cp"] ?? 0, MaxAwakeExp = (int?)s["max_awake_exp"] ?? 0,
 					AwakeAddExp = (int?)s["awake_add_exp"] ?? 0, HeadcountMax = (int?)s["headcount_max"] ?? 0,
+					SkillUpCp = (int?)s["skill_up_cp"] ?? 0, SkillUpDp = (int?)s["skill_up_dp"] ?? 0,
+					SkillLearnCp = (int?)s["skill_learn_cp"] ?? 0, SkillLearnDp = (int?)s["skill_learn_dp"] ?? 0,
 				};
 				// unit_max units in the town; the seed's units first, their monsters on positions 0, 1, ...
 				var units = (s["units"] as JsonArray) ?? new JsonArray();
@@ -314,11 +318,20 @@ namespace GameServer
 			return j;
 		}
 
+		// The skill up's and the skill learning's materials come with their price (CP and DP) and the player's DP.
 		[Route("SkillUpList.do")]
-		static Dictionary<string, object> UnitEditSkillUpList(Call c) { return UnitEditMaterials(c); }
+		static Dictionary<string, object> UnitEditSkillUpList(Call c)
+		{
+			var u = UnitEditA(c);
+			return UnitEditMaterials(c).With("synthesis_cp", u.SkillUpCp).With("synthesis_dp", u.SkillUpDp).With("user_cp", 0).With("user_dp", ShopA(c).Dp);
+		}
 
 		[Route("SkillLearnList.do")]
-		static Dictionary<string, object> UnitEditSkillLearnList(Call c) { return UnitEditMaterials(c); }
+		static Dictionary<string, object> UnitEditSkillLearnList(Call c)
+		{
+			var u = UnitEditA(c);
+			return UnitEditMaterials(c).With("synthesis_cp", u.SkillLearnCp).With("synthesis_dp", u.SkillLearnDp).With("user_cp", 0).With("user_dp", ShopA(c).Dp);
+		}
 
 		[Route("MonsterAwakeList.do")]
 		static Dictionary<string, object> UnitEditMonsterAwakeList(Call c) { return UnitEditMaterials(c); }
@@ -328,6 +341,76 @@ namespace GameServer
 
 		[Route("MonsterAwakePresentList.do")]
 		static Dictionary<string, object> UnitEditMonsterAwakePresentList(Call c) { return UnitEditPresentMaterials(c); }
+
+		// The skills of an owned monster: its own once a synthesis changed them, else those of its kind.
+		static JsonArray UnitEditSkills(Call c, ShopMonster m)
+		{
+			return m.Skills ??= (ShopMonsterJson(ShopW(c), m.MId)["skills"]?.DeepClone() as JsonArray) ?? new JsonArray();
+		}
+
+		// A synthesis: the base and its materials (owned monsters other than the base, each once, waiting in no unit and
+		// not up for auction, as many as given, at least one), paid in DP (CP, always 0, pays for nothing). The materials
+		// are used up; the reply brings the base back.
+		static Dictionary<string, object> UnitEditSynthesis(Call c, IEnumerable<long> uids, int max, int cp, int dp, Func<ShopMonster, List<ShopMonster>, Dictionary<string, object>> combine)
+		{
+			var a = ShopA(c); var u = UnitEditA(c);
+			UnitEditPrune(u, a);
+			var b = a.Monsters.FirstOrDefault(x => x.Uid == c.Long("u_id")) ?? throw new ApiError(ShopErrNoMonster, "no such monster");
+			var adds = uids.Distinct().Select(x => a.Monsters.FirstOrDefault(m => m.Uid == x && m != b && m.AuctionId < 0 && !u.Decks.Any(d => d.Monsters.ContainsKey(x)))).ToList();
+			if (adds.Count == 0 || adds.Count > max || adds.Contains(null)) return Error(ShopErrNoMaterial, "no material");
+			if (c.Int("use_cp") != 0 && cp > 0) return Error(ShopErrNotEnoughCp, "not enough CP");
+			if (c.Int("use_cp") == 0 && a.Dp < dp) return Error(ShopErrNotEnoughDp, "not enough DP");
+			var reply = combine(b, adds);
+			if ((int)reply["res_code"] != 0) return reply;
+			if (c.Int("use_cp") == 0) a.Dp -= dp;
+			foreach (var m in adds) { a.Monsters.Remove(m); u.Points.Remove(m.Uid); }
+			return reply.With("monsters", new List<object> { UnitEditMonsterJson(c, u, b) }).With("user_cp", 0).With("user_dp", a.Dp);
+		}
+
+		// Raises the base's skill of the given slot: each material gives 100 experience, 200 (a great success) when it has
+		// that skill too; every 100 a level, up to the cap that the monster's awake experience (0 here) gives the slot (the
+		// first slot's "max", the others' "max_2" ...).
+		[Route("SkillUpExec.do")]
+		static Dictionary<string, object> UnitEditSkillUpExec(Call c)
+		{
+			var u = UnitEditA(c);
+			var uids = c.Str("add_u_ids").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(x => long.TryParse(x, out var v) ? v : 0);
+			return UnitEditSynthesis(c, uids, 5, u.SkillUpCp, u.SkillUpDp, (b, adds) =>
+			{
+				var skills = UnitEditSkills(c, b);
+				int idx = c.Int("skill_idx");
+				if (idx < 0 || idx >= skills.Count || ((int?)skills[idx]["id"] ?? 0) == 0) return Error(UnitEditErrSkill, "no such skill");
+				var skill = skills[idx];
+				int id = (int)skill["id"];
+				const int awakeExp = 0;
+				var level = ((UnitEditMaster(c)["levels"] as JsonArray) ?? new JsonArray()).LastOrDefault(x => ((int?)x["exp"] ?? 0) <= awakeExp);
+				int max = (int?)level?[idx == 0 ? "max" : "max_" + (idx + 1)] ?? 1;
+				if ((int)skill["lv"] >= max) return Error(UnitEditErrSkill, "the skill is at its highest level");
+				bool great = adds.Any(m => UnitEditSkills(c, m).Any(x => (int?)x["id"] == id));
+				int exp = adds.Count * (great ? 200 : 100);
+				int lv = (int)skill["lv"], next = (int)skill["exp_next"] - exp;
+				for (; next <= 0 && lv < max; lv++) next += 100;
+				skill["lv"] = lv;
+				skill["exp_next"] = lv < max ? next : 0;
+				return Ok().With("result", great ? 2 : 1).With("add_exp", exp).With("telop", UnitEditTelop("Skill raised"));
+			});
+		}
+
+		// The base learns the material's first skill in its first free slot (always, the success rate being 100).
+		[Route("SkillLearnExec.do")]
+		static Dictionary<string, object> UnitEditSkillLearnExec(Call c)
+		{
+			var u = UnitEditA(c);
+			return UnitEditSynthesis(c, new[] { c.Long("add_u_id") }, 1, u.SkillLearnCp, u.SkillLearnDp, (b, adds) =>
+			{
+				var skills = UnitEditSkills(c, b);
+				var learnt = UnitEditSkills(c, adds[0]).FirstOrDefault();
+				if (learnt == null || skills.Any(x => (int?)x["id"] == (int?)learnt["id"])) return Error(UnitEditErrSkill, "the skill is learnt already");
+				if (skills.Count >= 5) return Error(UnitEditErrSkill, "no free skill slot");
+				skills.Add(new JsonObject { ["id"] = (int)learnt["id"], ["lv"] = 1, ["rate"] = (int?)learnt["rate"] ?? 0, ["exp_total"] = 0, ["exp_next"] = 100 });
+				return Ok().With("result", 1).With("telop", UnitEditTelop("Skill learnt"));
+			});
+		}
 
 		// Enters a unit of the field in an arena (field_mode: the regulation, 10 rank, 0 public,
 		// 2 free), as ArenaUnitEntry.do does; the unit must be led by a commander and hold a monster.

@@ -116,6 +116,8 @@ namespace Player
 				// A sound's clip is not here either: it is a blank (silent) one named for its prefab.
 				foreach (var source in added.OfType<AudioSource>().Where(a => a.clip == null)) source.clip = AudioClip.Create(go.name, 0, 2, 44100, false);
 				foreach (var c in added) FillFields(c);
+				// Its objects stand where the prefab places them, as a scene's do.
+				foreach (var t in go.GetComponentsInChildren<Transform>(true)) Place(t);
 				return go;
 			}
 			finally { Engine.EndBuild(); }

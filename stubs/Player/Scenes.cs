@@ -354,6 +354,10 @@ namespace Player
 			{ "UnitEditLayoutViewCAScript.topDialogMessage", "DialogMessage:SimpleSpriteSystemFont" },
 			{ "UnitEditLayoutViewCAScript.objectSuccess", "Success:UnitEditCounterScript" },
 			{ "UnitEditLayoutViewCAScript.objectFailed", "Failed:UnitEditCounterScript" },
+			// The skill up and skill learn layouts: their material places (five, one) and the choice of the base's skill to raise.
+			{ "UnitEditLayoutViewSUScript.transAddCard", "AddCard0,AddCard1,AddCard2,AddCard3,AddCard4" },
+			{ "UnitEditLayoutViewSLScript.transAddCard", "AddCard0" },
+			{ "UnitEditLayoutViewSUScript.m_SkillSelectorPrefab", "UnitEditSkillSelectorScript" },
 			// The synthesis effect's card places: the card's front and back.
 			{ "CompositionEffectCardHolderScript.m_FrontCardArray", "FrontCard" },
 			{ "CompositionEffectCardHolderScript.m_BackCardArray", "BackCard" },
@@ -568,10 +572,16 @@ namespace Player
 			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka_commander/compose_kyouka_ripple", new[] { "Animation+Player.EffectAnimation" } },
 			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card_commander", new[] { "CardCommanderInitializeScript+CardSpriteSizeScript" } },
 			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card_stigma", new[] { "PackedSprite" } },
+			// The skill up and skill learn effects: their cards (every prefab of the folder holds a card), the animation that plays; a monster's card.
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka/*", new[] { "CompositionEffectCardHolderScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_kyouka/compose_kyouka_ripple", new[] { "Animation+Player.EffectAnimation" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_fuyo/*", new[] { "CompositionEffectCardHolderScript" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_compose_fuyo/compose_fuyo_ripple", new[] { "Animation+Player.EffectAnimation" } },
+			{ "CompositionEffect/Prefabs/ef_prefab_monster_card/front_card", new[] { "CardMonsterInitializeScript+CardSpriteSizeScript" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditScrollListShortPrefab", new[] { "UIScrollList" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditCardSynthesisEffectPrefab", new[] { "UnitEditCardSynthesisEffectScript" } },
 			{ "UnitEditLayoutSkillUp", new[] { "UnitEditLayoutViewSUScript" } },
-			{ "UnitEditLayoutSkillLearn", new[] { "UnitEditLayoutBase" } },
+			{ "UnitEditLayoutSkillLearn", new[] { "UnitEditLayoutViewSLScript" } },
 			{ "UnitEditLayoutMonsterAwake", new[] { "UnitEditLayoutBase" } },
 			{ "UnitEditLayoutCommanderAwake", new[] { "UnitEditLayoutViewCAScript+UnitEditScrollListArrowScript" } },
 			// A card's level-up mark (a button) and the status point window's rows (the siege's has no plus and minus).
@@ -598,7 +608,7 @@ namespace Player
 		};
 
 		/// <summary>
-		/// Object name → where the scene places it, where the code reads it from the object: "x,y,z" (its local position),
+		/// Object name → where the scene (or the prefab) places it, where the code reads it from the object: "x,y,z" (its local position),
 		/// then "/rx,ry,rz" (its rotation in degrees) and "/TAG" (its tag). An object not listed stands at its parent's origin.
 		/// </summary>
 		public static readonly Dictionary<string, string> Placed = new Dictionary<string, string>
@@ -607,6 +617,10 @@ namespace Player
 			{ "TownCamera", "31,17.32,30/90,0,0/MainCamera" },
 			// The world map: straight above the map's centre field (the code moves it there), a field 64 pixels wide.
 			{ "MapCamera", "0,8.66,0/90,0,0/MainCamera" },
+			// Unit edit's synthesis layouts: the list on the left, the base's place (the drop target) and the materials' places on the right.
+			{ "transListMonster", "-280,0,0" },
+			{ "spriteDropTarget", "200,80,0" },
+			{ "AddCard0", "0,-160,0" }, { "AddCard1", "100,-160,0" }, { "AddCard2", "200,-160,0" }, { "AddCard3", "300,-160,0" }, { "AddCard4", "400,-160,0" },
 			// The action game's stage camera, the main one.
 			{ "ActMainCamera", "0,0,0/0,0,0/MainCamera" },
 		};

@@ -165,6 +165,52 @@ namespace Game.Tests
 			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: not enough DP"));
 			Assert.Empty(Engine.Exceptions);
 		}
+		// A synthesis layout, with its base: 102 (Stone Golem, Guard), the list's last card; 101 (Goblin, Strike), taken out of
+		// its unit, can be a material.
+		void OpenSynthesis(string layout)
+		{
+			OpenUnitEdit();
+			Play("drag 1/MonsterCard(Clone) m_CardsFileMonsterList");
+			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("MonsterUnitClear.do 0"), 200));
+			Play("frames 30 tap TapComposition frames 5 tap " + layout + " frames 10 drag 1/MonsterCard(Clone) spriteDropTarget");
+			Assert.True(Engine.RunUntil(() => Shows("spriteDropTarget/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 1"), 200));
+			Player.GamePlayer.Frames(10);
+		}
+
+		[Fact]
+		public void ASkillOfTheBaseIsRaisedWithTheMaterialPutBesideItThroughTheEffect()
+		{
+			OpenSynthesis("TapButtonLayoutSU");
+			// Without a material the DP button asks nothing.
+			Play("tap TapButtonDp frames 5");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_SkillSelectorPrefab"));
+			Play("drag 1/MonsterCard(Clone) spriteDropTarget frames 30");
+			Assert.True(Shows("AddCard0/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 1"));
+			// The base's first skill, for DP: 100 experience, a level.
+			Play("tap TapButtonDp frames 5 tap TapButtonSkill1Name frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("compose"), 200));
+			Assert.True(Engine.RunUntil(() => Shows("spriteDropTarget/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 2"), 400));
+			Assert.True(Shows("UnitEditOkWindow/GenericWindow(Clone)/OkButton: "));
+			// The material is used up: on its place no more, nor in the list.
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_StatusSpriteText") && (l.Contains("AddCard0/") || l.Contains("transListMonster/")));
+			Assert.Contains("SkillUpExec.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheBaseLearnsTheMaterialsSkillForDpButNotForCp()
+		{
+			OpenSynthesis("TapButtonLayoutSL");
+			Play("drag 1/MonsterCard(Clone) spriteDropTarget frames 30 tap TapButtonCp frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => Shows("ErrorDialog/ErrorDialogWindow/Message: not enough CP"), 200));
+			Play("tap OkButton frames 5 tap TapButtonDp frames 5 tap OkButton");
+			// Guard and Strike, each at level 1.
+			Assert.True(Engine.RunUntil(() => Shows("spriteDropTarget/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 1 1"), 400));
+			Assert.True(Shows("UnitEditOkWindow/GenericWindow(Clone)/OkButton: "));
+			Assert.Contains("SkillLearnExec.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// A status screen from the city, as StatusTop (not in the repo) would open it; its equipment listed.
 		void OpenStatus(string scene)
 		{

@@ -6,7 +6,7 @@ namespace UnitEditUpdater
 	/// <summary>
 	/// SkillLearnList.do with the base card's unique id. On success the screen's data sets the base
 	/// of the synthesis and takes over the reply (the materials), then okAction gets the user data
-	/// back; on a refusal cancelAction does.
+	/// back and the shown layout is built again; on a refusal cancelAction does.
 	/// </summary>
 	public class SkillLearnList : Base
 	{
@@ -25,6 +25,7 @@ namespace UnitEditUpdater
 				if (okAction != null) {
 					okAction(m_UserData);
 				}
+				UnitEditApplicationScript.RefreshLayout();
 			};
 			FailureAction += (Dictionary<string, object> dict) => {
 				if (cancelAction != null) {

@@ -6,7 +6,8 @@ namespace UnitEditUpdater
 	/// <summary>
 	/// SkillUpPresentList.do with the base card's unique id and the page of the presents. On
 	/// success the screen's data sets the base of the synthesis and takes over the reply (the
-	/// materials), then okAction gets the user data back; on a refusal cancelAction does.
+	/// materials), then okAction gets the user data back and the shown layout is built
+	/// again; on a refusal cancelAction does.
 	/// </summary>
 	public class SkillUpPresentList : Base
 	{
@@ -27,6 +28,7 @@ namespace UnitEditUpdater
 				if (okAction != null) {
 					okAction(m_UserData);
 				}
+				UnitEditApplicationScript.RefreshLayout();
 			};
 			FailureAction += (Dictionary<string, object> dict) => {
 				if (cancelAction != null) {
