@@ -555,8 +555,8 @@ namespace Player
 			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
 			// [14] unit edit, status
-			// Unit edit's sort key selector and its rows (each on its plate, which gives the row its height); the synthesis layouts (those
-			// that are not in the repo show nothing).
+			// Unit edit's sort key selector and its rows (each on its plate, which gives the row its height); the synthesis layouts (the
+			// monster awakening's is not in the repo and shows nothing).
 			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorPrefab", new[] { "UnitEditSortKeySelectorScript" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorListItemPrefab", new[] { "UIListItemContainer+UnitEditSortKeySelectorListItemScript+SimpleSprite" } },
 			{ "UnitEditCardState", new[] { "SimpleSprite", "Text:SpriteText" } },
