@@ -82,6 +82,50 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnotherSortKeyScrolledToInTheKeySelectorReordersTheCardFile()
+		{
+			// The card order is kept for the next screen: it is put back after the test.
+			var field = typeof(UnitEditApplicationScript).GetField("s_SortInfoArray", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			var saved = ((UnitEditCommonDefine.SortInfo[])field.GetValue(null)).Select(s => new UnitEditCommonDefine.SortInfo(s.Key, s.Order)).ToArray();
+			try
+			{
+				OpenUnitEdit();
+				Assert.Equal(new[] { "12", "10" }, CardsFile());
+				// The first key's list rests on its key (rarity, the second row): the fifth (attack) is brought there, larger first.
+				Play("tap TapSort frames 5 tap TapEditSort1 frames 5 drag 5/ 2/ frames 30 tap OkButton frames 5 tap OkButton frames 10");
+				// 101 (attack 12, head count 10) before 102 (attack 9).
+				Assert.Equal(new[] { "10", "12" }, CardsFile());
+				Assert.Empty(Engine.Exceptions);
+			}
+			finally { field.SetValue(null, saved); }
+		}
+
+		[Fact]
+		public void TheLevelUpMarkOpensTheStatusPointWindowWhosePointsAreSharedOutAndAllGivenBack()
+		{
+			OpenUnitEdit();
+			// The mark of a card whose monster has status points left (the seed's three); the agility row is the last with a plus.
+			const string mark = "tap \"Unit 0/Position 0/MonsterCard(Clone)/UnitEditCardLevelUp\" frames 10 ";
+			const string plus = "tap \"UnitEditStatusPointButtonPrefab(Clone)/PlusButton\" ";
+			Play(mark);
+			Assert.True(Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 3"));
+			// Nothing shared out yet: the window's OK takes no tap. A plus with no point left does nothing.
+			Play("tap StatusUpButton frames 5 " + plus + plus + plus + plus + "frames 2");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("UnitEditOkCancelWindow"));
+			Assert.True(Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 0"));
+			Play("tap \"UnitEditStatusPointButtonPrefab(Clone)/MinusButton\" tap StatusUpButton frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("MonsterStatusUp.do 0"), 200));
+			Play("frames 10 " + mark);
+			Assert.True(Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 1"));
+			Assert.True(Shows("UnitEditStatusPointButtonPrefab(Clone)/m_StatusValueText: 2"));
+			// Every point given back (the seed's reset costs no CP).
+			Play("tap AllResetButton frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => Shows("m_StatusPointWindowPrefab(Clone)/m_StatusPointText: 3"), 200));
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.EndsWith("m_StatusValueText: 2"));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void ACardDraggedFromTheCardFileIntoAUnitJoinsItAndDraggedBackOntoTheFileLeavesIt()
 		{
 			OpenUnitEdit();
@@ -121,6 +165,52 @@ namespace Game.Tests
 			Assert.True(Shows("ErrorDialog/ErrorDialogWindow/Message: not enough DP"));
 			Assert.Empty(Engine.Exceptions);
 		}
+		// A synthesis layout, with its base: 102 (Stone Golem, Guard), the list's last card; 101 (Goblin, Strike), taken out of
+		// its unit, can be a material.
+		void OpenSynthesis(string layout)
+		{
+			OpenUnitEdit();
+			Play("drag 1/MonsterCard(Clone) m_CardsFileMonsterList");
+			Assert.True(Engine.RunUntil(() => m_server.Log.Contains("MonsterUnitClear.do 0"), 200));
+			Play("frames 30 tap TapComposition frames 5 tap " + layout + " frames 10 drag 1/MonsterCard(Clone) spriteDropTarget");
+			Assert.True(Engine.RunUntil(() => Shows("spriteDropTarget/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 1"), 200));
+			Player.GamePlayer.Frames(10);
+		}
+
+		[Fact]
+		public void ASkillOfTheBaseIsRaisedWithTheMaterialPutBesideItThroughTheEffect()
+		{
+			OpenSynthesis("TapButtonLayoutSU");
+			// Without a material the DP button asks nothing.
+			Play("tap TapButtonDp frames 5");
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_SkillSelectorPrefab"));
+			Play("drag 1/MonsterCard(Clone) spriteDropTarget frames 30");
+			Assert.True(Shows("AddCard0/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 1"));
+			// The base's first skill, for DP: 100 experience, a level.
+			Play("tap TapButtonDp frames 5 tap TapButtonSkill1Name frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("compose"), 200));
+			Assert.True(Engine.RunUntil(() => Shows("spriteDropTarget/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 2"), 400));
+			Assert.True(Shows("UnitEditOkWindow/GenericWindow(Clone)/OkButton: "));
+			// The material is used up: on its place no more, nor in the list.
+			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("m_StatusSpriteText") && (l.Contains("AddCard0/") || l.Contains("transListMonster/")));
+			Assert.Contains("SkillUpExec.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void TheBaseLearnsTheMaterialsSkillForDpButNotForCp()
+		{
+			OpenSynthesis("TapButtonLayoutSL");
+			Play("drag 1/MonsterCard(Clone) spriteDropTarget frames 30 tap TapButtonCp frames 5 tap OkButton");
+			Assert.True(Engine.RunUntil(() => Shows("ErrorDialog/ErrorDialogWindow/Message: not enough CP"), 200));
+			Play("tap OkButton frames 5 tap TapButtonDp frames 5 tap OkButton");
+			// Guard and Strike, each at level 1.
+			Assert.True(Engine.RunUntil(() => Shows("spriteDropTarget/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 1 1"), 400));
+			Assert.True(Shows("UnitEditOkWindow/GenericWindow(Clone)/OkButton: "));
+			Assert.Contains("SkillLearnExec.do 0", m_server.Log);
+			Assert.Empty(Engine.Exceptions);
+		}
+
 		// A status screen from the city, as StatusTop (not in the repo) would open it; its equipment listed.
 		void OpenStatus(string scene)
 		{
