@@ -286,7 +286,6 @@ namespace Player
 
 		// Shown: active, and not a template that the code copies its rows from.
 		static bool Shown(GameObject go) { return go.activeInHierarchy && !Engine.IsTemplate(go); }
-		static bool IsUnder(Transform t, Transform scope) { for (; t != null; t = t.parent) if (t == scope) return true; return false; }
 		// A window, dialog or selector (a window's frame, NinePartsWindow, is a part of one, not one).
 		static bool IsWindow(Component c) { var n = c.GetType().Name; return !(c is NinePartsWindow) && (n.Contains("Window") || n.Contains("Dialog") || n.Contains("Selector")); }
 
