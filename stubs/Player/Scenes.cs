@@ -633,7 +633,8 @@ namespace Player
 		/// <summary>
 		/// Scene name → its root objects, one GameObject each: "A+B" puts the components A and B on one object
 		/// (the first names it, or "Name:A+B"), as scripts that GetComponent their neighbours need; "A>Name:C,Name:D" puts
-		/// children under it, as scripts that look for their parts below them need.
+		/// children under it, as scripts that look for their parts below them need. An app screen's root carries the
+		/// footer menu (UICommon) beside it, as its code reaches it.
 		/// </summary>
 		public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
 		{
@@ -652,34 +653,34 @@ namespace Player
 			{ "NotificationSetup", new[] { "NotificationSetup" } },
 			{ "City", new[] { "City+CityArea+CityFacility+CityMoveChip" } },
 			{ "UICommon", new[] { "SimUI" } },
-			{ "Shop", new[] { "ShopApplicationScript", "ShopPackAppScript" } },
-			{ "ShopCollection", new[] { "ShopCollectionApplicationScript" } },
-			{ "ArenaTop", new[] { "ArenaTopApplicationScript" } },
+			{ "Shop", new[] { "ShopApplicationScript+UICommon", "ShopPackAppScript" } },
+			{ "ShopCollection", new[] { "ShopCollectionApplicationScript+UICommon" } },
+			{ "ArenaTop", new[] { "ArenaTopApplicationScript+UICommon" } },
 			{ "ArenaPointShop", new[] { "ArenaPointShopApplication" } },
-			{ "DuelList", new[] { "DuelListApplicationScript" } },
+			{ "DuelList", new[] { "DuelListApplicationScript+UICommon" } },
 			// The rankings: one view a kind, under the manager.
-			{ "Ranking", new[] { "RankingViewManager>Alliance:RankingViewAlliance,PersonalAll:RankingViewPersonalAll,PersonalAttack:RankingViewPersonalAttack,"
+			{ "Ranking", new[] { "RankingViewManager+UICommon>Alliance:RankingViewAlliance,PersonalAll:RankingViewPersonalAll,PersonalAttack:RankingViewPersonalAttack,"
 				+ "PersonalDefense:RankingViewPersonalDefense,Nation:RankingViewNation,Arena:RankingViewArena,ArenaLastWeek:RankingViewArenaLastWeek,"
 				+ "Raid:RankingViewRaid,RaidLastWeek:RankingViewRaidLastWeek,Rank:RankingViewRank,RankTotal:RankingViewRankTotal,RankLast:RankingViewRankLast" } },
-			{ "RuinList", new[] { "RuinApplicationScript" } },
-			{ "ReportBattle", new[] { "ReportBattleApplicationScript" } },
-			{ "AnimationLog", new[] { "AnimLogApplicationScript" } },
+			{ "RuinList", new[] { "RuinApplicationScript+UICommon" } },
+			{ "ReportBattle", new[] { "ReportBattleApplicationScript+UICommon" } },
+			{ "AnimationLog", new[] { "AnimLogApplicationScript+UICommon" } },
 			{ "AllianceBoot", new[] { "AllianceBootScript" } },
 			{ "AllianceReboot", new[] { "AllianceRebootScript" } },
-			{ "AllianceTOP", new[] { "AllianceTopAppScript" } },
-			{ "AllianceTOPOthers", new[] { "AllianceTopOthersAppScript" } },
-			{ "AllianceManage", new[] { "AllianceManageAppScript" } },
-			{ "AllianceRequest", new[] { "AllianceRequestAppScript" } },
-			{ "AllianceBBS_TOP", new[] { "AllianceBBS_TopAppScript" } },
-			{ "AllianceBBS_Content", new[] { "AllianceBBS_ContentAppScript" } },
-			{ "AllianceBBS_New", new[] { "AllianceBBS_NewAppScript" } },
-			{ "AllianceBBS_Writing", new[] { "AllianceBBS_WritingAppScript" } },
-			{ "AllianceBBS_Select", new[] { "AllianceBBS_SelectAppScript" } },
-			{ "AllianceBBS_Recruiting", new[] { "AllianceBBS_RecruitingAppScript" } },
-			{ "ProfileTop", new[] { "ProfileTopApplicationScript" } },
-			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript" } },
-			{ "Mail", new[] { "MailBoxScript" } },
-			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript", "UnitEditAwakeMenuScript" } },
+			{ "AllianceTOP", new[] { "AllianceTopAppScript+UICommon" } },
+			{ "AllianceTOPOthers", new[] { "AllianceTopOthersAppScript+UICommon" } },
+			{ "AllianceManage", new[] { "AllianceManageAppScript+UICommon" } },
+			{ "AllianceRequest", new[] { "AllianceRequestAppScript+UICommon" } },
+			{ "AllianceBBS_TOP", new[] { "AllianceBBS_TopAppScript+UICommon" } },
+			{ "AllianceBBS_Content", new[] { "AllianceBBS_ContentAppScript+UICommon" } },
+			{ "AllianceBBS_New", new[] { "AllianceBBS_NewAppScript+UICommon" } },
+			{ "AllianceBBS_Writing", new[] { "AllianceBBS_WritingAppScript+UICommon" } },
+			{ "AllianceBBS_Select", new[] { "AllianceBBS_SelectAppScript+UICommon" } },
+			{ "AllianceBBS_Recruiting", new[] { "AllianceBBS_RecruitingAppScript+UICommon" } },
+			{ "ProfileTop", new[] { "ProfileTopApplicationScript+UICommon" } },
+			{ "ProfileHistory", new[] { "ProfileHistoryApplicationScript+UICommon" } },
+			{ "Mail", new[] { "MailBoxScript+UICommon" } },
+			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript+UICommon", "UnitEditAwakeMenuScript" } },
 
 			// [9] city, world map, area select, trade
 			{ "CityBuild", new[] { "CityBuild" } },
@@ -701,8 +702,8 @@ namespace Player
 			{ "AnimLogViewer", new[] { "AnimLogViewerApplicationScript" } },
 
 			// [13] mail, presents, auction, ruins
-			{ "Present", new[] { "PresentApplicationScript" } },
-			{ "AuctionTop", new[] { "AuctionApplicationScript" } },
+			{ "Present", new[] { "PresentApplicationScript+UICommon" } },
+			{ "AuctionTop", new[] { "AuctionApplicationScript+UICommon" } },
 
 			// [14] unit edit, status
 			// The status screens (StatusTop, which opens them, is not in the repo): the item sell screen with the item storage, and the

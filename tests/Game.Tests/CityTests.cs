@@ -42,6 +42,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AScreensFooterMenuOpensAnotherScreenAndItsCityButtonGoesBackToTheCity()
+		{
+			OpenFromCity("PushMailButton", "Mail");
+			Player.GamePlayer.Tap("PushOtherButton");
+			Player.GamePlayer.Frames(10);
+			Player.GamePlayer.Tap("Present");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Present", 200));
+			Player.GamePlayer.Frames(100);
+			Player.GamePlayer.Tap("PushCityButton");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 200));
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void ATouchedFacilityOpensItsWindowWhereItLevelsUpOrTheServerRefusesWhatTheTownCannotPay()
 		{
 			ToNormalCity();
