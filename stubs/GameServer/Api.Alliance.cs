@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the alliance routes (Alliance*.do), the three boards (alliance board
 // AllianceBbs*.do, recruitment board JoinBbs*.do / BbsJoin*.do, world board WorldBbs*.do) and the war log
 // (WarSummaryList.do). Each answer is computed from the posted form and the "alliance" part of the state,
-// which is made from the seed's "alliance" section.
+// which is made from the seed's "alliance" section. Times are kept in seconds and sent in milliseconds, as the client
+// reads the boards' and the war log's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -902,7 +903,7 @@ namespace GameServer
 			var logs = a.WarLog.OrderByDescending(l => l.Tm).ThenByDescending(l => l.Id).ToList();
 			int pageMax = AlPageMax(logs.Count, w.PageSize), page = AlPage(c.Int("page"), pageMax);
 			return Ok().With("page_current", page).With("page_max", pageMax).With("messages", logs.Skip((page - 1) * w.PageSize).Take(w.PageSize)
-				.Select(l => (object)new Dictionary<string, object> { { "msg_id", l.Id }, { "timestamp", l.Tm }, { "msg", l.Msg } }).ToList());
+				.Select(l => (object)new Dictionary<string, object> { { "msg_id", l.Id }, { "timestamp", l.Tm * 1000 }, { "msg", l.Msg } }).ToList());
 		}
 
 		// ============================================================ boards (shared)
@@ -961,8 +962,8 @@ namespace GameServer
 			{
 				var d = new Dictionary<string, object>
 				{
-					{ "thread_id", t.Id }, { "subject", t.Subject }, { "response_count", t.Messages.Count - 1 }, { "update_tm", t.Last.Tm },
-					{ "update_user_name", t.Last.UserName }, { "create_tm", t.CreateTm }, { "create_user_name", t.CreatorName },
+					{ "thread_id", t.Id }, { "subject", t.Subject }, { "response_count", t.Messages.Count - 1 }, { "update_tm", t.Last.Tm * 1000 },
+					{ "update_user_name", t.Last.UserName }, { "create_tm", t.CreateTm * 1000 }, { "create_user_name", t.CreatorName },
 					{ "del_enable_flg", BbsMayDeleteThread(c, kind, t) ? 1 : 0 },
 				};
 				if (kind == BoardKind.Join)
@@ -985,7 +986,7 @@ namespace GameServer
 				// The alliance board reads msg_idt, the other two msg_id: both are sent.
 				var d = new Dictionary<string, object>
 				{
-					{ "msg_id", m.Id }, { "msg_idt", m.Id }, { "seq", m.Seq }, { "body", m.Body }, { "create_tm", m.Tm },
+					{ "msg_id", m.Id }, { "msg_idt", m.Id }, { "seq", m.Seq }, { "body", m.Body }, { "create_tm", m.Tm * 1000 },
 					{ "create_user_id", m.UserId }, { "create_user_name", m.UserName }, { "del_enable_flg", BbsMayDeleteMessage(c, kind, t, m) ? 1 : 0 },
 				};
 				if (kind == BoardKind.Alliance && m.ReportId > 0) d["report_id"] = m.ReportId;
@@ -1157,7 +1158,7 @@ namespace GameServer
 			var t = BbsFindThread(c, BoardKind.Join, c.Int("thread_id"));
 			var owner = w.Find(t.OwnerAlliance);
 			var rows = (owner?.BbsShared ?? new List<AlRequest>()).Where(r => w.Find(r.FromAlliance) != null).Select(r => (object)new Dictionary<string, object>
-				{ { "alliance_name", w.Find(r.FromAlliance).Name }, { "create_tm", r.Tm } }).ToList();
+				{ { "alliance_name", w.Find(r.FromAlliance).Name }, { "create_tm", r.Tm * 1000 } }).ToList();
 			return Ok().With("join_lists", rows);
 		}
 

@@ -2,9 +2,11 @@
 // and answer plainly: an empty string, a stand-in object for an object, default values otherwise; the device's
 // getUUID answers a new random UUID, which the game keeps). A system-font texture's canvas keeps the strings drawn on
 // it, and what it shows once copied to the texture (ShownText). The activity's applicationDialogue shows the device's own
-// dialog (DeviceDialog), which answers the game when a button of it is pressed.
+// dialog (DeviceDialog), which answers the game when a button of it is pressed. A static call goes to a plug-in's stand-in
+// where one has that method: the class of the Java class's simple name in the namespace AndroidPlugins.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -30,11 +32,27 @@ namespace UnityEngine
 		}
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Plain<ReturnType>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Plain<ReturnType>(methodName); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+		{
+			var plugin = PluginMethod(methodName);
+			return plugin != null ? (ReturnType)plugin.Invoke(null, args) : Plain<ReturnType>(methodName);
+		}
 		public FieldType Get<FieldType>(string fieldName) { return Plain<FieldType>(fieldName); }
 		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public FieldType GetStatic<FieldType>(string fieldName) { return Plain<FieldType>(fieldName); }
 		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
+
+		// The stand-in's static method of that name, in whichever assembly holds AndroidPlugins.SIMPLENAME; else null.
+		MethodInfo PluginMethod(string methodName)
+		{
+			string name = "AndroidPlugins." + m_className.Substring(m_className.LastIndexOf('.') + 1);
+			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				var type = assembly.GetType(name);
+				if (type != null) return type.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static);
+			}
+			return null;
+		}
 
 		static T Plain<T>(string name)
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,9 @@ namespace Game.Tests
 			Assert.Equal("Report", Application.loadedLevelName);
 			Assert.Contains("ArenaReportList.do 0", m_server.Log);
 			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("m_PrefabBody(Clone)/m_OtherName: Corvin"));
+			// The row's date: today's in Tokyo, as the device writes it for the locale (en_US, MEDIUM).
+			string today = DateTimeOffset.UtcNow.ToOffset(TimeSpan.FromHours(9)).ToString("MMM d, yyyy ", CultureInfo.GetCultureInfo("en-US"));
+			Assert.Contains(Player.GamePlayer.Dump(), l => l.Contains("m_PrefabBody(Clone)/m_TimeStamp: " + today));
 			Assert.True(Shows("ReportApplicationScript/m_PageNumber: 1/1"));
 
 			Play("tap 1/TapReport frames 200");
