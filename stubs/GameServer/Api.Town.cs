@@ -982,7 +982,7 @@ namespace GameServer
 
 		//================================================ feeds
 
-		// "send" (shared) and "del" (dismissed) feed ids leave the town's feed list. The form keeps the last value of a repeated field.
+		// "send" (shared) and "del" (dismissed) feed ids leave the town's feed list. A repeated field comes joined with commas.
 		[Route("SendFeed.do")]
 		static Dictionary<string, object> SendFeed(Call c)
 		{

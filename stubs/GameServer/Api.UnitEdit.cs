@@ -367,9 +367,9 @@ namespace GameServer
 			return reply.With("monsters", new List<object> { UnitEditMonsterJson(c, u, b) }).With("user_cp", 0).With("user_dp", a.Dp);
 		}
 
-		// Raises the base's skill of the given slot: each material gives 100 experience, 200 (a great success) when it has
-		// that skill too; every 100 a level, up to the cap that the monster's awake experience (0 here) gives the slot (the
-		// first slot's "max", the others' "max_2" ...).
+		// Raises the base's skill of the given slot: each material gives 100 experience, 200 when any of them has that skill
+		// too (a great success, one for the synthesis); every 100 a level, up to the cap that the monster's awake experience
+		// (0 here) gives the slot (the first slot's "max", the others' "max_2" ...).
 		[Route("SkillUpExec.do")]
 		static Dictionary<string, object> UnitEditSkillUpExec(Call c)
 		{
