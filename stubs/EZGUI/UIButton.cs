@@ -21,8 +21,6 @@ public class UIButton : AutoSpriteControlBase
 	protected bool m_isDraggable;
 	protected EZDragDropDelegate m_dragDropDelegate;
 	protected bool m_dragging;
-	// Dropped, and not yet seen whether something handled the drop.
-	protected bool m_dropPending;
 
 	public UIButton()
 	{
@@ -77,20 +75,11 @@ public class UIButton : AutoSpriteControlBase
 
 	/// <summary>
 	/// A draggable button starts a drag at the first move of the finger (Begin) and follows it (Update);
-	/// letting it go drops it (Dropped). At the next event it takes, a drop that nothing marked handled is
-	/// cancelled and the button is back (Cancelled, CancelDone); a button that takes no input then stays.
+	/// letting it go drops it (Dropped), and a drop that nothing marked handled then is cancelled at once
+	/// and the button is back (Cancelled, CancelDone).
 	/// </summary>
 	protected override bool OnDragInput(ref POINTER_INFO ptr)
 	{
-		if (m_dropPending)
-		{
-			m_dropPending = false;
-			if (!m_dropHandled)
-			{
-				DragDrop(EZDragDropEvent.Cancelled, ptr);
-				DragDrop(EZDragDropEvent.CancelDone, ptr);
-			}
-		}
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.DRAG && m_isDraggable && ptr.inputDelta != Vector3.zero)
 		{
 			transform.position += ptr.inputDelta;
@@ -102,8 +91,12 @@ public class UIButton : AutoSpriteControlBase
 			return false;
 		m_dragging = false;
 		m_dropHandled = false;
-		m_dropPending = true;
 		DragDrop(EZDragDropEvent.Dropped, ptr);
+		if (!m_dropHandled)
+		{
+			DragDrop(EZDragDropEvent.Cancelled, ptr);
+			DragDrop(EZDragDropEvent.CancelDone, ptr);
+		}
 		return true;
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the EZ GUI toolkit: UITextField, a text input box; typed text goes through its validation delegate, then Commit calls its commit delegate.
+// Stand-in for the EZ GUI toolkit: UITextField, a text input box; typed text goes through its validation delegate, then Commit calls its commit delegate and scriptWithMethodToInvoke.methodToInvoke.
 using UnityEngine;
 
 public class UITextField : SpriteRoot, IUIObject, IKeyFocusable
@@ -7,6 +7,9 @@ public class UITextField : SpriteRoot, IUIObject, IKeyFocusable
 	public delegate string ValidationDelegate(UITextField field, string text, ref int insertionPoint);
 
 	public TouchScreenKeyboardType type = TouchScreenKeyboardType.Default;
+	// Sent methodToInvoke (by SendMessage) when the typed text is committed.
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = string.Empty;
 
 	protected string m_text = string.Empty;
 	protected bool m_controlIsEnabled = true;
@@ -48,10 +51,12 @@ public class UITextField : SpriteRoot, IUIObject, IKeyFocusable
 		m_commitDelegate = del;
 	}
 
-	/// <summary>The keyboard closed with the text accepted: tells the commit delegate.</summary>
+	/// <summary>The keyboard closed with the text accepted: tells the commit delegate, then sends methodToInvoke.</summary>
 	public void Commit()
 	{
 		if (m_commitDelegate != null)
 			m_commitDelegate(this);
+		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+			scriptWithMethodToInvoke.SendMessage(methodToInvoke, SendMessageOptions.DontRequireReceiver);
 	}
 }

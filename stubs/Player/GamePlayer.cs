@@ -247,6 +247,7 @@ namespace Player
 		{
 			if (method != null && made.GetComponent<AutoSpriteControlBase>() is AutoSpriteControlBase control) { control.scriptWithMethodToInvoke = (MonoBehaviour)owner; control.methodToInvoke = method; }
 			if (method != null && made is UIScrollList list) { list.scriptWithMethodToInvoke = (MonoBehaviour)owner; list.methodToInvoke = method; }
+			if (method != null && made is UITextField field) { field.scriptWithMethodToInvoke = (MonoBehaviour)owner; field.methodToInvoke = method; }
 			return made;
 		}
 
@@ -473,7 +474,7 @@ namespace Player
 		/// <summary>
 		/// Drags one control onto an object, as a finger would: it presses the control and holds it (up to 3 s) until the
 		/// control it is on can be dragged (the code may hand the finger to a copy it made, or make one under it), moves it
-		/// onto the object and lets it go there; a frame later the toolkit sees whether the drop was handled.
+		/// onto the object, keeps it under the finger there (the code may move or scale it as the drag begins) and lets it go.
 		/// </summary>
 		public static bool Drag(string from, string to)
 		{
@@ -516,10 +517,12 @@ namespace Player
 			var move = target.transform.position - held.transform.position;
 			Send(held, POINTER_INFO.INPUT_EVENT.DRAG, new Vector3(move.x, move.y, 0f));
 			Frames(1);
+			// The finger is still on TO: the control stays under it, however the code moved or scaled it meanwhile.
+			move = target.transform.position - held.transform.position;
+			Send(held, POINTER_INFO.INPUT_EVENT.DRAG, new Vector3(move.x, move.y, 0f));
 			Send(held, POINTER_INFO.INPUT_EVENT.RELEASE, Vector3.zero);
 			ui.PointerTarget = null;
 			Frames(1);
-			if (held) Send(held, POINTER_INFO.INPUT_EVENT.NO_CHANGE, Vector3.zero);
 			return true;
 		}
 
@@ -562,12 +565,12 @@ namespace Player
 
 		static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
-		/// <summary>Types text into the text field (or text) of the object with that name.</summary>
+		/// <summary>Types text into the text field (or text) of the object with that name; a text field's keyboard then closes with Done (its commit).</summary>
 		public static bool Text(string field, string value)
 		{
 			foreach (var c in AllComponents())
 				foreach (var h in TextHolders(c))
-					if (c.name == field && h.Value != null) { h.Value(value); return true; }
+					if (c.name == field && h.Value != null) { h.Value(value); (c as UITextField)?.Commit(); return true; }
 			Debug.Log("text: no field " + field);
 			return false;
 		}

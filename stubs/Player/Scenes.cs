@@ -131,9 +131,9 @@ namespace Player
 			{ "UIInfoTimeMonster.m_SplitLine", "@ListRow" },
 			{ "UIInfoTimeMonster.m_SplitLineCreate", "@ListRow" },
 			{ "UIInfoTimeSortieListItemContainer.m_commanderSprite", "CommanderSprite:MeshRenderer" },
-			// The trade window: per resource (stone, wood, iron) a slider and a number field; the town's UI is found when it opens.
-			{ "TradeApplicationScript.m_Sliders", "StoneSlider:UISlider,WoodSlider:UISlider,IronSlider:UISlider" },
-			{ "TradeApplicationScript.m_NumInputFields", "StoneField:UITextField,WoodField:UITextField,IronField:UITextField" },
+			// The trade window: per resource (stone, wood, iron) a slider and a number field, each sending the window its handler when moved or typed; the town's UI is found when it opens.
+			{ "TradeApplicationScript.m_Sliders", "StoneSlider:UISlider>SlideStone,WoodSlider:UISlider>SlideWood,IronSlider:UISlider>SlideIron" },
+			{ "TradeApplicationScript.m_NumInputFields", "StoneField:UITextField>EventStoneInputField,WoodField:UITextField>EventWoodInputField,IronField:UITextField>EventIronInputField" },
 			{ "TradeApplicationScript.m_GameObjectSliders", "StoneSliderObject,WoodSliderObject,IronSliderObject" },
 			{ "TradeApplicationScript.m_ConfirmationWindow", "ConfirmationWindow:GenericWindow" },
 			{ "TradeApplicationScript.m_SimUI", "-" },

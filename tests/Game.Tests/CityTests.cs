@@ -176,7 +176,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheTradingPostTradesTwoResourcesIntoAThirdAndRefusesMoreThanTheTownHas()
+		public void TheTradingPostTradesTwoResourcesIntoAThirdAndTakesNoMoreThanTheTownHas()
 		{
 			ToNormalCity();
 			// The trading post (33, 31), its window's trade button.
@@ -184,15 +184,19 @@ namespace Game.Tests
 			Assert.Contains("SceneRoot/TradeWindow(Clone)/Trade/m_TextTradeRateValue: 80", Player.GamePlayer.Dump());
 			Assert.Equal(City.EXEC_MODE.EM_EXTERNAL_TRANSFER, TheCity.Mode);
 
-			// 300 wood and 200 iron into stone, at 80 %.
-			Play("tap TapStone text WoodField 300 text IronField 200 tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			// 300 wood and 200 iron into stone, at 80 %: the window shows what comes, each rounded down at the rate as it reads it.
+			Play("tap TapStone text WoodField 300 text IronField 200");
+			Assert.Contains("SceneRoot/TradeWindow(Clone)/Trade/StoneField: 398", Player.GamePlayer.Dump());
+			Play("tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
 			Assert.Equal(2, m_server.Log.Count(l => l == "Trade.do 0"));
 			Assert.Equal(new[] { 1200, 1600, 600 }, new[] { AppGlobal.wood.ValueNow, AppGlobal.stone.ValueNow, AppGlobal.iron.ValueNow });
 
-			Play("text WoodField 5000 tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
-			Assert.Contains("Trade.do 10303", m_server.Log);
-			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: not enough resources", Player.GamePlayer.Dump());
-			Play("tap OkButton frames 5 tap TapClose frames 5");
+			// More wood than the town has: the window takes all it has.
+			Play("text WoodField 5000");
+			Assert.Contains("SceneRoot/TradeWindow(Clone)/Trade/WoodField: 1,200", Player.GamePlayer.Dump());
+			Play("tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			Assert.Equal(new[] { 0, 2560 }, new[] { AppGlobal.wood.ValueNow, AppGlobal.stone.ValueNow });
+			Play("tap TapClose frames 5");
 			Assert.Null(GameObject.Find("TradeWindow(Clone)"));
 			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
 			Assert.Empty(Engine.Exceptions);

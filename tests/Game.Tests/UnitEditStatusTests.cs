@@ -129,6 +129,11 @@ namespace Game.Tests
 		public void ACardDraggedFromTheCardFileIntoAUnitJoinsItAndDraggedBackOntoTheFileLeavesIt()
 		{
 			OpenUnitEdit();
+			// A unit's card let go where nothing takes it (on the card file) goes back, and the screen takes input again.
+			Play("drag \"Unit 0/Position 1/MonsterCard(Clone)\" m_CardsFileMonsterList frames 30");
+			Assert.False(UIManager.instance.blockInput);
+			Assert.Null(GameObject.Find("MonsterCard(Clone)(Clone)"));
+			Assert.True(Shows("Unit 0/Position 1/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 12"));
 			// The card file's last card is 101, of the first unit (the left column, "Unit 0"); the right column shows the second ("Unit 1").
 			Play("drag 1/MonsterCard(Clone) \"m_UnitRootRTransform/Unit 1/Position 1\"");
 			Assert.True(Engine.RunUntil(() => Shows("m_UnitRootRTransform/Unit 1/Position 1/MonsterCard(Clone)/m_MonsterCardSpritePrefab(Clone)/m_StatusSpriteText: 10"), 200));
