@@ -12,25 +12,6 @@ public class InfoWindowScript : MonoBehaviour
 
 	string[] m_Messages = new string[] { string.Empty, string.Empty, string.Empty };
 
-	/// <summary>
-	/// The messages shown, one a line, empty ones left out.
-	/// </summary>
-	public string Text
-	{
-		get
-		{
-			var lines = new System.Collections.Generic.List<string>();
-			foreach( string msg in m_Messages )
-			{
-				if( !string.IsNullOrEmpty( msg ) )
-				{
-					lines.Add( msg );
-				}
-			}
-			return string.Join( "\n", lines.ToArray() );
-		}
-	}
-
 	public void Init( string msg1, string msg2, string msg3 )
 	{
 		Init( msg1, msg2, msg3, true );

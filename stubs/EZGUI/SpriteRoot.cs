@@ -24,8 +24,17 @@ public abstract class SpriteRoot : MonoBehaviour
 	// Marks a copy made at run time; a clone does not share its mesh with the original.
 	public bool isClone;
 
+	// The scene's setting: the sprite starts hidden, until the code shows it.
+	public bool hideAtStart;
+
 	protected Rect m_uvs = new Rect(0f, 0f, 1f, 1f);
 	protected bool m_hidden;
+
+	protected virtual void Awake()
+	{
+		if (hideAtStart)
+			Hide(true);
+	}
 
 	public Color Color
 	{

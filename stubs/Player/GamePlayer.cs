@@ -181,8 +181,9 @@ namespace Player
 					if (ft == typeof(TextAsset) && part != null) { f.SetValue(target, Resources.Load<TextAsset>(part)); continue; }
 					if (ft == typeof(GameObject[]) && part != null)
 					{
-						// One object a named component, in the order the scene list gives.
-						f.SetValue(target, part.Split(',').Select(p => p.StartsWith("@") ? BuildPrefab(p.Substring(1)) : Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
+						// One object a named component, in the order the scene list gives ("=Name": the object of that name made already under the owner).
+						f.SetValue(target, part.Split(',').Select(p => p.StartsWith("@") ? BuildPrefab(p.Substring(1)) : p.StartsWith("=")
+							? owner.GetComponentsInChildren<Transform>(true).First(x => x.name == p.Substring(1)).gameObject : Placeholder(owner, ObjectName(p), ComponentNames(p), depth).gameObject).ToArray());
 						continue;
 					}
 					if (ft.IsArray && typeof(Component).IsAssignableFrom(ft.GetElementType()) && part != null)
@@ -260,7 +261,11 @@ namespace Player
 
 		static Component Placeholder(Component owner, string name, string[] types, int depth)
 		{
-			return Placeholder(owner, name, types.Select(FindGameType).ToArray(), depth);
+			var made = Placeholder(owner, name, types.Select(t => FindGameType(t.TrimStart('~'))).ToArray(), depth);
+			// "~A": the scene keeps that script switched off until the code turns it on.
+			foreach (var t in types.Where(t => t.StartsWith("~")))
+				if (made.GetComponent(FindGameType(t.Substring(1))) is Behaviour off) off.enabled = false;
+			return made;
 		}
 
 		// A child object carrying components of those types (the first is answered), their own fields filled a few levels deep.

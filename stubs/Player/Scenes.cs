@@ -22,8 +22,9 @@ namespace Player
 		/// "Name:A+B" names the object, where the code finds it by name, and gives it the components A and B;
 		/// "...>Method" makes the control send Method to the field's owner when used, as the scene wires it; "-" leaves the field empty;
 		/// "=VALUE" gives a number or string field the value the scene sets, and a component field the object of that name made
-		/// already under the owner (one object that two fields name).
-		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it.
+		/// already under the owner (one object that two fields name; also an item of an array of objects).
+		/// "!..." keeps the object hidden at first, as the scene does with a dialog that the code shows when it opens it;
+		/// "~A" gives the component A switched off, until the code turns it on.
 		/// A GameObject field named for a prefab gets an asset (outside the scene) that the code instantiates,
 		/// carrying the class it is named for (m_XPrefab: XScript or X) unless listed here; "@NAME" gives it the
 		/// prefab NAME of the prefab list, "@." the object itself, "@.." the object above it.
@@ -407,9 +408,10 @@ namespace Player
 			{ "ActUIControllerScript.m_AttackBtnList", "AttackBtn1,AttackBtn2,AttackBtn3,AttackBtn4" },
 			{ "ActUIControllerScript.spritePlayerMakers", "Marker0:PackedSprite,Marker1:PackedSprite,Marker2:PackedSprite,Marker3:PackedSprite" },
 			{ "ActUIControllerScript.objectChatBalloons", "Balloon0:ActChatBalloon,Balloon1:ActChatBalloon,Balloon2:ActChatBalloon,Balloon3:ActChatBalloon" },
-			// The stage's doors, one a floor: the one a cleared floor opens, and the one the next floor is entered by.
-			{ "ActStageDoorSet.m_DoorOutObject", "DoorOut0:ActStageDoor,DoorOut1:ActStageDoor" },
-			{ "ActStageDoorSet.m_DoorInObject", "DoorIn0:ActStageDoor,DoorIn1:ActStageDoor" },
+			// The stage's doors, one a floor: the one a cleared floor opens is the one the next floor is entered by; its script
+			// is off until the code opens the door.
+			{ "ActStageDoorSet.m_DoorOutObject", "Door0:~ActStageDoor,Door1:~ActStageDoor" },
+			{ "ActStageDoorSet.m_DoorInObject", "=Door0,=Door1" },
 			// The boot menu's stage list (a text in Resources).
 			{ "ActBootMenuScript.m_StageList", "Action/ActStageList" },
 
@@ -420,6 +422,14 @@ namespace Player
 			{ "KCIDEntry.m_kcid", "KCID:UITextField" },
 			{ "KCIDEntry.m_password", "Password:UITextField" },
 			{ "UserNameEntry.m_name", "Name:UITextField" },
+
+			// [20] card windows, confirmations, names, trade, bookmarks, drops
+			// A point shop's goods row: its four info lines (title, contents, and the kind's own).
+			{ "APS_ListItemN.textInfo", "Info0:SpriteText,Info1:SpriteText,Info2:SpriteText,Info3:SpriteText" },
+			// The right menu's minimap switch: hidden until the map shows it.
+			{ "m_MiniMapSw.hideAtStart", "=true" },
+			// The notice window's three messages, each a system-font text.
+			{ "InfoWindowScript.m_MessageTexts", "Message0:SystemText_Active2Script,Message1:SystemText_Active2Script,Message2:SystemText_Active2Script" },
 		};
 
 		/// <summary>Component → the components that its object always carries too, where the code reads them from it.</summary>
@@ -486,7 +496,7 @@ namespace Player
 			{ "MapChipRuins", new[] { "" } },
 			{ "MapChipDungeon", new[] { "" } },
 			{ "SIM/UI/MenuR_MovePointPanel", new[] { "UIInfoMovePoint" } },
-			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer" } },
+			{ "MovePointItem", new[] { "UIInfoMovePointListItemContainer+UIButton>PushBookmarkButton" } },
 			{ "SIM/UI/MenuR_FieldMapDetail", new[] { "UIMenuR_FieldMapDetail" } },
 			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
 
@@ -605,6 +615,12 @@ namespace Player
 			// [16] sound, start-up screens
 			// Each sound effect (every prefab of its folder): an audio source with its clip.
 			{ "SE/AudioSources/*", new[] { "AudioSource" } },
+
+			// [20] card windows, confirmations, names, trade, bookmarks, drops
+			// A selection pack candidate's card: the draw's card window (its buttons hidden by the code).
+			{ "SIM/SelectionPack/Prefabs/SelectionPackCardWindow", new[] { "ShopPackCardWindowScript" } },
+			// The duel list's confirmation of a duel paid with CP (no tries left): the question and the CP held.
+			{ "SIM/Arena/DuelList/Prefabs/DuelListCPConfirmWindow", new[] { "PoleGenericWindowScript", "CPNumber:SpriteText" } },
 		};
 
 		/// <summary>

@@ -25,7 +25,9 @@ namespace Game.Tests
 			GoToCity();
 			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>() != null, 100));
 			var window = UnityEngine.Object.FindObjectOfType<PoleGenericWindowScript>();
-			Assert.Contains(Player.GamePlayer.Dump(), l => l.EndsWith("InfoWindowScript: Welcome to your town.\nTap a facility to build it up."));
+			var shown = Player.GamePlayer.Dump();
+			Assert.Contains(shown, l => l.EndsWith("InfoWindowScript/Message0: Welcome to your town."));
+			Assert.Contains(shown, l => l.EndsWith("InfoWindowScript/Message1: Tap a facility to build it up."));
 			Assert.Contains("Town.do 0", m_server.Log);
 			Assert.Empty(Engine.Exceptions);
 
@@ -94,7 +96,7 @@ namespace Game.Tests
 			var shown = Player.GamePlayer.Dump();
 			int own = int.Parse(shown.Single(l => l.StartsWith("ShopPackAppScript/OwnMonster: ")).Split(' ')[1]);
 			Assert.Contains("ShopPackAppScript/MaxMonster: 50", shown);
-			Assert.Contains(shown, l => l.Contains("InfoWindowScript: Welcome to the shop"));
+			Assert.Contains(shown, l => l.EndsWith("InfoWindowScript/Message0: Welcome to the shop"));
 			Assert.Contains("Gacha.do 0", m_server.Log);
 
 			// The notice closed, the packs are listed and the first, where the list rests, is chosen.
