@@ -597,7 +597,7 @@ public partial class ActMain : MonoBehaviour
 														if (-1 != (int)bossData.hit[part].node)
 														{
 															Vector3 targetPos = m_boss[target].GetNodePos(bossData.hit[part].node);
-															float radius = (float)bossData.hit[part].radius * 0.01f;
+															float radius = (float)bossData.hit[part].radius;
 															float hitAngle = 0f;
 															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
 															{
@@ -828,7 +828,7 @@ public partial class ActMain : MonoBehaviour
 														Vector3 otherPos = other.pos;
 														Vector3 otherOffset = Vector3.zero;
 														otherOffset.Set(otherHitData.off_x + DBGPRM.HIT_ADD_OFS_X, otherHitData.off_y + DBGPRM.HIT_ADD_OFS_Y, otherHitData.off_z + DBGPRM.HIT_ADD_OFS_Z);
-														Quaternion otherRotation = Quaternion.Euler(0f, flyRotY, 0f);
+														Quaternion otherRotation = Quaternion.Euler(0f, other.rot_y, 0f);
 														Matrix4x4 otherOffsetMatrix = Matrix4x4.identity;
 														Matrix4x4 otherNodeMatrix = Matrix4x4.identity;
 														otherOffsetMatrix.SetTRS(otherOffset, Quaternion.identity, Vector3.one);
@@ -1129,7 +1129,7 @@ public partial class ActMain : MonoBehaviour
 														Vector3 otherPos = other.pos;
 														Vector3 otherOffset = Vector3.zero;
 														otherOffset.Set(otherHitData.off_x + DBGPRM.HIT_ADD_OFS_X, otherHitData.off_y + DBGPRM.HIT_ADD_OFS_Y, otherHitData.off_z + DBGPRM.HIT_ADD_OFS_Z);
-														Quaternion otherRotation = Quaternion.Euler(0f, flyRotY, 0f);
+														Quaternion otherRotation = Quaternion.Euler(0f, other.rot_y, 0f);
 														Matrix4x4 otherOffsetMatrix = Matrix4x4.identity;
 														Matrix4x4 otherNodeMatrix = Matrix4x4.identity;
 														otherOffsetMatrix.SetTRS(otherOffset, Quaternion.identity, Vector3.one);
