@@ -530,7 +530,7 @@ public partial class ActMain : MonoBehaviour
 		}
 
 		if( all_end ){
-			if( m_continue_wait[ActDef.m_self_id] == 0 ){
+			if( m_continue_wait[ActDef.m_self_id] == 1 ){
 				all_end = false;					// 最後のプレイヤーでコンティニュー待ちする場合は強制終了しないようにする
 			}
 		}
