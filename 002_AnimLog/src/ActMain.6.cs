@@ -683,7 +683,7 @@ public partial class ActMain : MonoBehaviour {
 			if ( pre_tgt_type == ACT_CHARA_TYPE.ENEMY && pre_tgt_idx == i ) {
 				continue;
 			}
-			int pri = (int)m_camera.m_target_chara_type * 100 + i * 10;
+			int pri = (int)ACT_CHARA_TYPE.ENEMY * 100 + i * 10;
 			// プリオリティが上のものを発見したので設定して終了
 			if ( pre_tgt_priority < pri && isSet == false ) {
 				m_camera.m_target_chara			= e;
