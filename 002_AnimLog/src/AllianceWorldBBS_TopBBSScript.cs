@@ -35,7 +35,7 @@ public class AllianceWorldBBS_TopBBSScript : AllianceBBS_ListPanelScript
 	/// </summary>
 	protected override int GetRequestDataLength ()
 	{
-		if ( m_Request.ResponseData != null ) {
+		if ( m_Request != null && m_Request.ResponseData != null ) {
 			return m_Request.ResponseData.data.threads.Length;
 		}
 		return 0;
