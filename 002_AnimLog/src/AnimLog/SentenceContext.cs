@@ -708,6 +708,11 @@ namespace AnimLog
 
 		public void PushMiss(Character mns)
 		{
+			if ( m_CutBuilder == null )
+			{
+				NewBuilder( mns );
+			}
+
 			m_CutBuilder.PushMiss( mns );
 		}
 
