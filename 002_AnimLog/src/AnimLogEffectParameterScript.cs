@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Floating stat-change label: a stat icon, the value and an up or down sound.
@@ -79,7 +80,7 @@ public class AnimLogEffectParameterScript : MonoBehaviour {
 
 		// 数値を取り出して文字列化
 		float ValueFloat = Math.Abs(buff.m_Val) / 1000.0f;
-		string ValueString = ValueFloat.ToString();
+		string ValueString = ValueFloat.ToString(CultureInfo.InvariantCulture);
 
 		// タイプの表示
 		m_Type.PlayAnim(0, Type);
