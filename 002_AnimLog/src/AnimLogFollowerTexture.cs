@@ -30,7 +30,7 @@ public class AnimLogFollowerTexture
 		if( m_TextureResource == null )
 		{
 			// ロードできなかったので、見つからないテクスチャにする
-			m_TextureResource = ResourceManager.Load( "Cards/AnimatinLog/Textures/btl_10000100_s", typeof(Texture2D) );
+			m_TextureResource = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100_s", typeof(Texture2D) );
 		}
 	}
 }
