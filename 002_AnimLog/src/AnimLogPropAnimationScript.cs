@@ -34,7 +34,9 @@ public class AnimLogPropAnimationScript : MonoBehaviour {
         if(ExitSecond==0) { ExitSecond = 1f; }
         // The target height is fixed once per restart, so moving the parent later does not shift
         // the goal.
-        target_y_ = m_parent_obj.transform.position.y + offset_y;
+        if (m_parent_obj != null) {
+            target_y_ = m_parent_obj.transform.position.y + offset_y;
+        }
         SignStatus_ = SIGN_ANIMATION.SA_START;
     }
 
