@@ -284,6 +284,7 @@ public class AnimLogTrapScript : MonoBehaviour
 			// Decided before removal, because after Remove the index may point at a different
 			// item.
 			bool flag = this.m_IndexCurrentShowItem >= 0 && this.m_ShowItems[this.m_IndexCurrentShowItem] == showItem;
+			int removedIndex = this.m_ShowItems.IndexOf(showItem);
 			if (flag)
 			{
 				this.Hide(showItem);
@@ -291,6 +292,10 @@ public class AnimLogTrapScript : MonoBehaviour
 			showItem.Clear();
 			this.m_ShowItems.Remove(showItem);
 			showItem = null;
+			if (!flag && removedIndex >= 0 && removedIndex < this.m_IndexCurrentShowItem)
+			{
+				this.m_IndexCurrentShowItem--;
+			}
 			if (flag)
 			{
 				if (this.m_ShowItems.Count > 0)
