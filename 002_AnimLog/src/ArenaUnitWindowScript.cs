@@ -332,6 +332,8 @@ public class ArenaUnitWindowScript : MonoBehaviour {
         // On a request error the popup removes itself without drawing cards or text.
         if (m_NetArenaDuelEntry.IsError())
         {
+            QuitManager.UnregisterBackDelegate(TapClose);
+            QuitManager.PopBackDelegate();
             Destroy(this.gameObject);
             yield break;
         }
