@@ -2369,8 +2369,8 @@ public abstract class CActCharaBase
 						// A refreshed status keeps its effect slot and rewinds it to frame 0 so
 						// the visual restarts with the timer.
 						m_status_change[r].eff_play_idx = eff_idx;
-						ActEffectPlayStock st = m_effect_stock[eff_idx];
-						if (st.IsValid()) {
+						ActEffectPlayStock st = eff_idx >= 0 ? m_effect_stock[eff_idx] : null;
+						if (st != null && st.IsValid()) {
 							st.m_PlayFrame = 0;
 						}
 					}
@@ -3000,7 +3000,7 @@ public abstract class CActCharaBase
 			break;
 			
 		case ACT_CHARA_TYPE.STAGE:
-			damage = m_damage_stg[0];
+			damage = m_damage_stg[damage_chara_idx];
 			break;
 			
 		case ACT_CHARA_TYPE.MY_PLAYER:
