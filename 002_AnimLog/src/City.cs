@@ -460,11 +460,19 @@ public class City : MonoBehaviour
 			}
 			else
 			{
+				if (m_TouchFacilities.Count > 0)
+				{
+					m_TouchFacilities.Dequeue();
+				}
 				DisplayErrorDialog( resp, false, EXEC_MODE.EM_ERROR );
 			}
 		}
 		else
 		{
+			if (m_TouchFacilities.Count > 0)
+			{
+				m_TouchFacilities.Dequeue();
+			}
 			Mode = EXEC_MODE.EM_ERROR;
 		}
 		
