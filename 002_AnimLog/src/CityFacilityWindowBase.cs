@@ -223,7 +223,7 @@ public class CityFacilityWindowBase : MonoBehaviour
 		}
 
 		// CP表示（空きの状態と範囲が選んでいるか）
-		City.BUILD_STATUS	cps = m_City.GetBuildStatus(true, item);
+		City.BUILD_STATUS	cps = (m_City != null) ? m_City.GetBuildStatus(true, item) : City.BUILD_STATUS.OK;
 		// OK shows no CP icon, other statuses show it, and only NG blocks the upgrade.
 		if(cps == City.BUILD_STATUS.OK)
 		{
@@ -341,7 +341,7 @@ public class CityFacilityWindowBase : MonoBehaviour
 
 			upgrade_button.methodToInvoke = "PushDestroy";
 			// 解体時にチュートリアルでタイルを押させたいために矢印を表示
-			if(m_City.TutorialMode == 1 &&
+			if(m_City != null && m_City.TutorialMode == 1 &&
 				m_City.TutorialValue == item.m_Id){
 				GameObject	arrow = GameObject.Instantiate(ResourceManager.Load("SIM/UI/TutorialArrow")) as GameObject;
 				arrow.transform.parent		= upgrade_button.transform;
