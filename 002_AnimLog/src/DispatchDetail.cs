@@ -385,7 +385,7 @@ private void TapTab()
       PresentInputPageWindowScript new_script = new_dialog.GetComponent<PresentInputPageWindowScript>();
       if(new_script != null)
       {
-         new_script.Init(numNowPageIndex, numMaxPageIndex);
+         new_script.Init(numNowPageIndex + 1, numMaxPageIndex);
          // Waits a frame at a time until the dialog reports OK or another status.
          while(new_script.Status == PresentInputPageWindowScript.STATUS.NONE)
          {
