@@ -665,7 +665,7 @@ public class DuelListApplicationScript : MonoBehaviour
 
 	void UpdateListChangeTM()
 	{
-		if( m_ModeProcess.GetServerTime() >= 0 )
+		if( m_ModeProcess != null && m_ModeProcess.GetServerTime() >= 0 )
 		{
 			var remain_seconds		= ServerWebAccessMain.GetSecondsRemaining( m_ModeProcess.GetReloadTime() );
 			// Redraws only when the whole-second value changes, not every frame. The button
