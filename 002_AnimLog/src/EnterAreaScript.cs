@@ -30,6 +30,13 @@ public class EnterAreaScript : MonoBehaviour
     {
 		yield return StartCoroutine(Access());
 
+		// A response that could not be read never counts as a res_code of 0; it returns to title.
+		if (m_EnterAreaResponse.res_code == 0 && !string.IsNullOrEmpty(m_EnterAreaResponse.error))
+		{
+			StartCoroutine(WaitFadeOut("title"));
+			yield break;
+		}
+
 		// A res_code of 0 leads to JobSelect for area select, or to City for leaving an area; any
 		// other code leads to title or AllianceBoot.
 		if(!ApplicationObj.GetComponent<HomeSelectApplicationScript>().m_AreaSelectEstrangementFlag){
