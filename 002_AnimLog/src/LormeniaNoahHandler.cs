@@ -141,9 +141,8 @@ public class LormeniaNoahHandler : MonoBehaviour, NoahHandlerInterface
 
 				Noah.Instance.ShowBannerView(bannerSize, x, y, null);
 
-				// Guards against showing a second banner on repeat calls; OnTitleEnd clears it.
-				// OnOpenWebView and the pause path close the banner without clearing it, so on
-				// Android BannerView will not reopen it after those until the title restarts.
+				// Guards against showing a second banner on repeat calls; OnTitleEnd, OnOpenWebView
+				// and the pause path clear it when they close the banner.
 				isBannerView = true;					
 			}
 		}
@@ -189,6 +188,10 @@ public class LormeniaNoahHandler : MonoBehaviour, NoahHandlerInterface
 	public void OnOpenWebView ()
 	{
 		isWebView = true;
+		if (isBannerView) {
+			openWhenWebViewClosed = true;
+			isBannerView = false;
+		}
 		Noah.Instance.CloseBanner();
 
 	}
@@ -218,8 +221,9 @@ public class LormeniaNoahHandler : MonoBehaviour, NoahHandlerInterface
 		if( flag ) {
 			//Suspend called
 			Debug.Log("Noah OnApplicationPause Suspend.");
-			// The banner is closed before suspending, but isBannerView is left as it is.
+			// The banner is closed before suspending, and isBannerView is cleared so it reopens.
 			Noah.Instance.CloseBanner();
+			isBannerView = false;
 			Noah.Instance.Suspend();
 		}
 		else {
