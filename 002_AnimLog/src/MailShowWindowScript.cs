@@ -434,8 +434,9 @@ public class MailShowWindowScript : MonoBehaviour {
 				m_MessageWebText.Show();
 				m_Lock = false;
 			};
-			// The failure path clears only the lock.
+			// The failure path shows the body again and clears the lock.
 			System.Action<System.Collections.Generic.Dictionary<string,object>> failureAction = (dict) => {
+				m_MessageWebText.Show();
 				m_Lock = false;
 			};
 			ServerWebRequest.ErrorDelegate errorDelegate = (type, isFatal) => {
