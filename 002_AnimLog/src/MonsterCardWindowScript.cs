@@ -244,8 +244,9 @@ public class MonsterCardWindowScript : MonoBehaviour
 
 	private void initSkill()
 	{
-		// Existing rows are reused by index. A skill with id 0 removes the row at that index, and
-		// later skills then see the shifted indices.
+		// Existing rows are reused in order of the shown skills. A skill with id 0 removes the next
+		// unused row, and later skills then take the rows after it.
+		int rowIndex = 0;
 		for (int skillIndex = 0; skillIndex < m_Monster.skills.Length; ++skillIndex) {
 			SIM_Monster.Skill skill = m_Monster.skills[skillIndex];
 			
@@ -253,8 +254,8 @@ public class MonsterCardWindowScript : MonoBehaviour
 				GameObject skillObj = null;
 				IUIListObject item = null;
 				
-				if (skillIndex < m_SkillLayoutList.Count) {
-					item = m_SkillLayoutList.GetItem(skillIndex);
+				if (rowIndex < m_SkillLayoutList.Count) {
+					item = m_SkillLayoutList.GetItem(rowIndex);
 				}
 				
 				if (item == null) {
@@ -301,9 +302,10 @@ public class MonsterCardWindowScript : MonoBehaviour
 				// The first skill, and monsters with present data, never get a delete action.
 				System.Action<long,int> action = ((skillIndex != 0) && (m_Monster.present == null)) ? m_SkillDeleteAction : null;
 				monsterCardWindowSkill.Initialize(skillIndex + 1, m_Monster, skillIndex, max, m_SystemFontServer, action);
+				++rowIndex;
 			} else {
-				if (skillIndex < m_SkillLayoutList.Count) {
-					m_SkillLayoutList.RemoveItem(skillIndex, true);
+				if (rowIndex < m_SkillLayoutList.Count) {
+					m_SkillLayoutList.RemoveItem(rowIndex, true);
 				}
 			}
 		}
