@@ -284,12 +284,12 @@ public class NinePartsWindow : MonoBehaviour {
 
 	public bool IsExist(int xx, int yy)
 	{
-		// Uses the full size on each side of the center, so the hit area is twice the window size
+		// Uses half the size on each side of the center, so the hit area matches the window size
 		// on both axes.
-		if((xx < transform.position.x - m_RealSize.x) ||
-		   (xx > transform.position.x + m_RealSize.x) ||
-		   (yy < transform.position.y - m_RealSize.y) ||
-		   (yy > transform.position.y + m_RealSize.y))
+		if((xx < transform.position.x - m_RealSize.x * 0.5f) ||
+		   (xx > transform.position.x + m_RealSize.x * 0.5f) ||
+		   (yy < transform.position.y - m_RealSize.y * 0.5f) ||
+		   (yy > transform.position.y + m_RealSize.y * 0.5f))
 		{
 			return false;
 		}
