@@ -57,7 +57,8 @@ public class NotificationSetup : MonoBehaviour
 			break;
 
 		case State.NEXT:
-			// Stays in NEXT, so goNext is called again each frame while the scene loads.
+			// Leaves NEXT, so goNext is called only once while the scene loads.
+			m_state = State.MAX;
 			goNext();
 			break;
 		}
