@@ -381,7 +381,8 @@ public class ReportBattleApplicationScript : MonoBehaviour {
       }
     }
 
-    OuterUI = FindObjectOfType(typeof(GenericWindow)) as GameObject;
+    GenericWindow outerWindow = FindObjectOfType(typeof(GenericWindow)) as GenericWindow;
+    OuterUI = outerWindow ? outerWindow.gameObject : null;
     if( OuterUI == null) {
       return;
     }
