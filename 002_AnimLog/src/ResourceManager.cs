@@ -384,27 +384,32 @@ public class ResourceManager : MonoBehaviour {
 		m_cancelWWW   = false;
 		// The URL and version together form the cache key, so raising ver in the XML forces a
 		// fresh download.
-		m_currentWWW  = WWW.LoadFromCacheOrDownload(url, bd.version);
+		var www       = WWW.LoadFromCacheOrDownload(url, bd.version);
+		m_currentWWW  = www;
 		// 追加パック含め、一応キャッシュを使用して読み込み…
 		yield return StartCoroutine("waitCaching");
-		yield return StartCoroutine("waitWWW", m_currentWWW);
+		yield return StartCoroutine("waitWWW", www);
 		if (m_cancelWWW) {
 			m_cancelWWW   = false;
-			m_currentWWW   = null;
+			if (m_currentWWW == www) {
+				m_currentWWW   = null;
+			}
 			yield break;
 		}
 		
 		// ヌルか
-		if(m_currentWWW.error != null) {
-			m_lastErrorMessage = m_currentWWW.error;
-		} else if(m_currentWWW.assetBundle == null) {
+		if(www.error != null) {
+			m_lastErrorMessage = www.error;
+		} else if(www.assetBundle == null) {
 			m_lastErrorMessage = "loadAssets:" + bd.name + " error";
 		} else {
-			bd.bundle          = m_currentWWW.assetBundle;
+			bd.bundle          = www.assetBundle;
 			m_lastErrorMessage = null;
 		}
-		m_currentWWW.Dispose();
-		m_currentWWW = null;
+		www.Dispose();
+		if (m_currentWWW == www) {
+			m_currentWWW = null;
+		}
 	}
 	
 	protected void cancelLoadAssetBundleOne() {
