@@ -22,14 +22,29 @@ public class ScrollTextDialog : MonoBehaviour
 	// WindowがInstance化された時に保持するスクリプト。
 	GenericWindow m_WindowScript;
 
+	// 戻るキー登録を解除済みかどうか。
+	bool m_BackReleased = false;
+
     /// <summary>
     /// デストラクタ
     /// </summary>
 	void OnDestroy()
 	{
 		// 閉じるボタンのバックキー登録を解除
+		ReleaseBackDelegate();
+	}
+
+	/// <summary>
+	/// Undoes the back-key registration from Awake once, so each dialog leaves the back-key stack as it found it.
+	/// </summary>
+	void ReleaseBackDelegate()
+	{
+		if( m_BackReleased )
+		{
+			return;
+		}
+		m_BackReleased = true;
 		QuitManager.UnregisterBackDelegate(TapClose);
-		// Pairs with the push in Awake, so each dialog leaves the back-key stack as it found it.
 		QuitManager.PopBackDelegate();
 	}
 
@@ -169,7 +184,8 @@ public class ScrollTextDialog : MonoBehaviour
 	void TapClose()
 	{
 		// The window is detached before it is destroyed; this dialog is only deactivated, so
-		// OnDestroy does not yet undo the back-key registration.
+		// the back-key registration is undone here rather than waiting for OnDestroy.
+		ReleaseBackDelegate();
 		m_WindowScript.transform.parent = null;
 		// Windowを閉じます。
 		UnityEngine.Object.Destroy(m_WindowScript.gameObject);
