@@ -350,7 +350,10 @@ public class ShopBuyPackButtonScript : MonoBehaviour
 				m_Points.SetPoint(m_Pack.GetOwnPoint(m_Index));
 
 				// multiも更新
-				SetMultiDraw(m_Pack.GetDrawCount(m_Index));
+				if (m_ModeTM <= 0)
+				{
+					SetMultiDraw(m_Pack.GetDrawCount(m_Index));
+				}
 			}
 		}
 	}
