@@ -376,9 +376,8 @@ public class SimpleSpriteSystemFont : MonoBehaviour
 		m_TextArea.SetWrappingWidth ( wrapping_width );
 
 		float width = 0, height = 0;
-		// Measures with the component's own size, alignment and wrapping fields rather than the
-		// arguments, so the line step can differ from what is drawn at a different font_size.
-		GetStringSize( texttochar, out width, out height );
+		// Measures with the same size, alignment and wrapping used for drawing.
+		m_TextArea.GetStringSize( texttochar, out width, out height );
 
 		m_TextArea.DrawString ( texttochar, pos.x, pos.y );
 		
