@@ -56,7 +56,7 @@ public class SpriteAtlasLoader : MonoBehaviour
 		// An empty specified name falls back to the material's name; a null name would throw here.
 		string textureName = m_SpecifyTextureName.Length != 0 ? m_SpecifyTextureName : m_Material.name;
 		Load(m_Material, textureName, m_HasAlpha);
-		// Removes the whole object after loading; only the material change remains.
-		Destroy( gameObject );
+		// Removes this loader component after loading; only the material change remains.
+		Destroy( this );
 	}
 }
