@@ -520,6 +520,9 @@ public class TitleControl : MonoBehaviour
 	// 通信エラー
 	private void errDelegate( ServerConst.RESPONSE_TYPE type, bool isFatal )
 	{
+		m_state = TITLE_STATE.ERROR;
+		// ネットワーク通信終了
+		IndicatorView.Stop ();
 	}
 
 

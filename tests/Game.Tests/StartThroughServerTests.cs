@@ -20,6 +20,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheTitleTakesStartAgainOnceTheServerCouldNotBeReached()
+		{
+			TestSetup.Start("preboot");
+			Player.GamePlayer.UseServer("127.0.0.1:" + m_server.Port);
+			PlayerPrefs.SetString(UserPreferences.KEY_KCID, "demo0001");
+			PlayerPrefs.SetString(UserPreferences.KEY_PASSWORD, "demo-pass");
+			PlayerPrefs.SetInt(UserPreferences.KEY_WORLD_ID, 1);
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "title", 300));
+			m_server.Dispose();
+			Play("tap StartButton_cb frames 200");
+			Assert.Contains("ErrorDialog/ErrorDialogWindow/Message: Connection refused", Player.GamePlayer.Dump());
+			Play("tap OkButton frames 30");
+
+			using var server = new Server(Server.FreePort(), Path.Combine(AppContext.BaseDirectory, "seed.json")) { Output = System.IO.TextWriter.Null };
+			server.Start();
+			Player.GamePlayer.UseServer("127.0.0.1:" + server.Port);
+			Play("tap StartButton_cb");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "City", 300));
+			Assert.Equal(new[] { "Auth.do 0", "Login.do 0" }, server.Log.Take(2));
+		}
+
+		[Fact]
 		public void TheCityShowsTheServersNoticeInAWindowThatOkCloses()
 		{
 			GoToCity();
