@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Trade screen: the slider or field of the chosen type shows what the others trade into at the
@@ -163,11 +164,12 @@ public class TradeApplicationScript : MonoBehaviour {
 		if(m_uiManager)
 			m_uiManager.LockInput();
 		
-		// Commas are stripped because the fields show grouped numbers such as "1,200". int.Parse
-		// throws on any other non-digit text.
-		int stone 	= int.Parse(m_NumInputFields[TYPE_STONE].Text.Replace(",",string.Empty));
-		int wood 	= int.Parse(m_NumInputFields[TYPE_WOOD].Text.Replace(",",string.Empty));
-		int iron 	= int.Parse(m_NumInputFields[TYPE_IRON].Text.Replace(",",string.Empty));
+		// Commas are stripped because the fields show grouped numbers such as "1,200". Group
+		// separators of the current culture are accepted; text that does not parse counts as 0.
+		int stone, wood, iron;
+		int.TryParse(m_NumInputFields[TYPE_STONE].Text.Replace(",",string.Empty), NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out stone);
+		int.TryParse(m_NumInputFields[TYPE_WOOD].Text.Replace(",",string.Empty), NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out wood);
+		int.TryParse(m_NumInputFields[TYPE_IRON].Text.Replace(",",string.Empty), NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out iron);
 		
 		// The receiving type is sent as zero; only the other two are given.
 		switch(m_ActiveType)

@@ -210,6 +210,11 @@ namespace Game.Tests
 			Assert.Contains("SceneRoot/TradeWindow(Clone)/Trade/WoodField: 1,200", Player.GamePlayer.Dump());
 			Play("tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
 			Assert.Equal(new[] { 0, 2560 }, new[] { AppGlobal.wood.ValueNow, AppGlobal.stone.ValueNow });
+
+			// A field left empty gives nothing of it: stone alone goes into wood.
+			Play("tap TapWood text StoneField 100 text IronField \"\" tap TapTrade frames 2 tap TapConfirmationWindowOk frames 30");
+			Assert.Equal(4, m_server.Log.Count(l => l == "Trade.do 0"));
+			Assert.Equal(new[] { 2460, 600 }, new[] { AppGlobal.stone.ValueNow, AppGlobal.iron.ValueNow });
 			Play("tap TapClose frames 5");
 			Assert.Null(GameObject.Find("TradeWindow(Clone)"));
 			Assert.Equal(City.EXEC_MODE.EM_NORMAL, TheCity.Mode);
