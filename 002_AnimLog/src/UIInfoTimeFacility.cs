@@ -63,7 +63,7 @@ public class UIInfoTimeFacility : UIInfoRoot
 	void Update()
 	{
 		// タスクビルド
-		if(m_TaskBuild != null)
+		if(m_TaskBuild != null && m_TaskBuildTimeText != null)
 		{
 	        for (int i = 0; i < m_TaskBuild.Length; i++)
 	        {
