@@ -81,19 +81,19 @@ public class UIInfoTimeMonster : UIInfoRoot
 	/// </summary>
 	void Update()
 	{
-		if ( m_TaskCreate != null )
+		if ( ( m_TaskCreate != null ) && ( m_TaskCreateTimeText != null ) && ( m_TaskCreateTime != null ) )
 		{
 			for ( int i=0; i<m_TaskCreate.Length; i++ )
 				m_TaskCreateTimeText[i].Text = ServerWebAccessMain.GetStringFromSecond( ServerWebAccessMain.GetSecondsRemaining( m_TaskCreateTime[i] ) );
 		}
 		
-		if ( m_TaskSortie != null )
+		if ( ( m_TaskSortie != null ) && ( m_TaskSortieTimeText != null ) )
 		{
 			for ( int i=0; i<m_TaskSortie.Length; i++ )
 				m_TaskSortieTimeText[i].Text = ServerWebAccessMain.GetStringFromSecond( ServerWebAccessMain.GetSecondsRemaining( m_TaskSortie[i].tm ) );
 		}
 		
-		if ( m_TaskReturn != null )
+		if ( ( m_TaskReturn != null ) && ( m_TaskReturnTimeText != null ) )
 		{
 			for ( int i=0; i<m_TaskReturn.Length; i++ )
 				m_TaskReturnTimeText[i].Text = ServerWebAccessMain.GetStringFromSecond( ServerWebAccessMain.GetSecondsRemaining( m_TaskReturn[i].tm ) );
@@ -262,9 +262,9 @@ public class UIInfoTimeMonster : UIInfoRoot
 	/// </summary>
 	public void AddCreateMonsterData( SIM_CityTaskCreate[] task_create )
 	{
-		// Assumes a non-null array, although SetCityTask calls this even when m_TaskCreate is
-		// null.
-		if ( task_create.Length == 0 )
+		// A null array is treated as empty, since SetCityTask calls this even when m_TaskCreate
+		// is null.
+		if ( ( task_create == null ) || ( task_create.Length == 0 ) )
 			return;
 		AddTitle( MLTable.GetString( 889 ), 0 );
 		
@@ -362,7 +362,9 @@ public class UIInfoTimeMonster : UIInfoRoot
 	/// </summary>
 	public void AddSortieAndReturnData( SIM_CityTaskSortie[] task_sortie, SIM_CityTaskReturn[] task_return, int sortie_count = 0, int sortie_unit = 0, int return_unit = 0 )
 	{
-		// Both arrays must be non-null; SetMapTask and SetCityTask pass them unchecked.
+		// A null array is treated as empty; SetMapTask and SetCityTask pass them unchecked.
+		if ( task_sortie == null ) task_sortie = new SIM_CityTaskSortie[0];
+		if ( task_return == null ) task_return = new SIM_CityTaskReturn[0];
 		if ( ( task_sortie.Length == 0 )&&( task_return.Length == 0 ) )
 			return;
 		AddTitle( MLTable.GetString( 890 ), 0 );
