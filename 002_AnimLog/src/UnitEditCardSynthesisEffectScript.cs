@@ -149,7 +149,7 @@ public class UnitEditCardSynthesisEffectScript : MonoBehaviour {
                 if(longAnimation == null) {
                     longAnimation = animationArray[i];
                 } else if(animationArray[i].clip != null
-                    && longAnimation.clip.length < animationArray[i].clip.length) {
+                    && (longAnimation.clip == null || longAnimation.clip.length < animationArray[i].clip.length)) {
 
                     longAnimation = animationArray[i];
                 }
