@@ -170,9 +170,9 @@ public class UnitEditSortKeySelectorScript : MonoBehaviour
 			scrollList.AddItem(instance);
 		}
 		
-		// The start position is looked up in the key table even for the order list; the returned
+		// The start position is looked up in the table this list was built from; the returned
 		// position is then used as a row index.
-		int index = Array.FindIndex(r_SortKeyNameArray, s => s.Value == firstIndex);
+		int index = Array.FindIndex(sortNameArray, s => s.Value == firstIndex);
 		if (index >= 0)
 		{
 			scrollList.ScrollToItem(index, 0.0f);
