@@ -151,7 +151,7 @@ public class AnimLogActorCommanderScript : MonoBehaviour
 			SimpleSprite s = m_Instance.GetComponent<SimpleSprite>();
 			if( s != null )
 			{
-				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimatinLog/Textures/btl_20000100", typeof(Texture2D) );
+				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_20000100", typeof(Texture2D) );
 				if( foo != null )
 				{
 					Texture2D hoge = Instantiate( foo ) as Texture2D;

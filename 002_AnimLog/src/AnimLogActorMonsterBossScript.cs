@@ -51,7 +51,7 @@ public class AnimLogActorMonsterBossScript : MonoBehaviour
 			SimpleSprite s = m_Instance.GetComponent<SimpleSprite>();
 			if( s != null )
 			{
-				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimatinLog/Textures/btl_10000100", typeof(Texture2D) );
+				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100", typeof(Texture2D) );
 				if( foo )
 				{
 					Texture2D hoge = foo as Texture2D;
@@ -200,7 +200,7 @@ public class AnimLogActorMonsterBossScript : MonoBehaviour
 				if( tex == null )
 				{
 					// ロードできなかったので、見つからないテクスチャにする
-					tex = ResourceManager.Load( "Cards/AnimatinLog/Textures/btl_10000100", typeof(Texture2D) );
+					tex = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100", typeof(Texture2D) );
 				}
 				if( tex != null )
 				{

@@ -150,7 +150,7 @@ public class AnimLogActorMonsterFollowerScript : MonoBehaviour
 			SimpleSprite s = m_Prefab.GetComponent<SimpleSprite>();
 			if( s != null )
 			{
-				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimatinLog/Textures/btl_10000100_s", typeof(Texture2D) );
+				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100_s", typeof(Texture2D) );
 				if( foo != null )
 				{
 					Texture2D hoge = foo as Texture2D;
