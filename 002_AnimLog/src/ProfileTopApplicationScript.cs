@@ -282,7 +282,8 @@ public class ProfileTopApplicationScript : MonoBehaviour {
 		}
 		
 		// アプリケーションに関連付けされたウインドウを取り出す
-		m_OuterUI = FindObjectOfType(typeof(GenericWindow)) as GameObject;
+		GenericWindow outerWindow = FindObjectOfType(typeof(GenericWindow)) as GenericWindow;
+		m_OuterUI = outerWindow ? outerWindow.gameObject : null;
 		
 		if (m_OuterUI == null) {
 			return;

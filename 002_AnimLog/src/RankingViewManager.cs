@@ -784,7 +784,8 @@ public class RankingViewManager : MonoBehaviour
         {
             footer.SendMessage("PushOtherButton");
         }
-        m_OuterUI = FindObjectOfType(typeof(GenericWindow)) as GameObject;
+        GenericWindow outerWindow = FindObjectOfType(typeof(GenericWindow)) as GenericWindow;
+        m_OuterUI = outerWindow ? outerWindow.gameObject : null;
         if (m_OuterUI == null)
         {
             return;

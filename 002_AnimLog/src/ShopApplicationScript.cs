@@ -164,7 +164,8 @@ public class ShopApplicationScript : MonoBehaviour
 
 		// Keeps any existing generic window as the outer UI so that a second tap on the menu
 		// returns early.
-		m_OuterUI = FindObjectOfType(typeof(GenericWindow)) as GameObject;
+		GenericWindow outerWindow = FindObjectOfType(typeof(GenericWindow)) as GenericWindow;
+		m_OuterUI = outerWindow ? outerWindow.gameObject : null;
 		if (m_OuterUI == null)
 		{
 			return;

@@ -111,7 +111,8 @@ public class ShopCollectionApplicationScript : MonoBehaviour
 			common.SendMessage("PushOtherButton");
 		}
 
-		m_OuterUI = FindObjectOfType(typeof(GenericWindow)) as GameObject;
+		GenericWindow outerWindow = FindObjectOfType(typeof(GenericWindow)) as GenericWindow;
+		m_OuterUI = outerWindow ? outerWindow.gameObject : null;
 		if (m_OuterUI == null)
 		{
 			return;
