@@ -29,7 +29,7 @@ public class AllianceBBS_TopBBSScript : AllianceBBS_ListPanelScript
 
 	protected override int GetRequestDataLength()
 	{
-		if (m_Request.ResponseData != null)
+		if (m_Request != null && m_Request.ResponseData != null)
 		{
 			return m_Request.ResponseData.data.threads.Length;
 		}

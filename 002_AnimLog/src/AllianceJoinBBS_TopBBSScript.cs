@@ -45,7 +45,7 @@ public class AllianceJoinBBS_TopBBSScript : AllianceBBS_ListPanelScript
 	/// </summary>
 	protected override int GetRequestDataLength ()
 	{
-		if ( m_Request.ResponseData != null ) {
+		if ( m_Request != null && m_Request.ResponseData != null ) {
 			return m_Request.ResponseData.data.threads.Length;
 		}
 		return 0;
