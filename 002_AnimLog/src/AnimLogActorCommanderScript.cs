@@ -151,16 +151,16 @@ public class AnimLogActorCommanderScript : MonoBehaviour
 			SimpleSprite s = m_Instance.GetComponent<SimpleSprite>();
 			if( s != null )
 			{
-				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_20000100", typeof(Texture2D) );
-				if( foo != null )
+				UnityEngine.Object placeholderAsset = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_20000100", typeof(Texture2D) );
+				if( placeholderAsset != null )
 				{
-					Texture2D hoge = Instantiate( foo ) as Texture2D;
-					Resources.UnloadAsset( foo );
-					foo = null;
+					Texture2D placeholderTexture = Instantiate( placeholderAsset ) as Texture2D;
+					Resources.UnloadAsset( placeholderAsset );
+					placeholderAsset = null;
 
-					if( hoge )
+					if( placeholderTexture )
 					{
-						s.SetTexture( hoge );
+						s.SetTexture( placeholderTexture );
 					}
 				}
 			}

@@ -51,13 +51,13 @@ public class AnimLogActorMonsterBossScript : MonoBehaviour
 			SimpleSprite s = m_Instance.GetComponent<SimpleSprite>();
 			if( s != null )
 			{
-				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100", typeof(Texture2D) );
-				if( foo )
+				UnityEngine.Object placeholderAsset = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100", typeof(Texture2D) );
+				if( placeholderAsset )
 				{
-					Texture2D hoge = foo as Texture2D;
-					if( hoge )
+					Texture2D placeholderTexture = placeholderAsset as Texture2D;
+					if( placeholderTexture )
 					{
-						s.SetTexture( hoge );
+						s.SetTexture( placeholderTexture );
 					}
 				}
 			}

@@ -150,13 +150,13 @@ public class AnimLogActorMonsterFollowerScript : MonoBehaviour
 			SimpleSprite s = m_Prefab.GetComponent<SimpleSprite>();
 			if( s != null )
 			{
-				UnityEngine.Object foo = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100_s", typeof(Texture2D) );
-				if( foo != null )
+				UnityEngine.Object placeholderAsset = ResourceManager.Load( "Cards/AnimationLog/Textures/btl_10000100_s", typeof(Texture2D) );
+				if( placeholderAsset != null )
 				{
-					Texture2D hoge = foo as Texture2D;
-					if( hoge )
+					Texture2D placeholderTexture = placeholderAsset as Texture2D;
+					if( placeholderTexture )
 					{
-						s.SetTexture( hoge );
+						s.SetTexture( placeholderTexture );
 					}
 				}
 			}
