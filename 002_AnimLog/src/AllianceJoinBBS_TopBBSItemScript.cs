@@ -15,8 +15,7 @@ public class AllianceJoinBBS_TopBBSItemScript : MonoBehaviour
 	public dlgtTapped m_dlgtTapped;
 
 	/// <summary>
-	/// Although the parameter is named thread_id, the top panel binds this to a handler that takes
-	/// an alliance ID.
+	/// The top panel binds this to a handler that asks the sharing list of the tapped row's thread.
 	/// </summary>
 	public delegate void dlgtTappedIcon(int thread_id);
 	public dlgtTappedIcon m_dlgtTappedIcon;

@@ -123,15 +123,15 @@ public class AllianceJoinBBS_TopBBSScript : AllianceBBS_ListPanelScript
 		//次のシーンへ
 		NextScene("AllianceBBS_Content");
 	}
-	private void TapListItemIcon(int _alliance_id)
+	private void TapListItemIcon(int _thread_id)
 	{
 		// One sharing-list request is reused for every icon tap and re-initialised with the tapped
-		// alliance ID.
+		// row's thread ID.
 		if ( m_RequestSharingList == null ) {
 			m_RequestSharingList = new AllianceBBSSharingList.CNetAllianceBBSSharingListRequest();
 		}
 
-		m_RequestSharingList.Init( _alliance_id );
+		m_RequestSharingList.Init( _thread_id );
 
 		m_AppScript.m_NetAccess.ProcessNetAccess( m_RequestSharingList, new Shop.Done( CreateSharingList ) );
 	}
