@@ -203,11 +203,11 @@ public class QuitManager : MonoBehaviour
 	public static bool IsDetectBack()
 	{
 		// Back is only accepted when no dialog is open, the button isn't forced off, no fade or
-		// page load is running, and ServerWebAccessMain.IsWaiting() returns true.
+		// page load is running, and ServerWebAccessMain.IsIdle() returns true.
 		if(IsBackKeyDown() 
 		   && !ErrorDialog.IsOpen()
 		   && ! m_instance.m_forceDisableBackButton
-		   && ServerWebAccessMain.IsWaiting() // サーバーとの通信中かチェック	
+		   && ServerWebAccessMain.IsIdle() // サーバーとの通信中かチェック	
 		   && !SceneManager.IsLoading()  // page-loading中かチェック
 		   && !FadeManager.IsFading()	// フェード中かどうか
 		   )

@@ -538,7 +538,7 @@ public class ServerWebAccessMain : MonoBehaviour {
 		return (m_instance.ePhase == Phase.WaitRequest1 );
 	}
 
-	public static bool IsWaiting()
+	public static bool IsIdle()
 	{
 		return (m_instance.ePhase == Phase.WAIT );
 	}

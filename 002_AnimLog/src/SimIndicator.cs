@@ -64,7 +64,7 @@ public static class SimIndicator
 			{
 				return;
 			}
-			if (ServerWebAccessMain.IsWaiting())
+			if (ServerWebAccessMain.IsIdle())
 			{
 				m_IsWatching = false;
 				IndicatorView.Stop();

@@ -52,9 +52,9 @@ namespace Game.Tests
 			Post("Playbit.do", false);
 			WaitUntil(() => m_server.Log.Count == 1);
 			Engine.RunUntil(() => false, 5);
-			Assert.False(ServerWebAccessMain.IsWaiting());
+			Assert.False(ServerWebAccessMain.IsIdle());
 			Post("Playbit.do", true);
-			Assert.True(WaitUntil(ServerWebAccessMain.IsWaiting));
+			Assert.True(WaitUntil(ServerWebAccessMain.IsIdle));
 			Assert.Equal(2, ServerWebAccessMain.GetResponseData().Count);
 			Assert.False(ErrorDialog.IsOpen());
 		}
@@ -69,7 +69,7 @@ namespace Game.Tests
 			Assert.True(WaitUntil(ErrorDialog.IsOpen));
 			Assert.Null(fatal);
 			UnityEngine.Object.FindObjectOfType<ErrorDialog>().TapOK();
-			Assert.True(WaitUntil(ServerWebAccessMain.IsWaiting));
+			Assert.True(WaitUntil(ServerWebAccessMain.IsIdle));
 			Assert.True(fatal);
 			Assert.Equal(Api.ErrNoAccount, ServerWebAccessMain.LatestErrorCode);
 		}
@@ -79,7 +79,7 @@ namespace Game.Tests
 		{
 			m_server.State.Seed["startup"]["maintenance"] = true;
 			Post("StartupCheck.do", true, through: true);
-			Assert.True(WaitUntil(ServerWebAccessMain.IsWaiting));
+			Assert.True(WaitUntil(ServerWebAccessMain.IsIdle));
 			Assert.False(ErrorDialog.IsOpen());
 			Assert.Equal(-4, ServerWebAccessMain.GetResponseData()[0].res_code);
 
