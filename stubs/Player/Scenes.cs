@@ -113,7 +113,7 @@ namespace Player
 			// The area select: the scene's root that EnterAreaScript (under it) reads the chosen area and the mode from.
 			{ "EnterAreaScript.ApplicationObj", "@.." },
 
-			// [9] city, world map, area select, trade
+			// city, world map, area select, trade
 			// The town camera: the object that a scroll moves carries the camera, which looks down on the town.
 			{ "CityCamera.m_TranslateObject", "TownCamera:Camera" },
 			// A facility's window: level up (or rebuild / remove, as the code sets it), pull down, the facility's own action (the code names it), a spare.
@@ -170,7 +170,7 @@ namespace Player
 			{ "HomeSelectApplicationScript.m_ItemPrefab", "@CityBuildRow" },
 			{ "OfficerFinishWindowScript.PrefabItem", "@OfficerFinishItem" },
 
-			// [10] shop packs, collection, CP
+			// shop packs, collection, CP
 			// The shop's pack list: where it comes to rest, that pack is chosen; the chosen pack's draw buttons, each its own handler.
 			{ "ShopPackAppScript.PackScrollList", "PackScrollList:ShopUIScrollList>OnSelectPack" },
 			{ "ShopPackBuyButtonsScript.m_Buttons", "BuyButton1:ShopBuyPackButtonScript+UIButton>TapButton1,BuyButton2:ShopBuyPackButtonScript+UIButton>TapButton2,BuyButton3:ShopBuyPackButtonScript+UIButton>TapButton3" },
@@ -236,7 +236,7 @@ namespace Player
 			{ "ShopPackMultipleCardWindowListScript.m_PageRight", "PageRight:UIButton>PageScrollRight" },
 			{ "ShopPackLineupCardScript.m_PrefabCard", "CardMonsterInitializeScript+CardSpriteSizeScript" },
 
-			// [11] arena
+			// arena
 			// The mode list tells the arena top which mode it stopped on.
 			{ "ArenaTopApplicationScript.m_ScrollList", "m_ScrollList:ShopUIScrollList>OnSelect" },
 			// The prize window's separator row between its texts.
@@ -258,7 +258,7 @@ namespace Player
 			{ "RankingViewManager.m_EventView", "!EventView:RankingViewEvent" },
 			{ "RankingViewManager.m_BGNormalTitle2", "BGNormalTitle2:SimpleSpriteSystemFont" },
 
-			// [12] reports, replay viewer, alliance, boards, profile
+			// reports, replay viewer, alliance, boards, profile
 			// The report list's rows: a row that makes its body (the report's texts and buttons) once shown.
 			{ "ReportApplicationScript.m_PrefabListItem", "UIListItemContainer+ReportListItemProxyScript" },
 			{ "ReportListItemProxyScript.m_PrefabBody", "ReportListItemScript" },
@@ -302,7 +302,7 @@ namespace Player
 			// The report search's error note, hidden until a search is refused.
 			{ "ReportSearchWindowScript.m_ErrorDialog", "!ErrorDialog:NinePartsWindow" },
 
-			// [13] mail, presents, auction, ruins
+			// mail, presents, auction, ruins
 			// The mail compose window's address book rows, and the address book window's check-box rows.
 			{ "MailNewWindowScript.m_AddressItemPrefab", "UIListItem" },
 			{ "MailAddressBookScript.m_ListItemPrefab", "UIListItemContainer+UIStateToggleBtn" },
@@ -328,7 +328,7 @@ namespace Player
 			// A generic window's text, which windows find by its object's name.
 			{ "GenericWindow.m_SystemFontSprite", "SimpleSpriteSystemFont:SimpleSpriteSystemFont" },
 
-			// [14] unit edit, status
+			// unit edit, status
 			// Unit edit's cameras, of the cards and of the UI: both see the screen one unit a pixel (a dropped card is placed by them).
 			{ "UnitEditApplicationScript.m_Camera3D", "Camera3D:Camera+Player.UICamera" },
 			{ "UnitEditApplicationScript.m_Camera2D", "Camera2D:Camera+Player.UICamera" },
@@ -403,7 +403,7 @@ namespace Player
 			{ "UnitEditStatusPointButtonScript.m_ButtonPlus", "PlusButton:UIButton>TapPlus" },
 			{ "UnitEditStatusPointButtonScript.m_ButtonMinus", "MinusButton:UIButton>TapMinus" },
 
-			// [15] action game
+			// action game
 			// The touch controls' attack buttons (places on the screen), the players' markers and chat balloons, one a player.
 			{ "ActUIControllerScript.m_AttackBtnList", "AttackBtn1,AttackBtn2,AttackBtn3,AttackBtn4" },
 			{ "ActUIControllerScript.spritePlayerMakers", "Marker0:PackedSprite,Marker1:PackedSprite,Marker2:PackedSprite,Marker3:PackedSprite" },
@@ -415,7 +415,7 @@ namespace Player
 			// The boot menu's stage list (a text in Resources).
 			{ "ActBootMenuScript.m_StageList", "Action/ActStageList" },
 
-			// [16] sound, start-up screens
+			// sound, start-up screens
 			// A pop-up window (made when it opens) sounds as it opens.
 			{ "prefabGenericWindow.m_WindowOpenSE", "=true" },
 			// The account and name fields of the start-up screens.
@@ -423,7 +423,7 @@ namespace Player
 			{ "KCIDEntry.m_password", "Password:UITextField" },
 			{ "UserNameEntry.m_name", "Name:UITextField" },
 
-			// [20] card windows, confirmations, names, trade, bookmarks, drops
+			// card windows, confirmations, names, trade, bookmarks, drops
 			// A point shop's goods row: its four info lines (title, contents, and the kind's own).
 			{ "APS_ListItemN.textInfo", "Info0:SpriteText,Info1:SpriteText,Info2:SpriteText,Info3:SpriteText" },
 			// The right menu's minimap switch: hidden until the map shows it.
@@ -476,7 +476,7 @@ namespace Player
 			{ "ListRow", new[] { "UIListItemContainer", "SpriteText" } },
 			{ "TimeBuildItem", new[] { "UIInfoTimeBuildListItemContainer", "Lv:SpriteText", "Time:SpriteText", "CancelButton:UIButton", "Name:SimpleSpriteSystemFontUV" } },
 
-			// [9] city, world map, area select, trade
+			// city, world map, area select, trade
 			// The town's start-up windows, each closed as its code says (the feed window's OK, the others' close).
 			{ "SIM/City/Prefabs/RecommendAlliance", new[] { "RecommendAllianceApp" } },
 			{ "SIM/City/Prefabs/InvitationAlliance", new[] { "InvitationAllianceApp" } },
@@ -500,7 +500,7 @@ namespace Player
 			{ "SIM/UI/MenuR_FieldMapDetail", new[] { "UIMenuR_FieldMapDetail" } },
 			{ "SIM/UI/MenuL_FieldMapDetail", new[] { "UIInfoTerritory" } },
 
-			// [10] shop packs, collection, CP
+			// shop packs, collection, CP
 			// The shop's dialogs that ask or tell, and call back the button tapped.
 			{ "SIM/Shop/Prefabs/ShopConfirmWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopMessageWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow" } },
@@ -526,7 +526,7 @@ namespace Player
 			{ "SIM/Shop/Prefabs/ShopPackHistoryWindow", new[] { "ShopPackHistoryWindowScript+ShopGenericWindowScript", "Window:GenericWindow" } },
 			{ "SIM/Shop/Prefabs/ShopPackRateWindow", new[] { "ShopGenericWindowScript", "Window:GenericWindow", "RateView:ShopPackRateView" } },
 
-			// [11] arena
+			// arena
 			{ "SIM/Arena/Prefabs/PrizeWindow", new[] { "PrizeWindowScript" } },
 			{ "SIM/Arena/Prefabs/ArenaUnitWindow", new[] { "ArenaUnitWindowScript" } },
 			{ "SIM/UnitEdit/Prefabs/UnitEditMenuBarPrefab", new[] { "UnitEditMenuBarScript+UICommon" } },
@@ -536,7 +536,7 @@ namespace Player
 			{ "SIM/Arena/ExecFlow/Prefabs/DebrisRaidExecFlow", new[] { "DebrisRaidExecFlowImpScript" } },
 			{ "SIM/Arena/ExecFlow/Prefabs/ExecConfirmWindow", new[] { "PoleGenericWindowScript" } },
 
-			// [12] reports, replay viewer, alliance, boards, profile
+			// reports, replay viewer, alliance, boards, profile
 			{ "SIM/UI/ReportSearchWindow", new[] { "ReportSearchWindowScript" } },
 			{ "SIM/Report/Prefabs/ReportSelectSearchWindow", new[] { "ReportSelectSearchWindowScript" } },
 			{ "BBSResWindow", new[] { "AllianceBBS_ResWindowScript" } },
@@ -555,7 +555,7 @@ namespace Player
 			// The board's report choice: the alliance's reports in rows, with their tabs and pages.
 			{ "SIM/Alliance/AllianceBBS/Prefabs/ReportSelectWindow", new[] { "ReportSelectWindowScript" } },
 
-			// [13] mail, presents, auction, ruins
+			// mail, presents, auction, ruins
 			{ "SIM/Mail/MailNewWindowPrefab", new[] { "MailNewWindowScript" } },
 			{ "SIM/Mail/MailShowWindowPrefab", new[] { "MailShowWindowScript" } },
 			{ "SIM/Mail/MailMessageWindowPrefab", new[] { "MailMessageWindowScript" } },
@@ -564,7 +564,7 @@ namespace Player
 			{ "SIM/Present/PresentSortWindow", new[] { "PresentSortWindowManagerScript" } },
 			{ "SIM/Present/PresentInputPageWindow", new[] { "PresentInputPageWindowScript" } },
 
-			// [14] unit edit, status
+			// unit edit, status
 			// Unit edit's sort key selector and its rows (each on its plate, which gives the row its height); the synthesis layouts (the
 			// monster awakening's is not in the repo and shows nothing).
 			{ "SIM/UnitEdit/Prefabs/UnitEditSortKeySelectorPrefab", new[] { "UnitEditSortKeySelectorScript" } },
@@ -605,18 +605,18 @@ namespace Player
 			{ "SIM/MonsterCardWindow/MonsterCardLevelUpSpritePrefab2", new[] { "PackedSprite" } },
 			{ "SIM/MonsterCardWindow/MonsterCardWindowSkillPrefab", new[] { "UIListItemContainer+MonsterCardWindowSkillScript" } },
 
-			// [15] action game
+			// action game
 			// The stage's screen: the touch controls on their own camera, and the signs shown over the stage.
 			{ "Action/ActMainUI", new[] { "UIManager", "ActMainUI:Camera+ActUIControllerScript", "SignBattle:SignAnimationScript", "SignFloorClear:SignAnimationScript",
 				"SignClear:SignAnimationScript", "SignGameOver:SignAnimationScript" } },
 			// The first tower's stage (blank art): its doors and its two floors.
 			{ "Stages/Tower0", new[] { "MeshRenderer", "ActStageDoorSet:ActStageDoorSet", "Floor0:MeshRenderer", "Floor1:MeshRenderer" } },
 
-			// [16] sound, start-up screens
+			// sound, start-up screens
 			// Each sound effect (every prefab of its folder): an audio source with its clip.
 			{ "SE/AudioSources/*", new[] { "AudioSource" } },
 
-			// [20] card windows, confirmations, names, trade, bookmarks, drops
+			// card windows, confirmations, names, trade, bookmarks, drops
 			// A selection pack candidate's card: the draw's card window (its buttons hidden by the code).
 			{ "SIM/SelectionPack/Prefabs/SelectionPackCardWindow", new[] { "ShopPackCardWindowScript" } },
 			// The duel list's confirmation of a duel paid with CP (no tries left): the question and the CP held.
@@ -698,30 +698,30 @@ namespace Player
 			{ "Mail", new[] { "MailBoxScript+UICommon" } },
 			{ "UnitEdit", new[] { "UnitEditApplicationScript+UnitEditBootupScript+UICommon", "UnitEditAwakeMenuScript" } },
 
-			// [9] city, world map, area select, trade
+			// city, world map, area select, trade
 			{ "CityBuild", new[] { "CityBuild" } },
 			{ "Map", new[] { "WorldCameraControl+MapChipController" } },
 			{ "DispatchDetail", new[] { "DispatchDetail" } },
 			{ "FieldMapDetail", new[] { "FieldMapDetail" } },
 
-			// [10] shop packs, collection, CP
+			// shop packs, collection, CP
 
-			// [11] arena
+			// arena
 			{ "RaidList", new[] { "RaidListApplicationScript" } },
 			{ "TrialList", new[] { "TrialListApplicationScript" } },
 			{ "DebrisRaidList", new[] { "DebrisRaidListApplicationScript" } },
 
-			// [12] reports, replay viewer, alliance, boards, profile
+			// reports, replay viewer, alliance, boards, profile
 			{ "Report", new[] { "ReportApplicationScript+UICommon" } },
 			{ "ProfileTerritory", new[] { "ProfileTerritoryApplicationScript" } },
 			// The replay viewer (a tool of the developers: no scene opens it; the player's step "scene").
 			{ "AnimLogViewer", new[] { "AnimLogViewerApplicationScript" } },
 
-			// [13] mail, presents, auction, ruins
+			// mail, presents, auction, ruins
 			{ "Present", new[] { "PresentApplicationScript+UICommon" } },
 			{ "AuctionTop", new[] { "AuctionApplicationScript+UICommon" } },
 
-			// [14] unit edit, status
+			// unit edit, status
 			// The status screens (StatusTop, which opens them, is not in the repo): the item sell screen with the item storage, and the
 			// equipment strengthening; their requests find the screen as the object "Application".
 			{ "StatusItemSell", new[] { "Application:StatusItemSellApplicationScript+StatusWareApplicationScript+StatusNetAccessScript+UICommon" } },
@@ -729,7 +729,7 @@ namespace Player
 			// The synthesis effect, loaded over unit edit: its root, which the effect finds by name.
 			{ "compose", new[] { "_EffectRoot:CompositionEffectPrefabLoadScript" } },
 
-			// [15] action game
+			// action game
 			// The test start, its inspector left as it is (the first tower, the warrior): the start-up check, the assets, then the stage.
 			{ "ActStgTest", new[] { "ActStgTest" } },
 			// The stage: the game with its debug and control settings and its camera, and the stage settings.
@@ -738,7 +738,7 @@ namespace Player
 			{ "ActBootMenu", new[] { "ActBootMenuScript" } },
 			{ "ActStg0001", new[] { "ActStgTest" } },
 
-			// [16] sound, start-up screens
+			// sound, start-up screens
 		};
 	}
 }
