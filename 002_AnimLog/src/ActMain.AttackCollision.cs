@@ -109,7 +109,7 @@ public partial class ActMain : MonoBehaviour
 													if (m_enemy[j].IsCalc())
 													{
 														Vector3 targetPos = m_enemy[j].m_model.m_kosi_pos;
-														float radius = (float)m_enemy[j].m_hit_radius;
+														float radius = m_enemy[j].m_hit_radius;
 														float hitAngle = 0f;
 														if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 														{
@@ -288,7 +288,7 @@ public partial class ActMain : MonoBehaviour
 														if (m_enemy[j].IsCalc())
 														{
 															Vector3 targetPos = m_enemy[j].m_model.m_kosi_pos;
-															float radius = (float)m_enemy[j].m_hit_radius;
+															float radius = m_enemy[j].m_hit_radius;
 															float hitAngle = 0f;
 															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, player.m_hit_coli_pos, targetPos, radius, scale))
 															{
@@ -597,7 +597,7 @@ public partial class ActMain : MonoBehaviour
 														if (-1 != (int)bossData.hit[part].node)
 														{
 															Vector3 targetPos = m_boss[target].GetNodePos(bossData.hit[part].node);
-															float radius = (float)bossData.hit[part].radius;
+															float radius = bossData.hit[part].radius;
 															float hitAngle = 0f;
 															if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, motionFrame, m_boss[attacker].m_hit_coli_pos, targetPos, radius, scale))
 															{
@@ -754,7 +754,7 @@ public partial class ActMain : MonoBehaviour
 										if (m_enemy[target].IsCalc())
 										{
 											Vector3 targetPos = m_enemy[target].m_model.m_kosi_pos;
-											float radius = (float)m_enemy[target].m_hit_radius;
+											float radius = m_enemy[target].m_hit_radius;
 											float hitAngle = 0f;
 											if (CActCharaBase.CalcAttackColi(ref hitAngle, hitData, frame, hitPos, targetPos, radius, scale))
 											{
