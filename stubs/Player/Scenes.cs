@@ -108,6 +108,9 @@ namespace Player
 			{ "TabJoinBBS.panel", "JoinBBSPanel:UIPanel+AllianceJoinBBS_TopBBSScript" },
 			{ "TabWorldBBS.panel", "WorldBBSPanel:UIPanel+AllianceWorldBBS_TopBBSScript" },
 			{ "TabWarLog.panel", "WarLogPanel:UIPanel+AllianceWarLog_TopBBSScript" },
+			// A war log row: its date; a tap shows the war's summary (ScrollTextDialog).
+			{ "AllianceWarLog_TopBBSScript.m_ListItem", "@WarLogRow" },
+			{ "ScrollTextDialog.m_BaseText", "m_BaseText:SystemText_Active2Script+UIListItemContainer" },
 			// The alliance top's panel of related alliances: a list under its base object.
 			{ "AllianceTopAppBaseScript.m_AreaB_ListBase", "AreaB_ListBase:UIScrollList" },
 			// The area select: the scene's root that EnterAreaScript (under it) reads the chosen area and the mode from.
@@ -538,6 +541,8 @@ namespace Player
 
 			// reports, replay viewer, alliance, boards, profile
 			{ "SIM/UI/ReportSearchWindow", new[] { "ReportSearchWindowScript" } },
+			{ "WarLogRow", new[] { "UIListItem+CommonObjectDelegateInt>Tap", "Text_Days:SpriteText" } },
+			{ "SIM/UI/ScrollTextDialog", new[] { "ScrollTextDialog" } },
 			{ "SIM/Report/Prefabs/ReportSelectSearchWindow", new[] { "ReportSelectSearchWindowScript" } },
 			{ "BBSResWindow", new[] { "AllianceBBS_ResWindowScript" } },
 			// The alliance top's donation and renaming.

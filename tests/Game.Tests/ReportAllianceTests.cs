@@ -214,6 +214,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheWarLogShowsAWarsSummaryAndTheBackKeyThenLeavesTheBoards()
+		{
+			City();
+			Play("tap PushAllianceButton frames 100 tap TapBBS frames 200 tap TapTab_WarLog frames 200 tap 1/ frames 30");
+			Assert.Contains("WarSummaryList.do 0", m_server.Log);
+			Assert.True(Shows("ScrollTextDialog(Clone)/m_ScrollList/Mover/m_BaseText(Clone): Aki occupied a tile at (13,-2)."));
+			Play("tap CloseButton frames 5 back frames 100");
+			Assert.Equal("AllianceTOP", Application.loadedLevelName);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void ABoardsThreadIsReadPostByPostAndTakesAReply()
 		{
 			City();
