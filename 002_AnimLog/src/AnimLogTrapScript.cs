@@ -283,20 +283,20 @@ public class AnimLogTrapScript : MonoBehaviour
 		{
 			// Decided before removal, because after Remove the index may point at a different
 			// item.
-			bool flag = this.m_IndexCurrentShowItem >= 0 && this.m_ShowItems[this.m_IndexCurrentShowItem] == showItem;
+			bool isCurrent = this.m_IndexCurrentShowItem >= 0 && this.m_ShowItems[this.m_IndexCurrentShowItem] == showItem;
 			int removedIndex = this.m_ShowItems.IndexOf(showItem);
-			if (flag)
+			if (isCurrent)
 			{
 				this.Hide(showItem);
 			}
 			showItem.Clear();
 			this.m_ShowItems.Remove(showItem);
 			showItem = null;
-			if (!flag && removedIndex >= 0 && removedIndex < this.m_IndexCurrentShowItem)
+			if (!isCurrent && removedIndex >= 0 && removedIndex < this.m_IndexCurrentShowItem)
 			{
 				this.m_IndexCurrentShowItem--;
 			}
-			if (flag)
+			if (isCurrent)
 			{
 				if (this.m_ShowItems.Count > 0)
 				{
@@ -322,8 +322,8 @@ public class AnimLogTrapScript : MonoBehaviour
 		{
 			return;
 		}
-		Report.BTL_TRAP_TYPE bTL_TRAP_TYPE = this.m_TrapIDType[id];
-		switch (bTL_TRAP_TYPE)
+		Report.BTL_TRAP_TYPE trapType = this.m_TrapIDType[id];
+		switch (trapType)
 		{
 		case Report.BTL_TRAP_TYPE.ACT:
 		default:
@@ -359,8 +359,8 @@ public class AnimLogTrapScript : MonoBehaviour
 		this.m_InstanceAct = (UnityEngine.Object.Instantiate(this.m_PrefabAct) as GameObject);
 		this.m_InstanceAct.transform.parent = base.transform;
 		this.m_InstanceAct.transform.localPosition = Vector3.zero;
-		Report.BTL_TRAP_TYPE bTL_TRAP_TYPE = this.m_TrapIDType[id];
-		switch (bTL_TRAP_TYPE)
+		Report.BTL_TRAP_TYPE trapType = this.m_TrapIDType[id];
+		switch (trapType)
 		{
 		case Report.BTL_TRAP_TYPE.ACT:
 		default:
