@@ -25,15 +25,15 @@ public class AnimLogTrapsScript : MonoBehaviour
 	private void Awake()
 	{
 		this.m_PrefabTrap = (ResourceManager.Load("SIM/AnimationLog/Prefabs/Soft/Prop/PropTrap", typeof(GameObject)) as GameObject);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_PrefabTrap) as GameObject;
-		gameObject.transform.localPosition = new Vector3(-45f, 0f, 20f);
-		this.m_LTeam = gameObject.GetComponent<AnimLogTrapScript>();
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(this.m_PrefabTrap) as GameObject;
-		gameObject2.transform.localPosition = new Vector3(0f, 0f, 20f);
-		this.m_Center = gameObject2.GetComponent<AnimLogTrapScript>();
-		GameObject gameObject3 = UnityEngine.Object.Instantiate(this.m_PrefabTrap) as GameObject;
-		gameObject3.transform.localPosition = new Vector3(45f, 0f, 20f);
-		this.m_RTeam = gameObject3.GetComponent<AnimLogTrapScript>();
+		GameObject leftTrap = UnityEngine.Object.Instantiate(this.m_PrefabTrap) as GameObject;
+		leftTrap.transform.localPosition = new Vector3(-45f, 0f, 20f);
+		this.m_LTeam = leftTrap.GetComponent<AnimLogTrapScript>();
+		GameObject centerTrap = UnityEngine.Object.Instantiate(this.m_PrefabTrap) as GameObject;
+		centerTrap.transform.localPosition = new Vector3(0f, 0f, 20f);
+		this.m_Center = centerTrap.GetComponent<AnimLogTrapScript>();
+		GameObject rightTrap = UnityEngine.Object.Instantiate(this.m_PrefabTrap) as GameObject;
+		rightTrap.transform.localPosition = new Vector3(45f, 0f, 20f);
+		this.m_RTeam = rightTrap.GetComponent<AnimLogTrapScript>();
 	}
 
 	public void Clear()
@@ -60,25 +60,25 @@ public class AnimLogTrapsScript : MonoBehaviour
 
 	public void Add(AnimLogComponentsScript components, int id, int place, int type)
 	{
-		AnimLogTrapScript animLogTrapScript = null;
+		AnimLogTrapScript display = null;
 		// ATTACK places go to the left display, DEFENCE to the right, and ALL or any unknown place
 		// to the centre.
 		switch ((Report.BTL_TRAP_PLACE)place)
 		{
 		case Report.BTL_TRAP_PLACE.ALL:
 		default:
-			animLogTrapScript = this.m_Center;
+			display = this.m_Center;
 			break;
 		case Report.BTL_TRAP_PLACE.ATTACK:
-			animLogTrapScript = this.m_LTeam;
+			display = this.m_LTeam;
 			break;
 		case Report.BTL_TRAP_PLACE.DEFENCE:
-			animLogTrapScript = this.m_RTeam;
+			display = this.m_RTeam;
 			break;
 		}
-		if (animLogTrapScript != null)
+		if (display != null)
 		{
-			animLogTrapScript.Add(components, id, type);
+			display.Add(components, id, type);
 		}
 	}
 
