@@ -70,10 +70,10 @@ public class SimFieldMap
         dst.user_id = Convert.ToInt32( src[parsekey] );
 
         parsekey = "name";
-        object obj;
+        object name;
         // If "name" exists but is not a string, the "as" cast stores null.
-        if( src.TryGetValue(parsekey, out obj) ) {
-            dst.name = obj as string;
+        if( src.TryGetValue(parsekey, out name) ) {
+            dst.name = name as string;
         }
 
         // These three fields are never in the map reply. They are reset here so that an entry
@@ -83,103 +83,103 @@ public class SimFieldMap
         dst.hp_max = 0;
 
         parsekey = "fort_lev";
-        object obj3;
-        if (src.TryGetValue(parsekey, out obj3))
+        object fortLev;
+        if (src.TryGetValue(parsekey, out fortLev))
         {
-            dst.fort_lev = Convert.ToInt32(obj3);
+            dst.fort_lev = Convert.ToInt32(fortLev);
         }
 
         parsekey = "sub_type";
-        object obj4 ;
-        if (src.TryGetValue(parsekey, out obj4))
+        object subType ;
+        if (src.TryGetValue(parsekey, out subType))
         {
-            dst.sub_type = Convert.ToInt32(obj4);
+            dst.sub_type = Convert.ToInt32(subType);
         }
 
         // 遺跡ヒント
         parsekey = "ruins_hint";
-        object obj5;
-        if (src.TryGetValue(parsekey, out obj5)) {
-            dst.ruins_hint = Convert.ToInt32(obj5);
+        object ruinsHint;
+        if (src.TryGetValue(parsekey, out ruinsHint)) {
+            dst.ruins_hint = Convert.ToInt32(ruinsHint);
         }
 
         // 遺跡のレベル
         parsekey = "ruins_lev";
-        object obj6;
-        if (src.TryGetValue(parsekey, out obj6)) {
-            dst.ruins_lev = Convert.ToInt32(obj6);
+        object ruinsLev;
+        if (src.TryGetValue(parsekey, out ruinsLev)) {
+            dst.ruins_lev = Convert.ToInt32(ruinsLev);
         }
 
         // 解放時間
         parsekey = "ruins_limit_tm";
-        object obj7;
-        if (src.TryGetValue(parsekey, out obj7)) {
-            dst.ruins_limit_tm = Convert.ToInt64(obj7);
+        object ruinsLimitTm;
+        if (src.TryGetValue(parsekey, out ruinsLimitTm)) {
+            dst.ruins_limit_tm = Convert.ToInt64(ruinsLimitTm);
         }
 
         parsekey = "protection_tm";
-        object obj8;
-        if (src.TryGetValue(parsekey, out obj8))
+        object protectionTm;
+        if (src.TryGetValue(parsekey, out protectionTm))
         {
-            dst.protection_tm = Convert.ToInt64(obj8);
+            dst.protection_tm = Convert.ToInt64(protectionTm);
         }
 
         // 多人数挑戦解放フラグ
         parsekey = "ruins_al_flg";
-        object obj9;
-        if (src.TryGetValue(parsekey, out obj9)) {
-            dst.ruins_al_flg = Convert.ToInt32(obj9);
+        object ruinsAlFlg;
+        if (src.TryGetValue(parsekey, out ruinsAlFlg)) {
+            dst.ruins_al_flg = Convert.ToInt32(ruinsAlFlg);
         }
 
         // 守備兵数
         parsekey = "forces_num";
-        object objA;
-        if (src.TryGetValue(parsekey, out objA)) {
-            dst.forces_num = Convert.ToInt32(objA);
+        object forcesNum;
+        if (src.TryGetValue(parsekey, out forcesNum)) {
+            dst.forces_num = Convert.ToInt32(forcesNum);
         }
 
         // 闘技場強化フラグ
         parsekey = "tower_bonus";
-        object objB;
-        if (src.TryGetValue(parsekey, out objB)) {
+        object towerBonus;
+        if (src.TryGetValue(parsekey, out towerBonus)) {
             // Any nonzero value, including a negative one, counts as true.
-            dst.tower_bonus = ! ( Convert.ToInt32(objB) == 0 );
+            dst.tower_bonus = ! ( Convert.ToInt32(towerBonus) == 0 );
         }
 
         // 同盟戦出撃状態(同時出撃数)
         parsekey = "al_sortie_num";
-        object objC;
-        if (src.TryGetValue(parsekey, out objC)) {
-            dst.al_sortie_num = Convert.ToInt32(objC);
+        object alSortieNum;
+        if (src.TryGetValue(parsekey, out alSortieNum)) {
+            dst.al_sortie_num = Convert.ToInt32(alSortieNum);
         }
 
         // 同盟戦出撃状態(次出撃1回目終了時刻)
         parsekey = "al_sortie_tm";
-        object objD;
-        if (src.TryGetValue(parsekey, out objD)) {
-            dst.al_sortie_tm = Convert.ToInt64(objD);
+        object alSortieTm;
+        if (src.TryGetValue(parsekey, out alSortieTm)) {
+            dst.al_sortie_tm = Convert.ToInt64(alSortieTm);
         }
 
         // 同盟戦侵略状態(同時出撃数)
         parsekey = "al_enemy_num";
-        object objE;
-        if (src.TryGetValue(parsekey, out objE)) {
-            dst.al_enemy_num = Convert.ToInt32(objE);
+        object alEnemyNum;
+        if (src.TryGetValue(parsekey, out alEnemyNum)) {
+            dst.al_enemy_num = Convert.ToInt32(alEnemyNum);
         }
 
         // 同盟戦侵略状態(次侵略終了時刻)
         parsekey = "al_enemy_tm";
-        object objF;
-        if (src.TryGetValue(parsekey, out objF)) {
-            dst.al_enemy_tm = Convert.ToInt64(objF);
+        object alEnemyTm;
+        if (src.TryGetValue(parsekey, out alEnemyTm)) {
+            dst.al_enemy_tm = Convert.ToInt64(alEnemyTm);
         }
 
         // 救援数
         parsekey = "al_reinforcement_num";
-        object objG;
-        if (src.TryGetValue(parsekey, out objG))
+        object alReinforcementNum;
+        if (src.TryGetValue(parsekey, out alReinforcementNum))
         {
-            dst.al_reinforcement_num = Convert.ToInt32(objG);
+            dst.al_reinforcement_num = Convert.ToInt32(alReinforcementNum);
         }
     }
 
@@ -204,9 +204,9 @@ public class SimFieldMap
 
         // 親同盟ID
         parsekey = "master_alliance_id";
-        object obj1;
-        if( src.TryGetValue(parsekey, out obj1) ) {
-            dst.master_alliance_id = Convert.ToInt32(obj1);
+        object masterAllianceId;
+        if( src.TryGetValue(parsekey, out masterAllianceId) ) {
+            dst.master_alliance_id = Convert.ToInt32(masterAllianceId);
         }
 
         // 初心者の村フラグ
