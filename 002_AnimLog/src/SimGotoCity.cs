@@ -4,33 +4,33 @@ using System.Collections.Generic;
 public class SimGotoCity {
 	// 街へ移動
 	public static ServerWebRequest call(bool isTerminator, MonoBehaviour cb_script, string ivk_mthd, int field_id) {
-		string url2      = ServerComWork.stBaseURL + "Town.do";
+		string url       = ServerComWork.stBaseURL + "Town.do";
 		WWWForm wwwform  = new WWWForm();
 		wwwform.AddField("field_id", field_id.ToString());
-		var req = new ServerWebRequest(url2, wwwform, ServerComWork.hsHeader, cb_script, ivk_mthd, ServerConst.RESPONSE_TYPE.SimGotoCity, isTerminator);
+		var req = new ServerWebRequest(url, wwwform, ServerComWork.hsHeader, cb_script, ivk_mthd, ServerConst.RESPONSE_TYPE.SimGotoCity, isTerminator);
 		return req;
 	}
 
 	// delegate版(CS_Connect_Commonの継承を使用せずに通信).
 	public static ServerWebRequest callDelegate(bool isTerminator, ServerWebRequest.ResponseDelegate dlgt, int field_id) {
-		string url2 = ServerComWork.stBaseURL;
+		string url = ServerComWork.stBaseURL;
 		WWWForm wwwform = new WWWForm();
 
 		// In tutorial king mode the client sends its stored world, kc_id, password and language to
 		// OpeningTown.do instead of a field_id, so the field_id argument is ignored on that path.
 		if ( AppGlobal.m_is_tutrial_king_mode ) {
-			url2 += "OpeningTown.do";
+			url += "OpeningTown.do";
 			wwwform.AddField("world_id", ServerComWork.UserPrefs.GetWorldID().ToString());
 			wwwform.AddField("kc_id",    ServerComWork.UserPrefs.GetKCID());
 			wwwform.AddField("password", ServerComWork.UserPrefs.GetPassword());
 			wwwform.AddField("language", ((int)ServerComWork.UserPrefs.GetLanguage()).ToString());
 		}
 		else {
-			url2 += "Town.do";
+			url += "Town.do";
 			wwwform.AddField("field_id", field_id.ToString());
 		}
 		
-		ServerWebRequest req = new ServerWebRequest (url2, wwwform, ServerComWork.hsHeader,
+		ServerWebRequest req = new ServerWebRequest (url, wwwform, ServerComWork.hsHeader,
 		                                             dlgt, ServerConst.RESPONSE_TYPE.SimGotoCity, isTerminator);
 		return req;
 	}
@@ -55,7 +55,7 @@ public class SimGotoCityResponse : CIResponse {
 	public SIM_GotoCityData m_gotoCityData;	// 街に行くときの情報
 
 	public SimGotoCityResponse() {
-		res_code=(int)0; error=string.Empty;
+		res_code=0; error=string.Empty;
 		m_gotoCityData = new SIM_GotoCityData();
 	}
 	/// <summary>
@@ -319,10 +319,10 @@ public class SimGotoCityResponse : CIResponse {
 				if (list.Count > 0) {
 					m_gotoCityData.officer_message.officer = new SIM_OfficerMessage.Officer[list.Count];
 					for (int i=0; i<list.Count; i++) {
-						var dict2 = list[i] as Dictionary<string, object>;
+						var dict_officer = list[i] as Dictionary<string, object>;
 						m_gotoCityData.officer_message.officer[i] = new SIM_OfficerMessage.Officer();
-						m_gotoCityData.officer_message.officer[i].id = System.Convert.ToInt32 (dict2 ["id"]);
-						m_gotoCityData.officer_message.officer[i].name = System.Convert.ToString (dict2 ["name"]);
+						m_gotoCityData.officer_message.officer[i].id = System.Convert.ToInt32 (dict_officer ["id"]);
+						m_gotoCityData.officer_message.officer[i].name = System.Convert.ToString (dict_officer ["name"]);
 					}
 				}
 			}
@@ -359,8 +359,8 @@ public class SimGotoCityResponse : CIResponse {
 			return;
 		selection.array = new SIM_CitySelection.Array[list.Count];
 		for (int i=0; i<list.Count; i++) {
-			var dict2 = list[i] as Dictionary<string, object>;
-			ParseSelection (dict2, out selection.array[i]);
+			var dict_candidate = list[i] as Dictionary<string, object>;
+			ParseSelection (dict_candidate, out selection.array[i]);
 		}
 	}
 	/// <summary>
@@ -373,8 +373,8 @@ public class SimGotoCityResponse : CIResponse {
 			return;
 		m_gotoCityData.selection = new SIM_CitySelection[list.Count];
 		for (int i=0; i<list.Count; i++) {
-			var dict2 = list[i] as Dictionary<string, object>;
-			ParseSelection (dict2, out m_gotoCityData.selection[i]);
+			var dict_selection = list[i] as Dictionary<string, object>;
+			ParseSelection (dict_selection, out m_gotoCityData.selection[i]);
 		}
 	}
 }
