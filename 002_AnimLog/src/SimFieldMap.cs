@@ -498,10 +498,10 @@ public class SimFieldMap
                 resp.m_data.baseBuilds = new SIM_BaseBuild[iu_count];
 
                 for (int i = 0; i < iu_count; i++) {
-                    Dictionary<string, object> dic_bestBuild = list_baseBuild[i] as Dictionary<string, object>;
+                    Dictionary<string, object> dic_baseBuild = list_baseBuild[i] as Dictionary<string, object>;
 
                     resp.m_data.baseBuilds[i] = new SIM_BaseBuild();
-                    parseBaseBuild(dic_bestBuild, resp.m_data.baseBuilds[i]);
+                    parseBaseBuild(dic_baseBuild, resp.m_data.baseBuilds[i]);
                 }
             }
 
@@ -509,31 +509,31 @@ public class SimFieldMap
             parsekey = "base_remove";
             object objList_baseRemove;
             if (dic.TryGetValue(parsekey, out objList_baseRemove)) {
-                List<object> list_baseBuild = objList_baseRemove as List<object>;
-                int iu_count = list_baseBuild.Count;
+                List<object> list_baseRemove = objList_baseRemove as List<object>;
+                int iu_count = list_baseRemove.Count;
                 resp.m_data.baseRemoves = new SIM_BaseBuild[iu_count];
 
                 for (int i = 0; i < iu_count; i++) {
-                    Dictionary<string, object> dic_bestBuild = list_baseBuild[i] as Dictionary<string, object>;
+                    Dictionary<string, object> dic_baseRemove = list_baseRemove[i] as Dictionary<string, object>;
 
                     resp.m_data.baseRemoves[i] = new SIM_BaseBuild();
-                    parseBaseBuild(dic_bestBuild, resp.m_data.baseRemoves[i]);
+                    parseBaseBuild(dic_baseRemove, resp.m_data.baseRemoves[i]);
                 }
             }
 
             // 地形リスト(アイテム削除)
             parsekey = "land_remove";
-            object objLandRemove_baseRemove;
-            if (dic.TryGetValue(parsekey, out objLandRemove_baseRemove)) {
-                List<object> list_baseBuild = objLandRemove_baseRemove as List<object>;
-                int iu_count = list_baseBuild.Count;
+            object objLandRemove;
+            if (dic.TryGetValue(parsekey, out objLandRemove)) {
+                List<object> list_landRemove = objLandRemove as List<object>;
+                int iu_count = list_landRemove.Count;
                 resp.m_data.landRemoves = new SIM_BaseBuild[iu_count];
 
                 for (int i = 0; i < iu_count; i++) {
-                    Dictionary<string, object> dic_bestBuild = list_baseBuild[i] as Dictionary<string, object>;
+                    Dictionary<string, object> dic_landRemove = list_landRemove[i] as Dictionary<string, object>;
 
                     resp.m_data.landRemoves[i] = new SIM_BaseBuild();
-                    parseBaseBuild(dic_bestBuild, resp.m_data.landRemoves[i]);
+                    parseBaseBuild(dic_landRemove, resp.m_data.landRemoves[i]);
                 }
             }
 
