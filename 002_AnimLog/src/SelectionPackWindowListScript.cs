@@ -32,72 +32,72 @@ public class SelectionPackWindowListScript : MonoBehaviour
 	// Token: 0x060069A0 RID: 27040 RVA: 0x0045FBF0 File Offset: 0x0045DDF0
 	private void PlaceCard(int index, Vector3 pos, SIM_Monster mns)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(ResourceManager.Load("SIM/SelectionPack/Prefabs/SelectionPackCard")) as GameObject;
+		GameObject cardObject = UnityEngine.Object.Instantiate(ResourceManager.Load("SIM/SelectionPack/Prefabs/SelectionPackCard")) as GameObject;
 		// Position is set before parenting, so the world position from the attach point is kept.
-		gameObject.transform.position = pos;
-		gameObject.transform.parent = base.transform;
-		SelectionPackCardScript component = gameObject.GetComponent<SelectionPackCardScript>();
-		component.Init(index, mns, new SelectionPackCardScript.Callback(this.CardTapped), new SelectionPackCardScript.Callback(this.CardChecked), this.m_CheckedCards[index]);
-		this.m_InstancedCards.Add(gameObject);
+		cardObject.transform.position = pos;
+		cardObject.transform.parent = base.transform;
+		SelectionPackCardScript cardScript = cardObject.GetComponent<SelectionPackCardScript>();
+		cardScript.Init(index, mns, new SelectionPackCardScript.Callback(this.CardTapped), new SelectionPackCardScript.Callback(this.CardChecked), this.m_CheckedCards[index]);
+		this.m_InstancedCards.Add(cardObject);
 	}
 
 	// Token: 0x060069A1 RID: 27041 RVA: 0x0045FC70 File Offset: 0x0045DE70
 	private void CreatePage()
 	{
-		// Attach points are laid out as two rows; num is the row length.
-		int num = this.m_AttachPoints.Length / 2;
-		if (num == 0)
+		// Attach points are laid out as two rows; rowLength is the length of one row.
+		int rowLength = this.m_AttachPoints.Length / 2;
+		if (rowLength == 0)
 		{
 			return;
 		}
-		int num2 = 0;
-		List<int> list = new List<int>();
+		int slot = 0;
+		List<int> page = new List<int>();
 		for (int i = 0; i < this.m_CardData.Length; i++)
 		{
 			SIM_Monster monster = this.m_CardData[i].monster;
 			// A size-0 card takes one slot; a page is closed once every slot is used.
 			if (AppGlobal.GetMonster(monster.m_id).size == 0)
 			{
-				list.Add(i);
-				num2++;
-				if (num2 >= this.m_AttachPoints.Length)
+				page.Add(i);
+				slot++;
+				if (slot >= this.m_AttachPoints.Length)
 				{
-					this.m_PageManager.m_Pages.Add(list);
-					num2 = 0;
-					list = new List<int>();
+					this.m_PageManager.m_Pages.Add(page);
+					slot = 0;
+					page = new List<int>();
 				}
 			}
 			else
 			{
-				bool flag = false;
-				while (!flag)
+				bool placed = false;
+				while (!placed)
 				{
 					// Larger cards need two neighbouring slots in one row. If the current slot is
 					// the last in its row, it is skipped and the next one is tried; e.g. with rows
 					// of 3, slot 2 and slot 3 lie in different rows, so slot 2 is left empty.
-					int num3 = num2 / num;
-					int num4 = (num2 + 1) / num;
-					if (num3 == num4)
+					int slotRow = slot / rowLength;
+					int nextSlotRow = (slot + 1) / rowLength;
+					if (slotRow == nextSlotRow)
 					{
-						list.Add(i);
-						num2++;
-						flag = true;
+						page.Add(i);
+						slot++;
+						placed = true;
 					}
 					// Together with the increment above, a placed large card uses two slots.
-					num2++;
-					if (num2 >= this.m_AttachPoints.Length)
+					slot++;
+					if (slot >= this.m_AttachPoints.Length)
 					{
-						this.m_PageManager.m_Pages.Add(list);
-						num2 = 0;
-						list = new List<int>();
+						this.m_PageManager.m_Pages.Add(page);
+						slot = 0;
+						page = new List<int>();
 					}
 				}
 			}
 		}
 		// The last partly filled page is kept; an empty card array yields no pages.
-		if (list != null && list.Count > 0)
+		if (page != null && page.Count > 0)
 		{
-			this.m_PageManager.m_Pages.Add(list);
+			this.m_PageManager.m_Pages.Add(page);
 		}
 	}
 
@@ -109,13 +109,13 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		{
 			return;
 		}
-		int num = this.m_AttachPoints.Length / 2;
-		if (num == 0)
+		int rowLength = this.m_AttachPoints.Length / 2;
+		if (rowLength == 0)
 		{
 			return;
 		}
 		this.ClearInstancedCard();
-		int num2 = 0;
+		int slot = 0;
 		List<int> currentPage = this.m_PageManager.CurrentPage;
 		for (int i = 0; i < currentPage.Count; i++)
 		{
@@ -123,40 +123,40 @@ public class SelectionPackWindowListScript : MonoBehaviour
 			SIM_Monster monster = this.m_CardData[index].monster;
 			// Must mirror the slot walk in CreatePage, or cards would be drawn in other slots than
 			// the page was built for.
-			if (num2 >= this.m_AttachPoints.Length)
+			if (slot >= this.m_AttachPoints.Length)
 			{
 				break;
 			}
 			if (AppGlobal.GetMonster(monster.m_id).size == 0)
 			{
-				this.PlaceCard(index, this.m_AttachPoints[num2].transform.position, monster);
+				this.PlaceCard(index, this.m_AttachPoints[slot].transform.position, monster);
 			}
 			else
 			{
-				bool flag = false;
-				while (!flag)
+				bool placed = false;
+				while (!placed)
 				{
 					// A large card with no pair of slots left is silently not placed.
-					if (num2 + 1 >= this.m_AttachPoints.Length)
+					if (slot + 1 >= this.m_AttachPoints.Length)
 					{
 						break;
 					}
-					int num3 = num2 / num;
-					int num4 = (num2 + 1) / num;
-					if (num3 == num4)
+					int slotRow = slot / rowLength;
+					int nextSlotRow = (slot + 1) / rowLength;
+					if (slotRow == nextSlotRow)
 					{
-						Vector3 position = this.m_AttachPoints[num2].transform.position;
-						Vector3 position2 = this.m_AttachPoints[num2 + 1].transform.position;
+						Vector3 slotPos = this.m_AttachPoints[slot].transform.position;
+						Vector3 nextSlotPos = this.m_AttachPoints[slot + 1].transform.position;
 						// A large card sits midway between its two slots.
-						Vector3 pos = (position + position2) / 2f;
+						Vector3 pos = (slotPos + nextSlotPos) / 2f;
 						this.PlaceCard(index, pos, monster);
-						flag = true;
+						placed = true;
 					}
-					num2++;
+					slot++;
 				}
 			}
 			// Advances past the last slot used by this card.
-			num2++;
+			slot++;
 		}
 	}
 
@@ -166,12 +166,12 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		this.m_Done = true;
 		if (this.m_InstanceCardWindow != null)
 		{
-			ShopPackLineupCardWindowScript component = this.m_InstanceCardWindow.GetComponent<ShopPackLineupCardWindowScript>();
-			if (component != null)
+			ShopPackLineupCardWindowScript lineupWindow = this.m_InstanceCardWindow.GetComponent<ShopPackLineupCardWindowScript>();
+			if (lineupWindow != null)
 			{
 				// The close callback is cleared so a window outliving this list cannot call back
 				// into it.
-				component.DlgtOnClose = null;
+				lineupWindow.DlgtOnClose = null;
 			}
 			this.m_InstanceCardWindow = null;
 		}
@@ -187,17 +187,17 @@ public class SelectionPackWindowListScript : MonoBehaviour
 	}
 
 	// Token: 0x060069A5 RID: 27045 RVA: 0x0045FF8A File Offset: 0x0045E18A
-	public void SetInitData(SIM_ShopPackGachaSelectionExec.Array[] array, Action<SelectionPackCardScript> checkedCallback)
+	public void SetInitData(SIM_ShopPackGachaSelectionExec.Array[] cardData, Action<SelectionPackCardScript> checkedCallback)
 	{
 		this.Clear();
 		this.m_CheckedCallback = checkedCallback;
-		this.m_CardData = array;
-		this.m_PageManager.m_List = array;
+		this.m_CardData = cardData;
+		this.m_PageManager.m_List = cardData;
 		// The hold flags follow the server's is_hold values and are indexed like the card array.
-		this.m_CheckedCards = new bool[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		this.m_CheckedCards = new bool[cardData.Length];
+		for (int i = 0; i < cardData.Length; i++)
 		{
-			this.m_CheckedCards[i] = (array[i].is_hold != 0);
+			this.m_CheckedCards[i] = (cardData[i].is_hold != 0);
 		}
 		this.CreatePage();
 		// Page arrows are hidden when one page or none exists; they are never shown again here.
@@ -291,39 +291,39 @@ public class SelectionPackWindowListScript : MonoBehaviour
 	// Token: 0x060069AD RID: 27053 RVA: 0x00460084 File Offset: 0x0045E284
 	public int GetHoldCount()
 	{
-		int num = 0;
+		int holdCount = 0;
 		for (int i = 0; i < this.m_CheckedCards.Length; i++)
 		{
 			if (this.m_CheckedCards[i])
 			{
-				num++;
+				holdCount++;
 			}
 		}
-		return num;
+		return holdCount;
 	}
 
 	// Token: 0x060069AE RID: 27054 RVA: 0x004600BC File Offset: 0x0045E2BC
 	public int[] GetHoldIndexes()
 	{
-		List<int> list = new List<int>();
+		List<int> holdIndexes = new List<int>();
 		for (int i = 0; i < this.m_CheckedCards.Length; i++)
 		{
 			if (this.m_CheckedCards[i])
 			{
-				list.Add(i);
+				holdIndexes.Add(i);
 			}
 		}
 		// Returns null, not an empty array, when nothing is held; GetHoldNames does the same.
-		int[] array = null;
-		if (list.Count > 0)
+		int[] indexes = null;
+		if (holdIndexes.Count > 0)
 		{
-			array = new int[list.Count];
-			for (int j = 0; j < list.Count; j++)
+			indexes = new int[holdIndexes.Count];
+			for (int j = 0; j < holdIndexes.Count; j++)
 			{
-				array[j] = list[j];
+				indexes[j] = holdIndexes[j];
 			}
 		}
-		return array;
+		return indexes;
 	}
 
 	// Token: 0x060069AF RID: 27055 RVA: 0x00460140 File Offset: 0x0045E340
@@ -347,40 +347,38 @@ public class SelectionPackWindowListScript : MonoBehaviour
 	// Token: 0x060069B0 RID: 27056 RVA: 0x00460194 File Offset: 0x0045E394
 	public string[] GetHoldNames()
 	{
-		List<int> list = new List<int>();
+		List<int> holdIndexes = new List<int>();
 		for (int i = 0; i < this.m_CheckedCards.Length; i++)
 		{
 			if (this.m_CheckedCards[i])
 			{
-				list.Add(i);
+				holdIndexes.Add(i);
 			}
 		}
-		string[] array = null;
-		if (list.Count > 0)
+		string[] names = null;
+		if (holdIndexes.Count > 0)
 		{
-			array = new string[list.Count];
-			for (int j = 0; j < list.Count; j++)
+			names = new string[holdIndexes.Count];
+			for (int j = 0; j < holdIndexes.Count; j++)
 			{
-				SIM_Monster monster = this.m_CardData[list[j]].monster;
-				MonsterDataBase.Monster monster2 = AppGlobal.GetMonster(monster.m_id);
-				string str;
+				SIM_Monster monster = this.m_CardData[holdIndexes[j]].monster;
+				MonsterDataBase.Monster monsterData = AppGlobal.GetMonster(monster.m_id);
+				string rarityText;
 				// A missing rarity text or name becomes empty, so each entry is the rarity label
 				// followed by the name.
-				if ((str = this.RarityText(monster2.rarity)) == null)
+				if ((rarityText = this.RarityText(monsterData.rarity)) == null)
 				{
-					str = string.Empty;
+					rarityText = string.Empty;
 				}
-				string str2 = str;
-				string str3;
-				if ((str3 = AppGlobal.GetMonsterAwakeName(monster)) == null)
+				string monsterName;
+				if ((monsterName = AppGlobal.GetMonsterAwakeName(monster)) == null)
 				{
-					str3 = string.Empty;
+					monsterName = string.Empty;
 				}
-				string str4 = str3;
-				array[j] = str2 + str4;
+				names[j] = rarityText + monsterName;
 			}
 		}
-		return array;
+		return names;
 	}
 
 	// Token: 0x060069B1 RID: 27057 RVA: 0x0046027A File Offset: 0x0045E47A
