@@ -22,50 +22,50 @@ public class SelectionPackCardScript : MonoBehaviour
 		{
 			return;
 		}
-		CardMonsterInitializeScript component = this.m_InstancedPrefab.GetComponent<CardMonsterInitializeScript>();
-		if (component == null)
+		CardMonsterInitializeScript cardInit = this.m_InstancedPrefab.GetComponent<CardMonsterInitializeScript>();
+		if (cardInit == null)
 		{
 			return;
 		}
-		component.Initialize(mns, CardMonsterInitializeScript.Display.Shop);
-		component.m_StatusSpriteText.Text = string.Empty;
+		cardInit.Initialize(mns, CardMonsterInitializeScript.Display.Shop);
+		cardInit.m_StatusSpriteText.Text = string.Empty;
 		this.m_InstancedPrefab.transform.parent = base.transform;
 		this.m_InstancedPrefab.transform.localPosition = Vector3.zero;
-		float num = 0f;
-		float num2 = 0f;
-		SpriteRoot[] componentsInChildren = this.m_InstancedPrefab.GetComponentsInChildren<SpriteRoot>();
+		float cardWidth = 0f;
+		float cardHeight = 0f;
+		SpriteRoot[] sprites = this.m_InstancedPrefab.GetComponentsInChildren<SpriteRoot>();
 		// The card's extent is the largest width and height among all its sprites, so the check
 		// button can be placed at the corner of the biggest one.
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		for (int i = 0; i < sprites.Length; i++)
 		{
-			num = Math.Max(num, (float)componentsInChildren[i].width);
-			num2 = Math.Max(num2, (float)componentsInChildren[i].height);
+			cardWidth = Math.Max(cardWidth, sprites[i].width);
+			cardHeight = Math.Max(cardHeight, sprites[i].height);
 		}
-		UIButton componentInChildren = base.GetComponentInChildren<UIButton>();
+		UIButton tapButton = base.GetComponentInChildren<UIButton>();
 		// The tap button is grown to cover the card, never shrunk below its own size.
-		if (componentInChildren != null)
+		if (tapButton != null)
 		{
-			num = Math.Max(num, (float)componentInChildren.width);
-			num2 = Math.Max(num2, (float)componentInChildren.height);
-			componentInChildren.width = num;
-			componentInChildren.height = num2;
+			cardWidth = Math.Max(cardWidth, tapButton.width);
+			cardHeight = Math.Max(cardHeight, tapButton.height);
+			tapButton.width = cardWidth;
+			tapButton.height = cardHeight;
 		}
-		this.m_HoldBG.GetComponent<PackedSprite>().width = num;
+		this.m_HoldBG.GetComponent<PackedSprite>().width = cardWidth;
 		// Half extents of the card and of the scaled check button; e.g. a 100x140 card with a
 		// 20x20 button at scale 1 puts the button at (40, 60), its top-right corner flush with the
 		// card's.
-		Vector2 lhs = new Vector2(num * 0.5f, num2 * 0.5f);
-		Vector2 v = new Vector2((float)this.m_CheckBtn.width * 0.5f, (float)this.m_CheckBtn.height * 0.5f);
-		v.x *= this.m_CheckBtn.transform.localScale.x;
-		v.y *= this.m_CheckBtn.transform.localScale.y;
-		this.m_CheckBtn.transform.localPosition = new Vector3(lhs.x - v.x, lhs.y - v.y, this.m_CheckBtn.transform.localPosition.z);
+		Vector2 cardHalfSize = new Vector2(cardWidth * 0.5f, cardHeight * 0.5f);
+		Vector2 checkHalfSize = new Vector2(this.m_CheckBtn.width * 0.5f, this.m_CheckBtn.height * 0.5f);
+		checkHalfSize.x *= this.m_CheckBtn.transform.localScale.x;
+		checkHalfSize.y *= this.m_CheckBtn.transform.localScale.y;
+		this.m_CheckBtn.transform.localPosition = new Vector3(cardHalfSize.x - checkHalfSize.x, cardHalfSize.y - checkHalfSize.y, this.m_CheckBtn.transform.localPosition.z);
 		// Only ON is set here; a fresh toggle is assumed to start OFF.
 		if (initialChecked)
 		{
 			this.m_CheckBtn.SetToggleState("ON");
 		}
 		this.m_InitBonus.UpdateView(mns);
-		this.m_InitBonus.AdjustIcon(component.IsSizeS());
+		this.m_InitBonus.AdjustIcon(cardInit.IsSizeS());
 		// Syncs the hold image with the toggle without firing the checked callback.
 		this.SetCardState(this.Hold);
 	}
