@@ -18,29 +18,29 @@ public class InformationBarGlobalScript : InformationBarImp2Script
 		base.ShowPanel(message);
 		this.m_ElapsedTime = 0f;
 		this.m_PrevTime = Time.realtimeSinceStartup;
-		string[] array = message.m_Message.Split(new char[]
+		string[] lines = message.m_Message.Split(new char[]
 		{
 			'\n'
 		});
 		// Each line of the message is given 24 units of height; two lines give 48.
-		int num = array.Length * 24;
+		int textHeight = lines.Length * 24;
 		// Adds 40 of padding and keeps the window at least 112 tall, so 48 becomes 88 and then
 		// 112, while five lines give 160.
-		int num2 = num + 40;
-		num2 = Mathf.Max(num2, 112);
+		int windowHeight = textHeight + 40;
+		windowHeight = Mathf.Max(windowHeight, 112);
 		this.m_Window = (UnityEngine.Object.Instantiate(this.m_WindowPrefab) as GameObject);
-		NinePartsWindow component = this.m_Window.GetComponent<NinePartsWindow>();
-		component.m_IsBgPlate = false;
-		component.CreateWindow(960f, (float)num2);
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.m_FontPrefab) as GameObject;
-		SimpleSpriteSystemFont componentInChildren = gameObject.GetComponentInChildren<SimpleSpriteSystemFont>();
-		componentInChildren.m_TextAreaSize = new Vector2(1024f, (float)InformationBarGlobalScript.RoundUp(num));
-		componentInChildren.m_Text = message.m_Message;
-		gameObject.transform.parent = this.m_Window.transform;
-		gameObject.transform.localPosition = Vector3.zero;
+		NinePartsWindow windowFrame = this.m_Window.GetComponent<NinePartsWindow>();
+		windowFrame.m_IsBgPlate = false;
+		windowFrame.CreateWindow(960f, (float)windowHeight);
+		GameObject fontObject = UnityEngine.Object.Instantiate(this.m_FontPrefab) as GameObject;
+		SimpleSpriteSystemFont font = fontObject.GetComponentInChildren<SimpleSpriteSystemFont>();
+		font.m_TextAreaSize = new Vector2(1024f, (float)InformationBarGlobalScript.RoundUp(textHeight));
+		font.m_Text = message.m_Message;
+		fontObject.transform.parent = this.m_Window.transform;
+		fontObject.transform.localPosition = Vector3.zero;
 		this.m_Window.transform.parent = this.m_Panel.transform;
 		// Places the window's top edge at y = 320 by offsetting it by half of its own height.
-		this.m_Window.transform.localPosition = new Vector3(0f, 320f - component.Size.y / 2f, 0f);
+		this.m_Window.transform.localPosition = new Vector3(0f, 320f - windowFrame.Size.y / 2f, 0f);
 	}
 
 	public static void pushTelop(SIM_Telop telop)
