@@ -1,7 +1,5 @@
-// Token: 0x02000AB3 RID: 2739
 public class RuinUnderCaptureListItemScript : RuinListItemScript
 {
-	// Token: 0x06006A74 RID: 27252 RVA: 0x00466940 File Offset: 0x00464B40
 	public override void Set(SIM_RuinsList.Ruin ruin, RuinListItemScript.Callback coord_dlgt)
 	{
 		// A null ruin leaves the item untouched, including the previous ruin and callback.
@@ -24,7 +22,6 @@ public class RuinUnderCaptureListItemScript : RuinListItemScript
 		}
 	}
 
-	// Token: 0x06006A75 RID: 27253 RVA: 0x00466A37 File Offset: 0x00464C37
 	private void TapCoord()
 	{
 		// Passes the stored ruin back so the owner knows which entry's coordinates were tapped.
@@ -34,9 +31,7 @@ public class RuinUnderCaptureListItemScript : RuinListItemScript
 		}
 	}
 
-	// Token: 0x04008B81 RID: 35713
 	private RuinListItemScript.Callback m_TapCoordCallback;
 
-	// Token: 0x04008B82 RID: 35714
 	public SystemText_ActiveScript m_SystemTextCoord;
 }

@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000A5C RID: 2652
 public class SelectionPackCardScript : MonoBehaviour
 {
-	// Token: 0x0600696C RID: 26988 RVA: 0x0045F38C File Offset: 0x0045D58C
 	public void Init(int index, SIM_Monster mns, SelectionPackCardScript.Callback callback, SelectionPackCardScript.Callback checkedcallback, bool initialChecked)
 	{
 		this.m_Index = index;
@@ -70,7 +68,6 @@ public class SelectionPackCardScript : MonoBehaviour
 		this.SetCardState(this.Hold);
 	}
 
-	// Token: 0x0600696D RID: 26989 RVA: 0x0045F637 File Offset: 0x0045D837
 	public void Clear()
 	{
 		if (this.m_InstancedPrefab != null)
@@ -80,7 +77,6 @@ public class SelectionPackCardScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600696E RID: 26990 RVA: 0x0045F657 File Offset: 0x0045D857
 	private void Tap()
 	{
 		if (this.m_Callback != null)
@@ -89,7 +85,6 @@ public class SelectionPackCardScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600696F RID: 26991 RVA: 0x0045F670 File Offset: 0x0045D870
 	private void TapCheck()
 	{
 		// The hold image is updated before the owner is notified, so the owner reads the new Hold
@@ -101,8 +96,6 @@ public class SelectionPackCardScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x170009B3 RID: 2483
-	// (get) Token: 0x06006970 RID: 26992 RVA: 0x0045F69A File Offset: 0x0045D89A
 	public bool Hold
 	{
 		get
@@ -111,13 +104,11 @@ public class SelectionPackCardScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06006971 RID: 26993 RVA: 0x0045F6BC File Offset: 0x0045D8BC
 	private void SetCardState(bool hold)
 	{
 		this.m_HoldImage.SetActive(hold);
 	}
 
-	// Token: 0x06006972 RID: 26994 RVA: 0x0045F6CC File Offset: 0x0045D8CC
 	public void Check(bool check)
 	{
 		// Goes through TapCheck so a programmatic check updates the image and notifies the owner
@@ -126,37 +117,25 @@ public class SelectionPackCardScript : MonoBehaviour
 		this.TapCheck();
 	}
 
-	// Token: 0x04008A57 RID: 35415
 	public SIM_Monster m_MonsterData;
 
-	// Token: 0x04008A58 RID: 35416
 	protected GameObject m_InstancedPrefab;
 
-	// Token: 0x04008A59 RID: 35417
 	public GameObject m_PrefabCard;
 
-	// Token: 0x04008A5A RID: 35418
 	protected SelectionPackCardScript.Callback m_Callback;
 
-	// Token: 0x04008A5B RID: 35419
 	protected SelectionPackCardScript.Callback m_CheckedCallback;
 
-	// Token: 0x04008A5C RID: 35420
 	public UIStateToggleBtn m_CheckBtn;
 
-	// Token: 0x04008A5D RID: 35421
 	public GameObject m_HoldImage;
 
-	// Token: 0x04008A5E RID: 35422
 	public GameObject m_HoldBG;
 
-	// Token: 0x04008A5F RID: 35423
 	public MonsterCardInitBonusViewScript m_InitBonus;
 
-	// Token: 0x04008A60 RID: 35424
 	public int m_Index = -1;
 
-	// Token: 0x02000A5D RID: 2653
-	// (Invoke) Token: 0x06006976 RID: 26998
 	public delegate void Callback(SelectionPackCardScript card);
 }

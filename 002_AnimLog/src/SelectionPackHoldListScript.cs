@@ -1,21 +1,17 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000A62 RID: 2658
 [AddComponentMenu("")]
 public class SelectionPackHoldListScript : MonoBehaviour
 {
-	// Token: 0x0600698A RID: 27018 RVA: 0x0045F920 File Offset: 0x0045DB20
 	private void Awake()
 	{
 	}
 
-	// Token: 0x0600698B RID: 27019 RVA: 0x0045F922 File Offset: 0x0045DB22
 	private void Start()
 	{
 	}
 
-	// Token: 0x0600698C RID: 27020 RVA: 0x0045F924 File Offset: 0x0045DB24
 	public void SetInitData(string text, string[] names)
 	{
 		// Without the item prefab or the scroll list nothing is shown, not even the header text.
@@ -48,15 +44,11 @@ public class SelectionPackHoldListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04008A6B RID: 35435
 	public GameObject PrefabHistoryItem;
 
-	// Token: 0x04008A6C RID: 35436
 	public UIScrollList ScrollList;
 
-	// Token: 0x04008A6D RID: 35437
 	public SystemText_ActiveManagerScript m_RenderTexture;
 
-	// Token: 0x04008A6E RID: 35438
 	public SimpleSpriteSystemFont m_Text;
 }

@@ -3,13 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Token: 0x02000A66 RID: 2662
 [AddComponentMenu("")]
 public class SelectionPackWindowListScript : MonoBehaviour
 {
-	// Token: 0x170009B8 RID: 2488
-	// (get) Token: 0x0600699D RID: 27037 RVA: 0x0045FB9A File Offset: 0x0045DD9A
-	// (set) Token: 0x0600699E RID: 27038 RVA: 0x0045FBA2 File Offset: 0x0045DDA2
 	public bool Done
 	{
 		set
@@ -18,7 +14,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600699F RID: 27039 RVA: 0x0045FBAC File Offset: 0x0045DDAC
 	private void ClearInstancedCard()
 	{
 		// Destroy is deferred to the end of the frame, so old cards linger until then.
@@ -29,7 +24,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		this.m_InstancedCards.Clear();
 	}
 
-	// Token: 0x060069A0 RID: 27040 RVA: 0x0045FBF0 File Offset: 0x0045DDF0
 	private void PlaceCard(int index, Vector3 pos, SIM_Monster mns)
 	{
 		GameObject cardObject = UnityEngine.Object.Instantiate(ResourceManager.Load("SIM/SelectionPack/Prefabs/SelectionPackCard")) as GameObject;
@@ -41,7 +35,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		this.m_InstancedCards.Add(cardObject);
 	}
 
-	// Token: 0x060069A1 RID: 27041 RVA: 0x0045FC70 File Offset: 0x0045DE70
 	private void CreatePage()
 	{
 		// Attach points are laid out as two rows; rowLength is the length of one row.
@@ -101,7 +94,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060069A2 RID: 27042 RVA: 0x0045FDAC File Offset: 0x0045DFAC
 	private void PlaceCurrentPage(int currentpage)
 	{
 		// With no pages CurrentPage would fail, so nothing is drawn and old cards stay.
@@ -160,7 +152,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060069A3 RID: 27043 RVA: 0x0045FF26 File Offset: 0x0045E126
 	public void Destroy()
 	{
 		this.m_Done = true;
@@ -177,7 +168,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060069A4 RID: 27044 RVA: 0x0045FF6A File Offset: 0x0045E16A
 	private void Clear()
 	{
 		this.m_CardData = null;
@@ -186,7 +176,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		AppGlobal.UnloadUnusedAssets();
 	}
 
-	// Token: 0x060069A5 RID: 27045 RVA: 0x0045FF8A File Offset: 0x0045E18A
 	public void SetInitData(SIM_ShopPackGachaSelectionExec.Array[] cardData, Action<SelectionPackCardScript> checkedCallback)
 	{
 		this.Clear();
@@ -210,27 +199,23 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		this.PlaceCurrentPage(this.m_PageManager.Page);
 	}
 
-	// Token: 0x060069A6 RID: 27046 RVA: 0x0045FFC8 File Offset: 0x0045E1C8
 	public void SetInitData(SIM_ShopPackGachaSelectionExec GachaData, Action<SelectionPackCardScript> checkedCallback)
 	{
 		this.SetInitData(GachaData.array, checkedCallback);
 	}
 
-	// Token: 0x060069A7 RID: 27047 RVA: 0x0045FFD7 File Offset: 0x0045E1D7
 	public void PageScrollLeft()
 	{
 		this.m_PageManager.BeforePage();
 		this.PlaceCurrentPage(this.m_PageManager.Page);
 	}
 
-	// Token: 0x060069A8 RID: 27048 RVA: 0x0045FFF4 File Offset: 0x0045E1F4
 	public void PageScrollRight()
 	{
 		this.m_PageManager.NextPage();
 		this.PlaceCurrentPage(this.m_PageManager.Page);
 	}
 
-	// Token: 0x060069A9 RID: 27049 RVA: 0x00460011 File Offset: 0x0045E211
 	private void CardTapped(SelectionPackCardScript card)
 	{
 		if (this.m_Done)
@@ -241,7 +226,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		base.StartCoroutine(this.CardFlowMng(card));
 	}
 
-	// Token: 0x060069AA RID: 27050 RVA: 0x0046002B File Offset: 0x0045E22B
 	private IEnumerator CardFlowMng(SelectionPackCardScript card)
 	{
 		if (this.m_Done)
@@ -258,14 +242,12 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060069AB RID: 27051 RVA: 0x00460047 File Offset: 0x0045E247
 	private void CloseCardWindow()
 	{
 		this.m_InstanceCardWindow = null;
 		this.PlaceCurrentPage(this.m_PageManager.Page);
 	}
 
-	// Token: 0x060069AC RID: 27052 RVA: 0x00460068 File Offset: 0x0045E268
 	private IEnumerator CardFlow(SelectionPackCardScript card)
 	{
 		if (this.m_Done)
@@ -288,7 +270,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x060069AD RID: 27053 RVA: 0x00460084 File Offset: 0x0045E284
 	public int GetHoldCount()
 	{
 		int holdCount = 0;
@@ -302,7 +283,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		return holdCount;
 	}
 
-	// Token: 0x060069AE RID: 27054 RVA: 0x004600BC File Offset: 0x0045E2BC
 	public int[] GetHoldIndexes()
 	{
 		List<int> holdIndexes = new List<int>();
@@ -326,7 +306,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		return indexes;
 	}
 
-	// Token: 0x060069AF RID: 27055 RVA: 0x00460140 File Offset: 0x0045E340
 	private string RarityText(int rarity)
 	{
 		switch (rarity)
@@ -344,7 +323,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060069B0 RID: 27056 RVA: 0x00460194 File Offset: 0x0045E394
 	public string[] GetHoldNames()
 	{
 		List<int> holdIndexes = new List<int>();
@@ -381,7 +359,6 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		return names;
 	}
 
-	// Token: 0x060069B1 RID: 27057 RVA: 0x0046027A File Offset: 0x0045E47A
 	private void CardChecked(SelectionPackCardScript card)
 	{
 		// m_Index is the card's position in the full card array, so holds survive page changes.
@@ -392,36 +369,25 @@ public class SelectionPackWindowListScript : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04008A7F RID: 35455
 	protected GameObject m_InstanceCardWindow;
 
-	// Token: 0x04008A80 RID: 35456
 	protected SIM_ShopPackGachaSelectionExec.Array[] m_CardData;
 
-	// Token: 0x04008A81 RID: 35457
 	public GameObject[] m_AttachPoints;
 
-	// Token: 0x04008A82 RID: 35458
 	public UIButton m_PageLeft;
 
-	// Token: 0x04008A83 RID: 35459
 	public UIButton m_PageRight;
 
-	// Token: 0x04008A84 RID: 35460
 	protected CSelectionPackMonsterPageManager m_PageManager = new CSelectionPackMonsterPageManager();
 
-	// Token: 0x04008A85 RID: 35461
 	private List<GameObject> m_InstancedCards = new List<GameObject>();
 
-	// Token: 0x04008A86 RID: 35462
 	protected bool[] m_CheckedCards;
 
-	// Token: 0x04008A87 RID: 35463
 	protected Action<SelectionPackCardScript> m_CheckedCallback;
 
-	// Token: 0x04008A88 RID: 35464
 	protected bool m_Done;
 
-	// Token: 0x04008A89 RID: 35465
 	private bool m_StartCardFlow;
 }
