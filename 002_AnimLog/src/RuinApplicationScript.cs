@@ -300,7 +300,7 @@ public class RuinApplicationScript : MonoBehaviour
     private void InitList()
     {
         // ネットワークエラーの場合は、なにもしない。
-        if (m_ruinsRespData == null)
+        if (m_ruinsRespData == null || m_ruinsRespData.res_code != ServerConst.COMPLETE_CODE || !string.IsNullOrEmpty(m_ruinsRespData.error))
         {
             return;
         }

@@ -140,5 +140,22 @@ namespace Game.Tests
 			Assert.DoesNotContain(Player.GamePlayer.Dump(), l => l.Contains("GenericWindow(Clone)/SimpleSpriteSystemFont"));
 			Assert.Empty(Engine.Exceptions);
 		}
+
+		[Fact]
+		public void ARuinListThatTheServerRefusesKeepsItsPageAndTabs()
+		{
+			OpenFromCity("PushRuinButton", "RuinList");
+			Assert.True(Engine.RunUntil(() => Shows("RuinApplicationScript/m_PageNumber: 1/1"), 200));
+			// A server started afresh knows no session: it refuses the next list.
+			m_server.Dispose();
+			using (var fresh = new GameServer.Server(m_server.Port, System.IO.Path.Combine(System.AppContext.BaseDirectory, "seed.json")) { Output = System.IO.TextWriter.Null })
+			{
+				fresh.Start();
+				Play("tap TapUser frames 100");
+				Assert.Contains("RuinsList.do " + GameServer.Api.ErrNotLoggedIn, fresh.Log);
+			}
+			Assert.True(Shows("RuinApplicationScript/m_PageNumber: 1/1"));
+			Assert.True(Shows("RuinApplicationScript/m_TabUser:  (2)"));
+		}
 	}
 }
